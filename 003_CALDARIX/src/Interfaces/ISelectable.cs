@@ -1,0 +1,14 @@
+namespace CALDARIX.Interfaces
+{
+    /// <summary>
+    /// Check CanSelectAll before calling SelectAll.
+    /// </summary>
+    public interface ISelectable
+    {
+        // Properties
+        bool CanSelectAll { get; }
+
+        // Methods
+        void SelectAll();
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+using CALDARIX.UserControl;
+
+namespace SocialMap.Core.Controls.Subcontrols
+{
+    /// <summary>
+    /// The sender is plain object here, unlike the popup delegates.
+    /// </summary>
+    public delegate void SM_CancelLoadingControl(object sender, EventArgs e);
+}

@@ -1,0 +1,10 @@
+namespace SocialMap.Core.WebServices.AvailableCheck {
+    using System.Web.Services;
+    using System.Web.Services.Protocols;
+    using System.Xml.Serialization;
+    
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.1")]
+    public delegate void isAvailableCompletedEventHandler(object sender, isAvailableCompletedEventArgs e);
+}
