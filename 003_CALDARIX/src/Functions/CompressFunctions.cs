@@ -4,7 +4,7 @@ using System.IO.Compression;
 using System.Text;
 using ICSharpCode.SharpZipLib.BZip2;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 
 namespace CALDARIX.Functions
 {
@@ -82,15 +82,16 @@ namespace CALDARIX.Functions
 
         public static void compress(string folderToCompress, string compressedFileName, string compressionKey)
         {
+            if(Path.GetExtension(compressedFileName) != ".zip")
+                compressedFileName = compressedFileName + ".zip";
             if(File.Exists(compressedFileName))
                 throw new Exception("the zip-file \"" + compressedFileName + "\" allready exists");
             if(!Directory.Exists(folderToCompress))
                 throw new DirectoryNotFoundException("can't find the directory \"" + folderToCompress + "\"");
-            if(Path.GetExtension(compressedFileName) != ".zip")
-                compressedFileName = compressedFileName + ".zip";
 
+            string basePath = Path.GetFullPath(folderToCompress).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
             Crc32 crc32 = new Crc32();
-            using (ZipOutputStream s = new ZipOutputStream(File.Create(Path.Combine(folderToCompress, compressedFileName))))
+            using (ZipOutputStream s = new ZipOutputStream(File.Create(compressedFileName)))
             {
                 // 9 is the highest deflate level.
                 s.SetLevel(9);
@@ -100,22 +101,24 @@ namespace CALDARIX.Functions
                     s.Password = compressionKey;
                 }
 
-                FileStream fileStream = System.IO.File.OpenRead(folderToCompress);
-                byte[] buffer = new byte[fileStream.Length];
-                fileStream.Read(buffer, 0, buffer.Length);
-                ZipEntry entry = new ZipEntry(compressedFileName);
+                // Every file of the folder and its subfolders, named by its path below the folder
+                // with '/' as zip entries are, so unCompress restores the tree.
+                foreach (string file in Directory.GetFiles(folderToCompress, "*", SearchOption.AllDirectories))
+                {
+                    byte[] buffer = File.ReadAllBytes(file);
+                    ZipEntry entry = new ZipEntry(Path.GetFullPath(file).Substring(basePath.Length).Replace(Path.DirectorySeparatorChar, '/'));
 
-                entry.DateTime = DateTime.Now;
-                entry.Size = fileStream.Length;
-                fileStream.Close();
-                // The CRC and size are set on the entry before PutNextEntry, so the entry header
-                // carries them.
-                crc32.Reset();
-                crc32.Update(buffer);
-                entry.Crc = crc32.Value;
-                s.PutNextEntry(entry);
+                    entry.DateTime = DateTime.Now;
+                    entry.Size = buffer.Length;
+                    // The CRC and size are set on the entry before PutNextEntry, so the entry header
+                    // carries them.
+                    crc32.Reset();
+                    crc32.Update(buffer);
+                    entry.Crc = crc32.Value;
+                    s.PutNextEntry(entry);
 
-                s.Write(buffer, 0, buffer.Length);
+                    s.Write(buffer, 0, buffer.Length);
+                }
                 // Finish writes the central directory; without it the archive cannot be listed or
                 // extracted.
                 s.Finish();
@@ -221,6 +224,9 @@ namespace CALDARIX.Functions
                         // Every entry path is resolved and checked against the destination before
                         // anything is written.
                         zipFileName = CompressFunctions.getEntryPath(destinationPath, zipFileName);
+                        // Archives need not hold an entry for each folder, so the file's folder is
+                        // created here.
+                        FileFunctions.createDirectory(Path.GetDirectoryName(zipFileName));
 
                         // An existing file with the same name is replaced.
                         if (File.Exists(zipFileName)) 

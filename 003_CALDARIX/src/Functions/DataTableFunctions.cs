@@ -34,7 +34,7 @@ namespace CALDARIX.Functions
 		/// <param name="firstJoinColumns"></param>
 		/// <param name="secondJoinColumns"></param>
 		/// <returns></returns>
-		public static DataTable innerJoin(DataTable First, DataTable Second, string firstJoinColumn, string secondJoinColumns)
+		public static DataTable innerJoin(this DataTable First, DataTable Second, string firstJoinColumn, string secondJoinColumns)
 		{
 			return innerJoin(First, Second, firstJoinColumn, secondJoinColumns, "InnerJoin");
 		}
@@ -47,7 +47,7 @@ namespace CALDARIX.Functions
 		/// <param name="secondJoinColumns">rechts zusammenzuführende Spalten</param>
 		/// <param name="tableName">Name der Rück Tabelle</param>
 		/// <returns>neue Tabelle</returns>
-		public static DataTable innerJoin(DataTable First, DataTable Second, string firstJoinColumn, string secondJoinColumns, string tableName)
+		public static DataTable innerJoin(this DataTable First, DataTable Second, string firstJoinColumn, string secondJoinColumns, string tableName)
 		{
 			// Only one join column per side; a name missing from its table yields a null entry,
 			// and the later lookup by ColumnName then throws.
@@ -353,7 +353,7 @@ namespace CALDARIX.Functions
 		/// <param name="dataTable"></param>
 		/// <param name="tableRename"></param>
 		/// <returns></returns>
-		public static DataSet addDataTable(DataSet toDataSet, DataTable dataTable, string tableRename)
+		public static DataSet addDataTable(this DataSet toDataSet, DataTable dataTable, string tableRename)
 		{
 			if (toDataSet == null)
 			{ return null; }
@@ -371,7 +371,7 @@ namespace CALDARIX.Functions
 		/// <param name="toDataSet"></param>
 		/// <param name="dataTable"></param>
 		/// <returns>Wenn dataTable oder toDataSet ist null, wird Null zurückgegeben, ansosnten wird das toDataSet zurückgegeben.</returns>
-		public static DataSet addDataTable(DataSet toDataSet, DataTable dataTable)
+		public static DataSet addDataTable(this DataSet toDataSet, DataTable dataTable)
 		{
 			if (toDataSet == null)
 			{ return null; }
@@ -453,7 +453,7 @@ namespace CALDARIX.Functions
 		/// </summary>
 		/// <param name="dt"></param>
 		/// <returns></returns>
-		public static string getText(DataTable dt)
+		public static string getText(this DataTable dt)
 		{
 			if (dt != null)
 			{

@@ -10,9 +10,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using CALDARIX.Helpers;
-using CALDARIX.Localisation;
-using CALDARIX.Helpers.Types;
-using CALDARIX.Types;
 
 
 
@@ -367,6 +364,9 @@ namespace CALDARIX.Functions {
             if (!di.Exists) {
                 try {
                     di.Create();
+                    // Mono keeps the state read before Create, which makes the attribute setter
+                    // and Exists fail for the new directory.
+                    di.Refresh();
                     // Attributes are set only on a newly created directory; an existing one keeps
                     // its own.
                     di.Attributes = directoryAttributes;

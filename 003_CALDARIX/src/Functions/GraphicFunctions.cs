@@ -460,6 +460,43 @@ namespace CALDARIX.Functions {
     }
 
     /// <summary>
+    /// Liefert den Umriss eines Bildes: alle Pixel, die nicht der transparenten Farbe entsprechen,
+    /// zeilenweise als Rechtecke in einem GraphicsPath. Ein Bild ohne solche Pixel gibt null.
+    /// </summary>
+    /// <param name="bmp">das Bild</param>
+    /// <param name="transparent">die Farbe, die nicht zum Umriss gehört (Color.Empty = voll transparent)</param>
+    /// <param name="tolerance">erlaubte Abweichung je Farbkanal</param>
+    /// <returns></returns>
+    public static unsafe GraphicsPath getImageBounds(Bitmap bmp, Color transparent, Int32 tolerance) {
+      GraphicsPath path = new GraphicsPath();
+      Rectangle rect = new Rectangle(0, 0, bmp.Width, bmp.Height);
+      BitmapData data = bmp.LockBits(rect, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+      try {
+        for (int y = 0; y < data.Height; y++) {
+          UInt32* row = (UInt32*)((byte*)data.Scan0 + y * data.Stride);
+          int start = -1;
+          for (int x = 0; x <= data.Width; x++) {
+            // x == Width closes a run that reaches the right edge.
+            bool inside = x < data.Width && !colorsMatch(row + x, transparent, tolerance);
+            if (inside && start < 0) {
+              start = x;
+            } else if (!inside && start >= 0) {
+              path.AddRectangle(new Rectangle(start, y, x - start, 1));
+              start = -1;
+            }
+          }
+        }
+      } finally {
+        bmp.UnlockBits(data);
+      }
+      if (path.PointCount == 0) {
+        path.Dispose();
+        return null;
+      }
+      return path;
+    }
+
+    /// <summary>
     /// Liefert die hellere Farbe zu der Übergebenen zurück 
     /// </summary>
     /// <param name="color"></param>

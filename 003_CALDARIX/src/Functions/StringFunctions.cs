@@ -197,7 +197,7 @@ namespace CALDARIX.Functions
 		/// <param name="s1"></param>
 		/// <param name="s2"></param>
 		/// <returns></returns>
-		public static bool isEqual(string s1,string s2)
+		public static bool isEqual(this string s1,string s2)
 		{
 			// Ignores case using the current culture. Two nulls compare equal.
 			return string.Compare(s1,s2,true)==0;
@@ -235,7 +235,7 @@ namespace CALDARIX.Functions
 		/// <param name="rtb"></param>
 		/// <param name="text"></param>
 		/// <param name="fontstyle"></param>
-		public static void AddRichText(RichTextBox rtb, string text,FontStyle fontstyle)
+		public static void AddRichText(this RichTextBox rtb, string text,FontStyle fontstyle)
 		{
 			AddRichText(rtb,text,fontstyle,0,Color.Empty);
 		}
@@ -244,7 +244,7 @@ namespace CALDARIX.Functions
 		/// </summary>
 		/// <param name="rtb"></param>
 		/// <param name="text"></param>
-		public static void AddRichText(RichTextBox rtb, string text)
+		public static void AddRichText(this RichTextBox rtb, string text)
 		{
 			AddRichText(rtb,text,FontStyle.Regular,0,Color.Empty);
 		}
@@ -255,7 +255,7 @@ namespace CALDARIX.Functions
 		/// <param name="text"></param>
 		/// <param name="fontstyle"></param>
 		/// <param name="color"></param>
-		public static void AddRichText(RichTextBox rtb, string text, FontStyle fontstyle, Color color)
+		public static void AddRichText(this RichTextBox rtb, string text, FontStyle fontstyle, Color color)
 		{
 			AddRichText(rtb,text,fontstyle,0,color);
 		}
@@ -267,7 +267,7 @@ namespace CALDARIX.Functions
 		/// <param name="fontstyle"></param>
 		/// <param name="FontSizeDelta"></param>
 		/// <param name="color"></param>
-		public static void AddRichText(RichTextBox rtb, string text, FontStyle fontstyle, float FontSizeDelta, Color color)
+		public static void AddRichText(this RichTextBox rtb, string text, FontStyle fontstyle, float FontSizeDelta, Color color)
 		{
 			if(rtb != null && !string.IsNullOrEmpty(text)){
 				// Selecting from the old text length to the end styles only the appended text. The
@@ -287,7 +287,7 @@ namespace CALDARIX.Functions
 		/// </summary>
 		/// <param name="text"></param>
 		/// <returns></returns>
-		public static MemoryStream convertStringToMemoryStream(string text)
+		public static MemoryStream convertStringToMemoryStream(this string text)
 		{
 			// Returns null rather than an empty stream for null or empty text. The bytes are UTF-8
 			// without a byte order mark.
@@ -337,7 +337,7 @@ namespace CALDARIX.Functions
 		/// <param name="text"></param>
 		/// <param name="maxlength"></param>
 		/// <returns></returns>
-		public static string trimText(string text, int maxlength)
+		public static string trimText(this string text, int maxlength)
 		{
 			// A maxlength under 3 throws for longer text. Example: "abcdefgh" with 6 gives "abc
 			// .." of length 6.

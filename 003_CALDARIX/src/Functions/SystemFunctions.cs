@@ -245,7 +245,7 @@ namespace CALDARIX.Functions
 		/// Sperrt ein Controll für Änderungen
 		/// </summary>
 		/// <param name="con"></param>
-		public static void suspendLayout(System.Windows.Forms.Control con)
+		public static void suspendLayout(this System.Windows.Forms.Control con)
 		{
 			// Reading Handle creates the window handle if none exists yet, so the zero check
 			// rarely fails.
@@ -309,7 +309,7 @@ namespace CALDARIX.Functions
 		/// Entsperrt ein Control
 		/// </summary>
 		/// <param name="con"></param>
-		public static void resumeLayout(Control con)
+		public static void resumeLayout(this Control con)
 		{
 			if (con != null && !con.Disposing && !con.IsDisposed && con.Handle != IntPtr.Zero)
 			{

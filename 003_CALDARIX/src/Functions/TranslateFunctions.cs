@@ -168,9 +168,7 @@ namespace CALDARIX.Functions
 				return string.Empty;
 
 			int ind = CheckableString.LastIndexOf(Language.nameSpaceKeySeperator);
-			// The returned key starts with the separator itself, because Substring begins at its
-			// index.
-			return CheckableString.Substring(ind);
+			return CheckableString.Substring(ind + Language.nameSpaceKeySeperator.Length);
 		}
 	}
 }

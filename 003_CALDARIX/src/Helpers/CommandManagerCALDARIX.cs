@@ -96,8 +96,9 @@ namespace CALDARIX.Helpers
     /// </summary>
 		void checkCommandPosition() {
 			// Adding after an undo removes the undone command and everything after it, so redo
-			// history is lost. Right after an add, clearFrom does nothing.
-			if(_lastdo!=null) clearFrom(_lastdo,true);
+			// history is lost; after a redo the redone command stays. Right after an add,
+			// clearFrom does nothing.
+			if(_lastdo!=null) clearFrom(_lastdo,_lastManagerAction==ManagerAction.unExecute);
 		}
 
     /// <summary>
@@ -138,7 +139,6 @@ namespace CALDARIX.Helpers
 					Helpers.DebugLogbook.write(ex);
 				}
 				_commands.Remove(command);
-				command=null;
 				return !_commands.Contains(command);
 			}
 			return false;

@@ -26,6 +26,7 @@ namespace CALDARIX.Helpers
 
     /// <summary>
     /// Bit flags, so states can be combined; the value 8 is unassigned and StatusMessage uses 16.
+    /// DebugLogbook.LOGSTATES holds the states that are written; All is every state.
     /// </summary>
     [Flags]
     public enum LogbookStates : byte
@@ -33,7 +34,9 @@ namespace CALDARIX.Helpers
         Information = 1,
         Warning = 2,
         Error = 4,
-        StatusMessage = 16
+        StatusMessage = 16,
+        Configuration = 32,
+        All = Information | Warning | Error | StatusMessage | Configuration
     }
 
 }

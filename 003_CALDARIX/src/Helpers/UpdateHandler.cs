@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CALDARIX.Types;
 
 namespace CALDARIX.Helpers {
   public class UpdateHandler {

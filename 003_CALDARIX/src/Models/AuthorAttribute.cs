@@ -44,10 +44,10 @@ namespace CALDARIX.Models
         }
 
         /// <summary>
-        /// With only initials, the action defaults to Modified and the date stays at MinValue.
+        /// With only initials, the action defaults to Change and the date stays at MinValue.
         /// </summary>
         public AuthorAttribute(string Initials)
-            : this(AuthorAction.Modified, Initials, DateTime.MinValue)
+            : this(AuthorAction.Change, Initials, DateTime.MinValue)
         {
         }
     }

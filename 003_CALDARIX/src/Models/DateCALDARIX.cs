@@ -1,6 +1,6 @@
 using System;
 using CALDARIX.Functions;
-using Duration=CALDARIX.Functions.DateTimeFunctions.Duration;
+using Duration=CALDARIX.Models.TimeDuration;
 using System.ComponentModel;
 using CALDARIX.Helpers;
 
@@ -69,9 +69,7 @@ namespace CALDARIX.Models {
     public static DateCALDARIX sm_now {
       get {
         DateTime now = DateTime.Now;
-        // Day comes from the captured value but month and year from a fresh DateTime.Now; around
-        // midnight at month end these may disagree.
-        return new DateCALDARIX (now.Day, DateTime.Now.Month, DateTime.Now.Year);
+        return new DateCALDARIX (now.Day, now.Month, now.Year);
       }
     }
 

@@ -9,7 +9,7 @@ namespace CALDARIX.Models
 		{
 			// Writes a log entry every time the attribute is constructed, for example each time it
 			// is read by reflection.
-			DebugLogbook.write(LogbookActions.Code, LogbookStates.Complain, "Test");
+			DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Warning, "Test");
 		}
 		public override bool Match(object obj)
 		{

@@ -3,7 +3,6 @@ using CALDARIX.Helpers;
 using System.ComponentModel.Design;
 using System.ComponentModel;
 using CALDARIX.Interfaces;
-using CALDARIX.Enumerations;
 using CALDARIX.Functions;
 
 namespace CALDARIX.Controls.DotNetBar

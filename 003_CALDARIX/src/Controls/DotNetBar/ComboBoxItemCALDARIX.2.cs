@@ -56,7 +56,12 @@ namespace CALDARIX.Controls.Forms
         Zoom = 10,
         Question = 11,
         Empty = 12,
-        Check = 13
+        Check = 13,
+        Save = 14,
+        Setting = 15,
+        Exchange = 16,
+        thin = 17,
+        full = 18
     }
 
     /// <summary>

@@ -326,15 +326,15 @@ namespace CALDARIX.Controls.Forms
                     this.BackgroundImage = Resources.res_Bitmap_roundbutton_close24x24;
                     break;
                 case RoundButtonStyles.Up:
-                    this.BackgroundImage = Resources.res_Bitmap_roundbutton_upOver24x24;
+                    this._brighterImage = Resources.res_Bitmap_roundbutton_upOver24x24;
                     this.BackgroundImage = Resources.res_Bitmap_roundbutton_up24x24;
                     break;
                 case RoundButtonStyles.Down:
-                    this.BackgroundImage = Resources.res_Bitmap_roundbutton_downOver24x24;
+                    this._brighterImage = Resources.res_Bitmap_roundbutton_downOver24x24;
                     this.BackgroundImage = Resources.res_Bitmap_roundbutton_down24x24;
                     break;
                 case RoundButtonStyles.Break:
-                    this.BackgroundImage = Resources.res_Bitmap_roundbutton_breakOver24x24;
+                    this._brighterImage = Resources.res_Bitmap_roundbutton_breakOver24x24;
                     this.BackgroundImage = Resources.res_Bitmap_roundbutton_break24x24;
                     break;
                 case RoundButtonStyles.Zoom:
@@ -345,9 +345,29 @@ namespace CALDARIX.Controls.Forms
                     this._brighterImage = Resources.res_Bitmap_roundbutton_questionOver24x24;
                     this.BackgroundImage = Resources.res_Bitmap_roundbutton_question24x24;
                     break;
-                case RoundButtonStyles.Default:
+                case RoundButtonStyles.Save:
+                    this._brighterImage = Resources.res_Bitmap_roundbutton_saveOver24x24;
+                    this.BackgroundImage = Resources.res_Bitmap_roundbutton_save24x24;
+                    break;
+                case RoundButtonStyles.Setting:
+                    this._brighterImage = Resources.res_Bitmap_roundbutton_settingOver24x24;
+                    this.BackgroundImage = Resources.res_Bitmap_roundbutton_setting24x24;
+                    break;
+                case RoundButtonStyles.Exchange:
+                    this._brighterImage = Resources.res_Bitmap_roundbutton_exchangeOver24x24;
+                    this.BackgroundImage = Resources.res_Bitmap_roundbutton_exchange24x24;
+                    break;
+                case RoundButtonStyles.thin:
+                    this._brighterImage = Resources.res_Bitmap_roundbutton_thinOver24x24;
+                    this.BackgroundImage = Resources.res_Bitmap_roundbutton_thin24x24;
+                    break;
+                case RoundButtonStyles.full:
+                    this._brighterImage = Resources.res_Bitmap_roundbutton_fullOver24x24;
+                    this.BackgroundImage = Resources.res_Bitmap_roundbutton_full24x24;
+                    break;
+                case RoundButtonStyles.Empty:
                 default:
-                    this.BackgroundImage = Resources.res_Bitmap_roundbuttonOver24x24;
+                    this._brighterImage = Resources.res_Bitmap_roundbuttonOver24x24;
                     this.BackgroundImage = Resources.res_Bitmap_roundbutton24x24;
                     break;
             }

@@ -335,7 +335,7 @@ namespace CALDARIX.Controls.Forms
             // tooltip is not refreshed and isTranslated stays false.
             if (canUseTranslation && WatermarkEnabled)
             {
-                WatermarkText = CALDARIX.Helpers.Language.Instance().sm_getText2(translationNameSpace, translationKey);
+                WatermarkText = CALDARIX.Helpers.Language.Instance().sm_getText2(CALDARIX.Helpers.Language.combineNameSpaceAndKey(translationNameSpace, translationKey));
                 setLangaugeToolTip();
                 _isTranlated = true;
             }

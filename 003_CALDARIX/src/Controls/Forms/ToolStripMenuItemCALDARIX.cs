@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using CALDARIX.Enumerations;
 using CALDARIX.Functions;
 using CALDARIX.Helpers;
 using CALDARIX.Interfaces;

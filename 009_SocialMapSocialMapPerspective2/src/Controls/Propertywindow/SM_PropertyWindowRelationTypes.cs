@@ -719,9 +719,9 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
 		{
 			for (int i = 0; i < _ComboBoxRelationTypesUsed.Items.Count; i++)
 			{
-				if (_ComboBoxRelationTypesUsed.Items[i] is ComboBoxCALDARIXItem && (_ComboBoxRelationTypesUsed.Items[i] as ComboBoxCALDARIXItem).Key == res.sm_guid)
+				if (_ComboBoxRelationTypesUsed.Items[i] is ComboBoxItemCALDARIX && (_ComboBoxRelationTypesUsed.Items[i] as ComboBoxItemCALDARIX).Name == res.sm_guid)
 				{
-					(_ComboBoxRelationTypesUsed.Items[i] as ComboBoxCALDARIXItem).Text = res.sm_longDescription;
+					(_ComboBoxRelationTypesUsed.Items[i] as ComboBoxItemCALDARIX).Text = res.sm_longDescription;
 				}
 			}
 			_ComboBoxRelationTypesUsed.Update();

@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace CALDARIX.Controls.Forms
+{
+    /// <summary>
+    /// Die ComboBox der CALDARIX-Controls (Windows Forms).
+    /// </summary>
+    public class ComboBoxCALDARIX : ComboBox
+    {
+    }
+}
