@@ -8,17 +8,14 @@ namespace CALDARIX.Functions
 	/// <summary>
 	/// Translation-Funktionen für jede Klasse
 	/// </summary>
-	public class TranslateFunctions
+	public static class TranslateFunctions
 	{
-		private TranslateFunctions()
-		{ }
-
 		/// <summary>
 		/// Übersetzung benutzen?
 		/// </summary>
 		/// <param name="con"></param>
 		/// <returns></returns>
-		public static bool canUsetranslation(ITranslate con)
+		public static bool canUsetranslation(this ITranslate con)
 		{
 			// Translation is off in design mode, without a language instance, or when key or
 			// namespace is empty; only then does the control's own flag decide.
@@ -48,7 +45,7 @@ namespace CALDARIX.Functions
 		/// Gibt den Tooltip-Text dieser Sprache zurück
 		/// </summary>
 		/// <returns></returns>
-		public static string getToolTip(ITranslate con)
+		public static string getToolTip(this ITranslate con)
 		{
 			if (Language.Instance() == null)
 				return combineNameSpaceAndKey(con);
@@ -59,7 +56,7 @@ namespace CALDARIX.Functions
 		/// Gibt den Text für diese Sprache zurück
 		/// </summary>
 		/// <returns></returns>
-		public static string getText(ITranslate con)
+		public static string getText(this ITranslate con)
 		{
 			// Without a language instance the bare key is returned, while getToolTip returns
 			// namespace plus key.
