@@ -11,5 +11,7 @@ namespace SocialMap.Core.Data
         UserClose,
         ProgramExit,
         Update,
+        StartCanceled,
+        UserNotValid,
     }
 }

@@ -52,12 +52,12 @@ namespace SocialMap.Core.Data
         /// </summary>
         public void sm_start()
         {
-            DebugLogbook.write(LogbookActions.METHODESTART);
+            DebugLogbook.write(LogbookActions.MethodStart);
             for (int i = 0; i < sm_loadingPlugins.Count; i++)
             {
                 try
                 {
-                    DebugLogbook.write(LogbookActions.INITIALISATION , LogbookStates.INFORMATION , "InitKernelLoadPlugin = {0}" , sm_loadingPlugins[i].name);
+                    DebugLogbook.write(LogbookActions.MethodContent , LogbookStates.Information , "InitKernelLoadPlugin = {0}" , sm_loadingPlugins[i].name);
                     sm_loadingPlugins[i].sm_data = this.sm_data;
                     sm_loadingPlugins[i].sm_elementData = this.sm_elementData;
                     sm_loadingPlugins[i].sm_aspectGuid = this.sm_aspectGuid;
@@ -78,7 +78,7 @@ namespace SocialMap.Core.Data
                     throw new Exception("can't init " + sm_loadingPlugins[i].name + " at the startup process", ex);
                 }
             }
-            DebugLogbook.write(LogbookActions.METHODEEND);
+            DebugLogbook.write(LogbookActions.MethodEnd);
             return;
         }
 
@@ -87,7 +87,7 @@ namespace SocialMap.Core.Data
         /// </summary>
         private void sm_loadStartupPlugin()
         {
-            DebugLogbook.write(LogbookActions.METHODESTART);
+            DebugLogbook.write(LogbookActions.MethodStart);
             List<IPlugin> plugins = PluginLoader.instance().getInitializedClasses(typeof(IProgramDataLoad));
             sm_loadingPlugins = new List<IProgramDataLoad>(plugins.Count);
 
@@ -104,7 +104,7 @@ namespace SocialMap.Core.Data
                 return x.sm_priotity.CompareTo(y.sm_priotity);
             }
             );
-            DebugLogbook.write(LogbookActions.METHODEEND);
+            DebugLogbook.write(LogbookActions.MethodEnd);
         }
 
         public SM_Window sm_window { get; set; }

@@ -24,5 +24,9 @@ namespace SocialMap.Core.Data
         Visible = 12,
         Enable = 13,
         DotNetBarManager = 14,
+        LastOpen_CaseGuid = 15,
+        LastOpen_HistoryGuid = 16,
+        ObjektExplorer_ImageSize = 17,
+        sm_export_lastdirectory = 18,
     }
 }

@@ -193,7 +193,7 @@ namespace SocialMap.Core.Functions
                     {
                         _REGISTRY_PATH_HKLM = new string[] { "SOFTWARE", SM_Application.Company, SM_Application.UserFolderName };
                     }
-                    DebugLogbook.write(LogbookActions.Initializations, LogbookStates.Info, "RegistryPath = {0}", string.Join("/", _REGISTRY_PATH_HKLM));
+                    DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "RegistryPath = {0}", string.Join("/", _REGISTRY_PATH_HKLM));
                 }
                 return _REGISTRY_PATH_HKLM;
             }
@@ -212,7 +212,7 @@ namespace SocialMap.Core.Functions
                     // The current-user path never includes Wow6432Node, whatever the processor
                     // architecture.
                     _REGISTRY_PATH_HKCU = new string[] { "SOFTWARE", SM_Application.Company, SM_Application.UserFolderName };
-                    DebugLogbook.write(LogbookActions.Initializations, LogbookStates.Info, "HKCU RegistryPath = {0}", string.Join("/", _REGISTRY_PATH_HKCU));
+                    DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "HKCU RegistryPath = {0}", string.Join("/", _REGISTRY_PATH_HKCU));
                 }
                 return _REGISTRY_PATH_HKCU;
             }
@@ -239,7 +239,7 @@ namespace SocialMap.Core.Functions
                 string registry;
                 if (SM_Registry.getMaschineValueAsString("InstallMode", out registry))
                 {
-                    DebugLogbook.write(LogbookActions.Initializations, LogbookStates.Info, "Find InstallMode in Registry = {0}", registry);
+                    DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "Find InstallMode in Registry = {0}", registry);
                     // Only "allusers" selects AllUser. Any other registry text, and a missing
                     // entry, both give CurrentUser.
                     if (registry.isEqual("allusers"))
@@ -253,10 +253,10 @@ namespace SocialMap.Core.Functions
                 }
                 else
                 {
-                    DebugLogbook.write(LogbookActions.Initializations, LogbookStates.Fail, "Can't Find InstallMode in Registry, Use CurrentUser Settings");
+                    DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Error, "Can't Find InstallMode in Registry, Use CurrentUser Settings");
                     _INSTALLED_USER_MODE = SM_UserInstallMode.CurrentUser;
                 }
-                DebugLogbook.write(LogbookActions.Initializations, LogbookStates.Info, "InstallMode = {0}", _INSTALLED_USER_MODE);
+                DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "InstallMode = {0}", _INSTALLED_USER_MODE);
             }
             return _INSTALLED_USER_MODE;
         }

@@ -1,9 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Security.Principal;
-using SocialMap.Core.Resources.Languages;
-using CALDARIX.Tools.Windows;
-using CALDARIX.Tools.Win32;
 using System.Web;
 using SocialMap.Core.Data;
 using System.Reflection.Emit;

@@ -28,7 +28,7 @@ namespace SocialMap.Core.Functions
             // dialog.
             if (exception is SM_SimpleException)
             {
-                return MessageBoxFunctions.showMessageBoxA(exception.Message, (exception as SM_SimpleException).title, MessageBoxenTypes.Error);
+                return MessageBoxFunctions.showMessageBoxA(exception.Message, (exception as SM_SimpleException).title, MessageBoxenTypes.ErrorOK);
             }
 
             // The dialog is disposed once ShowDialog returns, so its result is the only thing

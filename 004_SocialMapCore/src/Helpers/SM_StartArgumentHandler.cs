@@ -117,13 +117,13 @@ namespace SocialMap.Core.Helpers
             if (this.containsKey(this.PREFIX_FILE))
             {
                 this.FileCheck(this.getValue(this.PREFIX_FILE), false);
-                DebugLogbook.write(LogbookActions.Info, LogbookStates.Info, "OpenFile = {0}", _sm_openfile);
+                DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "OpenFile = {0}", _sm_openfile);
                 _sm_containsArgs = true;
             }
             else if (this.isMainArgumentAnExistingFile)
             {
                 this.FileCheck(this.mainArgument, false);
-                DebugLogbook.write(LogbookActions.Info, LogbookStates.Info, "OpenFile = {0}", _sm_openfile);
+                DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "OpenFile = {0}", _sm_openfile);
                 _sm_containsArgs = true;
             }
 
@@ -132,7 +132,7 @@ namespace SocialMap.Core.Helpers
             if (this.containsKey(SM_StartArgumentHandler.PrefixExistingCaseFile))
             {
                 this.FileCheck(this.getValue(SM_StartArgumentHandler.PrefixExistingCaseFile), true);
-                DebugLogbook.write(LogbookActions.Info, LogbookStates.Info, "OpenFile = {0}", _openExistingFile);
+                DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "OpenFile = {0}", _openExistingFile);
                 _sm_containsArgs = true;
             }
 
@@ -142,7 +142,7 @@ namespace SocialMap.Core.Helpers
                 _sm_userPassword = this.getValue(this.PREFIX_PASSWORD);
                 // Only whether a non-blank password was given goes to the log, never the password
                 // itself.
-                DebugLogbook.write(LogbookActions.Info, LogbookStates.Info, "Password = {0}", _sm_userPassword.Trim() != string.Empty);
+                DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "Password = {0}", _sm_userPassword.Trim() != string.Empty);
                 _sm_containsArgs = true;
             }
 
@@ -150,7 +150,7 @@ namespace SocialMap.Core.Helpers
             if (this.containsKey(this.PREFIX_USERNAME))
             {
                 _sm_userName = this.getValue(this.PREFIX_USERNAME);
-                DebugLogbook.write(LogbookActions.Info, LogbookStates.Info, "UserName = {0}", _sm_userName);
+                DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "UserName = {0}", _sm_userName);
                 _sm_containsArgs = true;
             }
 
@@ -158,7 +158,7 @@ namespace SocialMap.Core.Helpers
             if (this.containsKey(this.PREFIX_WINDOWSTATE))
             {
                 this.CheckWindowState(this.getValue(this.PREFIX_WINDOWSTATE));
-                DebugLogbook.write(LogbookActions.Info, LogbookStates.Info, "WindowState = {0}", _WindowState);
+                DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "WindowState = {0}", _WindowState);
                 _sm_containsArgs = true;
             }
 
@@ -166,7 +166,7 @@ namespace SocialMap.Core.Helpers
             if (this.containsKey(this.PREFIX_ASPECT))
             {
                 _sm_aspect = this.getValue(this.PREFIX_ASPECT);
-                DebugLogbook.write(LogbookActions.Info, LogbookStates.Info, "Aspect = {0}", _sm_aspect);
+                DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "Aspect = {0}", _sm_aspect);
                 _sm_containsArgs = true;
             }
 
@@ -174,7 +174,7 @@ namespace SocialMap.Core.Helpers
             if (this.containsKey(this.PREFIX_STATION))
             {
                 _station = this.getValue(this.PREFIX_STATION);
-                DebugLogbook.write(LogbookActions.Info, LogbookStates.Info, "Station = {0}", _station);
+                DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "Station = {0}", _station);
                 _sm_containsArgs = true;
             }
 
@@ -182,7 +182,7 @@ namespace SocialMap.Core.Helpers
             if (this.containsKey(this.PREFIX_LICENSE))
             {
                 _licenseName = this.getValue(this.PREFIX_LICENSE);
-                DebugLogbook.write(LogbookActions.Info, LogbookStates.Info, "License = {0}", _licenseName);
+                DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "License = {0}", _licenseName);
                 _sm_containsArgs = true;
             }
 
@@ -212,7 +212,7 @@ namespace SocialMap.Core.Helpers
         /// <summary> Überprüft die Checkroutinen zu WindowsState </summary>
         private void CheckWindowState(string windowstate)
         {
-            DebugLogbook.write(LogbookActions.Method);
+            DebugLogbook.write(LogbookActions.MethodContent);
 
             // An empty value leaves the window state at its default.
             if (string.IsNullOrEmpty(windowstate))
@@ -226,11 +226,11 @@ namespace SocialMap.Core.Helpers
             // logs whatever the converter left in the out parameter.
             if (!CALDARIX.Functions.EveryDayFunctions.convertStringToWindowState(windowstate, out this._WindowState))
             {
-                DebugLogbook.write(LogbookActions.Method, LogbookStates.Warning, "Can't Convert WindowState = {0}", _WindowState.ToString());
+                DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Warning, "Can't Convert WindowState = {0}", _WindowState.ToString());
                 _WindowState = FormWindowState.Normal;
             }
 
-            DebugLogbook.write(LogbookActions.Method, LogbookStates.Info, "WindowState = {0}", _WindowState.ToString());
+            DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "WindowState = {0}", _WindowState.ToString());
         }
 
         /// <summary> Überprüft die Checkroutinen zu Dateinamen </summary>
@@ -311,10 +311,10 @@ namespace SocialMap.Core.Helpers
                         DebugLogbook.init();
                         // The configuration header is written once per activation: the raw
                         // arguments, CPU, OS and CLR version.
-                        DebugLogbook.write(LogbookActions.Local, LogbookStates.Configuration, "Startarguments = {0}", string.Join(", ", this._basearguments));
-                        DebugLogbook.write(LogbookActions.Local, LogbookStates.Configuration, "ProcessorArchitecture = {0}, Count = {1}", SystemFunctions.getProcessorArchitectur(), Environment.ProcessorCount);
-                        DebugLogbook.write(LogbookActions.Local, LogbookStates.Configuration, "Operating System = {0}", Environment.OSVersion);
-                        DebugLogbook.write(LogbookActions.Local, LogbookStates.Configuration, ".Net Framework = {0}", Environment.Version);
+                        DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Configuration, "Startarguments = {0}", string.Join(", ", this._basearguments));
+                        DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Configuration, "ProcessorArchitecture = {0}, Count = {1}", SystemFunctions.getProcessorArchitectur(), Environment.ProcessorCount);
+                        DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Configuration, "Operating System = {0}", Environment.OSVersion);
+                        DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Configuration, ".Net Framework = {0}", Environment.Version);
                     }
                 }
             }
@@ -469,9 +469,9 @@ namespace SocialMap.Core.Helpers
                 sm_getArgumentText(ref builder, new String[] { PREFIX_DEBUG }, "Erstellt ein Logfile mit alles Ereignissen, <br>Warnung: Kann die Geschwindigkeit des Programm verringern!");
 
                 sm_getArgumentText(ref builder, PREFIX_DEBUG_STATES, "Welche Ereignisse sollen protokoliert werden? Werte sind auch kombinierbar!",
-                    string.Format("{0} - Fehler", LogbookStates.Critical.ToString()),
+                    string.Format("{0} - Fehler", LogbookStates.Error.ToString()),
                     string.Format("{0} - Warnungen", LogbookStates.Warning.ToString()),
-                    string.Format("{0} - Sonstige Informationen", LogbookStates.Info.ToString()));
+                    string.Format("{0} - Sonstige Informationen", LogbookStates.Information.ToString()));
 
                 builder.AppendLine("\t\t</table>");
 

@@ -140,7 +140,7 @@ namespace SocialMap.Core.Helpers
         {
             try
             {
-                DebugLogbook.write(LogbookActions.Start, LogbookStates.Information);
+                DebugLogbook.write(LogbookActions.MethodStart, LogbookStates.Information);
                 using (Updates webservice = new Updates())
                 {
                     webservice.Timeout = 2000;
@@ -153,13 +153,13 @@ namespace SocialMap.Core.Helpers
                         //Nur wenn was neues da ist zurückgeben
                         if (new Version(sm_updateOnlineData.version) > SM_Application.version)
                         {
-                            DebugLogbook.write(LogbookActions.ReturnValue, LogbookStates.Information,"ReturnValue = True");
+                            DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information,"ReturnValue = True");
                             return true;
                         }
                         
                     }
                 }
-                DebugLogbook.write(LogbookActions.ReturnValue, LogbookStates.Information, "ReturnValue = False");
+                DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "ReturnValue = False");
                 return false;
 
                 
@@ -167,7 +167,7 @@ namespace SocialMap.Core.Helpers
             }
             finally
             {
-                DebugLogbook.write(LogbookActions.End, LogbookStates.Information);
+                DebugLogbook.write(LogbookActions.MethodEnd, LogbookStates.Information);
             }
         }
 
@@ -180,10 +180,10 @@ namespace SocialMap.Core.Helpers
             lock(thislock)
                 try
                 {
-                    DebugLogbook.write(LogbookActions.Start, LogbookStates.Option, "UpdateState before = {0}", sm_updateState);
+                    DebugLogbook.write(LogbookActions.MethodStart, LogbookStates.Information, "UpdateState before = {0}", sm_updateState);
                     if (sm_checkOnline())
                     {
-                        DebugLogbook.write(LogbookActions.ReturnValue,LogbookStates.Information,"Update available");
+                        DebugLogbook.write(LogbookActions.MethodContent,LogbookStates.Information,"Update available");
                         //Es ist ein update da, aber nicht installiert
                         sm_updateState = SM_UpdateStates.NewVersionAvailable;
                         
@@ -199,35 +199,35 @@ namespace SocialMap.Core.Helpers
                                 {
                                     if (info.Length == _updateLocalConfig.sm_size)
                                     {
-                                        DebugLogbook.write(LogbookActions.ReturnValue, LogbookStates.Information, "Update file allreday downloaded");
+                                        DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "Update file allreday downloaded");
                                         sm_updateState = SM_UpdateStates.ReadyToInstall;
                                         sm_downloadedFile = info.FullName;
                                     }
                                     else
                                     {
-                                        DebugLogbook.write(LogbookActions.ReturnValue, LogbookStates.Information,"Allready dowloaded update file size {0} dosen't match with the size from the configfile{1}. Abborted download?", info.Length, _updateLocalConfig.sm_size);
+                                        DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information,"Allready dowloaded update file size {0} dosen't match with the size from the configfile{1}. Abborted download?", info.Length, _updateLocalConfig.sm_size);
                                     }
                                 }
                                 else
                                 {
-                                    DebugLogbook.write(LogbookActions.ReturnValue, LogbookStates.Information,"Allready dowload file dosen't exists, but the config file exists. whats happen?");
+                                    DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information,"Allready dowload file dosen't exists, but the config file exists. whats happen?");
                                 }
 
                             }
                             else
                             {
-                                DebugLogbook.write(LogbookActions.ReturnValue, LogbookStates.Information, "Allready downloaded file({0}) is older than the version ({1}) in the internet", _updateLocalConfig.sm_version, sm_updateOnlineData.version);
+                                DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "Allready downloaded file({0}) is older than the version ({1}) in the internet", _updateLocalConfig.sm_version, sm_updateOnlineData.version);
                             }
                         }
                         else
                         {
-                            DebugLogbook.write(LogbookActions.ReturnValue, LogbookStates.Information, "No (complete) downloaded update file found");
+                            DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "No (complete) downloaded update file found");
                             
                         }
                     }
                     else
                     {
-                        DebugLogbook.write(LogbookActions.ReturnValue, LogbookStates.Information, "No update available");
+                        DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "No update available");
                         //Keine updates verfügbar
                         sm_updateState = SM_UpdateStates.AllreadyUpToDate;
 
@@ -236,7 +236,7 @@ namespace SocialMap.Core.Helpers
                 }
                 finally
                 {
-                    DebugLogbook.write(LogbookActions.End, LogbookStates.Option, "UpdateState = {0}", sm_updateState);
+                    DebugLogbook.write(LogbookActions.MethodEnd, LogbookStates.Information, "UpdateState = {0}", sm_updateState);
                 }
 
 
@@ -258,7 +258,7 @@ namespace SocialMap.Core.Helpers
                     if (_updateLocalConfig.sm_loadFile(filename))
                     {
                         //Nur wenn die Version der XML größer ist als die in der datei, ist ein downloadvorgang notwendig
-                        return (_updateLocalConfig.sm_version > new Version(SM_Application.shortVersionString));
+                        return (_updateLocalConfig.sm_version > SM_Application.version);
 
 
                     }
@@ -365,7 +365,7 @@ namespace SocialMap.Core.Helpers
                 using (Updates webservice = new Updates())
                 {
 
-                    DebugLogbook.write(LogbookActions.Start, LogbookStates.Information);
+                    DebugLogbook.write(LogbookActions.MethodStart, LogbookStates.Information);
                     _dialogDownloader = new SM_DialogUpdateLoader();
                     _dialogDownloader.sm_window = sm_window;
                     _dialogDownloader.sm_updateData = sm_updateOnlineData;
@@ -390,7 +390,7 @@ namespace SocialMap.Core.Helpers
                             }
                         });
                 }
-                DebugLogbook.write(LogbookActions.End, LogbookStates.Information);
+                DebugLogbook.write(LogbookActions.MethodEnd, LogbookStates.Information);
 
             }
         }
@@ -402,11 +402,11 @@ namespace SocialMap.Core.Helpers
         {
             if (_updateProcess != null)
             {
-                DebugLogbook.write(LogbookActions.Start, LogbookStates.Information);
+                DebugLogbook.write(LogbookActions.MethodStart, LogbookStates.Information);
                 _updateProcess.Close();
                 _updateProcess.Dispose();
                 _updateProcess = null;
-                DebugLogbook.write(LogbookActions.End, LogbookStates.Information);
+                DebugLogbook.write(LogbookActions.MethodEnd, LogbookStates.Information);
                 return true;
             }
             return false;
@@ -423,7 +423,7 @@ namespace SocialMap.Core.Helpers
                     {
                         try
                         {
-                            DebugLogbook.write(LogbookActions.Start, LogbookStates.Information);
+                            DebugLogbook.write(LogbookActions.MethodStart, LogbookStates.Information);
                                 
                             using (_updateProcess = new Process())
                             {
@@ -435,7 +435,7 @@ namespace SocialMap.Core.Helpers
                                 _updateProcess.StartInfo.ErrorDialog = false;
                                 _updateProcess.Start();
                             }
-                            DebugLogbook.write(LogbookActions.End, LogbookStates.Information);
+                            DebugLogbook.write(LogbookActions.MethodEnd, LogbookStates.Information);
                             
                         }
                         catch (Exception ex)
@@ -454,7 +454,7 @@ namespace SocialMap.Core.Helpers
         #region EventHanlder
         private void EventHandler_DialogUpdateLoader_FormClosed(object sender, FormClosedEventArgs e)
         {
-            DebugLogbook.write(LogbookActions.EventStart,LogbookStates.Information);
+            DebugLogbook.write(LogbookActions.EventHandlerStart,LogbookStates.Information);
             _dialogDownloader.sm_downloadFileSizeRecieved -= EventHandler_DialogUpdateLoader_downloadFileSizeRecieved;
             _dialogDownloader.FormClosed -= EventHandler_DialogUpdateLoader_FormClosed;
 
@@ -466,13 +466,13 @@ namespace SocialMap.Core.Helpers
             }
             _dialogDownloader.Dispose();
             _dialogDownloader = null;
-            DebugLogbook.write(LogbookActions.EventEnd, LogbookStates.Information);
+            DebugLogbook.write(LogbookActions.EventHandlerEnd, LogbookStates.Information);
            
 
         }
         void EventHandler_DialogUpdateLoader_DownloadComplete(object sender, EventArgs e)
         {
-            DebugLogbook.write(LogbookActions.EventStart, LogbookStates.Information);
+            DebugLogbook.write(LogbookActions.EventHandlerStart, LogbookStates.Information);
             //Die Datei und die Größe überprüfen
             FileInfo info= new FileInfo(sm_getLocalInstallerFileLocation());
             if (info.Exists)
@@ -486,18 +486,18 @@ namespace SocialMap.Core.Helpers
                 }
                 else
                 {
-                    DebugLogbook.write(LogbookActions.Error, LogbookStates.Error, "Size  \"{1}\" of UpdateFile \"{0}\" didn't match with config size \"{2}\"", sm_getLocalInstallerFileLocation(), info.Length, _updateLocalConfig.sm_size);
+                    DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Error, "Size  \"{1}\" of UpdateFile \"{0}\" didn't match with config size \"{2}\"", sm_getLocalInstallerFileLocation(), info.Length, _updateLocalConfig.sm_size);
                     onDownloadInComplete();
                 }
             }
             else
             {
                 onDownloadInComplete();
-                DebugLogbook.write(LogbookActions.Error, LogbookStates.Error, "UpdateFile \"{0}\" didn't exists", sm_getLocalInstallerFileLocation());
+                DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Error, "UpdateFile \"{0}\" didn't exists", sm_getLocalInstallerFileLocation());
                 
             }
             
-            DebugLogbook.write(LogbookActions.EventEnd, LogbookStates.Information);
+            DebugLogbook.write(LogbookActions.EventHandlerEnd, LogbookStates.Information);
         }
 
         
@@ -508,12 +508,12 @@ namespace SocialMap.Core.Helpers
 
         void EventHandler_DialogUpdateLoader_downloadFileSizeRecieved(object sender, EventArgs e)
         {
-            DebugLogbook.write(LogbookActions.EventStart, LogbookStates.Information, "Update Size = {0}, Version = {1}", _dialogDownloader.sm_downloadSize, sm_updateOnlineData.version);
+            DebugLogbook.write(LogbookActions.EventHandlerStart, LogbookStates.Information, "Update Size = {0}, Version = {1}", _dialogDownloader.sm_downloadSize, sm_updateOnlineData.version);
             _updateLocalConfig.sm_downloadStart = DateTime.Now;
             _updateLocalConfig.sm_size = _dialogDownloader.sm_downloadSize;
             _updateLocalConfig.sm_version=new Version(sm_updateOnlineData.version);
             
-            DebugLogbook.write(LogbookActions.EventEnd, LogbookStates.Information);
+            DebugLogbook.write(LogbookActions.EventHandlerEnd, LogbookStates.Information);
         }
 
 

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Xml.Schema;
 using CALDARIX.Functions;
 using CALDARIX.Helpers;
-using CALDARIX.Logic.Data;
 
 
 #endregion

@@ -10,6 +10,21 @@ namespace SocialMap.Core.Models
         /// Pseudonymised display, sitting between Anonym and Public.
         /// </summary>
         Pseudo,
-        Public
+        Public,
+        /// <summary>
+        /// Ein Fall ist geöffnet.
+        /// </summary>
+        CASE_OPEN,
+        /// <summary>
+        /// Der Fall wird bearbeitet.
+        /// </summary>
+        Edit,
+        viewCreate,
+        /// <summary>
+        /// Ansicht für Forschung und Auswertung.
+        /// </summary>
+        Researcher,
+        StoryBoard,
+        Immediate
     }
 }

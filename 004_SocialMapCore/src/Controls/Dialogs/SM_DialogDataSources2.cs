@@ -97,7 +97,7 @@ namespace SocialMap.Core.Controls.Dialogs
             // Reached when no connector is selected or it has no config control; Finish and the
             // test button are turned off.
             CALDARIX.Functions.SystemFunctions.resumeLayout(this._panelConnectorConfig);
-            CALDARIX.Functions.MessageBoxFunctions.showMessageBox(this.translationNameSpace + ".messages.connectorconfigerror", CALDARIX.Functions.MessageBoxenTypes.Error, this._DataConnector.ToString());
+            CALDARIX.Functions.MessageBoxFunctions.showMessageBox(this.translationNameSpace + ".messages.connectorconfigerror", CALDARIX.Functions.MessageBoxenTypes.ErrorOK, this._DataConnector.ToString());
             this._wizardPageEdit2.FinishButtonEnabled = eWizardButtonState.False;
             this._buttonConnectorTest.Enabled = false;
         }
@@ -624,18 +624,18 @@ namespace SocialMap.Core.Controls.Dialogs
                 // names the user settings directory.
                 if (SM_Data.sm_connectionFileHandler.writeToFile())
                 {
-                    CALDARIX.Functions.MessageBoxFunctions.showMessageBox(this.translationNameSpace + ".messages.save.ok", MessageBoxenTypes.Info);
+                    CALDARIX.Functions.MessageBoxFunctions.showMessageBox(this.translationNameSpace + ".messages.save.ok", MessageBoxenTypes.OK);
                     this.Close();
                 }
                 else
                 {
-                    CALDARIX.Functions.MessageBoxFunctions.showMessageBox(this.translationNameSpace + ".messages.save.failed", MessageBoxenTypes.Error);
+                    CALDARIX.Functions.MessageBoxFunctions.showMessageBox(this.translationNameSpace + ".messages.save.failed", MessageBoxenTypes.ErrorOK);
                 }
             }
             catch (Exception ex)
             {
                 DebugLogbook.write(ex);
-                CALDARIX.Functions.MessageBoxFunctions.showMessageBox(this.translationNameSpace + ".messages.write_error", MessageBoxenTypes.Error, SocialMap.Core.Functions.SM_Enviroment.getAllUserSettingsDirectory());
+                CALDARIX.Functions.MessageBoxFunctions.showMessageBox(this.translationNameSpace + ".messages.write_error", MessageBoxenTypes.ErrorOK, SocialMap.Core.Functions.SM_Enviroment.getAllUserSettingsDirectory());
             }
         }
 
@@ -710,7 +710,7 @@ namespace SocialMap.Core.Controls.Dialogs
                         progressbarHandler.step();
                         this.sm_isConnected = true;
                         this.sm_connectorException = null;
-                        CALDARIX.Functions.MessageBoxFunctions.showMessageBox(this.translationNameSpace + ".messages.test.ok", MessageBoxenTypes.Info);
+                        CALDARIX.Functions.MessageBoxFunctions.showMessageBox(this.translationNameSpace + ".messages.test.ok", MessageBoxenTypes.OK);
                     }
                     else
                     {
@@ -737,7 +737,7 @@ namespace SocialMap.Core.Controls.Dialogs
                 // Any failure is kept for the exception link and disables Finish.
                 this.sm_isConnected = false;
                 this.sm_connectorException = ex;
-                CALDARIX.Functions.MessageBoxFunctions.showMessageBox(this.translationNameSpace + ".messages.test.failed", MessageBoxenTypes.Error);
+                CALDARIX.Functions.MessageBoxFunctions.showMessageBox(this.translationNameSpace + ".messages.test.failed", MessageBoxenTypes.ErrorOK);
             }
         }
 
@@ -891,17 +891,17 @@ namespace SocialMap.Core.Controls.Dialogs
             {
                 // Nothing is removed unless the user answers Yes. Removal happens before writing;
                 // if writing fails the dialog stays open.
-                if (CALDARIX.Functions.MessageBoxFunctions.showMessageBox(translationNameSpace + ".messages.remove", MessageBoxenTypes.Question, this._currentStation.name) == System.Windows.Forms.DialogResult.Yes)
+                if (CALDARIX.Functions.MessageBoxFunctions.showMessageBox(translationNameSpace + ".messages.remove", MessageBoxenTypes.QuestionYesNo, this._currentStation.name) == System.Windows.Forms.DialogResult.Yes)
                 {
                     SocialMap.Core.Data.SM_Data.sm_connectionFileHandler.remove(this._currentStation);
                     if (SocialMap.Core.Data.SM_Data.sm_connectionFileHandler.writeToFile())
                     {
-                        CALDARIX.Functions.MessageBoxFunctions.showMessageBox(translationNameSpace + ".messages.remove.ok", MessageBoxenTypes.Info);
+                        CALDARIX.Functions.MessageBoxFunctions.showMessageBox(translationNameSpace + ".messages.remove.ok", MessageBoxenTypes.OK);
                         this.Close();
                     }
                     else
                     {
-                        CALDARIX.Functions.MessageBoxFunctions.showMessageBox(translationNameSpace + ".messages.remove.failed", MessageBoxenTypes.Error);
+                        CALDARIX.Functions.MessageBoxFunctions.showMessageBox(translationNameSpace + ".messages.remove.failed", MessageBoxenTypes.ErrorOK);
                     }
                 }
             }

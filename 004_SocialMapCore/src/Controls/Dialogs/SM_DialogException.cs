@@ -6,7 +6,6 @@ using SocialMap.Core.Controls.Window;
 using SocialMap.Core.Interfaces;
 using System.Drawing;
 using System.Windows.Forms;
-using SocialMap.Core.Interfaces.Collections;
 using CALDARIX.Helpers;
 using CALDARIX.Controls.Dialogs;
 using CALDARIX.Controls.DotNetBar;

@@ -129,7 +129,7 @@ namespace SocialMap.Core.Controls.Dialogs
             this._RoundButtonToggle.BackColor = Color.Transparent;
             this._RoundButtonToggle.BackgroundImage = ((Image)(resources.GetObject("_RoundButtonToggle.BackgroundImage")));
             this._RoundButtonToggle.BackgroundImageLayout = ImageLayout.Zoom;
-            this._RoundButtonToggle.buttonStyle = RoundButtonStyles.MOVE_ARROW_DOWN;
+            this._RoundButtonToggle.buttonStyle = RoundButtonStyles.Down;
             this._RoundButtonToggle.FlatAppearance.BorderColor = Color.Black;
             this._RoundButtonToggle.FlatAppearance.BorderSize = 0;
             this._RoundButtonToggle.FlatAppearance.MouseDownBackColor = Color.Transparent;
@@ -225,7 +225,7 @@ namespace SocialMap.Core.Controls.Dialogs
             this._buttonDebugInfo.BackColor = Color.Transparent;
             this._buttonDebugInfo.BackgroundImage = ((Image)(resources.GetObject("_buttonDebugInfo.BackgroundImage")));
             this._buttonDebugInfo.BackgroundImageLayout = ImageLayout.Zoom;
-            this._buttonDebugInfo.buttonStyle = RoundButtonStyles.INFO;
+            this._buttonDebugInfo.buttonStyle = RoundButtonStyles.Question;
             this._buttonDebugInfo.Enabled = false;
             this._buttonDebugInfo.FlatAppearance.BorderColor = Color.Black;
             this._buttonDebugInfo.FlatAppearance.BorderSize = 0;

@@ -1,6 +1,5 @@
 using DevComponents.DotNetBar;
 using CALDARIX.Controls.Forms;
-using CALDARIX.Controls.Forms.MessageBoxes;
 using CALDARIX.Helpers;
 using CALDARIX.Functions;
 using SocialMap.Core.Models;
@@ -32,7 +31,7 @@ namespace SocialMap.Core.Controls.Dialogs
         public SM_DialogLogon(SM_StartArgumentHandler startArguments)
             : base()
         {
-            DebugLogbook.write(LogbookActions.THREADBEGIN);
+            DebugLogbook.write(LogbookActions.CtorStart);
             ShowInTaskbar = true;
             _useDialogDraftTextMethod = false;
             SM_Functions.sm_copyUserFiles();
@@ -48,11 +47,11 @@ namespace SocialMap.Core.Controls.Dialogs
             }
             else
             {
-                _RoundButtonToggle.buttonStyle = RoundButtonStyles.MOVE_ARROW_UP;
+                _RoundButtonToggle.buttonStyle = RoundButtonStyles.Up;
             }
             _startParameterHandler = startArguments;
             ShowInTaskbar = true;
-            DebugLogbook.write(LogbookActions.THREADEND);
+            DebugLogbook.write(LogbookActions.CtorEnd);
         }
         public ConnectionFileArgument sm_currentStation
         {
@@ -212,22 +211,22 @@ namespace SocialMap.Core.Controls.Dialogs
             // Stations are bound only once. To reload them, a caller must first set DataSource to
             // null, as the connections dialog handler does.
             if (_comboBoxStation.DataSource != null) { return; }
-            DebugLogbook.write(LogbookActions.SUBMETHODBEGIN);
+            DebugLogbook.write(LogbookActions.MethodStart);
             _countLoadDlls++;
             _comboBoxStation.DataSource = SM_Data.sm_getConnectionDataAsDataTable();
-            DebugLogbook.write(LogbookActions.SUBMETHODINFO, LogbookStates.SUCCESS, "{0} stations loaded", (_comboBoxStation.DataSource as System.Collections.Generic.List<ConnectionFileArgument>).Count);
+            DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "{0} stations loaded", (_comboBoxStation.DataSource as System.Collections.Generic.List<ConnectionFileArgument>).Count);
             if (!string.IsNullOrEmpty(_startStation))
             {
                 // A failed lookup is only logged. The selection then stays as the binding left it.
-                try { DebugLogbook.write(LogbookActions.SUBMETHODINFO, LogbookStates.SUCCESS, "PreSelect Station = {0}", _startStation); _comboBoxStation.SelectedItem = SM_Data.sm_connectionFileHandler.get(_startStation, false, false); }
+                try { DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "PreSelect Station = {0}", _startStation); _comboBoxStation.SelectedItem = SM_Data.sm_connectionFileHandler.get(_startStation, false, false); }
                 catch (Exception ex) { DebugLogbook.write(ex); }
             }
             else
             {
-                try { _comboBoxStation.SelectedItem = SM_Data.sm_connectionFileHandler.getLastUsed(); DebugLogbook.write(LogbookActions.SUBMETHODINFO, LogbookStates.SUCCESS, "LastUsed Station = {0}", _comboBoxStation.SelectedItem); }
+                try { _comboBoxStation.SelectedItem = SM_Data.sm_connectionFileHandler.getLastUsed(); DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "LastUsed Station = {0}", _comboBoxStation.SelectedItem); }
                 catch (Exception ex) { DebugLogbook.write(ex); }
             }
-            DebugLogbook.write(LogbookActions.SUBMETHODEND);
+            DebugLogbook.write(LogbookActions.MethodEnd);
         }
         private void sm_clearPassword()
         {
@@ -326,7 +325,7 @@ namespace SocialMap.Core.Controls.Dialogs
                         {
                             if (_textBoxPassword.Text.Length > 1 && _textBoxUserName.Text.Length > 1)
                             {
-                                DebugLogbook.write(LogbookActions.SUBMETHODINFO, LogbookStates.SUCCESS, "Automatic Login");
+                                DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "Automatic Login");
                                 EventHander_ButtonOK_Click(this, EventArgs.Empty);
                             }
                         }));
@@ -389,13 +388,13 @@ namespace SocialMap.Core.Controls.Dialogs
         }
         protected override void sm_onLoad()
         {
-            DebugLogbook.write(LogbookActions.EVENTBEGIN);
+            DebugLogbook.write(LogbookActions.EventHandlerStart);
             sm_useWaitCursor = true;
             // Loading is asynchronous, so the wait cursor is reset at once. The load itself
             // re-enables the controls when it is done.
             sm_loadDataAsync();
             sm_useWaitCursor = false;
-            DebugLogbook.write(LogbookActions.EVENTEND);
+            DebugLogbook.write(LogbookActions.EventHandlerEnd);
         }
         private void EventHandler_ComboBoxAspects_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -452,7 +451,7 @@ namespace SocialMap.Core.Controls.Dialogs
         /// </summary>
         private void sm_showReducedWindow()
         {
-            _RoundButtonToggle.buttonStyle = RoundButtonStyles.MOVE_ARROW_DOWN;
+            _RoundButtonToggle.buttonStyle = RoundButtonStyles.Down;
             _RoundButtonToggle.translationKey = "fullview";
             sm_enableConnectionControls(false);
             _labelUserName.Location = new Point(9, 81);
@@ -466,7 +465,7 @@ namespace SocialMap.Core.Controls.Dialogs
         }
         private void sm_showFullWindow()
         {
-            _RoundButtonToggle.buttonStyle = RoundButtonStyles.MOVE_ARROW_UP;
+            _RoundButtonToggle.buttonStyle = RoundButtonStyles.Up;
             _RoundButtonToggle.translationKey = "reducedview";
             sm_enableConnectionControls(true);
             _textBoxUserName.Location = new Point(120, 140);
@@ -489,7 +488,7 @@ namespace SocialMap.Core.Controls.Dialogs
         {
             // MOVE_ARROW_DOWN marks the compact layout, so a click expands the window; any other
             // style collapses it.
-            if (_RoundButtonToggle.buttonStyle == RoundButtonStyles.MOVE_ARROW_DOWN)
+            if (_RoundButtonToggle.buttonStyle == RoundButtonStyles.Down)
             {
                 sm_showFullWindow();
             }

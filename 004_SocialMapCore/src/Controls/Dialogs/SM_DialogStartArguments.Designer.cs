@@ -46,7 +46,7 @@ namespace SocialMap.Core.Controls.Dialogs
             // 
             this._informationPanel.BackColor = System.Drawing.Color.Transparent;
             this._informationPanel.Dock = System.Windows.Forms.DockStyle.Top;
-            this._informationPanel.informationType = CALDARIX.Controls.Forms.InformationPanelTypes.panelWithTitle_verylarge;
+            this._informationPanel.informationType = CALDARIX.Controls.Forms.InformationPanelTypes.Info;
             this._informationPanel.Location = new System.Drawing.Point(0, 0);
             this._informationPanel.Margin = new System.Windows.Forms.Padding(0);
             this._informationPanel.Name = "_informationPanel";

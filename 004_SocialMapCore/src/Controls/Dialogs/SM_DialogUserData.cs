@@ -14,9 +14,7 @@ using CALDARIX.Functions;
 using CALDARIX.Controls.DotNetBar;
 
 using SocialMap.Core.Controls.Dialogs.Drafts;
-using SocialMap.Core.Classes.Exceptions;
 using SocialMap.Core.Models;
-using SocialMap.Core.Enumerations;
 using SocialMap.Core.Functions;
 
 
@@ -643,7 +641,7 @@ namespace SocialMap.Core.Controls.Dialogs {
             this._buttonUserRemove.BackColor = System.Drawing.Color.Transparent;
             this._buttonUserRemove.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("_buttonUserRemove.BackgroundImage")));
             this._buttonUserRemove.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
-            this._buttonUserRemove.buttonStyle = CALDARIX.Controls.Forms.RoundButtonStyles.Minus;
+            this._buttonUserRemove.buttonStyle = CALDARIX.Controls.Forms.RoundButtonStyles.Delete;
             this._buttonUserRemove.FlatAppearance.BorderColor = System.Drawing.Color.Black;
             this._buttonUserRemove.FlatAppearance.BorderSize = 0;
             this._buttonUserRemove.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -719,7 +717,7 @@ namespace SocialMap.Core.Controls.Dialogs {
             this._buttonUserGroupRemove.BackColor = System.Drawing.Color.Transparent;
             this._buttonUserGroupRemove.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("_buttonUserGroupRemove.BackgroundImage")));
             this._buttonUserGroupRemove.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
-            this._buttonUserGroupRemove.buttonStyle = CALDARIX.Controls.Forms.RoundButtonStyles.ArrowLeft;
+            this._buttonUserGroupRemove.buttonStyle = CALDARIX.Controls.Forms.RoundButtonStyles.Rewind;
             this._buttonUserGroupRemove.FlatAppearance.BorderColor = System.Drawing.Color.Black;
             this._buttonUserGroupRemove.FlatAppearance.BorderSize = 0;
             this._buttonUserGroupRemove.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -744,7 +742,7 @@ namespace SocialMap.Core.Controls.Dialogs {
             this._buttonUserGroupsAdd.BackColor = System.Drawing.Color.Transparent;
             this._buttonUserGroupsAdd.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("_buttonUserGroupsAdd.BackgroundImage")));
             this._buttonUserGroupsAdd.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
-            this._buttonUserGroupsAdd.buttonStyle = CALDARIX.Controls.Forms.RoundButtonStyles.ArrowRight;
+            this._buttonUserGroupsAdd.buttonStyle = CALDARIX.Controls.Forms.RoundButtonStyles.Play;
             this._buttonUserGroupsAdd.FlatAppearance.BorderColor = System.Drawing.Color.Black;
             this._buttonUserGroupsAdd.FlatAppearance.BorderSize = 0;
             this._buttonUserGroupsAdd.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
@@ -890,7 +888,7 @@ namespace SocialMap.Core.Controls.Dialogs {
         private void sm_showMessage(String messagekey, Boolean useMessageBoxToo, InformationPanelTypes typ) {
             if (useMessageBoxToo) {
                 // The message box always uses the Error style, whatever panel type is passed.
-                MessageBoxFunctions.showMessageBox(messagekey, _informationPanel.translationNameSpace, CALDARIX.Functions.MessageBoxenTypes.Error);
+                MessageBoxFunctions.showMessageBox(messagekey, _informationPanel.translationNameSpace, CALDARIX.Functions.MessageBoxenTypes.ErrorOK);
             }
             sm_showMessage(messagekey, typ);
         }
@@ -1370,7 +1368,7 @@ namespace SocialMap.Core.Controls.Dialogs {
                 return true;
             }
             //-------------------------------------------------------
-            if (MessageBoxFunctions.showMessageBox(translationNameSpace + ".messages.removeuser", CALDARIX.Functions.MessageBoxenTypes.YesNo, SocialMap.Core.Functions.SM_Application.Name, userFull.sm_user.ToString()) == DialogResult.Yes) {
+            if (MessageBoxFunctions.showMessageBox(translationNameSpace + ".messages.removeuser", CALDARIX.Functions.MessageBoxenTypes.QuestionYesNo, SocialMap.Core.Functions.SM_Application.Name, userFull.sm_user.ToString()) == DialogResult.Yes) {
                 //-------------------------------------------------------
                 _currentUser.sm_user.sm_isDisabled = true;
                 _currentUser.sm_user.sm_usergroups.Clear();
@@ -1399,10 +1397,10 @@ namespace SocialMap.Core.Controls.Dialogs {
                 !_currentUser.sm_user.sm_isDisabled;
             //-------------------------------------------------------
             if (_currentUser.sm_user.sm_isDisabled) {
-                _buttonUserRemove.buttonStyle = RoundButtonStyles.Plus;
+                _buttonUserRemove.buttonStyle = RoundButtonStyles.Add;
                 _buttonUserRemove.translationKey = "enable";
             } else {
-                _buttonUserRemove.buttonStyle = RoundButtonStyles.Minus;
+                _buttonUserRemove.buttonStyle = RoundButtonStyles.Delete;
                 _buttonUserRemove.translationKey = "remove";
             }
             //-------------------------------------------------------

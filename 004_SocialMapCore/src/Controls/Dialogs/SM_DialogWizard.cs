@@ -8,7 +8,6 @@ using System.Drawing.Imaging;
 using System.Windows.Forms;
 using CALDARIX.Controls.DotNetBar;
 using SocialMap.Core.Controls.Dialogs.Drafts;
-using SocialMap.Core.Xml;
 
 #endregion
 

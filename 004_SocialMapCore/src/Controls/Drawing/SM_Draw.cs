@@ -9,9 +9,6 @@ namespace SocialMap.Core.Controls.Drawing
 	using CALDARIX.Functions;
 
 	using SocialMap.Core.Functions;
-	using CALDARIX.SBToolsDotNet.CS.FileSystem.SystemDir;
-	using SocialMap.Core.Functions.NachrichtenDialog;
-	using CALDARIX.SBToolsDotNet.CS.Enums;
 
 	public class SM_Draw
 	{

@@ -1,6 +1,5 @@
 using System;
 
-using CALDARIX.UserControl;
 
 namespace SocialMap.Core.Controls.Subcontrols
 {

@@ -190,7 +190,7 @@ namespace SocialMap.Core.Controls.Subcontrols
             this.sm_deleteAllFromSelectedListButton.Margin = new System.Windows.Forms.Padding(0);
             this.sm_deleteAllFromSelectedListButton.Name = "sm_deleteAllFromSelectedListButton";
             this.sm_deleteAllFromSelectedListButton.Size = new System.Drawing.Size(20, 25);
-            this.sm_deleteAllFromSelectedListButton.buttonStyle = RoundButtonStyles.deleteAllFromList;
+            this.sm_deleteAllFromSelectedListButton.buttonStyle = RoundButtonStyles.FastRewind;
             this.sm_deleteAllFromSelectedListButton.TabIndex = 28;
             this.sm_deleteAllFromSelectedListButton.UseVisualStyleBackColor = true;
             this.sm_deleteAllFromSelectedListButton.Click += new System.EventHandler(this.sm_deleteAllFromSelectedListButton_Click);
@@ -206,7 +206,7 @@ namespace SocialMap.Core.Controls.Subcontrols
             this.sm_addAllToSelectedListButton.Margin = new System.Windows.Forms.Padding(0);
             this.sm_addAllToSelectedListButton.Name = "sm_addAllToSelectedListButton";
             this.sm_addAllToSelectedListButton.Size = new System.Drawing.Size(20, 25);
-            this.sm_addAllToSelectedListButton.buttonStyle = RoundButtonStyles.addAllToList;
+            this.sm_addAllToSelectedListButton.buttonStyle = RoundButtonStyles.FastForward;
             this.sm_addAllToSelectedListButton.TabIndex = 27;
             this.sm_addAllToSelectedListButton.UseVisualStyleBackColor = true;
             this.sm_addAllToSelectedListButton.Click += new System.EventHandler(this.sm_addAllToSelectedListButton_Click);
@@ -222,7 +222,7 @@ namespace SocialMap.Core.Controls.Subcontrols
             this.sm_removeFromSelectedListButton.Margin = new System.Windows.Forms.Padding(0);
             this.sm_removeFromSelectedListButton.Name = "sm_removeFromSelectedListButton";
             this.sm_removeFromSelectedListButton.Size = new System.Drawing.Size(20, 25);
-            this.sm_removeFromSelectedListButton.buttonStyle = RoundButtonStyles.removeFromList;
+            this.sm_removeFromSelectedListButton.buttonStyle = RoundButtonStyles.Rewind;
             this.sm_removeFromSelectedListButton.TabIndex = 1;
             this.sm_removeFromSelectedListButton.UseVisualStyleBackColor = true;
             this.sm_removeFromSelectedListButton.Click += new System.EventHandler(this.sm_removeFromSelectedListButton_Click);
@@ -238,7 +238,7 @@ namespace SocialMap.Core.Controls.Subcontrols
             this.sm_addToSelectedListButton.Margin = new System.Windows.Forms.Padding(0);
             this.sm_addToSelectedListButton.Name = "sm_addToSelectedListButton";
             this.sm_addToSelectedListButton.Size = new System.Drawing.Size(20, 25);
-            this.sm_addToSelectedListButton.buttonStyle = RoundButtonStyles.addToList;
+            this.sm_addToSelectedListButton.buttonStyle = RoundButtonStyles.Play;
             this.sm_addToSelectedListButton.TabIndex = 0;
             this.sm_addToSelectedListButton.UseVisualStyleBackColor = true;
             this.sm_addToSelectedListButton.Click += new System.EventHandler(this.sm_addToSelectedListButton_Click);

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using CALDARIX.Functions;
 using CALDARIX.Helpers;
 using CALDARIX.Interfaces;
-using SocialMap.Core.Controls.Common;
 using SocialMap.Core.Controls.Subcontrols;
 
 #endregion

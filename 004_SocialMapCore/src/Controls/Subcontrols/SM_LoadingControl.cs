@@ -326,7 +326,7 @@ namespace SocialMap.Core.Controls.Subcontrols
                 if (MessageBoxFunctions.showMessageBox(
                     "cancelmessage",
                     translationNameSpace,
-                    MessageBoxenTypes.YesNo) == DialogResult.Yes)
+                    MessageBoxenTypes.QuestionYesNo) == DialogResult.Yes)
                 {
                     // Checked again because the modal box can stay open while the control is
                     // disposed or hidden; the event is raised only if it is still shown.

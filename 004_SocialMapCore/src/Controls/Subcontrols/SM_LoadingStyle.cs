@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using CALDARIX.UserControl;
 
 namespace SocialMap.Core.Controls.Subcontrols
 {

@@ -4,7 +4,6 @@ using System.Data;
 using CALDARIX.Interfaces;
 using SocialMap.Core.Interfaces.Connector;
 using CALDARIX.Functions;
-using SocialMap.Core.Dialogs;
 
 namespace SocialMap.Core.Data.Load
 {

@@ -4,8 +4,6 @@ using System;
 using System.Data;
 using CALDARIX.Helpers;
 using CALDARIX.Interfaces;
-using CALDARIX.Logic.Data.Interfaces;
-using SocialMap.Core.Data.Entities.Base;
 using SocialMap.Core.Functions;
 using SocialMap.Core.Interfaces;
 using SocialMap.Core.Interfaces.Connector;

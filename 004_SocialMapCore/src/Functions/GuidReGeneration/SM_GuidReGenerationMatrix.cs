@@ -2,9 +2,7 @@ namespace SocialMap.Core.Functions.GuidReGeneration
 {
 	using System.Collections.Generic;
 
-	using CALDARIX.SBToolsDotNet.Classes.Messaging;
 
-	using SocialMap.Core.Functions.NachrichtenDialog;
 
 	public class SM_GuidReGenerationMatrix
 	{

@@ -1,6 +1,6 @@
 using CALDARIX.Functions;
 using CALDARIX.Helpers;
-using SocialMap.Core.Data;
+using Microsoft.Win32;
 using System;
 using System.Data;
 using System.IO;
@@ -96,8 +96,14 @@ namespace SocialMap.Core.Functions.Registration
             // keine informationen vorhanden
             if (!SM_Registry.getUserValueAsString(COLUMNNAME, out md5))
             {
-                onError();
-                return;
+                // erster Start: weder Zähler noch Datei, also die Testversion anlegen
+                if (File.Exists(sm_getFile()))
+                {
+                    onError();
+                    return;
+                }
+                createTrailFile();
+                md5 = CryptFunctions.getMd5Hash(00.ToString("00"));
             }
             _trailData = _crypter.decrypt(TABLENAME);
 
@@ -176,6 +182,8 @@ namespace SocialMap.Core.Functions.Registration
         private void createTrailFile()
         {
             _trailData = getBaseSchema;
+            // der Schlüssel des Benutzers, den sonst die Installation anlegt
+            Registry.CurrentUser.CreateSubKey(string.Join("\\", SM_Registry.RegistryPath_HKCU)).Close();
             SM_Registry.setUserValue(COLUMNNAME, CryptFunctions.getMd5Hash(00.ToString("00")));
             _crypter.encrypt(_trailData, true);
         }

@@ -384,7 +384,7 @@ namespace SocialMap.Core.Controls.Dialogs.Drafts
 			if (this.sm_animateOnShow)
 			{
 				// The show animation starts before base.OnLoad raises Load.
-				SystemFunctions.showWindow(this , SHOW_AND_HIDE_TIME , CALDARIX.Functions.WindowAnimateModes.blend);
+				SystemFunctions.showWindow(this , SHOW_AND_HIDE_TIME , CALDARIX.Functions.WindowAnimateModes.Blend);
 			}
 			base.OnLoad(e);
 		}
@@ -399,7 +399,7 @@ namespace SocialMap.Core.Controls.Dialogs.Drafts
 			{
 				if (this.sm_animateOnHide)
 				{
-					SystemFunctions.hideWindow(this , SHOW_AND_HIDE_TIME , CALDARIX.Functions.WindowAnimateModes.blend);
+					SystemFunctions.hideWindow(this , SHOW_AND_HIDE_TIME , CALDARIX.Functions.WindowAnimateModes.Blend);
 				}
 			}
 		}
@@ -653,7 +653,7 @@ namespace SocialMap.Core.Controls.Dialogs.Drafts
 				// TimeSpan's default format.
 				this.Update();
 				this._LabelLoadingTime.Text = DateTime.Now.Subtract(this._loadingTime).ToString();
-				DebugLogbook.write(LogbookActions.time , LogbookStates.called , "Loding = {0}, Time = {1}" , this.Text , this._LabelLoadingTime.Text);
+				DebugLogbook.write(LogbookActions.MethodContent , LogbookStates.Information , "Loding = {0}, Time = {1}" , this.Text , this._LabelLoadingTime.Text);
 				this._LabelLoadingTime.Update();
 				this._LabelLoadingTime.SendToBack();
 			}
@@ -712,9 +712,9 @@ namespace SocialMap.Core.Controls.Dialogs.Drafts
 
 		protected void EventHander_ButtonOK_Click(object sender , EventArgs e)
 		{
-			DebugLogbook.write(LogbookActions.okbutton);
+			DebugLogbook.write(LogbookActions.EventHandlerStart);
 			var dialogReady = this.sm_onOkButtonClick();
-			DebugLogbook.write(LogbookActions.okbutton_check , LogbookStates.called , "DialogReady = {0}" , dialogReady);
+			DebugLogbook.write(LogbookActions.EventHandlerContent , LogbookStates.Information , "DialogReady = {0}" , dialogReady);
 			// DialogResult must be OK before Close so FormClosing skips the cancel hook. When
 			// sm_closeOnOkButtonClick is off, the dialog stays open even if sm_onOkButtonClick
 			// returns true.
@@ -724,7 +724,7 @@ namespace SocialMap.Core.Controls.Dialogs.Drafts
 				this.sm_saveWindowSettings();
 				this.Close();
 			}
-			DebugLogbook.write(LogbookActions.okbutton_finish);
+			DebugLogbook.write(LogbookActions.EventHandlerEnd);
 		}
 
 		protected void EventHandler_ButtonCancel_Click(object sender , EventArgs e)

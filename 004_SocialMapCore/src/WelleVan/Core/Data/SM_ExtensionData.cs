@@ -1,9 +1,9 @@
-namespace WelleVan.Core.Data {
+namespace SocialMap.Core.Data {
     using System.Collections.Generic;
     
     using CALDARIX.Functions;
     
-    using WelleVan.Core.Interfaces;
+    using SocialMap.Core.Interfaces;
 
 
     /// <summary>

@@ -1,10 +1,10 @@
-namespace WelleVan.Core.Functions
+namespace SocialMap.Core.Functions
 {
     using System;
     using CALDARIX.Functions;
     using CALDARIX.Helpers;
 
-    using WelleVan.Core.Controls.Dialogs;
+    using SocialMap.Core.Controls.Dialogs;
 
     /// <summary>
     /// Every call works on one key path per hive, HKCU or HKLM, which is read from SM_Enviroment on
@@ -39,7 +39,7 @@ namespace WelleVan.Core.Functions
             {
                 // On an exception the read is logged and shown to the user in a message box, then
                 // reported as false with an empty string.
-                return RegistryHandler.getRegistryValueAsString(RegistryPaths.HKCU, RegistryPath_HKCU, key, out value);
+                return RegistryHandler.getRegistryValueAsString(RegistryPaths.HKEY_CURRENT_USER, RegistryPath_HKCU, key, out value);
             }
             catch (Exception ex)
             {
@@ -56,7 +56,7 @@ namespace WelleVan.Core.Functions
         {
             try
             {
-                return RegistryHandler.getRegistryValueAsString(RegistryPaths.HKLM, RegistryPath_HKLM, key, out value);
+                return RegistryHandler.getRegistryValueAsString(RegistryPaths.HKEY_LOCAL_MACHINE, RegistryPath_HKLM, key, out value);
             }
             catch (Exception ex)
             {
@@ -75,7 +75,7 @@ namespace WelleVan.Core.Functions
             {
                 // On an exception the value becomes -1. A stored -1 looks the same, so callers
                 // must go by the return value.
-                return RegistryHandler.getRegistryValueAsInt(RegistryPaths.HKCU, RegistryPath_HKCU, key, out value);
+                return RegistryHandler.getRegistryValueAsInt(RegistryPaths.HKEY_CURRENT_USER, RegistryPath_HKCU, key, out value);
             }
             catch (Exception ex)
             {
@@ -92,7 +92,7 @@ namespace WelleVan.Core.Functions
         {
             try
             {
-                return RegistryHandler.getRegistryValueAsInt(RegistryPaths.HKLM, RegistryPath_HKLM, key, out value);
+                return RegistryHandler.getRegistryValueAsInt(RegistryPaths.HKEY_LOCAL_MACHINE, RegistryPath_HKLM, key, out value);
             }
             catch (Exception ex)
             {
@@ -114,35 +114,35 @@ namespace WelleVan.Core.Functions
         {
             // Unlike the getters, the access checks and setters catch nothing, so exceptions from
             // RegistryHandler reach the caller without a log entry or message box.
-            return RegistryHandler.canWrite(RegistryPaths.HKLM, RegistryPath_HKLM);
+            return RegistryHandler.canWrite(RegistryPaths.HKEY_LOCAL_MACHINE, RegistryPath_HKLM);
         }
         /// <summary>
         /// Checks if we can write to the current users HKCU
         /// </summary>
         public static bool canWriteUser()
         {
-            return RegistryHandler.canWrite(RegistryPaths.HKCU, RegistryPath_HKCU);
+            return RegistryHandler.canWrite(RegistryPaths.HKEY_CURRENT_USER, RegistryPath_HKCU);
         }
         /// <summary>
         /// Checks if we can read HKCU of the current User
         /// </summary>
         public static bool canReadUser()
         {
-            return RegistryHandler.canRead(RegistryPaths.HKCU, RegistryPath_HKCU);
+            return RegistryHandler.canRead(RegistryPaths.HKEY_CURRENT_USER, RegistryPath_HKCU);
         }
         /// <summary>
         /// Checks if we can read Registry HKLM of the current maschine
         /// </summary>
         public static bool canReadMaschine()
         {
-            return RegistryHandler.canRead(RegistryPaths.HKLM, RegistryPath_HKLM);
+            return RegistryHandler.canRead(RegistryPaths.HKEY_LOCAL_MACHINE, RegistryPath_HKLM);
         }
         /// <summary>
         /// Sets a user value
         /// </summary>
         public static bool setUserValue(string key, object value)
         {
-            return RegistryHandler.setValue(RegistryPaths.HKCU, RegistryPath_HKCU, key, value);
+            return RegistryHandler.setValue(RegistryPaths.HKEY_CURRENT_USER, RegistryPath_HKCU, key, value);
         }
         /// <summary>
         /// Sets a maschine value
@@ -151,7 +151,7 @@ namespace WelleVan.Core.Functions
         {
             // Writing under HKLM normally needs administrative rights on Windows; canWriteMaschine
             // lets callers check before trying.
-            return RegistryHandler.setValue(RegistryPaths.HKLM, RegistryPath_HKLM, key, value);
+            return RegistryHandler.setValue(RegistryPaths.HKEY_LOCAL_MACHINE, RegistryPath_HKLM, key, value);
         }
         #endregion
     }

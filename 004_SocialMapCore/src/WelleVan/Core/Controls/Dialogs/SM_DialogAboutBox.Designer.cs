@@ -1,4 +1,4 @@
-namespace WelleVan.Core.Controls.Dialogs
+namespace SocialMap.Core.Controls.Dialogs
 {
     partial class SM_DialogAboutBox
     {
@@ -94,7 +94,7 @@ namespace WelleVan.Core.Controls.Dialogs
             // 
             // _pictureBox1
             // 
-            this._pictureBox1.BackgroundImage = WelleVan.Core.Properties.Resources.res_Bitmap_AboutBox200x405;
+            this._pictureBox1.BackgroundImage = SocialMap.Core.Properties.Resources.res_Bitmap_AboutBox200x405;
             this._pictureBox1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
             this._pictureBox1.Location = new System.Drawing.Point(12, 12);
             this._pictureBox1.Name = "pictureBox1";

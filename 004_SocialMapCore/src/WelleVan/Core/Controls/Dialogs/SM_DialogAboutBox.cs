@@ -6,13 +6,13 @@ using System.Windows.Forms;
 using CALDARIX.Controls.Forms;
 using CALDARIX.Functions;
 using CALDARIX.Helpers;
-using WelleVan.Core.Controls.Dialogs.Drafts;
-using WelleVan.Core.Functions;
-using WelleVan.Core.Functions.Registration;
-using WelleVan.Core.Interfaces;
-using WelleVan.Core.Properties;
+using SocialMap.Core.Controls.Dialogs.Drafts;
+using SocialMap.Core.Functions;
+using SocialMap.Core.Functions.Registration;
+using SocialMap.Core.Interfaces;
+using SocialMap.Core.Properties;
 
-namespace WelleVan.Core.Controls.Dialogs
+namespace SocialMap.Core.Controls.Dialogs
 {
     /// <summary>
     /// 	Description of SM_AboutBox.

@@ -1,4 +1,4 @@
-namespace WelleVan.Core.Controls.Dialogs
+namespace SocialMap.Core.Controls.Dialogs
 {
     partial class SM_DialogRegistration
     {
@@ -377,7 +377,7 @@ namespace WelleVan.Core.Controls.Dialogs
             this._InformationPanel.backGroundImage = ((System.Drawing.Image)(resources.GetObject("_InformationPanel.backGroundImage")));
             this._InformationPanel.Dock = System.Windows.Forms.DockStyle.Top;
             this._InformationPanel.image = null;
-            this._InformationPanel.informationType = CALDARIX.Controls.Forms.InformationPanelTypes.Normal;
+            this._InformationPanel.informationType = CALDARIX.Controls.Forms.InformationPanelTypes.Info;
             this._InformationPanel.Location = new System.Drawing.Point(0, 0);
             this._InformationPanel.Margin = new System.Windows.Forms.Padding(0);
             this._InformationPanel.MaximumSize = new System.Drawing.Size(3429, 433);

@@ -4,12 +4,11 @@ using System;
 using System.Windows.Forms;
 using CALDARIX.Helpers;
 using CALDARIX.Controls.DotNetBar;
-using WelleVan.Core.Functions;
-using WelleVan.Core.Functions.Registration;
+using SocialMap.Core.Functions;
+using SocialMap.Core.Functions.Registration;
 using CALDARIX.Functions;
 using CALDARIX.Controls.Forms;
-using CALDARIX.Functions.Extensions;
-using WelleVan.Core.Controls.Dialogs.Drafts;
+using SocialMap.Core.Controls.Dialogs.Drafts;
 using CALDARIX.Controls;
 using System.Drawing;
 
@@ -17,7 +16,7 @@ using System.Drawing;
 #endregion
 #region class SM_DialogRegistration
 
-namespace WelleVan.Core.Controls.Dialogs
+namespace SocialMap.Core.Controls.Dialogs
 
 {
     public sealed partial class SM_DialogRegistration : SM_DialogDraft
@@ -122,7 +121,7 @@ namespace WelleVan.Core.Controls.Dialogs
             if (_InformationPanel.Text != _DefaultMessage) {
                 _InformationPanel.useTranslation = false;
                 _InformationPanel.Text = _DefaultMessage;
-                _InformationPanel.informationType = InformationPanelTypes.Normal;
+                _InformationPanel.informationType = InformationPanelTypes.Info;
             }
         }
         #endregion
@@ -322,7 +321,7 @@ namespace WelleVan.Core.Controls.Dialogs
         #region internet registration
         //---------------------------------------------------------------------------------------------------
         private string sm_getLicenseResponceFromInternet(WebServices.Registration.SimpleService svc, string serialNumber){
-            DebugLogbook.write(CALDARIX.Helpers.LogbookActions.Registration);
+            DebugLogbook.write(CALDARIX.Helpers.LogbookActions.MethodStart);
             string requ = "";
             string fname = _textBoxFirstName.Text.Trim();
             string lname = _textBoxLastName.Text.Trim();
@@ -332,20 +331,20 @@ namespace WelleVan.Core.Controls.Dialogs
             // and the newsletter flag are part of the message too.
             string lrm = sm_licenseHandler.generateLicenseRequestMsg(fname, lname, email, inst, serialNumber, CryptFunctions.EncryptSHA512(serialNumber), "create", getNewsLetter());
 
-            DebugLogbook.write(LogbookActions.Internetregistration, LogbookStates.Info, "Licensemessage is generated", new object[]{});
+            DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "Licensemessage is generated", new object[]{});
             try{
                 string rec = svc.requestLicense(lrm);
                 // The reply is Base64-decoded and then AES-decrypted with the serial as the key.
                 // If the serial does not match, the reply cannot be decrypted.
                 string decrypted = CryptFunctions.Base64Decode(rec);
-                DebugLogbook.write(LogbookActions.Internetregistration, LogbookStates.Ok, "Received license");
+                DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "Received license");
                 requ = CryptFunctions.DecryptAES(decrypted, serialNumber);
-                DebugLogbook.write(LogbookActions.Internetregistration, LogbookStates.Ok, "LicenseEncryption Ok");
+                DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "LicenseEncryption Ok");
             }catch(System.Net.WebException ex){
                 DebugLogbook.write(ex);
-                if (MessageBoxFunctions.showMessageBox(95, MessageBoxenTypes.YesNo) == DialogResult.Yes)
+                if (MessageBoxFunctions.showMessageBox(95, MessageBoxenTypes.QuestionYesNo) == DialogResult.Yes)
                 {
-                    DebugLogbook.write(LogbookActions.Internetregistration, LogbookStates.Ok, "Save LicenseRequestFile {0}", SM_Enviroment.getLicenseRequestFile);
+                    DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "Save LicenseRequestFile {0}", SM_Enviroment.getLicenseRequestFile);
                     SaveFileDialog sfd = new SaveFileDialog();
                     try
                     {
@@ -360,13 +359,13 @@ namespace WelleVan.Core.Controls.Dialogs
                         {
                             try
                             {
-                                DebugLogbook.write(LogbookActions.Internetregistration, LogbookStates.Ok, "Save LicenseRequestFile to {0}", sfd.FileName);
+                                DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "Save LicenseRequestFile to {0}", sfd.FileName);
                                 // The request message is Base64 text. It is decoded before it is
                                 // written as the "licenserequest" XML file.
                                 string decLRM = CryptFunctions.Base64Decode(lrm);
                                 sm_licenseHandler.writeXMLFile(decLRM, "licenserequest", sfd.FileName);
                                 decLRM = null;
-                                DebugLogbook.write(LogbookActions.Internetregistration, LogbookStates.Ok, "Saved LicenseRequestFile to {0}", sfd.FileName);
+                                DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "Saved LicenseRequestFile to {0}", sfd.FileName);
                             }
                             catch (Exception eSav)
                             {
@@ -382,7 +381,7 @@ namespace WelleVan.Core.Controls.Dialogs
                     }
                 }
             }
-            DebugLogbook.write(LogbookActions.Return);
+            DebugLogbook.write(LogbookActions.MethodEnd);
             return requ;
         }
         //---------------------------------------------------------------------------------------------------
@@ -400,7 +399,7 @@ namespace WelleVan.Core.Controls.Dialogs
                     // value gives the result Failed.
                     if (st.Equals("0")) {
                         _sm_registrationResult = RegisterResult.OK;
-                        MessageBoxFunctions.showMessageBox(110, MessageBoxenTypes.Ok);
+                        MessageBoxFunctions.showMessageBox(110, MessageBoxenTypes.OK);
                         return;
                         
                     }
@@ -516,7 +515,7 @@ namespace WelleVan.Core.Controls.Dialogs
                     {
                         // An existing licence file is replaced only after the user says yes.
                         // Saying no leaves the result as Failed.
-                        if (MessageBoxFunctions.showMessageBox(92, MessageBoxenTypes.YesNo) == DialogResult.Yes)
+                        if (MessageBoxFunctions.showMessageBox(92, MessageBoxenTypes.QuestionYesNo) == DialogResult.Yes)
                         {
                             FileFunctions.copyFile(sf, SM_Enviroment.getLicenseResponceFilePath(), false, true, true);
                             _sm_registrationResult = RegisterResult.OK;
@@ -556,7 +555,7 @@ namespace WelleVan.Core.Controls.Dialogs
         /// true: a test it button will be displayd, with that the user can test the application without any registration checks
         /// false: button not visible and enabled
         /// </summary>
-        public bool sm_testModeEnable { get { return _buttonTestIt.Visible; } set { _buttonTestIt.Visible = !value; } }
+        public bool sm_testModeEnable { get { return _buttonTestIt.Visible; } set { _buttonTestIt.Visible = value; } }
 
         //---------------------------------------------------------------------------------------------------
         protected override bool sm_onOkButtonClick()

@@ -1,7 +1,7 @@
 using CALDARIX.Helpers;
-using WelleVan.Core.Controls.Dialogs.Drafts;
-using WelleVan.Core.Functions;
-using WelleVan.Core.WebServices.Updates;
+using SocialMap.Core.Controls.Dialogs.Drafts;
+using SocialMap.Core.Functions;
+using SocialMap.Core.WebServices.Updates;
 using System;
 using System.ComponentModel;
 using System.Net;
@@ -10,7 +10,7 @@ using System.Windows.Forms;
 using CALDARIX.Functions;
 
 
-namespace WelleVan.Core.Controls.Dialogs
+namespace SocialMap.Core.Controls.Dialogs
 {
 	/// <summary>
 	/// Dialog that downloads an update file to a local path and closes itself a second after
@@ -249,7 +249,7 @@ namespace WelleVan.Core.Controls.Dialogs
 			this._informationPanel.backGroundImage = ((System.Drawing.Image)(resources.GetObject("_informationPanel.backGroundImage")));
 			this._informationPanel.Dock = System.Windows.Forms.DockStyle.Top;
 			this._informationPanel.image = null;
-			this._informationPanel.informationType = CALDARIX.Controls.Forms.InformationPanelTypes.update;
+			this._informationPanel.informationType = CALDARIX.Controls.Forms.InformationPanelTypes.Info;
 			this._informationPanel.Location = new System.Drawing.Point(0, 0);
 			this._informationPanel.Margin = new System.Windows.Forms.Padding(0);
 			this._informationPanel.Name = "_informationPanel";

@@ -1,11 +1,11 @@
-namespace WelleVan.Core.Controls.Dialogs {
+namespace SocialMap.Core.Controls.Dialogs {
     using System;
     using System.Drawing;
     using System.Windows.Forms;
 
-    using WelleVan.Core.Controls.Maincontrols;
-    using WelleVan.Core.Functions;
-    using WelleVan.Core.Interfaces;
+    using SocialMap.Core.Controls.Maincontrols;
+    using SocialMap.Core.Functions;
+    using SocialMap.Core.Interfaces;
 
     public class SM_OptionsPanel : SM_ControlDraft {
         private System.ComponentModel.IContainer components;
@@ -143,6 +143,9 @@ namespace WelleVan.Core.Controls.Dialogs {
         /// Returns false without writing when there is no core data. Values are stored under the
         /// owner plugin, and CallEvent is passed on unchanged.
         /// </summary>
+        protected bool sm_save(string name, object setting) {
+            return sm_save(name, setting, true);
+        }
         protected bool sm_save(string name, object setting, bool CallEvent) {
             return sm_data != null && sm_data.sm_userData.SM_Set(name, setting, sm_iOptionable.sm_ownerPlugin, CallEvent);
         }

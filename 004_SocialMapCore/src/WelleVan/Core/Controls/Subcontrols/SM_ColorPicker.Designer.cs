@@ -4,7 +4,7 @@ using System.Drawing;
 using System.ComponentModel;
 using CALDARIX.Controls.Forms;
 
-namespace WelleVan.Core.Controls.Subcontrols
+namespace SocialMap.Core.Controls.Subcontrols
 {
     public class SM_ColorPicker : UserControl
     {

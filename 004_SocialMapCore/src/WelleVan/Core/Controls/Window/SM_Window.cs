@@ -6,33 +6,30 @@ using System.Reflection;
 using System.Collections;
 using System.Collections.Generic;
 
-using WelleVan.Core.Interfaces;
-using WelleVan.Core.Interfaces.Connector;
+using SocialMap.Core.Interfaces;
+using SocialMap.Core.Interfaces.Connector;
 
 using CALDARIX.Helpers;
 using CALDARIX.Interfaces;
 using CALDARIX.Functions;
 
-using WelleVan.Core.Controls.Dialogs;
-using WelleVan.Core.Data;
-using WelleVan.Core.Data.Tables.Managers;
-using WelleVan.Core.Data.Tables.User;
-using WelleVan.Core.Functions;
-using WelleVan.Core.Functions.Registration;
+using SocialMap.Core.Controls.Dialogs;
+using SocialMap.Core.Data;
+using SocialMap.Core.Data.Tables.Managers;
+using SocialMap.Core.Functions;
+using SocialMap.Core.Functions.Registration;
 using System.Threading;
-using WelleVan.Core.Controls.Dialogs.Drafts;
-using WelleVan.Core.Helpers;
-using WelleVan.Core.Controls.Dialogs.Forms;
+using SocialMap.Core.Controls.Dialogs.Drafts;
+using SocialMap.Core.Helpers;
+using SocialMap.Core.Controls.Dialogs.Forms;
 using System.ComponentModel;
 using System.Collections.Specialized;
 using System.IO;
 using DevComponents.DotNetBar;
 using CALDARIX.Controls.DotNetBar;
-using WelleVan.Core.Properties;
-using CALDARIX.Controls.DotNetBar.AdvTreeExtended;
-using WelleVan.Core.Controls.Dialogs.Forms.Registration;
+using SocialMap.Core.Properties;
 
-namespace WelleVan.Core.Controls.Window
+namespace SocialMap.Core.Controls.Window
 {
     /// <summary>
     /// Mainwindow as base for the Singletonarchitecture
@@ -207,7 +204,7 @@ namespace WelleVan.Core.Controls.Window
             // _ToolStripMenuItem_Info_OnlineUpdate
             // 
             this._ToolStripMenuItem_Info_OnlineUpdate.Enabled = false;
-            this._ToolStripMenuItem_Info_OnlineUpdate.Image = global::WelleVan.Core.Properties.Resources.res_Bitmap_SearchWeb16x16;
+            this._ToolStripMenuItem_Info_OnlineUpdate.Image = global::SocialMap.Core.Properties.Resources.res_Bitmap_SearchWeb16x16;
             this._ToolStripMenuItem_Info_OnlineUpdate.Name = "_ToolStripMenuItem_Info_OnlineUpdate";
             this._ToolStripMenuItem_Info_OnlineUpdate.Text = "onlineupdate";
             this._ToolStripMenuItem_Info_OnlineUpdate.toolTipText = "";
@@ -241,7 +238,7 @@ namespace WelleVan.Core.Controls.Window
             // 
             this._ToolStripMenuItem_Info_Manuels.BeginGroup = true;
             this._ToolStripMenuItem_Info_Manuels.Enabled = false;
-            this._ToolStripMenuItem_Info_Manuels.Image = global::WelleVan.Core.Properties.Resources.res_Bitmap_BookOpen16x16;
+            this._ToolStripMenuItem_Info_Manuels.Image = global::SocialMap.Core.Properties.Resources.res_Bitmap_BookOpen16x16;
             this._ToolStripMenuItem_Info_Manuels.Name = "_ToolStripMenuItem_Info_Manuels";
             this._ToolStripMenuItem_Info_Manuels.Text = "Manuels";
             this._ToolStripMenuItem_Info_Manuels.toolTipText = "";
@@ -251,7 +248,7 @@ namespace WelleVan.Core.Controls.Window
             // _ToolStripMenuItem_Info_Website
             // 
             this._ToolStripMenuItem_Info_Website.BeginGroup = true;
-            this._ToolStripMenuItem_Info_Website.Image = global::WelleVan.Core.Properties.Resources.res_Bitmap_Web16x16;
+            this._ToolStripMenuItem_Info_Website.Image = global::SocialMap.Core.Properties.Resources.res_Bitmap_Web16x16;
             this._ToolStripMenuItem_Info_Website.Name = "_ToolStripMenuItem_Info_Website";
             this._ToolStripMenuItem_Info_Website.Text = "website";
             this._ToolStripMenuItem_Info_Website.toolTipText = "";
@@ -261,7 +258,7 @@ namespace WelleVan.Core.Controls.Window
             // 
             // _ToolStripMenuItem_Info_Info
             // 
-            this._ToolStripMenuItem_Info_Info.Image = global::WelleVan.Core.Properties.Resources.res_Bitmap_HelpBlue16x16;
+            this._ToolStripMenuItem_Info_Info.Image = global::SocialMap.Core.Properties.Resources.res_Bitmap_HelpBlue16x16;
             this._ToolStripMenuItem_Info_Info.Name = "_ToolStripMenuItem_Info_Info";
             this._ToolStripMenuItem_Info_Info.Text = "info";
             this._ToolStripMenuItem_Info_Info.toolTipText = "";
@@ -902,9 +899,9 @@ namespace WelleVan.Core.Controls.Window
             }
             else
             {
-                // Reusing the last chosen file path as the start folder keeps the next save near
-                // the previous one.
-                _debugFileSaveDialog.InitialDirectory = _debugFileSaveDialog.FileName;
+                // The folder of the last chosen file is the start folder, so the next save lands
+                // near the previous one.
+                _debugFileSaveDialog.InitialDirectory = Path.GetDirectoryName(_debugFileSaveDialog.FileName);
             }
 
             // The suggested file name is the table name plus the extension, for example
@@ -1203,7 +1200,7 @@ namespace WelleVan.Core.Controls.Window
 
                     // A perspective with this exact name becomes the start perspective. Otherwise
                     // the first loaded plugin is used, and with no plugins it stays null.
-                    if (perspective.name == "wellevanperspectivewpf")
+                    if (perspective.name == "socialmapperspective")
                     {
                         sm_currentPerspective = perspective;
                     }
@@ -1229,7 +1226,7 @@ namespace WelleVan.Core.Controls.Window
         {
             try
             {
-                DebugLogbook.write(LogbookActions.MethodEnter);
+                DebugLogbook.write(LogbookActions.MethodStart);
 
                 if (sender != null && sender is MenuButtonItemCALDARIX)
                 {
@@ -1253,7 +1250,7 @@ namespace WelleVan.Core.Controls.Window
             }
             finally
             {
-                DebugLogbook.write(LogbookActions.MethodExit);
+                DebugLogbook.write(LogbookActions.MethodEnd);
             }
         }
 
@@ -1420,7 +1417,7 @@ namespace WelleVan.Core.Controls.Window
                 execute(
                 delegate()
                 {
-                    update = MessageBoxFunctions.showMessageBox("dialogregistration.messages.licenseupdate.need", MessageBoxenTypes.YesNo) == DialogResult.Yes;
+                    update = MessageBoxFunctions.showMessageBox("dialogregistration.messages.licenseupdate.need", MessageBoxenTypes.QuestionYesNo) == DialogResult.Yes;
                 });
 
                 if (update)
@@ -1464,7 +1461,7 @@ namespace WelleVan.Core.Controls.Window
                         delegate()
                         {
                             sm_refreshText();
-                            MessageBoxFunctions.showMessageBox("dialogregistration.messages.licenseupdate.ok", MessageBoxenTypes.Information);
+                            MessageBoxFunctions.showMessageBox("dialogregistration.messages.licenseupdate.ok", MessageBoxenTypes.OK);
                         });
                         
                         execute(
@@ -1478,7 +1475,7 @@ namespace WelleVan.Core.Controls.Window
                         execute(
                         delegate()
                         {
-                            MessageBoxFunctions.showMessageBox("dialogregistration.messages.licenseupdate.failed", MessageBoxenTypes.Information);
+                            MessageBoxFunctions.showMessageBox("dialogregistration.messages.licenseupdate.failed", MessageBoxenTypes.OK);
                         });
                     }
                     sm_progressBar.end("licenseupdate");
@@ -1491,7 +1488,7 @@ namespace WelleVan.Core.Controls.Window
                     execute(
                     delegate()
                     {
-                        dontaskagain = MessageBoxFunctions.showMessageBox("dialogregistration.messages.licenseupdate.dontaskagain", MessageBoxenTypes.YesNo) == DialogResult.Yes;
+                        dontaskagain = MessageBoxFunctions.showMessageBox("dialogregistration.messages.licenseupdate.dontaskagain", MessageBoxenTypes.QuestionYesNo) == DialogResult.Yes;
                     });
                     // Answering No clears the flag, which stops the prompt on later starts.
                     // Answering Yes keeps the prompt coming.
@@ -1607,7 +1604,7 @@ namespace WelleVan.Core.Controls.Window
                 }
                 #endregion
                 Boolean makeUpdate = false;
-                using (WelleVan.Core.WebServices.AvailableCheck.AvailableCheck checker = new WelleVan.Core.WebServices.AvailableCheck.AvailableCheck())
+                using (SocialMap.Core.WebServices.AvailableCheck.AvailableCheck checker = new SocialMap.Core.WebServices.AvailableCheck.AvailableCheck())
                 {
                     // makeUpdate first holds the availability of the web service, and is reused
                     // later for the user's download answer.
@@ -1633,38 +1630,38 @@ namespace WelleVan.Core.Controls.Window
                     #endregion progressbar
 
                     if (sm_updateManager.sm_updateState == SM_UpdateStates.NewVersionAvailable ||
-                        sm_updateManager.sm_updateState == SM_UpdateStates.NewVersionDownloaded)
+                        sm_updateManager.sm_updateState == SM_UpdateStates.ReadyToInstall)
                     {
                         sm_statusTripInfoText = sm_language.sm_getText2("updater.status.newversionavailable");
                         
                         // check rights
-                        if (!sm_updateManager.sm_isWindowsAdministrator && !sm_updateManager.sm_isWelleVanAdministrator)
+                        if (!sm_updateManager.sm_isWindowsAdministrator && !sm_updateManager.sm_isSocialMapAdministrator)
                         {
-                            DebugLogbook.write(LogbookActions.General, LogbookStates.Warning, "No rights for updating");
+                            DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Warning, "No rights for updating");
                             return false;
                         }
 
                         if (!sm_updateManager.sm_isWindowsAdministrator)
                         {
-                            DebugLogbook.write(LogbookActions.General, LogbookStates.Warning, "No Windows rights for updating");
+                            DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Warning, "No Windows rights for updating");
                             execute(
                             delegate()
                             {
                                 MessageBoxFunctions.showMessageBox("updater.messages.nowindowsright", 
-                                    MessageBoxenTypes.Warning, 
+                                    MessageBoxenTypes.WarningOk, 
                                     new String[] { SM_Application.Name });
                             });
                             return false;
                         }
 
-                        if (!sm_updateManager.sm_isWelleVanAdministrator)
+                        if (!sm_updateManager.sm_isSocialMapAdministrator)
                         {
-                            DebugLogbook.write(LogbookActions.General, LogbookStates.Warning, "No WelleVan rights for updating");
+                            DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Warning, "No WelleVan rights for updating");
                             execute(
                             delegate()
                             {
                                 MessageBoxFunctions.showMessageBox("updater.messages.nowellevanrights", 
-                                    MessageBoxenTypes.Warning, 
+                                    MessageBoxenTypes.WarningOk, 
                                     new String[] { SM_Application.Name });
                             });
                             return false;
@@ -1685,7 +1682,7 @@ namespace WelleVan.Core.Controls.Window
                             execute(
                             delegate()
                             {
-                                makeUpdate = MessageBoxFunctions.showMessageBox("updater.messages.newversionavailable", MessageBoxenTypes.YesNo, new String[] { SM_Application.Name }) == DialogResult.Yes;
+                                makeUpdate = MessageBoxFunctions.showMessageBox("updater.messages.newversionavailable", MessageBoxenTypes.QuestionYesNo, new String[] { SM_Application.Name }) == DialogResult.Yes;
                             });
 
                             if (makeUpdate)
@@ -1701,7 +1698,7 @@ namespace WelleVan.Core.Controls.Window
                                     sm_progressBar.step("updater.progress.all.application");
                                 }
                                 #endregion progressbar
-                                DebugLogbook.write(LogbookActions.General, LogbookStates.Info, "Download Update");
+                                DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "Download Update");
                                 sm_updateManager.sm_showDownloader(false);
                                 // erst mit EventHandler_UpdateManager_* fortfahren
                                 return true;
@@ -1709,7 +1706,7 @@ namespace WelleVan.Core.Controls.Window
                             #endregion
                             break;
 
-                        case SM_UpdateStates.NewVersionDownloaded:
+                        case SM_UpdateStates.ReadyToInstall:
                             #region "newest version downloaded, offer to make update"
                             #region progressbar
 
@@ -1747,7 +1744,7 @@ namespace WelleVan.Core.Controls.Window
                                 delegate()
                                 {
                                     MessageBoxFunctions.showMessageBox("updater.messages.noupdateavailable", 
-                                        MessageBoxenTypes.Information, 
+                                        MessageBoxenTypes.OK, 
                                         new String[] { SM_Application.Name });
                                 });
                                 #region progressbar
@@ -1772,12 +1769,12 @@ namespace WelleVan.Core.Controls.Window
                     }
                     #endregion progressbar
 
-                    DebugLogbook.write(LogbookActions.General, LogbookStates.Warning, "WebService not available");
+                    DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Warning, "WebService not available");
                     execute(
                     delegate()
                     {
                         MessageBoxFunctions.showMessageBox("updater.messages.servicenotavailable",
-                            MessageBoxenTypes.NonBlockingWarning, 
+                            MessageBoxenTypes.WarningOk, 
                             new String[] { SM_Application.Name });
                     });
                     #region progressbar
@@ -1800,7 +1797,7 @@ namespace WelleVan.Core.Controls.Window
                         delegate()
                         {
                             MessageBoxFunctions.showMessageBox("updater.messages.internetnotavailable",
-                                    MessageBoxenTypes.Warning,
+                                    MessageBoxenTypes.WarningOk,
                                     new String[] { SM_Application.Name });
                         });
                     }
@@ -1829,7 +1826,7 @@ namespace WelleVan.Core.Controls.Window
                 delegate()
                 {
                     makeUpdate = MessageBoxFunctions.showMessageBox("updater.messages.installnewversion",
-                    MessageBoxenTypes.YesNo,
+                    MessageBoxenTypes.QuestionYesNo,
                     new String[] { SM_Application.Name }) == DialogResult.Yes;
                 });
             if (makeUpdate && File.Exists(sm_updateManager.sm_downloadedFile))
@@ -1842,7 +1839,7 @@ namespace WelleVan.Core.Controls.Window
                 // unsafe operations: shutdown of current program
                 execute(delegate()
                 {
-                    sm_data.sm_dispose(Enum_CoreExitReasons.UpdateStart);
+                    sm_data.sm_dispose(Enum_CoreExitReasons.Update);
                 });
 
                 // sm_isDisposing tells whether the shutdown was accepted. A false value means the
@@ -1884,7 +1881,7 @@ namespace WelleVan.Core.Controls.Window
                 delegate()
                 {
                     MessageBoxFunctions.showMessageBox("updater.messages.incomplete",
-                            MessageBoxenTypes.Warning,
+                            MessageBoxenTypes.WarningOk,
                             new String[] { SM_Application.Name });
                 });
             }
@@ -1942,7 +1939,7 @@ namespace WelleVan.Core.Controls.Window
         /// <param name="e"></param>
         private void EventHandler_Load(object sender, EventArgs e)
         {
-            DebugLogbook.write(LogbookActions.MethodEnter);
+            DebugLogbook.write(LogbookActions.MethodStart);
 
             // Reached after a failed or cancelled login. The window is hidden, the data disposed
             // if present, and the application closed.
@@ -1997,7 +1994,7 @@ namespace WelleVan.Core.Controls.Window
                 sm_data.sm_dispose(Enum_CoreExitReasons.StartCanceled);
             }
             sm_useWaitCursor = false;
-            DebugLogbook.write(LogbookActions.MethodExit);
+            DebugLogbook.write(LogbookActions.MethodEnd);
         }
 
         private void EventHandler_ToolStripMenuItem_Info_DropDownOpening(
@@ -2085,11 +2082,11 @@ namespace WelleVan.Core.Controls.Window
                     // stored.
                     if (this.WindowState == FormWindowState.Normal)
                     {
-                        sm_data.sm_userData.SM_Set(SM_SystemVars.WelleVan_Left.ToString(), Left);
-                        sm_data.sm_userData.SM_Set(SM_SystemVars.WelleVan_Top.ToString(), Top);
+                        sm_data.sm_userData.SM_Set(SM_SystemVars.SocialMap_Left.ToString(), Left);
+                        sm_data.sm_userData.SM_Set(SM_SystemVars.SocialMap_Top.ToString(), Top);
                     }
 
-                    sm_data.sm_userData.SM_Set(SM_SystemVars.WelleVan_WindowState.ToString(), WindowState);
+                    sm_data.sm_userData.SM_Set(SM_SystemVars.SocialMap_WindowState.ToString(), WindowState);
                 }
             }
             catch (Exception ex)
@@ -2107,11 +2104,11 @@ namespace WelleVan.Core.Controls.Window
                 {
                     if (this.WindowState == FormWindowState.Normal)
                     {
-                        sm_data.sm_userData.SM_Set(SM_SystemVars.WelleVan_Width.ToString(), Width);
-                        sm_data.sm_userData.SM_Set(SM_SystemVars.WelleVan_Height.ToString(), Height);
+                        sm_data.sm_userData.SM_Set(SM_SystemVars.SocialMap_Width.ToString(), Width);
+                        sm_data.sm_userData.SM_Set(SM_SystemVars.SocialMap_Height.ToString(), Height);
                     }
 
-                    sm_data.sm_userData.SM_Set(SM_SystemVars.WelleVan_WindowState.ToString(), WindowState); 
+                    sm_data.sm_userData.SM_Set(SM_SystemVars.SocialMap_WindowState.ToString(), WindowState); 
                 }
             }
             catch (Exception ex)
@@ -2152,7 +2149,7 @@ namespace WelleVan.Core.Controls.Window
                     {
                         // For a license that is already registered, the user must confirm before
                         // registering again.
-                        DialogResult result = MessageBoxFunctions.showMessageBox(94, MessageBoxenTypes.YesNo);
+                        DialogResult result = MessageBoxFunctions.showMessageBox(94, MessageBoxenTypes.QuestionYesNo);
 
                         if (result == DialogResult.Yes && 
                             sm_data.sm_license.registerUser(false, this) == RegisterResult.OK)
@@ -2704,7 +2701,7 @@ namespace WelleVan.Core.Controls.Window
             {
                 return;
             }
-            DebugLogbook.write(LogbookActions.GeneralEnter);
+            DebugLogbook.write(LogbookActions.MethodStart);
 
             Int32 width = 0;
             Int32 height = 0;
@@ -2713,22 +2710,22 @@ namespace WelleVan.Core.Controls.Window
 
             SuspendLayout();
 
-            if (sm_data.sm_userData.sm_getAsInt(SM_SystemVars.WelleVan_Height.ToString(), null, out height) &&
-                sm_data.sm_userData.sm_getAsInt(SM_SystemVars.WelleVan_Width.ToString(), null, out width))
+            if (sm_data.sm_userData.sm_getAsInt(SM_SystemVars.SocialMap_Height.ToString(), null, out height) &&
+                sm_data.sm_userData.sm_getAsInt(SM_SystemVars.SocialMap_Width.ToString(), null, out width))
             {
                 // The size is applied only if both the width and the height are stored. The same
                 // applies to left and top for the position.
                 Size = new Size(width, height);
             }
 
-            if (sm_data.sm_userData.sm_getAsInt(SM_SystemVars.WelleVan_Left.ToString(), null, out left) &&
-                sm_data.sm_userData.sm_getAsInt(SM_SystemVars.WelleVan_Top.ToString(), null, out top))
+            if (sm_data.sm_userData.sm_getAsInt(SM_SystemVars.SocialMap_Left.ToString(), null, out left) &&
+                sm_data.sm_userData.sm_getAsInt(SM_SystemVars.SocialMap_Top.ToString(), null, out top))
             {
                 Location = new Point(left, top);
             }
 
             FormWindowState state;
-            if (sm_data.sm_userData.sm_getAsWindowState(SM_SystemVars.WelleVan_WindowState.ToString(), null, out state))
+            if (sm_data.sm_userData.sm_getAsWindowState(SM_SystemVars.SocialMap_WindowState.ToString(), null, out state))
             {
                 WindowState = state;
             }
@@ -2738,7 +2735,7 @@ namespace WelleVan.Core.Controls.Window
             LocationChanged += new EventHandler(EventHandler_LocationChanged);
             SizeChanged += new EventHandler(EventHandler_SizeChanged);
 
-            DebugLogbook.write(LogbookActions.GeneralExit);
+            DebugLogbook.write(LogbookActions.MethodEnd);
             ResumeLayout();
         }
 
@@ -2795,7 +2792,7 @@ namespace WelleVan.Core.Controls.Window
             }
             try
             {
-                DebugLogbook.write(LogbookActions.GeneralEnter);
+                DebugLogbook.write(LogbookActions.MethodStart);
                 // Status bar layout is suspended while all labels change, and the finally block
                 // resumes it even on error.
                 _statusBar.SuspendLayout();
@@ -2819,7 +2816,7 @@ namespace WelleVan.Core.Controls.Window
             finally
             {
                 _statusBar.ResumeLayout();
-                DebugLogbook.write(LogbookActions.GeneralExit);
+                DebugLogbook.write(LogbookActions.MethodEnd);
             }
         }
 
@@ -2848,7 +2845,7 @@ namespace WelleVan.Core.Controls.Window
                 return true;
             }
             _sm_isDisposed = true;
-            DebugLogbook.write(LogbookActions.GeneralEnter);
+            DebugLogbook.write(LogbookActions.MethodStart);
             try
             {
                 if (sm_data != null && sm_data.sm_connectorData.sm_loginConnector != null)
@@ -2930,7 +2927,7 @@ namespace WelleVan.Core.Controls.Window
                     Close();
                     Application.Exit();
                 }
-                DebugLogbook.write(LogbookActions.GeneralExit);
+                DebugLogbook.write(LogbookActions.MethodEnd);
                 sm_useWaitCursor = false;
             }
             return _sm_isDisposed;
@@ -2954,7 +2951,7 @@ namespace WelleVan.Core.Controls.Window
             }
 
             Boolean registered = sm_data.sm_license.isRegistered();
-            DebugLogbook.write(LogbookActions.GeneralEnter, LogbookStates.Info, "isRegistered = {0}", registered);
+            DebugLogbook.write(LogbookActions.MethodStart, LogbookStates.Information, "isRegistered = {0}", registered);
 
             // An unregistered license forces the window to be visible and maximized before the
             // modal registration dialog, so the dialog has a shown owner.
@@ -2977,7 +2974,7 @@ namespace WelleVan.Core.Controls.Window
                     {
                         MessageBoxFunctions.showMessageBox("dialogregistration.unregistered.demo");
                     }
-                    DebugLogbook.write(LogbookActions.General, LogbookStates.Info, "RegistrationDialogResult = {0}", result.ToString());
+                    DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "RegistrationDialogResult = {0}", result.ToString());
                 }
                 else if (result == RegisterResult.OK)
                 {
@@ -2997,17 +2994,17 @@ namespace WelleVan.Core.Controls.Window
                         String.Empty,
                         String.Empty,
                         true);
-                    DebugLogbook.write(LogbookActions.General, LogbookStates.Info, "RegistrationDialogResult = {0}", result.ToString());
+                    DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "RegistrationDialogResult = {0}", result.ToString());
                 }
                 else
                 {
-                    DebugLogbook.write(LogbookActions.General, LogbookStates.Error, "RegistrationDialogResult = {0}", result.ToString());
-                    // Any result other than TryOut or OK ends the core with RegistrationFailed.
-                    sm_data.sm_dispose(Enum_CoreExitReasons.RegistrationFailed);
+                    DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Error, "RegistrationDialogResult = {0}", result.ToString());
+                    // Any result other than TryOut or OK ends the core with RegistrationAbort.
+                    sm_data.sm_dispose(Enum_CoreExitReasons.RegistrationAbort);
                 }
                 sm_refreshText();
             }
-            DebugLogbook.write(LogbookActions.GeneralExit);
+            DebugLogbook.write(LogbookActions.MethodEnd);
         }
 
         /// <summary>

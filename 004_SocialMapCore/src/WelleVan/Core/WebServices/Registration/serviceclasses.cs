@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-namespace WelleVan.Core.WebServices.Registration {
+namespace SocialMap.Core.WebServices.Registration {
     using System.Diagnostics;
     using System.Xml.Serialization;
     using System;
@@ -22,7 +22,7 @@ namespace WelleVan.Core.WebServices.Registration {
         private bool useDefaultCredentialsSetExplicitly;
             
         public SimpleService() {
-            this.Url = global::WelleVan.Core.Properties.Settings.Default.WelleVan_Core_WebServices_Registration;
+            this.Url = global::SocialMap.Core.Properties.Settings.Default.WelleVan_Core_WebServices_Registration;
             if ((this.IsLocalFileSystemWebService(this.Url) == true)) {
                 this.UseDefaultCredentials = true;
                 this.useDefaultCredentialsSetExplicitly = false;

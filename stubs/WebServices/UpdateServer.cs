@@ -1,0 +1,81 @@
+// Stand-in for the update server (services AvailableCheck and Updates of SocialMap.Core). It
+// answers from the update descriptions in a folder it is given: every *.xml file there may hold
+// elements such as
+//   <update application="SocialMap" version="2.1.0.0" url="http://.../socialmal_update.exe" release="Release" />
+// (release is optional). getUpdateFor answers with the highest version among the descriptions of
+// the application (and release), or with none.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Xml;
+
+namespace SocialMap.Stubs.WebServices
+{
+    internal sealed class UpdateServer
+    {
+        private const string NAMESPACE = "http://vendor.example/webservices/";
+
+        private readonly string _folder;
+
+        public UpdateServer(string folder)
+        {
+            _folder = folder;
+        }
+
+        public string answer(SoapRequest request)
+        {
+            switch (request.operation)
+            {
+                case "isAvailable":
+                    // available as long as there is a folder of descriptions to answer from
+                    return SoapRequest.literalAnswer(request.operation, NAMESPACE, Directory.Exists(_folder));
+                case "getUpdateFor":
+                    return SoapRequest.literalAnswer(request.operation, NAMESPACE, getUpdateFor(request.get("application"), request.get("releaseName")));
+                default:
+                    throw new InvalidOperationException("unknown operation " + request.operation);
+            }
+        }
+
+        /// <summary>
+        /// The newest update described for the application, null if none is.
+        /// </summary>
+        private IDictionary<string, string> getUpdateFor(string application, string releaseName)
+        {
+            Version newest = null;
+            string url = null;
+            if (Directory.Exists(_folder))
+            {
+                foreach (string file in Directory.GetFiles(_folder, "*.xml"))
+                {
+                    XmlDocument doc = new XmlDocument();
+                    doc.Load(file);
+                    foreach (XmlElement update in doc.SelectNodes("//update"))
+                    {
+                        if (!string.Equals(update.GetAttribute("application"), application, StringComparison.OrdinalIgnoreCase))
+                        {
+                            continue;
+                        }
+                        if (update.HasAttribute("release") && !string.Equals(update.GetAttribute("release"), releaseName, StringComparison.OrdinalIgnoreCase))
+                        {
+                            continue;
+                        }
+                        Version version = new Version(update.GetAttribute("version"));
+                        if (newest == null || version > newest)
+                        {
+                            newest = version;
+                            url = update.GetAttribute("url");
+                        }
+                    }
+                }
+            }
+            if (newest == null)
+            {
+                return null;
+            }
+            Dictionary<string, string> result = new Dictionary<string, string>();
+            result.Add("version", newest.ToString());
+            result.Add("url", url);
+            return result;
+        }
+    }
+}

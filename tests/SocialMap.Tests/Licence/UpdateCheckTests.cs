@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using System.Runtime.Serialization;
+using SocialMap.Core.Controls.Window;
+using SocialMap.Core.Functions;
+using SocialMap.Core.Helpers;
+using SocialMap.Core.WebServices.AvailableCheck;
+using Xunit;
+
+namespace SocialMap.Tests.Licence
+{
+    [Collection("Licence")]
+    public class UpdateCheckTests
+    {
+        private readonly WebServicesStandIn _standIn;
+
+        public UpdateCheckTests(WebServicesStandIn standIn)
+        {
+            _standIn = standIn;
+        }
+
+        [Fact]
+        public void UpdateCheckFindsTheNewerVersionOnlyWhenOffered()
+        {
+            Version current = SM_Application.version;
+            Version newer = new Version(current.Major + 1, 0, 0, 0);
+
+            SM_UpdateManager manager = new SM_UpdateManager();
+            // the manager asks its window only for the licence; the window itself is not built
+            manager.sm_window = (SM_Window)FormatterServices.GetUninitializedObject(typeof(SM_Window));
+            GC.SuppressFinalize(manager.sm_window);
+            manager.sm_deleteConfigFile();
+
+            using (AvailableCheck checker = new AvailableCheck())
+            {
+                Assert.True(checker.isAvailable());
+            }
+
+            offer(current);
+            Assert.Equal(SM_UpdateStates.AllreadyUpToDate, manager.sm_check());
+
+            offer(newer);
+            Assert.Equal(SM_UpdateStates.NewVersionAvailable, manager.sm_check());
+            Assert.Equal(newer, new Version(manager.sm_updateOnlineData.version));
+        }
+
+        private void offer(Version version)
+        {
+            File.WriteAllText(Path.Combine(_standIn.updates, "update.xml"), string.Format(
+                "<update application=\"{0}\" version=\"{1}\" url=\"http://localhost:48170/socialmal_update.exe\" />",
+                SM_Application.Name, version));
+        }
+    }
+}
