@@ -2,15 +2,11 @@ namespace SocialMap.SocialMapPerspective2
 {
     using System;
     using System.Linq;
-    using SocialMap.Core.XMLHelper;
     using SocialMap.Core.Functions;
     using System.Windows.Forms;
     using SocialMap.Core.Models;
-    using SocialMap.Core.SettingsFile;
     using System.Drawing;
     using SocialMap.Core.Interfaces;
-    using SocialMap.Core.Interfaces.Data;
-    using SocialMap.Core.Interfaces.Maincontrols;
     using SocialMap.SocialMapPerspective2.Interfaces;
     using SocialMap.SocialMapPerspective2.Controls.Maincontrols;
     using SocialMap.SocialMapPerspective2.Data;

@@ -224,20 +224,20 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         /// </summary>
         private bool sm_loadCase()
         {
-            this._connectorResult = sm_connector.sm_read(SM_ReadCommands.READ_CASE, new string[] { sm_caseGuid, sm_historyGuid, sm_userGuid });
+            this._connectorResult = sm_connector.sm_read(SM_ReadCommands.OpenCase, new string[] { sm_caseGuid, sm_historyGuid, sm_userGuid });
 
-            this.sm_connectorResultCheck(this._connectorResult, SM_DataTables.Case.ToString(), true, true);
-            sm_addTableToDataSet(SM_DataTables.Case.ToString(), this._connectorResult);
+            this.sm_connectorResultCheck(this._connectorResult, SM_DataTables.cases.ToString(), true, true);
+            sm_addTableToDataSet(SM_DataTables.cases.ToString(), this._connectorResult);
             onProgressChanged();
             return true;
         }
 
         private bool sm_loadCasesBase()
         {
-            this._connectorResult = sm_connector.sm_read(SM_ReadCommands.CASES_GET_BASE, new string[] { sm_caseGuid, sm_userGuid });
+            this._connectorResult = sm_connector.sm_read(SM_ReadCommands.OpenCasesBase, new string[] { sm_caseGuid, sm_userGuid });
 
-            this.sm_connectorResultCheck(this._connectorResult, SM_DataTables.IndexedCases.ToString(), true, true);
-            sm_addTableToDataSet(SM_DataTables.IndexedCases.ToString(), this._connectorResult);
+            this.sm_connectorResultCheck(this._connectorResult, SM_DataTables.cases_base.ToString(), true, true);
+            sm_addTableToDataSet(SM_DataTables.cases_base.ToString(), this._connectorResult);
             onProgressChanged();
             return true;
         }
@@ -260,10 +260,10 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         /// </summary>
         private bool sm_loadCaseAccessControl()
         {
-            this._connectorResult = this.sm_connector.sm_read(SM_ReadCommands.READ_CASE_USERS, sm_caseGuid);
+            this._connectorResult = this.sm_connector.sm_read(SM_ReadCommands.OpenCaseUserRoles, sm_caseGuid);
 
-            this.sm_connectorResultCheck(this._connectorResult, SM_DataTables.AccessControl.ToString(), true, true);
-            sm_addTableToDataSet(SM_DataTables.AccessControl.ToString(), this._connectorResult);
+            this.sm_connectorResultCheck(this._connectorResult, SM_DataTables.cases_base_user_roles.ToString(), true, true);
+            sm_addTableToDataSet(SM_DataTables.cases_base_user_roles.ToString(), this._connectorResult);
             onProgressChanged();
             return true;
         }
@@ -273,10 +273,10 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         /// </summary>
         private bool sm_loadHistory()
         {
-            this._connectorResult = sm_connector.sm_read(SM_ReadCommands.READ_HISTORY, new string[] { sm_historyGuid, sm_caseGuid });
+            this._connectorResult = sm_connector.sm_read(SM_ReadCommands.OpenHistory, new string[] { sm_historyGuid, sm_caseGuid });
 
-            this.sm_connectorResultCheck(this._connectorResult, SM_DataTables.History.ToString(), true, true);
-            sm_addTableToDataSet(SM_DataTables.History.ToString(), this._connectorResult);
+            this.sm_connectorResultCheck(this._connectorResult, SM_DataTables.history.ToString(), true, true);
+            sm_addTableToDataSet(SM_DataTables.history.ToString(), this._connectorResult);
             onProgressChanged();
             return true;
         }
@@ -286,9 +286,9 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         /// </summary>
         private void sm_loadCaseHypothesis()
         {
-            this._connectorResult = this.sm_connector.sm_read(SM_ReadCommands.READ_HYPOTHESIS, this.sm_historyGuid);
+            this._connectorResult = this.sm_connector.sm_read(SM_ReadCommands.OpenCaseHypothesis, this.sm_historyGuid);
 
-            this.sm_addTableToDataSet(SM_DataTables.HypothesenSatz.ToString(), this._connectorResult);
+            this.sm_addTableToDataSet(SM_DataTables.case_hypothesis.ToString(), this._connectorResult);
             onProgressChanged();
         }
 
@@ -297,8 +297,8 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         /// </summary>
         private void sm_loadObjectsGroups()
         {
-            this._connectorResult = sm_connector.sm_read(SM_ReadCommands.READ_OBJECT_GROUPS, sm_historyGuid);
-            sm_addTableToDataSet(SM_DataTables.ObjectGroup.ToString(), this._connectorResult);
+            this._connectorResult = sm_connector.sm_read(SM_ReadCommands.OpenObjectsGroupsCase, sm_historyGuid);
+            sm_addTableToDataSet(SM_DataTables.objectsgroups_case.ToString(), this._connectorResult);
             onProgressChanged();
         }
 
@@ -307,9 +307,9 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         /// </summary>
         private void sm_loadObjectsGroupMapping()
         {
-            this._connectorResult = sm_connector.sm_read(SM_ReadCommands.READ_OBJECT_GROUP_MAPPING, this._objectsCaseGUIDs);
+            this._connectorResult = sm_connector.sm_read(SM_ReadCommands.OpenObjectsGroupsMapping, this._objectsCaseGUIDs);
 
-            sm_addTableToDataSet(SM_DataTables.ObjectGroupMapping.ToString(), this._connectorResult);
+            sm_addTableToDataSet(SM_DataTables.objectscase_objectsgroupscase_mapping.ToString(), this._connectorResult);
             onProgressChanged();
 
         }
@@ -319,13 +319,13 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         /// </summary>
         private void sm_loadObjekts()
         {
-            using(DataTable tmp = this.sm_connector.sm_read(SM_ReadCommands.READ_LINESGROUP, this.sm_historyGuid))
+            using(DataTable tmp = this.sm_connector.sm_read(SM_ReadCommands.OpenObjectsCase, this.sm_historyGuid))
             {
                 if(tmp != null && tmp.Rows.Count > 0)
                 {
                     // Merge copies the rows into sm_caseData, so disposing tmp when the using
                     // block ends leaves the loaded data intact.
-                    this.sm_addTableToDataSet(SM_DataTables.LinesGroup.ToString(), tmp);
+                    this.sm_addTableToDataSet(SM_DataTables.objects_case.ToString(), tmp);
                     this.onProgressChanged();
 
                     // The collected "guid" values are the keys for every following object read, so
@@ -340,7 +340,7 @@ namespace SocialMap.SocialMapPerspective2.Controllers
                     this.sm_loadObjectsAnamnesis();
                     this.sm_loadSymptoms();
                     this.sm_loadObjectsGroupMapping();
-                    this.sm_loadTrackBars(SM_DataTables.TrackbarsObject);
+                    this.sm_loadTrackBars(SM_DataTables.trackbars_objectscase);
                     // Object and relation indicators merge into the same IndicatorCase table. This
                     // call fills the object part, and sm_loadLines adds the relation part.
                     this.sm_loadIndicatorCase(this._objectsCaseGUIDs);
@@ -353,9 +353,9 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         /// </summary>
         private void sm_loadDocuments()
         {
-            this._connectorResult = this.sm_connector.sm_read(SM_ReadCommands.READ_DOKUMENTE, this.sm_historyGuid);
+            this._connectorResult = this.sm_connector.sm_read(SM_ReadCommands.OpenDocuments, this.sm_historyGuid);
 
-            this.sm_addTableToDataSet(SM_DataTables.Documents.ToString(), this._connectorResult);
+            this.sm_addTableToDataSet(SM_DataTables.documents.ToString(), this._connectorResult);
             this.onProgressChanged();
         }
 
@@ -364,9 +364,9 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         /// </summary>
         private void sm_loadGenerations()
         {
-            this._connectorResult = this.sm_connector.sm_read(SM_ReadCommands.READ_LEADS_GENERATION, this.sm_historyGuid);
+            this._connectorResult = this.sm_connector.sm_read(SM_ReadCommands.OpenGenerationsCase, this.sm_historyGuid);
 
-            this.sm_addTableToDataSet(SM_DataTables.Generation.ToString(), this._connectorResult);
+            this.sm_addTableToDataSet(SM_DataTables.generations_case.ToString(), this._connectorResult);
             this.onProgressChanged();
         }
 
@@ -375,9 +375,9 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         /// </summary>
         private void sm_loadObjectsAnamnesis()
         {
-            this._connectorResult = sm_connector.sm_read(SM_ReadCommands.READ_OBJECT_ANAMNESE, this._objectsCaseGUIDs);
+            this._connectorResult = sm_connector.sm_read(SM_ReadCommands.OpenObjects_Anamnesis, this._objectsCaseGUIDs);
 
-            sm_addTableToDataSet(SM_DataTables.LinesGroupAnamnese.ToString(), this._connectorResult);
+            sm_addTableToDataSet(SM_DataTables.objects_anamnesis.ToString(), this._connectorResult);
             onProgressChanged();
         }
 
@@ -386,9 +386,9 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         /// </summary>
         private void sm_loadDiseases()
         {
-            this._connectorResult = this.sm_connector.sm_read(SM_ReadCommands.READ_DISEASES, null);
+            this._connectorResult = this.sm_connector.sm_read(SM_ReadCommands.OpenCaseDefinedDiseases, null);
 
-            sm_addTableToDataSet(SM_DataTables.Disease.ToString(), this._connectorResult);
+            sm_addTableToDataSet(SM_DataTables.diseases.ToString(), this._connectorResult);
             onProgressChanged();
         }
 
@@ -397,8 +397,8 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         /// </summary>
         private void sm_loadIndicatorCase(StringCollection guidCollection)
         {
-            this._connectorResult = this.sm_connector.sm_read(SM_ReadCommands.READ_INDICATORS, guidCollection);
-            sm_addTableToDataSet(SM_DataTables.IndicatorCase.ToString(), this._connectorResult);
+            this._connectorResult = this.sm_connector.sm_read(SM_ReadCommands.OpenIndicatorCase, guidCollection);
+            sm_addTableToDataSet(SM_DataTables.indicator_case.ToString(), this._connectorResult);
             onProgressChanged();
         }
 
@@ -407,8 +407,8 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         /// </summary>
         private void sm_loadSymptoms()
         {
-            this._connectorResult = sm_connector.sm_read(SM_ReadCommands.READ_SYMPTOME, this._objectsCaseGUIDs);
-            sm_addTableToDataSet(SM_DataTables.Symptom.ToString(), this._connectorResult);
+            this._connectorResult = sm_connector.sm_read(SM_ReadCommands.OpenSymptoms, this._objectsCaseGUIDs);
+            sm_addTableToDataSet(SM_DataTables.symptoms.ToString(), this._connectorResult);
             onProgressChanged();
         }
 
@@ -418,9 +418,9 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         private void sm_loadLines()
         {
             if(this._objectsCaseGUIDs.Count == 0) return;
-            using(DataTable tmp2 = sm_connector.sm_read(SM_ReadCommands.READ_LINES, this._objectsCaseGUIDs))
+            using(DataTable tmp2 = sm_connector.sm_read(SM_ReadCommands.OpenLinesCase, this._objectsCaseGUIDs))
             {
-                sm_addTableToDataSet(SM_DataTables.Lines.ToString(), tmp2);
+                sm_addTableToDataSet(SM_DataTables.lines_case.ToString(), tmp2);
                 onProgressChanged();
 
                 // Relation anamneses, relation types, trackbars and indicators load only when at
@@ -435,7 +435,7 @@ namespace SocialMap.SocialMapPerspective2.Controllers
 
                     this.sm_loadLinesAnamnesis();
                     this.sm_loadLinesRelationTypes();
-                    this.sm_loadTrackBars(SM_DataTables.TrackbarsLine);
+                    this.sm_loadTrackBars(SM_DataTables.trackbars_linescase);
                     this.sm_loadIndicatorCase(this._linesCaseGUIDs);
                 }
             }
@@ -443,9 +443,9 @@ namespace SocialMap.SocialMapPerspective2.Controllers
 
         private void sm_loadLinesRelationTypes()
         {
-            this._connectorResult = this.sm_connector.sm_read(SM_ReadCommands.READ_LINE_RELATION, this._linesCaseGUIDs);
+            this._connectorResult = this.sm_connector.sm_read(SM_ReadCommands.OpenLinescaseRelationTypesMapping, this._linesCaseGUIDs);
 
-            this.sm_addTableToDataSet(SM_DataTables.LineRelationTypes.ToString(), this._connectorResult);
+            this.sm_addTableToDataSet(SM_DataTables.linescase_realationtypes_mapping.ToString(), this._connectorResult);
             this.onProgressChanged();
         }
 
@@ -454,9 +454,9 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         /// </summary>
         private void sm_loadLinesAnamnesis()
         {
-            this._connectorResult = this.sm_connector.sm_read(SM_ReadCommands.READ_LINE_ANAMNESE, this._linesCaseGUIDs);
+            this._connectorResult = this.sm_connector.sm_read(SM_ReadCommands.OpenLines_Anamnesis, this._linesCaseGUIDs);
 
-            sm_addTableToDataSet(SM_DataTables.LineAnamnese.ToString(), this._connectorResult);
+            sm_addTableToDataSet(SM_DataTables.lines_anamnesis.ToString(), this._connectorResult);
             this.onProgressChanged();
         }
 
@@ -464,14 +464,14 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         {
             // Any table other than the two trackbar tables reads nothing, but it still advances
             // the progress counter.
-            if(table == SM_DataTables.TrackbarsLine)
+            if(table == SM_DataTables.trackbars_linescase)
             {
-                this._connectorResult = this.sm_connector.sm_read(SM_ReadCommands.READ_TRACKBARS_LINE, this._linesCaseGUIDs);
+                this._connectorResult = this.sm_connector.sm_read(SM_ReadCommands.OpenTrackbarsLinesCase, this._linesCaseGUIDs);
                 this.sm_addTableToDataSet(table.ToString(), this._connectorResult);
             }
-            else if(table == SM_DataTables.TrackbarsObject)
+            else if(table == SM_DataTables.trackbars_objectscase)
             {
-                this._connectorResult = sm_connector.sm_read(SM_ReadCommands.READ_TRACKBARS_OBJECT, this._objectsCaseGUIDs);
+                this._connectorResult = sm_connector.sm_read(SM_ReadCommands.OpenTrackbarsObjectsCase, this._objectsCaseGUIDs);
                 this.sm_addTableToDataSet(table.ToString(), this._connectorResult);
             }
 

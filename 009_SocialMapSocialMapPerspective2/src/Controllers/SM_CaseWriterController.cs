@@ -6,9 +6,6 @@ using System.Text;
 using SocialMap.Core.Interfaces.Connector;
 using CALDARIX.Helpers;
 using SocialMap.Core.Data;
-using SocialMap.Core.Interfaces.Odbc.Methods;
-using SocialMap.Core.Interfaces.BaseObjects.Indicators;
-using SocialMap.Core.Interfaces.Odbc;
 using CALDARIX.Functions;
 
 namespace SocialMap.SocialMapPerspective2.Controllers
@@ -231,7 +228,7 @@ namespace SocialMap.SocialMapPerspective2.Controllers
 
                 sm_connector.sm_startWrite();
               
-                sm_connector.sm_connectorState = SM_DataConnectorStates.write;
+                sm_connector.sm_connectorState = SM_DataConnectorStates.TrySaveCase;
                 onProgressChanged();
 
                 #endregion
@@ -281,7 +278,7 @@ namespace SocialMap.SocialMapPerspective2.Controllers
                 // single saves arrive as exceptions instead.
                 bool _result = sm_connector.sm_endWrite();
 
-                sm_connector.sm_connectorState = SM_DataConnectorStates.write_end;
+                sm_connector.sm_connectorState = SM_DataConnectorStates.SavedCase;
                 onProgressChanged();
 
                 return _result;
@@ -296,7 +293,7 @@ namespace SocialMap.SocialMapPerspective2.Controllers
                     sm_connector.sm_close();
 
                 if (sm_connector != null)
-                    sm_connector.sm_connectorState = SM_DataConnectorStates.ready;
+                    sm_connector.sm_connectorState = SM_DataConnectorStates.Empty;
                 onProgressChanged();
                 onProgressEnds();
                 #endregion
@@ -307,10 +304,10 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         {
             // DataTableCollection returns null for an unknown name, so the null check also covers
             // a missing table.
-            _dataTable = sm_caseData.Tables[SM_DataTables.OBJECTS_DISEASE.ToString()];
+            _dataTable = sm_caseData.Tables[SM_DataTables.diseases.ToString()];
 
             if (_dataTable != null && _dataTable.Rows.Count > 0)
-                sm_connector.sm_write(SM_WriteCommands.INSERT_OBJECTS_DISEASE, _dataTable);
+                sm_connector.sm_write(SM_WriteCommands.WriteDiseases, _dataTable);
 
             onProgressChanged();
         }
@@ -322,13 +319,13 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         {
             // Unlike most saves, there is no Contains check here: the user-role table is expected
             // in the data set.
-            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.CASES_USER_ROLE.ToString()]))
+            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.cases_base_user_roles.ToString()]))
             {
                 _dataView.RowFilter = string.Format("fk_users='{0}' AND fk_cases_base = '{1}'", sm_userGuid, sm_caseGuid);
                 _dataTable = _dataView.ToTable();
 
                 // Written even when the filter leaves no rows.
-                if (sm_connector.sm_write(SM_WriteCommands.INSERT_CASES_USER_ROLE, _dataTable))
+                if (sm_connector.sm_write(SM_WriteCommands.WriteAccessControl, _dataTable))
                     onProgressChanged();
                 else
                     throw sm_connector.sm_lastException;
@@ -337,15 +334,15 @@ namespace SocialMap.SocialMapPerspective2.Controllers
 
         private void sm_saveSocialMap()
         {
-            if(!sm_caseData.Tables.Contains(SM_DataTables.SOCIALMAP.ToString()))
+            if(!sm_caseData.Tables.Contains(SM_DataTables.socialmap.ToString()))
                 return;
 
-            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.SOCIALMAP.ToString()]))
+            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.socialmap.ToString()]))
             {
                 // Only map rows of the current database version SM_Data.SM_DBVersion are written.
                 _dataView.RowFilter = string.Format("dbversion='{0}'", SM_Data.SM_DBVersion);
 
-                if (sm_connector.sm_write(SM_WriteCommands.INSERT_SOCIALMAP, _dataView.ToTable()))
+                if (sm_connector.sm_write(SM_WriteCommands.InsertSocialMap, _dataView.ToTable()))
                     onProgressChanged();
                 else
                     throw sm_connector.sm_lastException;
@@ -354,14 +351,14 @@ namespace SocialMap.SocialMapPerspective2.Controllers
 
         private void sm_saveAspect()
         {
-            if (!sm_caseData.Tables.Contains(SM_DataTables.ASPECT.ToString()))
+            if (!sm_caseData.Tables.Contains(SM_DataTables.aspects.ToString()))
                 return;
 
-            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.ASPECT.ToString()]))
+            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.aspects.ToString()]))
             {
                 _dataView.RowFilter = string.Format("guid='{0}'", sm_aspectGuid);
 
-                if (sm_connector.sm_write(SM_WriteCommands.INSERT_ASPECT, sm_caseData.Tables[SM_DataTables.ASPECT.ToString()].Copy()))
+                if (sm_connector.sm_write(SM_WriteCommands.InsertAspect, _dataView.ToTable()))
                     onProgressChanged();
                 else
                     throw sm_connector.sm_lastException;
@@ -373,14 +370,14 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         /// </summary>
         private bool sm_saveCase()
         {
-            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.CASES.ToString()]))
+            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.cases.ToString()]))
             {
                 // Case rows link to the base data through fk_cases_base; both tables are matched
                 // against sm_caseGuid.
                 _dataView.RowFilter = string.Format("fk_cases_base='{0}'", sm_caseGuid);
-                _dataTable = _dataView.ToTable(SM_DataTables.CASES.ToString());
+                _dataTable = _dataView.ToTable(SM_DataTables.cases.ToString());
 
-                if (sm_connector.sm_write(SM_WriteCommands.INSERT_CASES, _dataTable))
+                if (sm_connector.sm_write(SM_WriteCommands.WriteCase, _dataTable))
                 {
                     onProgressChanged();
                     return true;
@@ -395,13 +392,13 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         /// </summary>
         private bool sm_saveCasesBase()
         {
-            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.CASES_BASE.ToString()]))
+            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.cases_base.ToString()]))
             {
                 // Base data is keyed by its own pk_cases_base, which equals sm_caseGuid.
                 _dataView.RowFilter = string.Format("pk_cases_base='{0}'", sm_caseGuid);
-                _dataTable = _dataView.ToTable(SM_DataTables.CASES_BASE.ToString());
+                _dataTable = _dataView.ToTable(SM_DataTables.cases_base.ToString());
 
-                if (sm_connector.sm_write(SM_WriteCommands.INSERT_CASES_BASE, _dataTable))
+                if (sm_connector.sm_write(SM_WriteCommands.WriteCasesBase, _dataTable))
                 {
                     onProgressChanged();
                     return true;
@@ -417,16 +414,16 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         /// <returns>true wenn ok, sonst eine Exception</returns>
         private bool sm_saveHistory()
         {
-            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.HISTORY.ToString()]))
+            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.history.ToString()]))
             {
                 _dataView.RowFilter = string.Format("guid='{0}'", sm_historyGuid);
-                _dataTable = _dataView.ToTable(SM_DataTables.HISTORY.ToString());
+                _dataTable = _dataView.ToTable(SM_DataTables.history.ToString());
 
                 // Exactly one row is required: none or duplicates end in NotSupportedException,
                 // which aborts the whole save.
                 if(_dataTable.Rows.Count == 1)
                 {
-                    if (sm_connector.sm_write(SM_WriteCommands.INSERT_HISTORY, _dataTable))
+                    if (sm_connector.sm_write(SM_WriteCommands.InsertHistory, _dataTable))
                     {
                         onProgressChanged();
                         return true;
@@ -446,19 +443,19 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         {
             // Pattern shared by the detail saves: a missing or empty source table returns without
             // a progress step, while a table whose filter matches nothing still raises one.
-            if (!sm_caseData.Tables.Contains(SM_DataTables.CASES_HYPOTHESIS.ToString()))
+            if (!sm_caseData.Tables.Contains(SM_DataTables.case_hypothesis.ToString()))
                 return;
 
-            if (sm_caseData.Tables[SM_DataTables.CASES_HYPOTHESIS.ToString()].Rows.Count == 0)
+            if (sm_caseData.Tables[SM_DataTables.case_hypothesis.ToString()].Rows.Count == 0)
                 return;
 
-            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.CASES_HYPOTHESIS.ToString()]))
+            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.case_hypothesis.ToString()]))
             {
                 _dataView.RowFilter = string.Format("fk_history='{0}'", sm_historyGuid);
-                _dataTable = _dataView.ToTable(SM_DataTables.CASES_HYPOTHESIS.ToString());
+                _dataTable = _dataView.ToTable(SM_DataTables.case_hypothesis.ToString());
 
                 // The write is skipped when no row belongs to this history.
-                if(_dataTable.Rows.Count>0 && !sm_connector.sm_write(SM_WriteCommands.INSERT_CASES_HYPOTHESIS, _dataTable))
+                if(_dataTable.Rows.Count>0 && !sm_connector.sm_write(SM_WriteCommands.InsertCaseHypothesis, _dataTable))
                     throw sm_connector.sm_lastException;
 
                 onProgressChanged();
@@ -470,23 +467,23 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         /// </summary>
         private void sm_saveObjekts()
         {
-            if (!sm_caseData.Tables.Contains(SM_DataTables.OBJECTS.ToString()))
+            if (!sm_caseData.Tables.Contains(SM_DataTables.objects_case.ToString()))
                 return;
 
-            if (sm_caseData.Tables[SM_DataTables.OBJECTS.ToString()].Rows.Count == 0)
+            if (sm_caseData.Tables[SM_DataTables.objects_case.ToString()].Rows.Count == 0)
                 return;
 
-            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.OBJECTS.ToString()]))
+            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.objects_case.ToString()]))
             {
                 // Only objects of the current history that are not flagged saving_ignore are
                 // written.
                 _dataView.RowFilter = string.Format("fk_history = '{0}' AND saving_ignore = 'false'", sm_historyGuid);
-                DataTable _objects = _dataView.ToTable(SM_DataTables.OBJECTS.ToString());
+                DataTable _objects = _dataView.ToTable(SM_DataTables.objects_case.ToString());
 
                 if (_objects.Rows.Count == 0)
                     return;
 
-                if (sm_connector.sm_write(SM_WriteCommands.INSERT_OBJECTS, _objects))
+                if (sm_connector.sm_write(SM_WriteCommands.InsertObjectsCase, _objects))
                 {
                     onProgressChanged();
 
@@ -509,7 +506,7 @@ namespace SocialMap.SocialMapPerspective2.Controllers
 
                         sm_saveObjectsGroupsMapping(guid);
 
-                        sm_saveTrackbar(guid, SM_DataTables.OBJECTS_TRACKBAR, "fk_objectscase");
+                        sm_saveTrackbar(guid, SM_DataTables.trackbars_objectscase, "fk_objectscase");
 
                         // Indicators of objects and lines share one table and are told apart by
                         // the key column.
@@ -528,20 +525,20 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         /// </summary>
         private void sm_saveIndicators(string ConstraintColumn, string ConstraintGuid)
         {
-            if (!sm_caseData.Tables.Contains(SM_DataTables.CASES_INDICATORS.ToString()))
+            if (!sm_caseData.Tables.Contains(SM_DataTables.indicator_case.ToString()))
                 return;
 
-            if (sm_caseData.Tables[SM_DataTables.CASES_INDICATORS.ToString()].Rows.Count == 0)
+            if (sm_caseData.Tables[SM_DataTables.indicator_case.ToString()].Rows.Count == 0)
                 return;
 
-            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.CASES_INDICATORS.ToString()]))
+            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.indicator_case.ToString()]))
             {
                 // ConstraintColumn is inserted as a column name, so it has to exist in
                 // CASES_INDICATORS; callers pass fk_objectscase or fk_linescase.
                 _dataView.RowFilter = string.Format("{0} = '{1}'", ConstraintColumn, ConstraintGuid);
-                _dataTable = _dataView.ToTable(SM_DataTables.CASES_INDICATORS.ToString());
+                _dataTable = _dataView.ToTable(SM_DataTables.indicator_case.ToString());
 
-                if (_dataTable.Rows.Count > 0 && !sm_connector.sm_write(SM_WriteCommands.INSERT_CASES_INDICATORS, _dataTable))
+                if (_dataTable.Rows.Count > 0 && !sm_connector.sm_write(SM_WriteCommands.InsertIndicatorCase, _dataTable))
                     throw sm_connector.sm_lastException;
 
                 onProgressChanged();
@@ -553,18 +550,18 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         /// </summary>
         private void sm_saveObjectsGroupsMapping(string objectscaseguid)
         {
-            if (!sm_caseData.Tables.Contains(SM_DataTables.OBJECTS_GROUPS_MAPPING.ToString()))
+            if (!sm_caseData.Tables.Contains(SM_DataTables.objectscase_objectsgroupscase_mapping.ToString()))
                 return;
 
-            if (sm_caseData.Tables[SM_DataTables.OBJECTS_GROUPS_MAPPING.ToString()].Rows.Count == 0)
+            if (sm_caseData.Tables[SM_DataTables.objectscase_objectsgroupscase_mapping.ToString()].Rows.Count == 0)
                 return;
 
-            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.OBJECTS_GROUPS_MAPPING.ToString()]))
+            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.objectscase_objectsgroupscase_mapping.ToString()]))
             {
                 _dataView.RowFilter = string.Format("fk_objectscase='{0}'", objectscaseguid);
-                _dataTable = _dataView.ToTable(SM_DataTables.OBJECTS_GROUPS_MAPPING.ToString());
+                _dataTable = _dataView.ToTable(SM_DataTables.objectscase_objectsgroupscase_mapping.ToString());
 
-                if (_dataTable.Rows.Count > 0 && !sm_connector.sm_write(SM_WriteCommands.INSERT_OBJECTS_GROUPS_MAPPING, _dataTable))
+                if (_dataTable.Rows.Count > 0 && !sm_connector.sm_write(SM_WriteCommands.InsertObjectsGroupsMapping, _dataTable))
                     throw sm_connector.sm_lastException;
 
                 onProgressChanged();
@@ -576,18 +573,18 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         /// </summary>
         private void sm_saveObjectsAnamnesis(string objectscaseguid)
         {
-            if (!sm_caseData.Tables.Contains(SM_DataTables.OBJECTS_ANAMNESIS.ToString()))
+            if (!sm_caseData.Tables.Contains(SM_DataTables.objects_anamnesis.ToString()))
                 return;
 
-            if (sm_caseData.Tables[SM_DataTables.OBJECTS_ANAMNESIS.ToString()].Rows.Count == 0)
+            if (sm_caseData.Tables[SM_DataTables.objects_anamnesis.ToString()].Rows.Count == 0)
                 return;
 
-            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.OBJECTS_ANAMNESIS.ToString()]))
+            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.objects_anamnesis.ToString()]))
             {
                 _dataView.RowFilter = string.Format("fk_objectscase='{0}'", objectscaseguid);
-                _dataTable = _dataView.ToTable(SM_DataTables.OBJECTS_ANAMNESIS.ToString());
+                _dataTable = _dataView.ToTable(SM_DataTables.objects_anamnesis.ToString());
 
-                if (_dataTable.Rows.Count > 0 && !sm_connector.sm_write(SM_WriteCommands.INSERT_OBJECTS_ANAMNESIS, _dataTable))
+                if (_dataTable.Rows.Count > 0 && !sm_connector.sm_write(SM_WriteCommands.InsertObjectsAnamnesis, _dataTable))
                     throw sm_connector.sm_lastException;
 
                 onProgressChanged();
@@ -599,18 +596,18 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         /// </summary>
         private void sm_saveGeneration()
         {
-            if (!sm_caseData.Tables.Contains(SM_DataTables.OBJECTS_GENERATION.ToString()))
+            if (!sm_caseData.Tables.Contains(SM_DataTables.generations_case.ToString()))
                 return;
 
-            if (sm_caseData.Tables[SM_DataTables.OBJECTS_GENERATION.ToString()].Rows.Count == 0)
+            if (sm_caseData.Tables[SM_DataTables.generations_case.ToString()].Rows.Count == 0)
                 return;
 
-            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.OBJECTS_GENERATION.ToString()]))
+            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.generations_case.ToString()]))
             {
                 _dataView.RowFilter = string.Format("fk_history='{0}'", sm_historyGuid);
-                _dataTable = _dataView.ToTable(SM_DataTables.OBJECTS_GENERATION.ToString());
+                _dataTable = _dataView.ToTable(SM_DataTables.generations_case.ToString());
 
-                if (_dataTable.Rows.Count > 0 && !sm_connector.sm_write(SM_WriteCommands.INSERT_OBJECTS_GENERATION, _dataTable))
+                if (_dataTable.Rows.Count > 0 && !sm_connector.sm_write(SM_WriteCommands.InsertGenerationCase, _dataTable))
                     throw sm_connector.sm_lastException;
 
                 onProgressChanged();
@@ -623,18 +620,18 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         /// </summary>
         private void sm_saveObjectsGroups()
         {
-            if (!sm_caseData.Tables.Contains(SM_DataTables.OBJECTS_GROUPS.ToString()))
+            if (!sm_caseData.Tables.Contains(SM_DataTables.objectsgroups_case.ToString()))
                 return;
 
-            if (sm_caseData.Tables[SM_DataTables.OBJECTS_GROUPS.ToString()].Rows.Count == 0)
+            if (sm_caseData.Tables[SM_DataTables.objectsgroups_case.ToString()].Rows.Count == 0)
                 return;
 
-            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.OBJECTS_GROUPS.ToString()]))
+            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.objectsgroups_case.ToString()]))
             {
                 _dataView.RowFilter = string.Format("fk_history='{0}'", sm_historyGuid);
-                _dataTable = _dataView.ToTable(SM_DataTables.OBJECTS_GROUPS.ToString());
+                _dataTable = _dataView.ToTable(SM_DataTables.objectsgroups_case.ToString());
 
-                if (_dataTable.Rows.Count > 0 && !sm_connector.sm_write(SM_WriteCommands.INSERT_OBJECTS_GROUPS, _dataTable))
+                if (_dataTable.Rows.Count > 0 && !sm_connector.sm_write(SM_WriteCommands.InsertObjectsGroupCase, _dataTable))
                     throw sm_connector.sm_lastException;
 
                 onProgressChanged();
@@ -646,18 +643,18 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         /// </summary>
         private void sm_saveDocuments()
         {
-            if (!sm_caseData.Tables.Contains(SM_DataTables.HISTORY_DOCUMENTS.ToString()))
+            if (!sm_caseData.Tables.Contains(SM_DataTables.documents.ToString()))
                 return;
 
-            if (sm_caseData.Tables[SM_DataTables.HISTORY_DOCUMENTS.ToString()].Rows.Count == 0)
+            if (sm_caseData.Tables[SM_DataTables.documents.ToString()].Rows.Count == 0)
                 return;
 
-            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.HISTORY_DOCUMENTS.ToString()]))
+            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.documents.ToString()]))
             {
                 _dataView.RowFilter = string.Format("fk_history='{0}'", sm_historyGuid);
-                _dataTable = _dataView.ToTable(SM_DataTables.HISTORY_DOCUMENTS.ToString());
+                _dataTable = _dataView.ToTable(SM_DataTables.documents.ToString());
 
-                if (_dataTable.Rows.Count > 0 && !sm_connector.sm_write(SM_WriteCommands.INSERT_HISTORY_DOCUMENTS, _dataTable))
+                if (_dataTable.Rows.Count > 0 && !sm_connector.sm_write(SM_WriteCommands.InsertDocuments, _dataTable))
                     throw sm_connector.sm_lastException;
 
                 onProgressChanged();
@@ -669,18 +666,18 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         /// </summary>
         private void sm_saveSymptoms(string objectscaseguid)
         {
-            if (!sm_caseData.Tables.Contains(SM_DataTables.OBJECTS_SYMPTOM.ToString()))
+            if (!sm_caseData.Tables.Contains(SM_DataTables.symptoms.ToString()))
                 return;
 
-            if (sm_caseData.Tables[SM_DataTables.OBJECTS_SYMPTOM.ToString()].Rows.Count == 0)
+            if (sm_caseData.Tables[SM_DataTables.symptoms.ToString()].Rows.Count == 0)
                 return;
 
-            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.OBJECTS_SYMPTOM.ToString()]))
+            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.symptoms.ToString()]))
             {
                 _dataView.RowFilter = string.Format("fk_objectscase='{0}'", objectscaseguid);
-                _dataTable = _dataView.ToTable(SM_DataTables.OBJECTS_SYMPTOM.ToString());
+                _dataTable = _dataView.ToTable(SM_DataTables.symptoms.ToString());
 
-                if (_dataTable.Rows.Count > 0 && !sm_connector.sm_write(SM_WriteCommands.INSERT_OBJECTS_SYMPTOM, _dataTable))
+                if (_dataTable.Rows.Count > 0 && !sm_connector.sm_write(SM_WriteCommands.InsertSymptoms, _dataTable))
                     throw sm_connector.sm_lastException;
 
                 onProgressChanged();
@@ -692,18 +689,18 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         /// </summary>
         private void sm_saveRealationTypes(string linescaseguid)
         {
-            if (!sm_caseData.Tables.Contains(SM_DataTables.LINES_RELATIONTYPE.ToString()))
+            if (!sm_caseData.Tables.Contains(SM_DataTables.linescase_realationtypes_mapping.ToString()))
                 return;
 
-            if (sm_caseData.Tables[SM_DataTables.LINES_RELATIONTYPE.ToString()].Rows.Count == 0)
+            if (sm_caseData.Tables[SM_DataTables.linescase_realationtypes_mapping.ToString()].Rows.Count == 0)
                 return;
 
-            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.LINES_RELATIONTYPE.ToString()]))
+            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.linescase_realationtypes_mapping.ToString()]))
             {
                 _dataView.RowFilter = string.Format("fk_linescase='{0}'", linescaseguid);
-                _dataTable = _dataView.ToTable(SM_DataTables.LINES_RELATIONTYPE.ToString());
+                _dataTable = _dataView.ToTable(SM_DataTables.linescase_realationtypes_mapping.ToString());
 
-                if (_dataTable.Rows.Count > 0 && !sm_connector.sm_write(SM_WriteCommands.INSERT_LINES_RELATIONTYPE, _dataTable))
+                if (_dataTable.Rows.Count > 0 && !sm_connector.sm_write(SM_WriteCommands.InsertRelationtypeMappings, _dataTable))
                     throw sm_connector.sm_lastException;
 
                 onProgressChanged();
@@ -722,17 +719,17 @@ namespace SocialMap.SocialMapPerspective2.Controllers
 
             // No Contains check: once objects were saved, the LINES table is expected in the data
             // set.
-            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.LINES.ToString()]))
+            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.lines_case.ToString()]))
             {
                 _dataView.RowFilter = _whereCondition;
                 // Every line touching at least one saved object is written here in one batch; the
                 // checks below only decide whether its details are saved.
-                DataTable _lines = _dataView.ToTable(SM_DataTables.LINES.ToString());
+                DataTable _lines = _dataView.ToTable(SM_DataTables.lines_case.ToString());
 
                 if (_lines.Rows.Count == 0)
                     return;
 
-                if (sm_connector.sm_write(SM_WriteCommands.INSERT_LINES, _lines))
+                if (sm_connector.sm_write(SM_WriteCommands.InsertLinesCase, _lines))
                 {
                     onProgressChanged();
 
@@ -745,18 +742,18 @@ namespace SocialMap.SocialMapPerspective2.Controllers
                         {
                             // The end object must exist exactly once and not be flagged
                             // saving_ignore.
-                            if (sm_caseData.Tables[SM_DataTables.OBJECTS.ToString()].Select(string.Format("guid = '{0}' AND saving_ignore = 'false'", _lines.Rows[i]["fk_endobjectscase"].ToString())).Length != 1)
+                            if (sm_caseData.Tables[SM_DataTables.objects_case.ToString()].Select(string.Format("guid = '{0}' AND saving_ignore = 'false'", _lines.Rows[i]["fk_endobjectscase"].ToString())).Length != 1)
                                 continue;
 
                             // The parent line is looked up in the full LINES table, not only among
                             // the lines written above.
-                            if (sm_caseData.Tables[SM_DataTables.LINES.ToString()].Select(string.Format("guid = '{0}' AND saving_ignore = 'false'", _lines.Rows[i]["fk_parentlinescase"].ToString())).Length != 1)
+                            if (sm_caseData.Tables[SM_DataTables.lines_case.ToString()].Select(string.Format("guid = '{0}' AND saving_ignore = 'false'", _lines.Rows[i]["fk_parentlinescase"].ToString())).Length != 1)
                                 continue;
                         }
                         else
                         {
                             // Eine Beziehungslinie ist mit 2 Objekten verknüpft
-                            if (sm_caseData.Tables[SM_DataTables.OBJECTS.ToString()].Select(string.Format("guid IN ('{0}', '{1}') AND saving_ignore = 'false'", _lines.Rows[i]["fk_startobjectscase"].ToString(), _lines.Rows[i]["fk_endobjectscase"].ToString())).Length != 2)
+                            if (sm_caseData.Tables[SM_DataTables.objects_case.ToString()].Select(string.Format("guid IN ('{0}', '{1}') AND saving_ignore = 'false'", _lines.Rows[i]["fk_startobjectscase"].ToString(), _lines.Rows[i]["fk_endobjectscase"].ToString())).Length != 2)
                                 continue;
                         }
 
@@ -766,7 +763,7 @@ namespace SocialMap.SocialMapPerspective2.Controllers
 
                         sm_saveRealationTypes(_lines.Rows[i]["guid"].ToString());
 
-                        sm_saveTrackbar(_lines.Rows[i]["guid"].ToString(), SM_DataTables.LINES_TRACKBAR, "fk_linescase");
+                        sm_saveTrackbar(_lines.Rows[i]["guid"].ToString(), SM_DataTables.trackbars_linescase, "fk_linescase");
 
                         sm_saveIndicators("fk_linescase", _lines.Rows[i]["guid"].ToString());
                     }
@@ -783,18 +780,18 @@ namespace SocialMap.SocialMapPerspective2.Controllers
         /// </summary>
         private void sm_saveLinesAnamnesis(string linescaseguid)
         {
-            if (!sm_caseData.Tables.Contains(SM_DataTables.LINES_ANAMNESIS.ToString()))
+            if (!sm_caseData.Tables.Contains(SM_DataTables.lines_anamnesis.ToString()))
                 return;
 
-            if (sm_caseData.Tables[SM_DataTables.LINES_ANAMNESIS.ToString()].Rows.Count == 0)
+            if (sm_caseData.Tables[SM_DataTables.lines_anamnesis.ToString()].Rows.Count == 0)
                 return;
 
-            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.LINES_ANAMNESIS.ToString()]))
+            using (_dataView = new DataView(sm_caseData.Tables[SM_DataTables.lines_anamnesis.ToString()]))
             {
                 _dataView.RowFilter = string.Format("fk_linescase='{0}'", linescaseguid);
-                _dataTable = _dataView.ToTable(SM_DataTables.LINES_ANAMNESIS.ToString());
+                _dataTable = _dataView.ToTable(SM_DataTables.lines_anamnesis.ToString());
 
-                if (_dataTable.Rows.Count > 0 && !sm_connector.sm_write(SM_WriteCommands.INSERT_LINES_ANAMNESIS, _dataTable))
+                if (_dataTable.Rows.Count > 0 && !sm_connector.sm_write(SM_WriteCommands.InsertLinesAnamnesis, _dataTable))
                     throw sm_connector.sm_lastException;
 
                 onProgressChanged();
@@ -822,10 +819,10 @@ namespace SocialMap.SocialMapPerspective2.Controllers
                 {
                     SM_WriteCommands cmd;
 
-                    if(table==SM_DataTables.LINES_TRACKBAR)
-                        cmd = SM_WriteCommands.INSERT_LINES_TRACKBAR;
+                    if(table==SM_DataTables.trackbars_linescase)
+                        cmd = SM_WriteCommands.InsertTrackbarLinesCase;
                     else
-                        cmd = SM_WriteCommands.INSERT_OBJECTS_TRACKBAR;
+                        cmd = SM_WriteCommands.InsertTrackbarObjectsCase;
 
                     if (!sm_connector.sm_write(cmd, _dataTable))
                         throw sm_connector.sm_lastException;

@@ -27,7 +27,6 @@ namespace SocialMap.SocialMapPerspective2.Data
         }
         #endregion
 
-        public delegate void SM_PropertyPanelControlCreating(Object sender, CancelEventArgs e);
         public event SM_PropertyPanelControlCreating sm_propertyWindowControlCreating;
         public bool sm_creatingPropertyPanelControl(SM_PropertyWindowControlDraftb control)
         {
@@ -46,7 +45,6 @@ namespace SocialMap.SocialMapPerspective2.Data
             return true;
         }
 
-        public delegate void SM_PropertyPanelCreating(SM_PropertyPanel sender, CancelEventArgs e);
         public event SM_PropertyPanelCreating sm_propertyWindowCreating;
         public bool sm_creatingPropertyPanel(SM_PropertyPanel control)
         {
@@ -62,7 +60,6 @@ namespace SocialMap.SocialMapPerspective2.Data
             return true;
         }
 
-        public delegate void SM_ContextMenuOpening(ContextMenuStrip sender, CancelEventArgs e);
         public event SM_ContextMenuOpening sm_contextMenuOpening;
         public bool sm_openingContextMenu(ContextMenuStrip contextmenu)
         {

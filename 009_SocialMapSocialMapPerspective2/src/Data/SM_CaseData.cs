@@ -65,32 +65,32 @@ namespace SocialMap.SocialMapPerspective2.Data {
         #region tables
         /// <summary>contains all shortcuts for our binding source</summary>
         private DataTable sm_tableCases {
-            get { return this.sm_perspectiveData.sm_data.sm_elementData.Tables[SM_DataTables.Cases.ToString()]; }
+            get { return this.sm_perspectiveData.sm_data.sm_elementData.Tables[SM_DataTables.cases.ToString()]; }
         }
         private DataTable sm_tableCasesBase { 
-            get { return this.sm_perspectiveData.sm_data.sm_elementData.Tables[SM_DataTables.CasesBase.ToString()]; }
+            get { return this.sm_perspectiveData.sm_data.sm_elementData.Tables[SM_DataTables.cases_base.ToString()]; }
         }
         private DataTable sm_tableCaseRolesCreators { 
-            get { return this.sm_perspectiveData.sm_data.sm_elementData.Tables[SM_DataTables.CaseRolesCreators.ToString()]; }
+            get { return this.sm_perspectiveData.sm_data.sm_elementData.Tables[SM_DataTables.cases_base_roles_creators.ToString()]; }
         }
         private DataTable sm_tableCaseRolesRightsMapping { 
-            get { return this.sm_perspectiveData.sm_data.sm_elementData.Tables[SM_DataTables.CaseRolesRightsMapping.ToString()]; }
+            get { return this.sm_perspectiveData.sm_data.sm_elementData.Tables[SM_DataTables.case_roles_rights_mapping.ToString()]; }
         }
         private DataTable sm_tableCaseUsersRoles {
-            get { return this.sm_perspectiveData.sm_data.sm_elementData.Tables[SM_DataTables.CaseUserRoles.ToString()]; }
+            get { return this.sm_perspectiveData.sm_data.sm_elementData.Tables[SM_DataTables.cases_base_user_roles.ToString()]; }
         }
         private DataTable sm_tableCaseRoles { 
-            get { return this.sm_perspectiveData.sm_data.sm_elementData.Tables[SM_DataTables.CaseRoles.ToString()]; }
+            get { return this.sm_perspectiveData.sm_data.sm_elementData.Tables[SM_DataTables.case_roles.ToString()]; }
         }
         private DataTable sm_tableCasesUserRolesdefault { 
-            get { return this.sm_perspectiveData.sm_data.sm_elementData.Tables[SM_DataTables.CasesUserRolesdefault.ToString()]; }
+            get { return this.sm_perspectiveData.sm_data.sm_elementData.Tables[SM_DataTables.cases_base_user_roles_default.ToString()]; }
         }
         private DataTable sm_tableRights { 
-            get { return this.sm_perspectiveData.sm_data.sm_elementData.Tables[SM_DataTables.Rights.ToString()]; }
+            get { return this.sm_perspectiveData.sm_data.sm_elementData.Tables[SM_DataTables.rights.ToString()]; }
         }
 
         private DataTable sm_tableSocialMap { 
-            get { return this.sm_perspectiveData.sm_data.sm_elementData.Tables[SM_DataTables.SocialMap.ToString()]; }
+            get { return this.sm_perspectiveData.sm_data.sm_elementData.Tables[SM_DataTables.socialmap.ToString()]; }
         }
         #endregion tables
 
@@ -156,22 +156,22 @@ namespace SocialMap.SocialMapPerspective2.Data {
         public DataSet sm_getMergedTable(string caseGuid, string historyGuid) {
 
             //merge der beiden Tabellen
-            DataTable dt1 = this.sm_elementData.Tables[SM_DataTables.SocialMap.ToString()].Copy();
+            DataTable dt1 = this.sm_elementData.Tables[SM_DataTables.socialmap.ToString()].Copy();
 
-            DataTable dtCases = this.sm_elementData.Tables[SM_DataTables.Cases.ToString()];
-            DataTable dtHistory = this.sm_elementData.Tables[SM_DataTables.History.ToString()];
-            DataTable dtHistoryPhases = this.sm_elementData.Tables[SM_DataTables.HistoryPhases.ToString()];
-            DataTable dtImages = this.sm_elementData.Tables[SM_DataTables.Img.ToString()];
+            DataTable dtCases = this.sm_elementData.Tables[SM_DataTables.cases.ToString()];
+            DataTable dtHistory = this.sm_elementData.Tables[SM_DataTables.history.ToString()];
+            DataTable dtHistoryPhases = this.sm_elementData.Tables[SM_DataTables.historyphases.ToString()];
+            DataTable dtImages = this.sm_elementData.Tables[SM_DataTables.documents.ToString()];
 
             // The joins run in this order: cases to history by case key, then to images by history
             // guid, then to history phases. A case without a history, an image or a phase drops
             // out of the result.
             DataTable dt2 = dtCases.innerJoin(dtHistory, "fk_cases_base", "fk_cases");
-            DataTable dt3 = dt2.innerJoin(dtImages, SM_DataTables.History + ".guid", "fk_history");
+            DataTable dt3 = dt2.innerJoin(dtImages, SM_DataTables.history + ".guid", "fk_history");
 
             // The last join takes the name of the Cases table, so the filter and the report below
             // refer to columns as "Cases.xxx" and "History.xxx".
-            DataTable dt4 = dt3.innerJoin(dtHistoryPhases, SM_DataTables.History + ".fk_historyphases", "guid", SM_DataTables.Cases.ToString());
+            DataTable dt4 = dt3.innerJoin(dtHistoryPhases, SM_DataTables.history + ".fk_historyphases", "guid", SM_DataTables.cases.ToString());
 
             // dt4 is a new table, so the intermediate tables can be freed without affecting it.
             dt2.Dispose(); dt3.Dispose();
@@ -182,12 +182,12 @@ namespace SocialMap.SocialMapPerspective2.Data {
             if (!string.IsNullOrEmpty(caseGuid)) {
                 // The guid is put into the filter text as it is. A value that contains a quote
                 // breaks the RowFilter expression.
-                filter = string.Format("{0}.fk_cases_base='{1}'", SM_DataTables.Cases.ToString(), caseGuid);
+                filter = string.Format("{0}.fk_cases_base='{1}'", SM_DataTables.cases.ToString(), caseGuid);
             }
             if (!string.IsNullOrEmpty(historyGuid)) {
                 if (!string.IsNullOrEmpty(filter))
                     filter += " AND ";
-                filter += string.Format("{0}.guid='{1}'", SM_DataTables.History.ToString(), historyGuid);
+                filter += string.Format("{0}.guid='{1}'", SM_DataTables.history.ToString(), historyGuid);
             }
 
             //clone table and filter
@@ -198,15 +198,15 @@ namespace SocialMap.SocialMapPerspective2.Data {
             if (!string.IsNullOrEmpty(filter)) {
                 using (DataView dtView = new DataView(dt4)) {
                     dtView.RowFilter = filter;
-                    dt = dtView.ToTable(SM_DataTables.Cases.ToString());
+                    dt = dtView.ToTable(SM_DataTables.cases.ToString());
                 }
             } else 
                 dt = dt4;
 
             // The image and phase-name columns are converted in place on the result table, so dt4
             // is changed too when no filter was given.
-            CALDARIX.Functions.DataTableFunctions.convertBase64ImageColumnToImageColumn(dt, CALDARIX.Functions.DataTableFunctions.combineTableAndColumn(SM_DataTables.HistoryPhases, "image"));
-            CALDARIX.Functions.DataTableFunctions.translateCells(dt, CALDARIX.Functions.DataTableFunctions.combineTableAndColumn(SM_DataTables.HistoryPhases, "phasename"), "historyphasen", LanguageEntryTypes.ReportPhases);
+            CALDARIX.Functions.DataTableFunctions.convertBase64ImageColumnToImageColumn(dt, CALDARIX.Functions.DataTableFunctions.combineTableAndColumn(SM_DataTables.historyphases, "image"));
+            CALDARIX.Functions.DataTableFunctions.translateCells(dt, CALDARIX.Functions.DataTableFunctions.combineTableAndColumn(SM_DataTables.historyphases, "phasename"), "historyphasen", LanguageEntryTypes.text);
             
             // The result holds the filtered case and history table together with a copy of the
             // SocialMap table. The copy is needed because a DataTable can belong to only one
@@ -468,7 +468,7 @@ namespace SocialMap.SocialMapPerspective2.Data {
                 connector.sm_open();
                 connector.sm_startRead();
 
-                resultTable = connector.sm_read(SM_ReadCommands.SocialMapPerspective_LoadCases_History_AccessControl,
+                resultTable = connector.sm_read(SM_ReadCommands.GetJoinOfCaseAndHistory,
                     new string[] { this.sm_perspectiveData.sm_userGuidOnLogin, this.sm_perspectiveData.sm_currentAspect.sm_guid });
 
                 //no response if data connection is wrong or the result is empty (no one person is in the database yet)!!
@@ -483,22 +483,22 @@ namespace SocialMap.SocialMapPerspective2.Data {
             }
 
             #region set column names
-            string caseGuidColumn = string.Format("{0}_guid", SM_DataTables.Cases.ToString());
-            string caseNameColumn = string.Format("{0}_description", SM_DataTables.Cases.ToString());
-            string caseCreationDateColumn = string.Format("{0}_ts_cases", SM_DataTables.Cases.ToString());
-            string caseRecorkeyColumn = string.Format("{0}_recordkey", SM_DataTables.Cases.ToString());
-            string caseSocialMapColumn = string.Format("{0}_fk_socialmap", SM_DataTables.Cases.ToString());
-            string caseSomaUserColumn = string.Format("{0}_somapuser", SM_DataTables.Cases.ToString());
-            string historyGuidColumn = string.Format("{0}_guid", SM_DataTables.History.ToString());
-            string historyDateColumn = string.Format("{0}_ts_history", SM_DataTables.History.ToString());
-            string historyIsCurrentColumn = string.Format("{0}_visiblehistory", SM_DataTables.History.ToString());
-            string historyStateInformationColumn = string.Format("{0}_state_information", SM_DataTables.History.ToString());
-            string historyPhaseColumn = string.Format("{0}_fk_historyphases", SM_DataTables.History.ToString());
-            string historyCreatorColumn = string.Format("{0}_somapuser", SM_DataTables.History.ToString());
-            string historyPrevHistoryColumn = string.Format("{0}_fk_history", SM_DataTables.History.ToString());
-            string accessGuidColumn = string.Format("{0}_guid", SM_DataTables.CaseUserRoles.ToString());
-            string accessCaseRoleColumn = string.Format("{0}_fk_caseroles", SM_DataTables.CaseUserRoles.ToString());
-            string accessUserColumn = string.Format("{0}_fk_users", SM_DataTables.CaseUserRoles.ToString());
+            string caseGuidColumn = string.Format("{0}_guid", SM_DataTables.cases.ToString());
+            string caseNameColumn = string.Format("{0}_description", SM_DataTables.cases.ToString());
+            string caseCreationDateColumn = string.Format("{0}_ts_cases", SM_DataTables.cases.ToString());
+            string caseRecorkeyColumn = string.Format("{0}_recordkey", SM_DataTables.cases.ToString());
+            string caseSocialMapColumn = string.Format("{0}_fk_socialmap", SM_DataTables.cases.ToString());
+            string caseSomaUserColumn = string.Format("{0}_somapuser", SM_DataTables.cases.ToString());
+            string historyGuidColumn = string.Format("{0}_guid", SM_DataTables.history.ToString());
+            string historyDateColumn = string.Format("{0}_ts_history", SM_DataTables.history.ToString());
+            string historyIsCurrentColumn = string.Format("{0}_visiblehistory", SM_DataTables.history.ToString());
+            string historyStateInformationColumn = string.Format("{0}_state_information", SM_DataTables.history.ToString());
+            string historyPhaseColumn = string.Format("{0}_fk_historyphases", SM_DataTables.history.ToString());
+            string historyCreatorColumn = string.Format("{0}_somapuser", SM_DataTables.history.ToString());
+            string historyPrevHistoryColumn = string.Format("{0}_fk_history", SM_DataTables.history.ToString());
+            string accessGuidColumn = string.Format("{0}_guid", SM_DataTables.cases_base_user_roles.ToString());
+            string accessCaseRoleColumn = string.Format("{0}_fk_caseroles", SM_DataTables.cases_base_user_roles.ToString());
+            string accessUserColumn = string.Format("{0}_fk_users", SM_DataTables.cases_base_user_roles.ToString());
             #endregion set column names
 
             // The capacity is the number of rows, which is an upper bound, since several rows
@@ -612,8 +612,8 @@ namespace SocialMap.SocialMapPerspective2.Data {
 
             // This only reloads the CaseUserRoles table through the connector. The controller's
             // access control list is not rebuilt here.
-            this.sm_perspectiveData.sm_connectorData.sm_readData(SM_DataTables.CaseUserRoles.ToString(),
-                SM_ReadCommands.LoadCaseUserRoleData, caseController.sm_guid);
+            this.sm_perspectiveData.sm_connectorData.sm_readData(SM_DataTables.cases_base_user_roles.ToString(),
+                SM_ReadCommands.OpenCaseUserRoles, caseController.sm_guid);
         }
         #endregion access control
 
@@ -743,7 +743,7 @@ namespace SocialMap.SocialMapPerspective2.Data {
                     using (DataView newDataView = new DataView(this.sm_tableCases)) {
                         newDataView.RowFilter = string.Format("fk_cases_base = '{0}'", caseController.sm_guid);
                         ergebnis = this.sm_perspectiveData.sm_connectorData.sm_loginConnector.sm_write(
-                            SM_WriteCommands.SocialMap_StoreCase, newDataView.ToTable(this.sm_tableCases.TableName));
+                            SM_WriteCommands.WriteCase, newDataView.ToTable(this.sm_tableCases.TableName));
                     }
                 }
             }
@@ -785,7 +785,7 @@ namespace SocialMap.SocialMapPerspective2.Data {
                 if (!connector.sm_isOpen)
                     throw new ArgumentException("connection isn't established", "connector");
 
-                connector.sm_write(SM_WriteCommands.SocialMap_StoreAccessControl, this.sm_tableCaseUsersRoles);
+                connector.sm_write(SM_WriteCommands.WriteAccessControl, this.sm_tableCaseUsersRoles);
             }
         }
 
@@ -967,34 +967,36 @@ namespace SocialMap.SocialMapPerspective2.Data {
                 this.sm_perspectiveData.sm_attachedDocuments.SM_ClearOpenDocuments(historyguid);
 
                 // These tables are cleared before History and Cases, because their rows refer to
-                // the history and case rows.
-                this.sm_elementData.Tables[SM_DataTables.DocumentToCasesBaseMapping.ToString()].Clear();
-                this.sm_elementData.Tables[SM_DataTables.MethoToObjekte.ToString()].Clear();
-                this.sm_elementData.Tables[SM_DataTables.AttachedDocumentsToObjectsMaping.ToString()].Clear();
-                this.sm_elementData.Tables[SM_DataTables.Attached_documents.ToString()].Clear();
-                this.sm_elementData.Tables[SM_DataTables.ObjektDataEntrys.ToString()].Clear();
-                this.sm_elementData.Tables[SM_DataTables.Appointments_phases_mapping.ToString()].Clear();
-                this.sm_elementData.Tables[SM_DataTables.AppointmentsData.ToString()].Clear();
-                this.sm_elementData.Tables[SM_DataTables.History_to_singlereports.ToString()].Clear();
-                this.sm_elementData.Tables[SM_DataTables.Reports.ToString()].Clear();
-                this.sm_elementData.Tables[SM_DataTables.ObjektGroups.ToString()].Clear();
-                this.sm_elementData.Tables[SM_DataTables.ObjektData.ToString()].Clear();
-                this.sm_elementData.Tables[SM_DataTables.ObjektPositionsnummern.ToString()].Clear();
-                this.sm_elementData.Tables[SM_DataTables.Img.ToString()].Clear();
+                // the history and case rows; child tables come before their parents.
+                this.sm_elementData.Tables[SM_DataTables.objects_anamnesis.ToString()].Clear();
+                this.sm_elementData.Tables[SM_DataTables.symptoms.ToString()].Clear();
+                this.sm_elementData.Tables[SM_DataTables.objectscase_objectsgroupscase_mapping.ToString()].Clear();
+                this.sm_elementData.Tables[SM_DataTables.lines_anamnesis.ToString()].Clear();
+                this.sm_elementData.Tables[SM_DataTables.linescase_realationtypes_mapping.ToString()].Clear();
+                this.sm_elementData.Tables[SM_DataTables.trackbars_objectscase.ToString()].Clear();
+                this.sm_elementData.Tables[SM_DataTables.trackbars_linescase.ToString()].Clear();
+                this.sm_elementData.Tables[SM_DataTables.indicator_case.ToString()].Clear();
+                this.sm_elementData.Tables[SM_DataTables.documents.ToString()].Clear();
+                this.sm_elementData.Tables[SM_DataTables.case_hypothesis.ToString()].Clear();
+                this.sm_elementData.Tables[SM_DataTables.generations_case.ToString()].Clear();
+                this.sm_elementData.Tables[SM_DataTables.lines_case.ToString()].Clear();
+                this.sm_elementData.Tables[SM_DataTables.objects_case.ToString()].Clear();
+                this.sm_elementData.Tables[SM_DataTables.objectsgroups_case.ToString()].Clear();
 
                 if (!KeepHistory) 
                 {
-                    this.sm_elementData.Tables[SM_DataTables.History.ToString()].Clear();
+                    this.sm_elementData.Tables[SM_DataTables.history.ToString()].Clear();
                     // AcceptChanges after Clear keeps the removed rows from being seen as
                     // deletions to be written.
-                    this.sm_elementData.Tables[SM_DataTables.History.ToString()].AcceptChanges();
+                    this.sm_elementData.Tables[SM_DataTables.history.ToString()].AcceptChanges();
                 }
 
                 if (!KeepCases) 
                 {
-                    this.sm_elementData.Tables[SM_DataTables.CaseUserRoles.ToString()].Clear();
-                    this.sm_elementData.Tables[SM_DataTables.Cases.ToString()].Clear();
-                    this.sm_elementData.Tables[SM_DataTables.Cases.ToString()].AcceptChanges();
+                    this.sm_elementData.Tables[SM_DataTables.cases_base_user_roles.ToString()].Clear();
+                    this.sm_elementData.Tables[SM_DataTables.cases.ToString()].Clear();
+                    this.sm_elementData.Tables[SM_DataTables.cases_base.ToString()].Clear();
+                    this.sm_elementData.Tables[SM_DataTables.cases.ToString()].AcceptChanges();
                 }
 
                 this.sm_elementData.AcceptChanges();
@@ -1102,7 +1104,7 @@ namespace SocialMap.SocialMapPerspective2.Data {
         public bool sm_existsThridPartyCase(string ThirdPartyApplication, string ThirdPartySystemID, out string SocialMapCaseGuid) {
             try {
                 this.sm_perspectiveData.sm_connectorData.sm_loginConnector.sm_open();
-                var result = this.sm_perspectiveData.sm_connectorData.sm_loginConnector.sm_readValue(SM_ReadValueCommands.SocialMap_Model_GetCaseguid,
+                var result = this.sm_perspectiveData.sm_connectorData.sm_loginConnector.sm_readValue(SM_ReadValueCommands.CaseGuidForThirdPartySystemID,
                     new string[] { ThirdPartyApplication, ThirdPartySystemID, this.sm_perspectiveData.sm_currentAspect.sm_guid });
 
                 // Only a valid guid counts as a match. Any other value gives false together with
@@ -1144,10 +1146,10 @@ namespace SocialMap.SocialMapPerspective2.Data {
             // case itself out of the count.
             if (String.IsNullOrEmpty(caseGuid))
                 result = sm_perspectiveData.sm_connectorData.sm_loginConnector.sm_readValue(
-                    SM_ReadValueCommands.SocialMap_Model_CheckCaseExistsByName, new string[] { caseName });
+                    SM_ReadValueCommands.CountCasesWithThisName, new string[] { caseName });
             else
                 result = sm_perspectiveData.sm_connectorData.sm_loginConnector.sm_readValue(
-                    SM_ReadValueCommands.SocialMap_Model_CheckCaseExistsByName, new string[] { caseName, caseGuid });
+                    SM_ReadValueCommands.CountCasesWithThisName, new string[] { caseName, caseGuid });
             // The connector is not closed when the read throws.
             this.sm_perspectiveData.sm_connectorData.sm_loginConnector.sm_close();
 
@@ -1172,10 +1174,10 @@ namespace SocialMap.SocialMapPerspective2.Data {
             // case itself out of the count.
             if (String.IsNullOrEmpty(caseGuid))
                 result = sm_perspectiveData.sm_connectorData.sm_loginConnector.sm_readValue(
-                    SM_ReadValueCommands.SocialMap_Model_CheckCaseExistsByRecordKey, new string[] { recordKey });
+                    SM_ReadValueCommands.CountCaseWithThisRecordKey, new string[] { recordKey });
             else
                 result = sm_perspectiveData.sm_connectorData.sm_loginConnector.sm_readValue(
-                    SM_ReadValueCommands.SocialMap_Model_CheckCaseExistsByRecordKey, new string[] { recordKey, caseGuid });
+                    SM_ReadValueCommands.CountCaseWithThisRecordKey, new string[] { recordKey, caseGuid });
             // The connector is not closed when the read throws.
             this.sm_perspectiveData.sm_connectorData.sm_loginConnector.sm_close();
 

@@ -60,7 +60,7 @@ namespace SocialMap.SocialMapPerspective2.Data
 		{
 			DataRow[] datenZeile;
 			//zuerst such wir in der DB nach einer Hypothese mit der GUID_Histoy
-			datenZeile = SM_ElementDaten.Tables[SM_DataTables.SM_TABLE_CASE_HYPOTHESIS.ToString()].Select(string.Format("fk_history='{0}'", sm_escapeFilterValue(historyGuid)));
+			datenZeile = SM_ElementDaten.Tables[SM_DataTables.case_hypothesis.ToString()].Select(string.Format("fk_history='{0}'", sm_escapeFilterValue(historyGuid)));
 			if (datenZeile != null && datenZeile.Length > 0 )
 				//haben wir schon eine Hypothese und geben in zurück
 				return datenZeile[0]["guid"].ToString().Trim();
@@ -88,7 +88,7 @@ namespace SocialMap.SocialMapPerspective2.Data
 			
 			DataRow[] datenZeile;
 			//zuerst such wir in der DB nach einer Hypothese mit der GUID_Histoy
-			datenZeile = SM_ElementDaten.Tables[SM_DataTables.SM_TABLE_CASE_HYPOTHESIS.ToString()].Select("fk_history='" + sm_escapeFilterValue(HistoryGuid) + "'");
+			datenZeile = SM_ElementDaten.Tables[SM_DataTables.case_hypothesis.ToString()].Select("fk_history='" + sm_escapeFilterValue(HistoryGuid) + "'");
 
 			// Full access is reported whether or not a row was found.
 			access = SM_AccessRightViewModel.AccessFull;
@@ -112,12 +112,12 @@ namespace SocialMap.SocialMapPerspective2.Data
 			
 			// The guid is not escaped here; it is put into the filter as it is after the
 			// isValidGuid check.
-			DatenZeile = SM_ElementDaten.Tables[SM_DataTables.SM_TABLE_CASE_HYPOTHESIS.ToString()].Select("fk_history='" + HistoryGuid + "'");
+			DatenZeile = SM_ElementDaten.Tables[SM_DataTables.case_hypothesis.ToString()].Select("fk_history='" + HistoryGuid + "'");
 			if (DatenZeile != null)
 			{
 				if (DatenZeile.Length == 0)
 				{
-					DataRow eindeutigeDatenZeile = SM_ElementDaten.Tables[SM_DataTables.SM_TABLE_CASE_HYPOTHESIS.ToString()].NewRow();
+					DataRow eindeutigeDatenZeile = SM_ElementDaten.Tables[SM_DataTables.case_hypothesis.ToString()].NewRow();
 					string eindeutigeGuid = Guid.NewGuid().ToString();
 
 					eindeutigeDatenZeile["longdescription"] = Hypothese;
@@ -126,7 +126,7 @@ namespace SocialMap.SocialMapPerspective2.Data
 					eindeutigeDatenZeile["guid"] = eindeutigeGuid;
 					eindeutigeDatenZeile["somapuser"] = sm_perspectiveData.sm_userData.SM_UserGuid;
 
-					SM_ElementDaten.Tables[SM_DataTables.SM_TABLE_CASE_HYPOTHESIS.ToString()].Rows.Add(eindeutigeDatenZeile);
+					SM_ElementDaten.Tables[SM_DataTables.case_hypothesis.ToString()].Rows.Add(eindeutigeDatenZeile);
 					sm_onCaseHypothesisChanged();
 					return eindeutigeGuid;
 				}

@@ -4,7 +4,6 @@ using System.Threading;
 using CALDARIX.Helpers;
 using SocialMap.Core.Data;
 using SocialMap.Core.Functions;
-using SocialMap.Core.Functions.Database;
 using SocialMap.Core.Functions.GuidReGeneration;
 using SocialMap.Core.Interfaces.Connector;
 using SocialMap.SocialMapPerspective2.Controllers;
@@ -132,7 +131,7 @@ namespace SocialMap.SocialMapPerspective2.Data
                     }
                     // The history table is searched by primary key for the new guid; when no row
                     // matches, the parent link is skipped but the chain still moves on.
-                    DataRow historyRow = dataSet.Tables[(SM_DataTables.cases_history).ToString()].Rows.Find((object)newHistoryGuid);
+                    DataRow historyRow = dataSet.Tables[(SM_DataTables.history).ToString()].Rows.Find((object)newHistoryGuid);
                     if (historyRow != null)
                     {
                         historyRow["fk_history"] = _lastHistoryParent;
@@ -200,30 +199,30 @@ namespace SocialMap.SocialMapPerspective2.Data
         }
 
         /// <summary>
-        /// Stamps the current map version, aspect and user onto every survey, attachment, history
-        /// and locking row before writing; each of these tables must be in the set.
+        /// Stamps the current map version, aspect and user onto every case, case base, history and
+        /// connection row before writing; each of these tables must be in the set.
         /// </summary>
         private void sm_setcurrentData(DataSet writeSet)
         {
-            foreach (DataRow row in writeSet.Tables[SM_DataTables.cases_surveys.ToString()].Rows)
+            foreach (DataRow row in writeSet.Tables[SM_DataTables.cases.ToString()].Rows)
             {
                 row["fk_socialmap"] = this.sm_data.sm_currentVersionGuid;
                 row["somapuser"] = this.sm_data.sm_userData.sm_currentUser.sm_guid;
             }
 
-            foreach (DataRow row in writeSet.Tables[SM_DataTables.cases_attachments.ToString()].Rows)
+            foreach (DataRow row in writeSet.Tables[SM_DataTables.cases_base.ToString()].Rows)
             {
                 row["fk_aspects"] = this.sm_data.sm_currentAspect.sm_guid;
                 row["fk_inserted"] = this.sm_data.sm_userData.sm_currentUser.sm_guid;
             }
 
-            foreach (DataRow row in writeSet.Tables[SM_DataTables.cases_history.ToString()].Rows)
+            foreach (DataRow row in writeSet.Tables[SM_DataTables.history.ToString()].Rows)
             {
                 row["fk_socialmap"] = this.sm_data.sm_currentVersionGuid;
                 row["somapuser"] = this.sm_data.sm_userData.sm_currentUser.sm_guid;
             }
 
-            foreach (DataRow row in writeSet.Tables[SM_DataTables.cases_locking.ToString()].Rows)
+            foreach (DataRow row in writeSet.Tables[SM_DataTables.last_connected.ToString()].Rows)
             {
                 row["fk_users"] = this.sm_data.sm_userData.sm_currentUser.sm_guid;
             }
@@ -249,7 +248,7 @@ namespace SocialMap.SocialMapPerspective2.Data
         {
             // Writes the whole disease table of the live element data, not the copy made for a
             // case save.
-            return sm_currentConnector.sm_write(SM_WriteCommands.Disease, sm_data.sm_elementData.Tables[SM_DataTables.sm_diseases.ToString()]);
+            return sm_currentConnector.sm_write(SM_WriteCommands.WriteDiseases, sm_data.sm_elementData.Tables[SM_DataTables.diseases.ToString()]);
         }
 
         #region events 

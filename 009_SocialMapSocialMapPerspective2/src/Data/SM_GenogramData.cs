@@ -135,7 +135,7 @@ namespace SocialMap.SocialMapPerspective2.Data
         {
             get
             {
-                return sm_perspectiveData.sm_elementData.Tables[SM_DataTables.generationscase.ToString()];
+                return sm_perspectiveData.sm_elementData.Tables[SM_DataTables.generations_case.ToString()];
             }
         }
 
@@ -143,7 +143,7 @@ namespace SocialMap.SocialMapPerspective2.Data
         {
             get
             {
-                return sm_perspectiveData.sm_elementData.Tables[SM_DataTables.objectcase.ToString()];
+                return sm_perspectiveData.sm_elementData.Tables[SM_DataTables.objects_case.ToString()];
             }
         }
 
@@ -353,7 +353,7 @@ namespace SocialMap.SocialMapPerspective2.Data
 
             if (currentRow == null)
             {
-                throw new NullReferenceException("Coudn't find row in " + SM_DataTables.generationscase.ToString());
+                throw new NullReferenceException("Coudn't find row in " + SM_DataTables.generations_case.ToString());
             }
 
             //we send the event before we delete the datarow, in case the event changes something in the datarow
@@ -486,7 +486,7 @@ namespace SocialMap.SocialMapPerspective2.Data
 
             return this.sm_perspectiveData.sm_objektsData.sm_objekts.Find((child) =>
                     {
-                        return (child.sm_viewStyle == SM_ViewStyles.copy && child.sm_original.sm_guid == SearchString);
+                        return (child.sm_viewStyle == SM_ViewStyles.Genogram && child.sm_original.sm_guid == SearchString);
                     });
         }
 

@@ -10,7 +10,6 @@ using SocialMap.Core.Data;
 using SocialMap.Core.Models;
 using SocialMap.SocialMapPerspective2.Models;
 using System.Drawing;
-using CALDARIX.Functions.Archive;
 
 #endregion
 
@@ -52,12 +51,12 @@ namespace SocialMap.SocialMapPerspective2.Data
         {
             // The table is looked up by name on every access, so a replaced or reloaded table in
             // the data set is picked up without rebuilding this object.
-            get { return sm_perspectiveData.sm_elementData.Tables[SM_DataTables.tblHistory.ToString()]; }
+            get { return sm_perspectiveData.sm_elementData.Tables[SM_DataTables.history.ToString()]; }
         }
 
         private DataTable sm_tableHistoryPhases
         {
-            get { return sm_perspectiveData.sm_elementData.Tables[SM_DataTables.tblHistoryPhasen.ToString()]; }
+            get { return sm_perspectiveData.sm_elementData.Tables[SM_DataTables.historyphases.ToString()]; }
         }
 
         public List<SM_HistoryPhaseModel> sm_controllerHistoryPhases { get; private set; }
@@ -257,12 +256,12 @@ namespace SocialMap.SocialMapPerspective2.Data
 
         public Image SM_GetHistoryPhaseAsImage(string PhaseGuid)
         {
-            if (sm_perspectiveData.sm_elementData.Tables.Contains(SM_DataTables.tblHistoryPhasen.ToString()))
+            if (sm_perspectiveData.sm_elementData.Tables.Contains(SM_DataTables.historyphases.ToString()))
             {
                 // Rows.Find needs a primary key on the phase table. The row is found twice: once
                 // to test and once to read.
-                if (sm_perspectiveData.sm_elementData.Tables[SM_DataTables.tblHistoryPhasen.ToString()].Rows.Find(PhaseGuid) != null)
-                    return GraphicFunctions.convertBase64StringToImage(sm_perspectiveData.sm_elementData.Tables[SM_DataTables.tblHistoryPhasen.ToString()].Rows.Find(PhaseGuid)["image"].ToString());
+                if (sm_perspectiveData.sm_elementData.Tables[SM_DataTables.historyphases.ToString()].Rows.Find(PhaseGuid) != null)
+                    return GraphicFunctions.convertBase64StringToImage(sm_perspectiveData.sm_elementData.Tables[SM_DataTables.historyphases.ToString()].Rows.Find(PhaseGuid)["image"].ToString());
             }
             return null;
         }
@@ -274,10 +273,10 @@ namespace SocialMap.SocialMapPerspective2.Data
 
         public string SM_GetHistoryPhaseAsText(string fk_historyphases)
         {
-            if (sm_perspectiveData.sm_elementData.Tables.Contains(SM_DataTables.tblHistoryPhasen.ToString()))
+            if (sm_perspectiveData.sm_elementData.Tables.Contains(SM_DataTables.historyphases.ToString()))
             {
-                if (sm_perspectiveData.sm_elementData.Tables[SM_DataTables.tblHistoryPhasen.ToString()].Rows.Find(fk_historyphases) != null)
-                    return sm_perspectiveData.sm_language.SM_GetText("historyphasen." + sm_perspectiveData.sm_elementData.Tables[SM_DataTables.tblHistoryPhasen.ToString()].Rows.Find(fk_historyphases)["phasename"].ToString());
+                if (sm_perspectiveData.sm_elementData.Tables[SM_DataTables.historyphases.ToString()].Rows.Find(fk_historyphases) != null)
+                    return sm_perspectiveData.sm_language.SM_GetText("historyphasen." + sm_perspectiveData.sm_elementData.Tables[SM_DataTables.historyphases.ToString()].Rows.Find(fk_historyphases)["phasename"].ToString());
             }
             return null;
         }
@@ -288,12 +287,12 @@ namespace SocialMap.SocialMapPerspective2.Data
             Images.ImageSize = new Size(WidthAndHeight, WidthAndHeight);
             Images.TransparentColor = Color.Transparent;
             Images.ColorDepth = ColorDepth.Depth32Bit;
-            if (sm_perspectiveData.sm_elementData.Tables.Contains(SM_DataTables.tblHistoryPhasen.ToString()))
+            if (sm_perspectiveData.sm_elementData.Tables.Contains(SM_DataTables.historyphases.ToString()))
             {
                 // An empty filter selects all phases, ordered by jobdirection. Phases without an
                 // image are skipped, so image indexes do not match phase order. Use the guid key
                 // instead.
-                DataRow[] dataRows = sm_perspectiveData.sm_elementData.Tables[SM_DataTables.tblHistoryPhasen.ToString()].Select("", "jobdirection ASC");
+                DataRow[] dataRows = sm_perspectiveData.sm_elementData.Tables[SM_DataTables.historyphases.ToString()].Select("", "jobdirection ASC");
                 for (int index = 0; index < dataRows.Length; index++)
                 {
                     if (dataRows[index]["image"].ToString() != String.Empty)
@@ -319,10 +318,10 @@ namespace SocialMap.SocialMapPerspective2.Data
         public string SM_GetHistoryPhaseValue(string HistoryGuid)
         {
             string PhaseGuid = SM_GetHistoryPhaseGuid(HistoryGuid);
-            if ((EveryDayFunctions.isValidGuid(PhaseGuid)) && (sm_perspectiveData.sm_elementData.Tables.Contains(SM_DataTables.tblHistoryPhasen.ToString())))
+            if ((EveryDayFunctions.isValidGuid(PhaseGuid)) && (sm_perspectiveData.sm_elementData.Tables.Contains(SM_DataTables.historyphases.ToString())))
             {
-                if (sm_perspectiveData.sm_elementData.Tables[SM_DataTables.tblHistoryPhasen.ToString()].Rows.Find(PhaseGuid) != null)
-                    return sm_perspectiveData.sm_language.SM_GetText("historyphasen." + sm_perspectiveData.sm_elementData.Tables[SM_DataTables.tblHistoryPhasen.ToString()].Rows.Find(PhaseGuid)["phasename"].ToString());
+                if (sm_perspectiveData.sm_elementData.Tables[SM_DataTables.historyphases.ToString()].Rows.Find(PhaseGuid) != null)
+                    return sm_perspectiveData.sm_language.SM_GetText("historyphasen." + sm_perspectiveData.sm_elementData.Tables[SM_DataTables.historyphases.ToString()].Rows.Find(PhaseGuid)["phasename"].ToString());
             }
             return String.Empty;
         }
@@ -346,7 +345,7 @@ namespace SocialMap.SocialMapPerspective2.Data
             DataRow row = sm_tableHistory.Rows.Find(HistoryGuid);
             if (row != null)
             {
-                DataRow row2 = sm_perspectiveData.sm_elementData.Tables[SM_DataTables.tblSocialMapUser.ToString()].Rows.Find(row["somapuser"].ToString());
+                DataRow row2 = sm_perspectiveData.sm_elementData.Tables[SM_DataTables.users.ToString()].Rows.Find(row["somapuser"].ToString());
                 // TrimStart drops the leading space when the salutation is empty, for example
                 // "Anna Berg (aberg)".
                 if (row2 != null)

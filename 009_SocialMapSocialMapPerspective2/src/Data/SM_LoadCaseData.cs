@@ -39,7 +39,7 @@ namespace SocialMap.SocialMapPerspective2.Data
                     service = this.sm_perspectiveData.sm_connectorData.sm_getConnector(typ);
                     service.sm_open();
 
-                    result = this.sm_perspectiveData.sm_connectorData.sm_getConnector(typ).sm_read(SM_ReadCommands.get_Cases, this.sm_perspectiveData.sm_userGuidOnLogin);
+                    result = this.sm_perspectiveData.sm_connectorData.sm_getConnector(typ).sm_read(SM_ReadCommands.BV_AlleCasesVonUser, this.sm_perspectiveData.sm_userGuidOnLogin);
                 }
                 finally
                 {

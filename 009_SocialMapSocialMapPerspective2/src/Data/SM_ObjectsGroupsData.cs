@@ -49,7 +49,7 @@ namespace SocialMap.SocialMapPerspective2.Data
         /// <summary>
         /// after a objekt was removed from a consisting objekts group this event is called
         /// </summary>
-        public event SM_ObjektsGroupObjektRemoving sm_objektsGroupObjektRemoved;
+        public event SM_ObjektsGroupObjektRemoved sm_objektsGroupObjektRemoved;
         /// <summary>
         /// for better performance during large group updates
         /// this Object holds the current updating Group
@@ -212,19 +212,13 @@ namespace SocialMap.SocialMapPerspective2.Data
         }
         private DataTable sm_tableObjectsCase
         {
-            get { return sm_perspectiveData.sm_elementData.Tables[SM_DataTables.objectscase.ToString()]; }
+            get { return sm_perspectiveData.sm_elementData.Tables[SM_DataTables.objects_case.ToString()]; }
         }
 
         //########################################################################################################
         //#  EVENTS  MODULE
         //########################################################################################################
 
-        /// <summary>
-        /// Represents a delegate to handle removing of an objekts group events
-        /// </summary>
-        /// <param name="groupresult"></param>
-        /// <returns>if the event should continue return true else return false</returns>
-        public delegate bool SM_ObjektsGroupRemoving(SM_ObjekteGroupResult groupresult);
         /// <summary>
         /// Only a handler whose Target is the group being removed is consulted, and the first such
         /// handler decides. Handlers on other targets are ignored. When nothing matches, or nobody
@@ -248,42 +242,21 @@ namespace SocialMap.SocialMapPerspective2.Data
             }
             return true;
         }
-        /// <summary>
-        /// Represents the delegate to handle remove event
-        /// </summary>
-        /// <param name="groupresult"></param>
-        public delegate void SM_ObjektsGroupRemoved(SM_ObjekteGroupResult groupresult);
         protected virtual void sm_onObjektsGroupRemoved(SM_ObjekteGroupResult groupresult)
         {
             if (sm_objektsGroupRemoved != null)
                 this.sm_objektsGroupRemoved((SM_ObjekteGroupResult)groupresult);
         }
-        /// <summary>
-        /// should changing an object group
-        /// </summary>
-        /// <param name="groupresult"></param>
-        public delegate void SM_ObjektsGroupChanged(SM_ObjekteGroupResult groupresult);
         protected virtual void sm_onObjektsGroupChanged(SM_ObjekteGroupResult groupresult)
         {
             if (sm_objektsGroupChanged != null)
                 this.sm_objektsGroupChanged((SM_ObjekteGroupResult)groupresult);
         }
-        /// <summary>
-        /// should changing an object group
-        /// </summary>
-        /// <param name="groupresult"></param>
-        public delegate void SM_ObjektsGroupAdded(SM_ObjekteGroupResult groupresult);
         protected virtual void sm_onObjektsGroupAdded(SM_ObjekteGroupResult groupresult)
         {
             if (sm_objektsGroupAdded != null)
                 this.sm_objektsGroupAdded((SM_ObjekteGroupResult)groupresult);
         }
-        /// <summary>
-        /// should changing an object group
-        /// </summary>
-        /// <param name="groupresult"></param>
-        /// <param name="Objekt"></param>
-        public delegate void SM_ObjektsGroupObjektAdded(SM_ObjekteGroupResult groupresult, SM_Objekte Objekt);
         protected virtual void sm_onObjektsGroupObjektAdded(SM_ObjekteGroupResult groupresult, SM_Objekte Objekt)
         {
             if (sm_objektsGroupObjektAdded != null)
@@ -291,13 +264,6 @@ namespace SocialMap.SocialMapPerspective2.Data
                         (SM_ObjekteGroupResult)groupresult,
                         (SM_Objekte)Objekt);
         }
-        /// <summary>
-        /// should changing an object group
-        /// </summary>
-        /// <param name="groupresult"></param>
-        /// <param name="Objekt"></param>
-        /// <returns>return false to reject</returns>
-        public delegate bool SM_ObjektsGroupObjektRemoving(SM_ObjekteGroupResult groupresult, SM_Objekte Objekt);
 
         /// <summary>
         /// Same rule as for group removal: only a handler whose Target is the group itself can
@@ -320,12 +286,6 @@ namespace SocialMap.SocialMapPerspective2.Data
             }
             return true;
         }
-        /// <summary>
-        /// should changing an object group
-        /// </summary>
-        /// <param name="groupresult"></param>
-        /// <param name="Objekt"></param>
-        public delegate void SM_ObjektsGroupObjektRemoved(SM_ObjekteGroupResult groupresult, SM_Objekte Objekt);
         protected virtual void sm_onObjektsGroupObjektRemoved(SM_ObjekteGroupResult groupresult, SM_Objekte Objekt)
         {
             if (sm_objektsGroupObjektRemoved != null)

@@ -88,12 +88,6 @@ namespace SocialMap.SocialMapPerspective2.Data
             this.sm_onObjektAdded(objekt);
         }
 
-        /// <summary>
-        /// Delegate for the dimpoint content changed event
-        /// </summary>
-        /// <param name="dimpoint">parent dimension point object</param>
-        /// <param name="isEmpty">true if the content is empty</param>
-        public delegate void SM_DimensionPointContentChanged(SM_DimensionPoint dimpoint, bool isEmpty);
 
         /// <summary>
         /// Occurs after the content (with data) in the dimension poit object has been changed
@@ -120,11 +114,6 @@ namespace SocialMap.SocialMapPerspective2.Data
             }
         }
 
-        /// <summary>
-        /// Delegate for the "Objekt-Added" event
-        /// </summary>
-        /// <param name="objekt"></param>
-        public delegate void SM_ObjektAdded(SM_Objekte objekt);
 
         /// <summary>
         /// Occurs after a objekt has been initalized and is ready to draw on the sheet
@@ -140,12 +129,6 @@ namespace SocialMap.SocialMapPerspective2.Data
             if (this.sm_objektAdded != null) this.sm_objektAdded.Invoke(objekt);
         }
 
-        /// <summary>
-        /// Delegate for the "Objekt-DrawingDataChanged" event
-        /// </summary>
-        /// <param name="objekt">The objekt</param>
-        /// <param name="basedata">The new Drawing Data</param>
-        public delegate void SM_ObjektBaseDrawingDataChanged(SM_Objekte objekt, SM_ObjektDrawingModel basedata);
 
         /// <summary>
         /// Occurs after the base data for a objekt has been changed
@@ -162,12 +145,6 @@ namespace SocialMap.SocialMapPerspective2.Data
             if (this.sm_objektBaseDrawingDataChanged != null) this.sm_objektBaseDrawingDataChanged.Invoke(objekt, basedata);
         }
 
-        /// <summary>
-        /// Delegate function for the Objekt-Removing event handler
-        /// </summary>
-        /// <param name="objekt">The objekt witch will be removed</param>
-        /// <param name="cancelEventArgs">page argument</param>
-        public delegate void SM_ObjektRemoving(SM_Objekte objekt, SM_RemovingEventArgs cancelEventArgs);
 
         /// <summary>
         /// Occurs if a objekt will be removed
@@ -193,11 +170,6 @@ namespace SocialMap.SocialMapPerspective2.Data
             }
         }
 
-        /// <summary>
-        /// Delegate function for the Objekt-Removed event handler
-        /// </summary>
-        /// <param name="objekt">The new active objekt</param>
-        public delegate void SM_ObjektRemoved(SM_Objekte objekt);
 
         /// <summary>
         /// Occurs after a objekt has been removed
@@ -220,11 +192,6 @@ namespace SocialMap.SocialMapPerspective2.Data
             }
         }
 
-        /// <summary>
-        /// Delegate function for the Objekt-Location-Changed event handler
-        /// </summary>
-        /// <param name="objekt">The changed objekt</param>
-        public delegate void SM_ObjektLocationChanged(SM_Objekte objekt);
 
         /// <summary>
         /// Occurs after the location of an objekt has been changed
@@ -241,12 +208,6 @@ namespace SocialMap.SocialMapPerspective2.Data
             if (this.sm_objektLocationChanged != null) this.sm_objektLocationChanged.Invoke(objekt);
         }
 
-        /// <summary>
-        /// Delegate function for the Objekt-ParentChanged event handler
-        /// </summary>
-        /// <param name="objekt">The new active objekt</param>
-        /// <param name="e">contains the new and old page</param>
-        public delegate void SM_ObjektParentChanged(SM_Objekte objekt, SM_ObjektParentChangedEventArgs e);
 
         /// <summary>
         /// Occurs after the parent of an objekt has been changed
@@ -270,29 +231,17 @@ namespace SocialMap.SocialMapPerspective2.Data
             }
         }
 
-        /// <summary>
-        /// Delegate function for the Objekt-ValuesChanged event handler
-        /// </summary>
-        /// <param name="objekt">The changed objekt</param>
-        /// <param name="e">new value for the changing</param>
-        public delegate void SM_ObjektContentChanged(SM_Objekte objekt, SM_ObjektContentChangedEventArgs e);
 
         /// <summary>
         /// occurs after the content of an objekt has been changed
         /// </summary>
         public event SM_ObjektContentChanged sm_objektContentChanged;
 
-        /// <summary>
-        /// Delegate function for the Objekt-Value-Changing event handler
-        /// </summary>
-        /// <param name="objekt">The changed objekt</param>
-        /// <param name="e">new value for the changing</param>
-        public delegate void SM_ObjektContentChanging(SM_Objekte objekt, SM_ObjektContentChangingEventArgs e);
 
         /// <summary>
         /// occurs if the content of an objekt should be changed
         /// </summary>
-        public event SocialMap.SocialMapPerspective2.Data.SM_ObjektsData.SM_ObjektContentChanging sm_objektContentChanging;
+        public event SM_ObjektContentChanging sm_objektContentChanging;
 
         /// <summary>
         /// change the contents for an objekt but first: call events to ask for changes
@@ -675,11 +624,11 @@ namespace SocialMap.SocialMapPerspective2.Data
             objectscaserow.AcceptChanges();
             // Each property row is moved to the matching property of the new type via
             // propertywindow_link; rows with no link keep their old property.
-            DataRow[] rowsOAnamnesisrow = objectscaserow.GetChildRows("objects_guid:objects_case.fk_objects");
+            DataRow[] rowsOAnamnesisrow = objectscaserow.GetChildRows("objects_case.guid:objects_anamnesis.fk_objectscase");
             DataRow[] rows = null;
             for (int i = 0; i < rowsOAnamnesisrow.Length; i++)
             {
-                rows = this.sm_elementData.Tables[SM_DataTables.propertywindow_link.ToString()].Select(
+                rows = this.sm_elementData.Tables[SM_DataTables.property_window_mapping.ToString()].Select(
                     "fk_propertywindow_from = '" + rowsOAnamnesisrow[i]["fk_propertywindow"].ToString() + "' AND elementtyp = '" + newType.ToString() + "'");
                 if (rows != null && rows.Length > 0)
                 {
@@ -1256,7 +1205,7 @@ namespace SocialMap.SocialMapPerspective2.Data
         {
             DataRow row = this.sm_tableObjectsCase.Rows.Find(objekt.sm_guid);
             if (row == null) return;
-            Point newLoc = objekt.sm_getLocation(SM_LocationPoint.TopLeft);
+            Point newLoc = objekt.sm_getLocation(true);
             // The location event only fires when the stored position really changes, but the
             // graphics flag is set every time.
             if ((int)row["position_x"] != newLoc.X || (int)row["position_y"] != newLoc.Y)
@@ -1345,7 +1294,7 @@ namespace SocialMap.SocialMapPerspective2.Data
         public void sm_setVisiblity(SM_Objekte Objekt, bool Visible, bool AskUser)
         {
             if (Objekt == null) return;
-            DebugLogbook.write(LogbookActions.Start, LogbookStates.Info, "ObjektGuid = {0}, ObjektVisible = {1}, AskUser = {2}", new object[] { Objekt.sm_guid, Visible, AskUser });
+            DebugLogbook.write(LogbookActions.MethodStart, LogbookStates.Information, "ObjektGuid = {0}, ObjektVisible = {1}, AskUser = {2}", new object[] { Objekt.sm_guid, Visible, AskUser });
             DataRow row = this.sm_tableObjectsCase.Rows.Find(Objekt.sm_guid);
             if (row == null)
             {
@@ -1366,19 +1315,13 @@ namespace SocialMap.SocialMapPerspective2.Data
                 }
                 else
                 {
-                    DebugLogbook.write(LogbookActions.End, LogbookStates.Warning, "Didn't set Visibilty, ObjektGuid = {0}, ObjektVisible = {1}, AskUser = {2}", new object[] { Objekt.sm_guid, Visible, AskUser });
+                    DebugLogbook.write(LogbookActions.MethodEnd, LogbookStates.Warning, "Didn't set Visibilty, ObjektGuid = {0}, ObjektVisible = {1}, AskUser = {2}", new object[] { Objekt.sm_guid, Visible, AskUser });
                 }
             }
             row = null;
-            DebugLogbook.write(LogbookActions.End, LogbookStates.Info, "ObjektGuid = {0}, ObjektVisible = {1}, AskUser = {2}", new object[] { Objekt.sm_guid, Visible, AskUser });
+            DebugLogbook.write(LogbookActions.MethodEnd, LogbookStates.Information, "ObjektGuid = {0}, ObjektVisible = {1}, AskUser = {2}", new object[] { Objekt.sm_guid, Visible, AskUser });
         }
 
-        /// <summary>
-        /// Delegate function for the Objekt-VisibilityChanged event handler
-        /// </summary>
-        /// <param name="objekt">The changed objekt</param>
-        /// <param name="e">the new visibility</param>
-        public delegate void SM_objektVisibilityChanged(SM_Objekte objekt, SM_VisibilityChangedEventArgs e);
 
         /// <summary>
         /// Occurs after the visibility of an objekt has been changed
@@ -1397,12 +1340,6 @@ namespace SocialMap.SocialMapPerspective2.Data
             }
         }
 
-        /// <summary>
-        /// Delegate function for the Objekt-VisibilityChanging event handler
-        /// </summary>
-        /// <param name="objekt">The objekt</param>
-        /// <param name="e">the new visibility, can be canceled</param>
-        public delegate void SM_objektVisibilityChanging(SM_Objekte objekt, SM_VisibilityChangingEventArgs e);
 
         /// <summary>
         /// Occurs if the visibility of an objekt should be changed
@@ -1997,7 +1934,7 @@ namespace SocialMap.SocialMapPerspective2.Data
                 DataRow objectscaserow = this.sm_tableObjectsCase.Rows.Find(objectscaseguid);
                 if (objectscaserow != null)
                 {
-                    DataRow objectrow = objectscaserow.GetParentRow("objects_guid:objects_case.fk_objects");
+                    DataRow objectrow = objectscaserow.GetParentRow("objects.guid:objects_case.fk_objects");
                     if (objectrow != null)
                     {
                         // A blank or whitespace-only gender counts as undefined.
@@ -2331,7 +2268,7 @@ namespace SocialMap.SocialMapPerspective2.Data
             {
                 // This condition is always true since the view state cannot equal both, so
                 // placeholders fill every view state.
-                if (this.sm_perspectiveData.sm_currentViewState != SM_ViewStates.viewEdit || this.sm_perspectiveData.sm_currentViewState != SM_ViewStates.viewCreate)
+                if (this.sm_perspectiveData.sm_currentViewState != SM_ViewStates.Edit || this.sm_perspectiveData.sm_currentViewState != SM_ViewStates.viewCreate)
                 {
                     if (String.IsNullOrEmpty(vorname) && String.IsNullOrEmpty(nachname))
                     {
@@ -2607,7 +2544,7 @@ namespace SocialMap.SocialMapPerspective2.Data
         public SM_Objekte sm_getExpecting(SM_Objekte ParentObjekt)
         {
             if (!this.sm_isExpecting(ParentObjekt.sm_guid)) return null;
-            DataRow[] rows = this.sm_elementData.Tables[SM_DataTables.objects_attachments.ToString()].Select("fk_objectscase='" + ParentObjekt.sm_guid + "'");
+            DataRow[] rows = this.sm_elementData.Tables[SM_DataTables.symptoms.ToString()].Select("fk_objectscase='" + ParentObjekt.sm_guid + "'");
             // An expecting flag without an attachment row is a data conflict and throws instead of
             // returning null.
             if (rows.Length == 0) throw new Exception("can't find the expecting-object, although the parent-object is expecting (1)");
@@ -3124,14 +3061,13 @@ namespace SocialMap.SocialMapPerspective2.Data
             DataRow[] rows;
             //Symptome
             rows = this.sm_elementData.Tables[SM_DataTables.symptoms.ToString()].Select("fk_objectscase='" + key + "'");
-            // Deleting rows[0] each time relies on Select having returned a stable array of rows.
-            for (int i = 0; i < rows.Length; i++) rows[0].Delete();
+            for (int i = 0; i < rows.Length; i++) rows[i].Delete();
             rows = null;
 
 
             //Eigenschaftswerte
             rows = this.sm_tableObjectsAnamnesis.Select("fk_objectscase='" + key + "'");
-            for (int i = 0; i < rows.Length; i++) rows[0].Delete();
+            for (int i = 0; i < rows.Length; i++) rows[i].Delete();
 
             //Objekt-Vorgang
             DataRow objobj;

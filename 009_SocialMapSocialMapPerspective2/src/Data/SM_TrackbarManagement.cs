@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using CALDARIX.Helpers;
-using SocialMap.Core.BasicHelpers;
 using SocialMap.Core.Data;
-using SocialMap.Maps.Sync;
-using SocialMap.Resources.Languages.Lang_SocialMapActivityUserControl_tabSocialMapList;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
 using SocialMap.SocialMapPerspective2.Data;
@@ -79,7 +76,7 @@ namespace SocialMap.SocialMapPerspective2.Data
         {
             get
             {
-                return sm_perspectiveData.sm_elementData.Tables[SM_DataTables.sm_map_trackbarsgroups.ToString()];
+                return sm_perspectiveData.sm_elementData.Tables[SM_DataTables.trackbars_trackbargroups_mapping.ToString()];
             }
         }
 
@@ -167,7 +164,6 @@ namespace SocialMap.SocialMapPerspective2.Data
 
 
 
-        public delegate void SM_TrackDataAdded(SM_TrackDataResultModel trackdata);
         public event SM_TrackDataAdded sm_trackDataAdded;
         protected virtual void sm_onTrackDataAdded(SM_TrackDataResultModel trackdata)
         {
@@ -214,7 +210,6 @@ namespace SocialMap.SocialMapPerspective2.Data
 
 
 
-        public delegate void SM_TrackDataValueChanged(SM_TrackDataResultModel trackdata);
         public event SM_TrackDataValueChanged sm_trackDataValueChanged;
         protected virtual void sm_onTrackDataValueChanged(SM_TrackDataResultModel trackdata)
         {
@@ -258,7 +253,6 @@ namespace SocialMap.SocialMapPerspective2.Data
         }
 
 
-        public delegate void SM_TrackDataElementChanged(SM_TrackDataResultModel trackdata);
         public event SM_TrackDataElementChanged sm_trackDataElementChanged;
         protected virtual void sm_onTrackDataElementChanged(SM_TrackDataResultModel trackdata)
         {
@@ -300,7 +294,6 @@ namespace SocialMap.SocialMapPerspective2.Data
 
 
 
-        public delegate bool SM_TrackDataShowItChanging(SM_TrackDataResultModel trackdata);
         public event SM_TrackDataShowItChanging sm_trackDataShowItChanging;
         protected virtual bool sm_onTrackDataShowItChanging(SM_TrackDataResultModel trackdata)
         {
@@ -319,7 +312,6 @@ namespace SocialMap.SocialMapPerspective2.Data
         }
 
 
-        public delegate void SM_TrackDataShowItChanged(SM_TrackDataResultModel trackdata);
         public event SM_TrackDataShowItChanged sm_trackDataShowItChanged;
         protected virtual void sm_onTrackDataShowItChanged(SM_TrackDataResultModel trackdata)
         {
@@ -380,7 +372,6 @@ namespace SocialMap.SocialMapPerspective2.Data
         }
 
 
-        public delegate void SM_TrackDataDescriptionChanged(SM_TrackDataResultModel trackdata);
         public event SM_TrackDataDescriptionChanged sm_trackDataDescriptionChanged;
         protected virtual void sm_onTrackDataTextChanged(SM_TrackDataResultModel trackdata)
         {
@@ -477,7 +468,6 @@ namespace SocialMap.SocialMapPerspective2.Data
 
 
 
-        public delegate bool SM_TrackDataRemoving(SM_TrackDataResultModel trackdata);
         public event SM_TrackDataRemoving sm_trackDataRemoving;
         protected virtual bool sm_onTrackDataRemoving(SM_TrackDataResultModel trackdata)
         {
@@ -495,7 +485,6 @@ namespace SocialMap.SocialMapPerspective2.Data
             return false;
         }
 
-        public delegate void SM_TrackDataRemoved(SM_TrackDataResultModel trackdata);
         public event SM_TrackDataRemoved sm_trackDataRemoved;
         protected virtual void sm_onTrackDataRemoved(SM_TrackDataResultModel trackdata)
         {

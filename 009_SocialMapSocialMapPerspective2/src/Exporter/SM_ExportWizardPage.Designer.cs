@@ -75,7 +75,7 @@ namespace SocialMap.SocialMapPerspective2.Exporter {
             this._InfoPanel.translationKey = "info";
             this._InfoPanel.translationNameSpace = "socialmap.dialogwizard.export.page1";
             this._InfoPanel.TabIndex = 1;
-            this._InfoPanel.informationType = CALDARIX.Controls.Forms.InformationPanelTypes.INFORMATION;
+            this._InfoPanel.informationType = CALDARIX.Controls.Forms.InformationPanelTypes.Info;
             // 
             // sM_GroupBox1
             // 

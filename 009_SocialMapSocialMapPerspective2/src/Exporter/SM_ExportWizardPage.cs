@@ -30,12 +30,12 @@ namespace SocialMap.SocialMapPerspective2.Exporter {
                             continue;
                         }
                         //Export auf dem geöffneten 
-                        if (this.sm_window.sm_currentPerspective is SocialMap.SocialMapPerspective2.Controls.Maincontrols.SM_SocialMapMainPanel && (this.sm_window.sm_currentPerspective as SocialMap.SocialMapPerspective2.Controls.Maincontrols.SM_SocialMapMainPanel).sm_workArea.sm_isCaseOpen == false && exporter.sm_useOnOpenCase == true) {
+                        if (this.sm_window.sm_currentPerspective is SocialMap.SocialMapPerspective2.SM_SocialMapPerspective2 && (this.sm_window.sm_currentPerspective as SocialMap.SocialMapPerspective2.SM_SocialMapPerspective2).sm_workArea.sm_isCaseOpen == false && exporter.sm_useOnOpenCase == true) {
                             exporter.Dispose();
                             continue;
                         }
                         //Export auf dem geschlossenen
-                        if (this.sm_window.sm_currentPerspective is SocialMap.SocialMapPerspective2.Controls.Maincontrols.SM_SocialMapMainPanel && (this.sm_window.sm_currentPerspective as SocialMap.SocialMapPerspective2.Controls.Maincontrols.SM_SocialMapMainPanel).sm_workArea.sm_isCaseOpen == true && exporter.sm_useOnClosedCase == true) {
+                        if (this.sm_window.sm_currentPerspective is SocialMap.SocialMapPerspective2.SM_SocialMapPerspective2 && (this.sm_window.sm_currentPerspective as SocialMap.SocialMapPerspective2.SM_SocialMapPerspective2).sm_workArea.sm_isCaseOpen == true && exporter.sm_useOnClosedCase == true) {
                             exporter.Dispose();
                             continue;
                         }

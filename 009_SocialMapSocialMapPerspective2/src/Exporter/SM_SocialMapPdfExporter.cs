@@ -553,7 +553,10 @@ namespace SocialMap.SocialMapPerspective2.Exporter
                         // The source rectangle is in bitmap pixels and the target in points. The
                         // bitmap is rendered at QUALITY_FACTOR scale, so it is shrunk onto the
                         // page at a higher pixel density.
-                        gfx.DrawImage(XImage.FromGdiPlusImage(imageList[i]), dest, src, XGraphicsUnit.Point);
+                        MemoryStream png = new MemoryStream();
+                        imageList[i].Save(png, ImageFormat.Png);
+                        png.Position = 0;
+                        gfx.DrawImage(XImage.FromStream(png), new XRect(dest.X, dest.Y, dest.Width, dest.Height), new XRect(src.X, src.Y, src.Width, src.Height), XGraphicsUnit.Point);
 
                         // Each page gets its own graphics object, which is released before the
                         // next page is added.

@@ -242,7 +242,7 @@ namespace SocialMap.SocialMapPerspective2.Exporter
             | System.Windows.Forms.AnchorStyles.Right)));
 			this.sm_fileChooserBox.Location = new System.Drawing.Point(6, 19);
 			this.sm_fileChooserBox.Name = "sm_fileChooserBox";
-			this.sm_fileChooserBox.fileSelectType = CALDARIX.Controls.Forms.FileSelectType.save;
+			this.sm_fileChooserBox.fileSelectType = CALDARIX.Controls.Forms.FileSelectType.SaveFile;
 			this.sm_fileChooserBox.Size = new System.Drawing.Size(293, 28);
 			this.sm_fileChooserBox.TabIndex = 1;
 			this.sm_fileChooserBox.fileLocationChanged += new System.EventHandler(this.EventHandler_fileChooserBox_fileLocationChanged);
@@ -282,7 +282,7 @@ namespace SocialMap.SocialMapPerspective2.Exporter
 			this._InfoPanel.MinimumSize = new System.Drawing.Size(200, 50);
 			this._InfoPanel.Name = "_InfoPanel";
 			this._InfoPanel.Size = new System.Drawing.Size(638, 50);
-			this._InfoPanel.informationType = CALDARIX.Controls.Forms.InformationPanelTypes.large;
+			this._InfoPanel.informationType = CALDARIX.Controls.Forms.InformationPanelTypes.Info;
 			this._InfoPanel.translationKey = "info";
 			this._InfoPanel.translationNameSpace = "socialmap.dialogwizard.export.page2";
 			this._InfoPanel.TabIndex = 3;

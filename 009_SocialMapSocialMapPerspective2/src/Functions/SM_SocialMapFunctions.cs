@@ -4,7 +4,6 @@ using SMD = SocialMap.SocialMapPerspective2.Data;
 using CALDARIX.Models;
 using CALDARIX.Helpers;
 using System.Drawing;
-using SocialMap.Core.Controls.DataProcessors;
 using SM = SocialMap.SocialMapPerspective2;
 using SocialMap.SocialMapPerspective2.Models;
 using System.Drawing.Drawing2D;

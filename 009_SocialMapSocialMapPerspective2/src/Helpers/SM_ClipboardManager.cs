@@ -1,15 +1,12 @@
 using DevComponents.AdvTree;
 using CALDARIX.Controls.DotNetBar;
-using CALDARIX.Core.Configuration;
 using CALDARIX.Functions;
 using CALDARIX.Helpers;
 using CALDARIX.Interfaces;
-using SocialMap.Core.Controls.AdvTree;
 using SocialMap.Core.Controls.Window;
 using SocialMap.Core.Models;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
-using SocialMap.SocialMapPerspective2.Controls.Trees.BaseAdvTree;
 using SocialMap.SocialMapPerspective2.Data;
 using SocialMap.SocialMapPerspective2.Interfaces;
 using System;

@@ -1,8 +1,4 @@
 using System;
-using System.Windows.Forms;
-using SocialMap.SocialMapPerspective2.Helpers;
-using SocialMap.SocialMapPerspective2.Models;
-using System.Drawing.Imaging;
 
 namespace SocialMap.SocialMapPerspective2.Maincontrols
 {

@@ -110,7 +110,7 @@ namespace SocialMap.SocialMapPerspective2.Models
             // the guids are already set before the generation lookup.
             if (GenerationCaseRow == null)
             {
-                DebugLogbook.write(LogbookActions.ProgrammCode, LogbookStates.Failure, @"GenerationCaseRow is null, Why?");
+                DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Error, @"GenerationCaseRow is null, Why?");
                 return false;
             }
 
@@ -120,7 +120,7 @@ namespace SocialMap.SocialMapPerspective2.Models
             this.sm_generationData = genogram.sm_getGenerationData(GenerationCaseRow["fk_generations"].ToString());
             if (this.sm_generationData == null)
             {
-                DebugLogbook.write(LogbookActions.ProgrammCode, LogbookStates.Failure, @"GenerationdData is null, Why?");
+                DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Error, @"GenerationdData is null, Why?");
                 return false;
             }
 

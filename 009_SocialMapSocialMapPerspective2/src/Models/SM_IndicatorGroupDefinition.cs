@@ -73,13 +73,13 @@ namespace SocialMap.SocialMapPerspective2.Models {
 
                     // Single quotes are doubled to keep the guid a valid DataTable.Select literal,
                     // e.g. a'b becomes 'a''b'. The rows come back in displayorder order.
-                    DataRow[] indicatorDataRowCollection = sm_perspectiveData.sm_elementData.Tables[SM_DataTables.R_Indicator_IndicatorGroups.ToString()].Select("fk_indicatorgroups = '" + sm_guid.Replace("'", "''") + "'", "displayorder ASC");
+                    DataRow[] indicatorDataRowCollection = sm_perspectiveData.sm_elementData.Tables[SM_DataTables.indicators_indicatorgroups_mapping.ToString()].Select("fk_indicatorgroups = '" + sm_guid.Replace("'", "''") + "'", "displayorder ASC");
                     foreach (DataRow dr in indicatorDataRowCollection) {
                         SM_IndicatorDefinitionModel indicator = new SM_IndicatorDefinitionModel(this);
                         indicator.sm_perspectiveData = this.sm_perspectiveData;
                         // Rows.Find needs a primary key on the indicators table. Indicators whose
                         // load fails are skipped.
-                        if (indicator.sm_load(dr, sm_perspectiveData.sm_elementData.Tables[SM_DataTables.SC_Indicators.ToString()].Rows.Find(dr["fk_indicator"]))) {
+                        if (indicator.sm_load(dr, sm_perspectiveData.sm_elementData.Tables[SM_DataTables.indicators.ToString()].Rows.Find(dr["fk_indicator"]))) {
                             // displayorder is read only when it is stored as a byte; any other
                             // column type leaves the indicator's default order.
                             if (dr["displayorder"] != DBNull.Value && dr["displayorder"] is byte) { indicator.sm_order = (int)(byte)dr["displayorder"]; }

@@ -95,11 +95,11 @@ namespace SocialMap.SocialMapPerspective2.Models
             get
             {
                 // Only this fixed container guid marks the Genogram view; any other value,
-                // including empty, gives Smart.
+                // including empty, gives the eco map.
                 if (this._sm_container == "11111111-1111-1111-1111-111111111111")
                     return SM_ViewStyles.Genogram;
                 else
-                    return SM_ViewStyles.Smart;
+                    return SM_ViewStyles.EcoMap;
             }
             // The setter ignores the value; the view style always follows sm_container.
             set { }

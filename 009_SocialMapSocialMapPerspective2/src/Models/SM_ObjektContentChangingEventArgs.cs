@@ -1,4 +1,3 @@
-using SocialMap.SocialMapSpace;
 
 namespace SocialMap.SocialMapPerspective2.Models
 {

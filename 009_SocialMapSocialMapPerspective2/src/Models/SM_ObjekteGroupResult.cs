@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using SocialMap.SocialMapPerspective2.Data;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols;
+using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
 using CALDARIX.Helpers;
 
 namespace SocialMap.SocialMapPerspective2.Models

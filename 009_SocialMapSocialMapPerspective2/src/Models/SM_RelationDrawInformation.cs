@@ -12,7 +12,7 @@ namespace SocialMap.SocialMapPerspective2.Models
         /// <summary>
         /// Kiválasztott Viewstyle érték
         /// </summary>
-        private SM_ViewStyles _sm_viewStyles = SM_ViewStyles.sm_point_and_dashed_1;
+        private SM_ViewStyles _sm_viewStyles = SM_ViewStyles.EcoMap;
         /// <summary>
         /// Az eredeti relációvonal megépítésének engedélyezése
         /// </summary>

@@ -6,7 +6,6 @@ using System.Reflection;
 using CALDARIX.Controls.DotNetBar;
 using CALDARIX.Functions;
 using CALDARIX.Interfaces;
-using CALDARIX.Localization;
 using CALDARIX.Models;
 using SocialMap.Core.Interfaces;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols;
@@ -116,7 +115,7 @@ namespace SocialMap.SocialMapPerspective2.Models
         /// <summary>
         /// Default when the row has no valid line type.
         /// </summary>
-        private SM_LineTypes _sm_linesType = SocialMap.SocialMapPerspective2.Controls.Maincontrols.SM_LineTypes.quelleZuZiel;
+        private SM_LineTypes _sm_linesType = SocialMap.SocialMapPerspective2.Controls.Maincontrols.SM_LineTypes.Normal;
 
         private DashStyle _sm_drawStyles = DashStyle.Solid;
         public DashStyle sm_drawStyles
@@ -350,14 +349,14 @@ namespace SocialMap.SocialMapPerspective2.Models
             get
             {
                 if (this.sm_defaultGenogramType)
-                    return SM_ViewStyles.genogram;
+                    return SM_ViewStyles.Genogram;
                 else if (this.sm_defaultSocialMapType)
-                    return SM_ViewStyles.socialmap;
+                    return SM_ViewStyles.EcoMap;
                 else if (this.sm_isParentRelationType)
-                    return SM_ViewStyles.parentsrelations;
+                    return SM_ViewStyles.Genogram;
                 else if (this.sm_isChildRelationType)
-                    return SM_ViewStyles.childrelations;
-                else return SM_ViewStyles.socialmap;
+                    return SM_ViewStyles.GenogramChild;
+                else return SM_ViewStyles.EcoMap;
 
             }
             set

@@ -133,7 +133,7 @@ namespace SocialMap.SocialMapPerspective2.Models
                 // Single quotes in the guid are doubled so the DataTable filter stays a valid
                 // string literal. The rows come sorted by displayorder, and definitions are added
                 // in that order.
-                DataRow[] connectRows = sm_perspectiveData.sm_elementData.Tables[SM_DataTables.TRACKBARGROUPS_TRACKBARS.ToString()].Select("fk_trackbargroups = '" + sm_guid.Replace("'", "''") + "'", "displayorder ASC");
+                DataRow[] connectRows = sm_perspectiveData.sm_elementData.Tables[SM_DataTables.trackbars_trackbargroups_mapping.ToString()].Select("fk_trackbargroups = '" + sm_guid.Replace("'", "''") + "'", "displayorder ASC");
                 SM_TrackDataDefinition trackData;
                 for (int i = 0; i < connectRows.Length; i++)
                 {
@@ -142,7 +142,7 @@ namespace SocialMap.SocialMapPerspective2.Models
                     // Each link row is paired with its trackbar row, found by primary key through
                     // fk_trackbars. A definition whose load fails is skipped entirely: it is
                     // neither listed nor marked as a default.
-                    if (trackData.sm_loadData(connectRows[i], sm_perspectiveData.sm_elementData.Tables[SM_DataTables.TRACKBARS.ToString()].Rows.Find(connectRows[i]["fk_trackbars"])))
+                    if (trackData.sm_loadData(connectRows[i], sm_perspectiveData.sm_elementData.Tables[SM_DataTables.trackbars.ToString()].Rows.Find(connectRows[i]["fk_trackbars"])))
                     {
                         // A DBNull in the standard column counts as not default.
                         if (connectRows[i]["standard"] != DBNull.Value)

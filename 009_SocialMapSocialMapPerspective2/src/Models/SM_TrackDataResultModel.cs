@@ -219,7 +219,7 @@ namespace SocialMap.SocialMapPerspective2.Models
         {
             get
             {
-                if (this.sm_changeMethod == SM_TrackbarChangeMethods.list && this.sm_colorGradiantBitmap != null)
+                if (this.sm_changeMethod == SM_TrackbarChangeMethods.ChangeColor && this.sm_colorGradiantBitmap != null)
                 {
                     // The x coordinate is the current value, so it must lie within 0..100 for the
                     // 101-pixel-wide bitmap or GetPixel throws. Magenta is returned for non-list
@@ -334,7 +334,7 @@ namespace SocialMap.SocialMapPerspective2.Models
         /// </summary>
         private void sm_createColorGradiantBitmap()
         {
-            if (this.sm_changeMethod != SM_TrackbarChangeMethods.list)
+            if (this.sm_changeMethod != SM_TrackbarChangeMethods.ChangeColor)
             {
                 return;
             }

@@ -101,15 +101,15 @@ namespace SocialMap.SocialMapPerspective2.Models
         {
             get
             {
-                // This fixed page name marks the work area page; any other page counts as an open
-                // tab. sm_targetPage must not be null here.
+                // This fixed page name marks the genogram page; any other page belongs to the eco
+                // map. sm_targetPage must not be null here.
                 if (this.sm_targetPage.Name == "11111111-1111-1111-1111-111111111111")
                 {
-                    return SM_ViewStyles.sm_nodeAreaWorkArea;
+                    return SM_ViewStyles.Genogram;
                 }
                 else
                 {
-                    return SM_ViewStyles.sm_nodeAreaOpenTab;
+                    return SM_ViewStyles.EcoMap;
                 }
             }
         }

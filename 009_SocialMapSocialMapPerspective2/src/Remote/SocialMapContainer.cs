@@ -17,7 +17,7 @@ namespace SocialMap.SocialMapPerspective2.Remote
             if (BaseClass != null && BaseClass.sm_perspectiveData != null && BaseContainer != null)
             {
                 _Parent = BaseClass;
-                SM_Object = new SM_Objekte(BaseContainer.BaseID, Parent.sm_socialmapPerspective,SocialMap.Core.Interfaces.SM_ViewStyles.Draw);
+                SM_Object = new SM_Objekte(BaseContainer.BaseID, Parent.sm_socialmapPerspective,SocialMap.Core.Interfaces.SM_ViewStyles.EcoMap);
                 // Layout is deferred while the new object is set up. It is given the all-zero
                 // container value before sm_create runs.
                 SM_Object.sm_waitOnLayout = true;
@@ -36,7 +36,7 @@ namespace SocialMap.SocialMapPerspective2.Remote
             if (BaseClass != null && BaseClass.sm_perspectiveData != null && drawingdata != null)
             {
                 _Parent = BaseClass;
-                SM_Object = new SM_Objekte(drawingdata, Parent.sm_socialmapPerspective, SocialMap.Core.Interfaces.SM_ViewStyles.Draw);
+                SM_Object = new SM_Objekte(drawingdata, Parent.sm_socialmapPerspective, SocialMap.Core.Interfaces.SM_ViewStyles.EcoMap);
                 SM_Object.sm_waitOnLayout = true;
                 SM_Object.sm_ContainerAsString = "00000000-0000-0000-0000-000000000000";
                 SM_Object.sm_create();

@@ -1,7 +1,4 @@
-using SocialMap.Core.Interfaces;
-using SocialMap.Core.Interfaces.BaseObjects.SocialMaps;
-using SocialMap.Core.Interfaces.Converter.SocialMaps;
-using SocialMap.Core.Converter.SocialMaps.Items;
+using SocialMap.SocialMapPerspective2.Data;
 
 namespace SocialMap.SocialMapPerspective2.Remote
 {
@@ -58,7 +55,11 @@ namespace SocialMap.SocialMapPerspective2.Remote
         {
             get
             {
-                return null;
+                if (SocialMapRemote.GetInstance() == null)
+                {
+                    return null;
+                }
+                return new SocialMapDefinedHelper(SocialMapRemote.GetInstance().sm_perspectiveData.sm_objektsData.SM_GetBaseGuid(SM_AllObjects.HelperFeMale));
             }
         }
 
@@ -69,7 +70,11 @@ namespace SocialMap.SocialMapPerspective2.Remote
         {
             get
             {
-                return null;
+                if (SocialMapRemote.GetInstance() == null)
+                {
+                    return null;
+                }
+                return new SocialMapDefinedHelper(SocialMapRemote.GetInstance().sm_perspectiveData.sm_objektsData.SM_GetBaseGuid(SM_AllObjects.HelperMale));
             }
         }
         #endregion

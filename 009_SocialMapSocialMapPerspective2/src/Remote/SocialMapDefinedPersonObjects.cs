@@ -6,7 +6,6 @@ using DevComponents.DotNetBar.SuperGrid.Style;
 using DevComponents.Editors.ComboTree;
 using DevComponents.AdvTree;
 
-using SocialMap.SocialMapPerspective2.Toolbox;
 using SocialMap.SocialMapPerspective2.Data;
 
 namespace SocialMap.SocialMapPerspective2.Remote

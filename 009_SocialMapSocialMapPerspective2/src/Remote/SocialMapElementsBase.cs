@@ -2,11 +2,9 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols;
-using SocialMap.Models;
 using SocialMap.Core;
 using SocialMap.Core.Controls.Drawing;
 using SocialMap.SocialMapPerspective2.Controls;
-using SocialMap.XMLSetting;
 using SocialMap.SocialMapPerspective2;
 using SocialMap.SocialMapPerspective2.Models;
 

@@ -28,7 +28,7 @@ namespace SocialMap.SocialMapPerspective2.Remote
                 this._Parent = BaseClass;
                 // The new object gets the base object's ID and is drawn in the visual style of the
                 // parent's perspective.
-                this.SM_Object = new Controls.Maincontrols.SM_Objekte(baseobject.BaseID, Parent.sm_socialmapPerspective, SocialMap.Core.Interfaces.SM_ViewStyles.visuell);
+                this.SM_Object = new Controls.Maincontrols.SM_Objekte(baseobject.BaseID, Parent.sm_socialmapPerspective, SocialMap.Core.Interfaces.SM_ViewStyles.EcoMap);
                 // The wait-on-layout flag is set before sm_create runs, so it applies to the
                 // creation step.
                 SM_Object.sm_waitOnLayout = true;
@@ -46,14 +46,14 @@ namespace SocialMap.SocialMapPerspective2.Remote
         /// Erzeugt einen neuen FaCoKreis.
         /// Create a new FaCoKreis.
         /// </summary>
-        public SocialMapHelper(SM_ObjektDrawingModel drawingdata, SocialMapRemote BaseClass)
+        public SocialMapHelper(SMM.SM_ObjektDrawingModel drawingdata, SocialMapRemote BaseClass)
         {
             // Unlike the first constructor, this one does not check the parent's perspective data
             // before using the perspective.
             if (drawingdata != null && BaseClass != null)
             {
                 this._Parent = BaseClass ;
-                this.SM_Object = new SM_Objekte(drawingdata, Parent.sm_socialmapPerspective, SocialMap.Core.Interfaces.SM_ViewStyles.visuell);
+                this.SM_Object = new SM_Objekte(drawingdata, Parent.sm_socialmapPerspective, SocialMap.Core.Interfaces.SM_ViewStyles.EcoMap);
                 SM_Object.sm_waitOnLayout = true;
                 SM_Object.sm_ContainerAsString = Guid.Empty.ToString();
                 SM_Object.sm_create();
@@ -155,7 +155,7 @@ namespace SocialMap.SocialMapPerspective2.Remote
 
             // The clone is wrapped by the internal constructor, so it is not created a second
             // time.
-            return new SocialMapHelper(this.SM_Object.sm_clone(SocialMap.Core.Interfaces.SM_ViewStyles.visuell, TargetContainerID), this.Parent);
+            return new SocialMapHelper(this.SM_Object.sm_clone(SocialMap.Core.Interfaces.SM_ViewStyles.EcoMap, TargetContainerID), this.Parent);
         } //MakeAMirror
 
         /// <summary>

@@ -21,7 +21,7 @@ namespace SocialMap.SocialMapPerspective2.Remote
                 this._DefinedPersonObject = baseobject;
 
                 // Creates a new person in the social map from a predefined person type.
-                this.SM_Object = new SM_Objekte(baseobject.BaseID, this.Parent.sm_socialmapPerspective, SM_ViewStyles.socialmap);
+                this.SM_Object = new SM_Objekte(baseobject.BaseID, this.Parent.sm_socialmapPerspective, SM_ViewStyles.EcoMap);
 
                 // Set before sm_create so layout is deferred during creation.
                 this.SM_Object.sm_waitOnLayout = true;
@@ -43,7 +43,7 @@ namespace SocialMap.SocialMapPerspective2.Remote
             if (drawingdata!=null && BaseClass != null)
             {
                 this._Parent = BaseClass;
-                this.SM_Object = new SM_Objekte(drawingdata, this.Parent.sm_socialmapPerspective, SM_ViewStyles.socialmap);
+                this.SM_Object = new SM_Objekte(drawingdata, this.Parent.sm_socialmapPerspective, SM_ViewStyles.EcoMap);
                 this.SM_Object.sm_waitOnLayout = true;
                 this.SM_Object.sm_ContainerAsString = "00000000-0000-0000-0000-000000000000";
                 this.SM_Object.sm_create();
@@ -158,12 +158,12 @@ namespace SocialMap.SocialMapPerspective2.Remote
             if (Parent.sm_perspectiveData.sm_objektsData.sm_existsCopyIn(SM_Object, Parent.sm_socialmapPerspective.sm_workArea.sm_getTabPage(TargetContainerID)))
                 return null;
             
-            SM_ViewStyles ViewType = SM_ViewStyles.socialmap;
+            SM_ViewStyles ViewType = SM_ViewStyles.EcoMap;
 
             // This fixed id is the genogram tab; mirrors into it are cloned with the genogram view
             // style.
             if (TargetContainerID == "11111111-1111-1111-1111-111111111111")
-                ViewType = SM_ViewStyles.genogram;
+                ViewType = SM_ViewStyles.Genogram;
 
             SocialMapPersonObject mirror=new SocialMapPersonObject(SM_Object.sm_clone(ViewType), Parent);
 

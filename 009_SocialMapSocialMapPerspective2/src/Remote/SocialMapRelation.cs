@@ -200,7 +200,7 @@ namespace SocialMap.SocialMapPerspective2.Remote
         {
             get
             {
-                return _Linie.SM_GetImage(SM_QualityStates.none);
+                return _Linie.SM_GetImage(SM_QualityStates.LowQuality);
             }
         }
 

@@ -160,7 +160,7 @@ namespace SocialMap.SocialMapPerspective2.Remote
         {
             // Genogram-styled objects take their position from the matrix. Everything else, or any
             // object when the matrix is null, uses the running layout below.
-            if (objekt.SM_Object.sm_viewStyle == SM_ViewStyles.genogram && positionMatrix != null)
+            if (objekt.SM_Object.sm_viewStyle == SM_ViewStyles.Genogram && positionMatrix != null)
             {
                 return positionMatrix.sm_getPosition(objekt.SM_Object);
             }
@@ -307,7 +307,7 @@ namespace SocialMap.SocialMapPerspective2.Remote
                     // it is still open. A null or non-guid result opens nothing and reports
                     // nothing.
                     sm_perspectiveData.sm_connectorData.sm_loginConnector.sm_open();
-                    object test = sm_perspectiveData.sm_connectorData.sm_loginConnector.sm_readValue(SM_ReadValueCommands.currentHistoriGuidfromSMCaseId, CaseID);
+                    object test = sm_perspectiveData.sm_connectorData.sm_loginConnector.sm_readValue(SM_ReadValueCommands.LastHistoryGuid, CaseID);
                     if (test != null)
                     {
                         if (CALDARIX.Functions.EveryDayFunctions.isValidGuid(test.ToString()))
@@ -352,7 +352,7 @@ namespace SocialMap.SocialMapPerspective2.Remote
                     {
                         _Container.Add(new SocialMapContainer(drawObjekt, this));
                     }
-                    else if (drawObjekt.sm_elementType == SM_ElementTypes.element)
+                    else if (drawObjekt.sm_elementType == SM_ElementTypes.objekt)
                     {
                         _PersonObjects.Add(new SocialMapPersonObject(drawObjekt, this));
                     }

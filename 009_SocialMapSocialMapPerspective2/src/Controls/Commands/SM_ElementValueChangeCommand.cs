@@ -1,21 +1,14 @@
 namespace SocialMap.SocialMapPerspective2.Controls.Commands {
     using System;
-    using System.Windows.Forms;
 
     using CALDARIX.Helpers;
-    using CALDARIX.Functions;
     using CALDARIX.Interfaces;
 
-    using SocialMap;
-    using SocialMap.Core.Data;
     using SocialMap.Core.Interfaces;
-    using SocialMap.Core.Functions;
-    using SocialMap.SocialMapPerspective2.Functions;
     using SocialMap.SocialMapPerspective2.Data;
     using SocialMap.SocialMapPerspective2.Models;
     using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
     using SocialMap.SocialMapPerspective2.Controls.Maincontrols;
-    using SocialMap.SocialMapPerspective2.Interfaces;
     
     /// <summary>
     /// An undoable edit of one property-window value. sm_setParameter must be called before

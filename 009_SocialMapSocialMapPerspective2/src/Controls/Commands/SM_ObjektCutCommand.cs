@@ -1,15 +1,11 @@
 using System;
 using System.Collections.Generic;
 
-using CALDARIX.Models;
-using CALDARIX.Mvc.ViewModels;
 using SocialMap.Core.Interfaces;
 using SocialMap.SocialMapPerspective2.Data;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols;
 using SocialMap.SocialMapPerspective2.Interfaces;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
-using SocialMapPerspective2.Manager;
-using DevComponents.DotNetBar;
 using CALDARIX.Interfaces;
 using CALDARIX.Helpers;
 

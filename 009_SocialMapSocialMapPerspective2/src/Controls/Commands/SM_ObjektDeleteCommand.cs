@@ -2,20 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using CALDARIX.Functions;
-using CALDARIX.Helpers;
 using CALDARIX.Interfaces;
-using SocialMap.Core;
-using SocialMap.Core.Controls.Dialoges;
-using SocialMap.Core.Controls.Drawing;
 using SocialMap.Core.Interfaces;
-using SocialMap.Core.Models;
-using SocialMap.Core.Properties;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
 using SocialMap.SocialMapPerspective2.Data;
 using SocialMap.SocialMapPerspective2.Interfaces;
-using SocialMap.SocialMapPerspective2.Models;
-using SocialMap.SocialMapPerspective2.Properties;
 using Language = CALDARIX.Helpers.Language;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Commands
@@ -193,7 +185,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Commands
                         return redo();
 
             }
-            else if (!sm_askBeforeRemove || MessageBoxFunctions.showMessageBox("socialmap.objekte.messages.deletequestion.many", MessageBoxenTypes.YesNo) == DialogResult.Yes)
+            else if (!sm_askBeforeRemove || MessageBoxFunctions.showMessageBox("socialmap.objekte.messages.deletequestion.many", MessageBoxenTypes.QuestionYesNo) == DialogResult.Yes)
             {
                 return redo();
             }

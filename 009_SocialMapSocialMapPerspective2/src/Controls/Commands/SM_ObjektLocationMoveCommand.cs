@@ -4,12 +4,9 @@ namespace SocialMap.SocialMapPerspective2.Controls.Commands
     using System.Collections.Generic;
     using CALDARIX.Interfaces;
     using SocialMap.Core.Interfaces;
-    using SocialMap.Core.Models;
     using SocialMap.SocialMapPerspective2.Controls.Maincontrols;
-    using SocialMap.Core.Functions;
     using CALDARIX.Helpers;
     using System.Drawing;
-    using System.Windows.Forms;
 
     /// <summary>
     /// ein Comand mit dem ein oder mehrere Objekte verschoben werden können

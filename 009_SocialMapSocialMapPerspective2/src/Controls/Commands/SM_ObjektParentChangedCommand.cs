@@ -3,7 +3,6 @@ using SocialMap.SocialMapPerspective2.Controls.Maincontrols;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
 using CALDARIX.Helpers;
 using CALDARIX.Interfaces;
-using SocialMap.SocialMapPerspective2;
 using SocialMap.SocialMapPerspective2.Data;
 using SocialMap.SocialMapPerspective2.Interfaces;
 using SocialMap.Core.Interfaces;

@@ -1,4 +1,3 @@
-using CALDARIX.Helpers;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Commands
 {

@@ -4,7 +4,6 @@ using SocialMap.SocialMapPerspective2.Data;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Linq;
 using SocialMap.Core.Interfaces;
 using CALDARIX.Helpers;
 using System.ComponentModel;
@@ -184,7 +183,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Commands
 
                     // A move re-parents the originals. Undo hides them and flags them to be
                     // skipped on saving, while redo shows them again and clears the flag.
-                    if (_action == SM_ObjektPastCommandAction.MoveIt)
+                    if (_action == SM_ObjektPastCommandAction.Paste)
                     {
                         sm_perspectiveData.sm_objektsData.sm_setSavingIgnoreState(_elements[i], !show);
                         sm_perspectiveData.sm_objektsData.sm_setVisiblity(_elements[i], show, false);

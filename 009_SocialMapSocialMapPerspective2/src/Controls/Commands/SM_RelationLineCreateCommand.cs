@@ -41,7 +41,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Commands {
             sm_endObjekt = EndObjekt;
             // A chain start always forces the Konsequenzkette style, which makes redo, text and
             // the result's parent link take the relation branch.
-            sm_viewStyle = SM_ViewStyles.Konsequenzkette;
+            sm_viewStyle = SM_ViewStyles.GenogramChild;
         }
 
         private SM_RelationLineCreateCommand()
@@ -161,7 +161,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Commands {
             SM_RelationDrawInformation co;
             // Konsequenzkette needs sm_startRelation; every other style needs sm_startObjekt, and
             // the other start is null.
-            if (sm_viewStyle == SM_ViewStyles.Konsequenzkette) {
+            if (sm_viewStyle == SM_ViewStyles.GenogramChild) {
                 co = sm_perspectiveData.sm_relationLineData.sm_creatable(sm_startRelation, sm_endObjekt);
             } else {
                 co = sm_perspectiveData.sm_relationLineData.sm_creatable(sm_startObjekt, sm_endObjekt);
@@ -188,7 +188,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Commands {
 
                     sm_resultRelation.sm_viewStyle = sm_viewStyle;
 
-                    if (sm_viewStyle == SM_ViewStyles.Konsequenzkette) {
+                    if (sm_viewStyle == SM_ViewStyles.GenogramChild) {
                         sm_resultRelation.sm_parentRelationLine = sm_startRelation;
                     } else {
                         sm_resultRelation.sm_startObjekt = sm_startObjekt;
@@ -264,7 +264,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Commands {
                 // The text is built once and cached; object names that change later do not update
                 // it.
                 if (String.IsNullOrEmpty(_text)) {
-                    if (sm_viewStyle == SM_ViewStyles.Konsequenzkette) {
+                    if (sm_viewStyle == SM_ViewStyles.GenogramChild) {
                         _text = Language.GetText("createchild", "socialmap.commands.relation", sm_endObjekt.Text);
                     } else {
                         _text = Language.GetText("create", "socialmap.commands.relation", sm_startObjekt.Text, sm_endObjekt.Text);

@@ -115,7 +115,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Commands
             }
             else
             {
-                if (MessageBoxFunctions.showMessageBox("socialmap.objekte.messages.deletequestion.many", MessageBoxenTypes.YesNo) == System.Windows.Forms.DialogResult.Yes)
+                if (MessageBoxFunctions.showMessageBox("socialmap.objekte.messages.deletequestion.many", MessageBoxenTypes.QuestionYesNo) == System.Windows.Forms.DialogResult.Yes)
                 {
                     return redo();
                 }

@@ -6,7 +6,6 @@ using CALDARIX.Controls.DotNetBar;
 using DevComponents.DotNetBar;
 using CALDARIX.Functions;
 using SocialMap.Core.Controls.Dialogs.Drafts;
-using SocialMap.Core.Models;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
 using SocialMap.SocialMapPerspective2.Controls.Propertywindow;

@@ -5,7 +5,6 @@ using CALDARIX.Controls.Forms;
 using SocialMap.Core.Controls.Dialogs.Drafts;
 using SocialMap.SocialMapPerspective2.Models;
 using SocialMap.Core.Models;
-using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -490,7 +489,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
                     // change rights on self?
                     if (sm_selectedCaseRoles.Count == 0)
                     {
-                        return (MessageBoxFunctions.showMessageBox("messages.empty_ownroles", translationNameSpace, CALDARIX.Functions.MessageBoxenTypes.YesNo) == DialogResult.Yes);
+                        return (MessageBoxFunctions.showMessageBox("messages.empty_ownroles", translationNameSpace, CALDARIX.Functions.MessageBoxenTypes.QuestionYesNo) == DialogResult.Yes);
 
                     }
                 }
@@ -500,7 +499,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
                     if (sm_selectedCaseRoles.Count == 0)
                     {
                         // The edited user's ToString() is passed as the message argument.
-                        return (MessageBoxFunctions.showMessageBox(translationNameSpace + ".messages.empty_roles", MessageBoxenTypes.Warning_YesNo, new string[] { sm_userController.ToString() }) == DialogResult.Yes);
+                        return (MessageBoxFunctions.showMessageBox(translationNameSpace + ".messages.empty_roles", MessageBoxenTypes.WarningYesNo, new string[] { sm_userController.ToString() }) == DialogResult.Yes);
                     }
                 }
             }

@@ -1,18 +1,9 @@
 using System;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.Windows.Forms;
-using DevComponents.DotNetBar;
 
-using SocialMap.Core.Diagnostics;
 using SocialMap.Core.Controls.Dialogs.Drafts;
-using SocialMap.Core.Helpers;
 using SocialMap.Core.Models;
-using SocialMap.Core.Services;
 
 using CALDARIX.Controls.Forms;
-using CALDARIX.Helper;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Dialogs {
 	public class SM_DialogCaseHypothesis : SM_DialogDraft {
@@ -80,7 +71,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs {
       // 
       this.informationPanelCALDARIX1.BackColor = System.Drawing.Color.Transparent;
       this.informationPanelCALDARIX1.Dock = System.Windows.Forms.DockStyle.Top;
-      this.informationPanelCALDARIX1.informationType = CALDARIX.Controls.Forms.InformationPanelTypes.INFO;
+      this.informationPanelCALDARIX1.informationType = CALDARIX.Controls.Forms.InformationPanelTypes.Info;
       this.informationPanelCALDARIX1.Location = new System.Drawing.Point(0, 0);
       this.informationPanelCALDARIX1.Margin = new System.Windows.Forms.Padding(0);
       this.informationPanelCALDARIX1.Name = "informationPanelCALDARIX1";

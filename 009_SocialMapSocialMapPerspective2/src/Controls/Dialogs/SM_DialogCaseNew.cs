@@ -186,7 +186,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs {
             // 
             this._informationPanel.BackColor = System.Drawing.Color.Transparent;
             this._informationPanel.Dock = System.Windows.Forms.DockStyle.Top;
-            this._informationPanel.informationType = CALDARIX.Controls.Forms.InformationPanelTypes.TranslucentBlue;
+            this._informationPanel.informationType = CALDARIX.Controls.Forms.InformationPanelTypes.Info;
             this._informationPanel.Location = new System.Drawing.Point(0, 0);
             this._informationPanel.Margin = new System.Windows.Forms.Padding(0);
             this._informationPanel.MinimumSize = new System.Drawing.Size(200, 50);
@@ -282,7 +282,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs {
             // When both exist the focus goes to the case name, because it is selected last.
             if (existsCASENAME) {
                 if (existsAKTENKEY) {
-                    MessageBoxFunctions.showMessageBox("messages.recordkey_and_casename_exists", translationNameSpace, MessageBoxenTypes.Warning);
+                    MessageBoxFunctions.showMessageBox("messages.recordkey_and_casename_exists", translationNameSpace, MessageBoxenTypes.WarningOk);
                     _textboxCaseName.SelectAll();
                     _textBoxRecordKey.SelectAll();
                     _textboxCaseName.Select();
@@ -290,13 +290,13 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs {
                 }
             }
             if (existsAKTENKEY && existsCASENAME == false) {
-                MessageBoxFunctions.showMessageBox("messages.recordkey_exists", translationNameSpace, MessageBoxenTypes.Warning);
+                MessageBoxFunctions.showMessageBox("messages.recordkey_exists", translationNameSpace, MessageBoxenTypes.WarningOk);
                 _textBoxRecordKey.SelectAll();
                 _textBoxRecordKey.Select();
                 return false;
             }
             if (existsCASENAME && existsAKTENKEY == false) {
-                MessageBoxFunctions.showMessageBox("messages.casename_exists", translationNameSpace, MessageBoxenTypes.Warning);
+                MessageBoxFunctions.showMessageBox("messages.casename_exists", translationNameSpace, MessageBoxenTypes.WarningOk);
                 _textboxCaseName.SelectAll();
                 _textboxCaseName.Select();
                 return false;

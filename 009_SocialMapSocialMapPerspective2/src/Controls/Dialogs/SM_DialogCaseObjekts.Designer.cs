@@ -3,13 +3,10 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using CALDARIX;
-using CALDARIX.Core;
-using CALDARIX.Components;
 using CALDARIX.Helpers;
 using SocialMap.Core.Controls.Dialogs;
 using CALDARIX.Controls.Forms;
 using SocialMap.SocialMapPerspective2.Controls.Dialogs;
-using SocialMap.SocialMapPerspective2.Controls.Tools;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
 {
@@ -136,7 +133,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
             this._propertyWindow.sm_caseGuid = "";
             this._propertyWindow.sm_disableAnamnesis = false;
             this._propertyWindow.sm_historyGuid = "";
-            this._propertyWindow.sm_viewStyle = SocialMap.Core.Interfaces.SM_ViewStyles.View;
+            this._propertyWindow.sm_viewStyle = SocialMap.Core.Interfaces.SM_ViewStyles.EcoMap;
             this._propertyWindow.TabIndex = 0;
             // 
             // _CheckBoxExpandTreeView

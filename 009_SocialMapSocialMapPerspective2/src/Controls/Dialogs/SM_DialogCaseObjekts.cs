@@ -1,21 +1,11 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
-using CALDARIX.Components;
 using CALDARIX.Helpers;
-using SocialMap.Core.Controls.Dialogs;
 using SocialMap.Core.Controls.Dialogs.Drafts;
 using SocialMap.Core.Controls.Window;
-using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.Controls;
-using CALDARIX.Controls.DotNetBar;
 using CALDARIX.Controls.Forms;
-using SocialMap.Core.Controls.Tools;
 using SocialMap.SocialMapPerspective2.Data;
-using SocialMap.SocialMapPerspective2.Enumerations;
 using SocialMap.SocialMapPerspective2.Interfaces;
-using SocialMap.SocialMapPerspective2.Controls.Dialogs;
-using SocialMap.SocialMapPerspective2.Controls.Tools;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
 
@@ -174,7 +164,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
         /// </summary>
         private void EventHandler_objectTreeView_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
         {
-            DebugLogbook.write(LogbookActions.MouseClickMethode, LogbookStates.Start, "PressedTreeNodeButton = {0}", e.Button.ToString());
+            DebugLogbook.write(LogbookActions.EventHandlerContent, LogbookStates.Information, "PressedTreeNodeButton = {0}", e.Button.ToString());
             if (e.Button == MouseButtons.Right)
             {
                 // Only map elements get a menu; group or root nodes without an element Tag are
@@ -226,7 +216,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
             }
             else if (e.Button == MouseButtons.Left)
             {
-                DebugLogbook.write(LogbookActions.StartMethode, LogbookStates.Start, "ShowDataPropertyWindow");
+                DebugLogbook.write(LogbookActions.MethodStart, LogbookStates.Information, "ShowDataPropertyWindow");
                 if (e.Node.Tag is SM_SocialMapElementDraft)
                 {
                     // Rebuilds the property controls only when a different element is clicked, so
@@ -255,7 +245,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
                     }
                 }
             }
-            DebugLogbook.write(LogbookActions.EndMethode, LogbookStates.Start, "PressedTreeNodeButton = {0}", e.Button.ToString());
+            DebugLogbook.write(LogbookActions.MethodEnd, LogbookStates.Information, "PressedTreeNodeButton = {0}", e.Button.ToString());
         }
 
         /// <summary>

@@ -87,7 +87,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
             this._informationPanel.backGroundImage = ((System.Drawing.Image)(resources.GetObject("_informationPanel.backGroundImage")));
             this._informationPanel.Dock = System.Windows.Forms.DockStyle.Top;
             this._informationPanel.image = null;
-            this._informationPanel.informationType = CALDARIX.Controls.Forms.InformationPanelTypes.Information;
+            this._informationPanel.informationType = CALDARIX.Controls.Forms.InformationPanelTypes.Info;
             this._informationPanel.Location = new System.Drawing.Point(0, 0);
             this._informationPanel.Margin = new System.Windows.Forms.Padding(0);
             this._informationPanel.MinimumSize = new System.Drawing.Size(200, 50);

@@ -1,19 +1,11 @@
-using DevComponents.DotNetBar;
-using DevComponents.Editors;
-using CALDARIX;
 using CALDARIX.Controls.DotNetBar;
-using CALDARIX.Controls.Forms;
 using CALDARIX.Functions;
-using CALDARIX.Helpers;
-using CALDARIX.Helpers.Constants;
 using SocialMap.Core.Controls.Dialogs.Drafts;
-using SocialMap.SocialMapPerspective2;
 using SocialMap.SocialMapPerspective2.Data;
 using SocialMap.SocialMapPerspective2.Interfaces;
 using SocialMap.SocialMapPerspective2.Models;
 using System;
 using System.ComponentModel;
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Dialogs

@@ -9,12 +9,10 @@ using CALDARIX.Helpers.Interop;
 using SocialMap.Core.Controls.Dialogs.Drafts;
 using SocialMap.Core.Controls.Subcontrols;
 using SocialMap.Core.Functions;
-using SocialMap.Core.Interfaces;
 using SocialMap.Core.Models;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
 using SocialMap.SocialMapPerspective2.Controls.Propertywindow.Drafts;
-using SocialMap.SocialMapPerspective2.Controls.Subcontrols;
 using SocialMap.SocialMapPerspective2.Data;
 using SocialMap.SocialMapPerspective2.Interfaces;
 using SocialMap.SocialMapPerspective2.Models;
@@ -1829,7 +1827,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
             this._informationPanel.backGroundImage = ((System.Drawing.Image)(resources.GetObject("_informationPanel.backGroundImage")));
             this._informationPanel.Dock = System.Windows.Forms.DockStyle.Top;
             this._informationPanel.image = null;
-            this._informationPanel.informationType = CALDARIX.Controls.Forms.InformationPanelTypes.InformationMini;
+            this._informationPanel.informationType = CALDARIX.Controls.Forms.InformationPanelTypes.Info;
             this._informationPanel.Location = new System.Drawing.Point(0, 0);
             this._informationPanel.Margin = new System.Windows.Forms.Padding(0);
             this._informationPanel.MaximumSize = new System.Drawing.Size(4000, 60);
@@ -1985,7 +1983,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
 
                 if (_dataGridView_EventsObjekts.Rows.Count == 0)
                 {
-                    sm_startThread(_dataGridView_EventsObjekts, sm_fillDimensionPointEvents, SM_LoadingStyle.DataCollectorEventsInit);
+                    sm_startThread(_dataGridView_EventsObjekts, sm_fillDimensionPointEvents, SM_LoadingStyle.FullYellow64);
                 }
                 sm_checkExportButtons(true);
             }
@@ -1998,7 +1996,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
 
                 if (_dataGridView_ResultatsObjekts.Rows.Count == 0)
                 {
-                    sm_startThread(_dataGridView_ResultatsObjekts, sm_fillDimensionPointResults, SM_LoadingStyle.DataCollectorResultsInit);
+                    sm_startThread(_dataGridView_ResultatsObjekts, sm_fillDimensionPointResults, SM_LoadingStyle.FullGreen64);
                 }
                 sm_checkExportButtons(true);
             }
@@ -2011,7 +2009,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
 
                 if (_dataGridView_HypothesesObjekts.Rows.Count == 0)
                 {
-                    sm_startThread(_dataGridView_HypothesesObjekts, sm_fillDimensionPointHypothesis, SM_LoadingStyle.DataCollectorHypothesisInit);
+                    sm_startThread(_dataGridView_HypothesesObjekts, sm_fillDimensionPointHypothesis, SM_LoadingStyle.FullBlue64);
                     // The text is loaded while sm_caseHypothesisChanged still holds its earlier
                     // value, which starts as false. On the first visit the TextChanged raised by
                     // this assignment therefore does not write back. After this the flag equals
@@ -2031,7 +2029,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
 
                 if (_dataGridView_DataObjekts.Rows.Count == 0)
                 {
-                    sm_startThread(_dataGridView_DataObjekts, sm_fillDimensionPointDataGrid, SM_LoadingStyle.DataCollectorDateInit);
+                    sm_startThread(_dataGridView_DataObjekts, sm_fillDimensionPointDataGrid, SM_LoadingStyle.FullRed64);
                 }
                 sm_checkExportButtons(true);
             }
@@ -2044,7 +2042,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
 
                 if (_dataGridViewRelationData.Rows.Count == 0)
                 {
-                    sm_startThread(_dataGridViewRelationData, sm_fillRelationDataGrid, SM_LoadingStyle.DataCollectorRelationenInit);
+                    sm_startThread(_dataGridViewRelationData, sm_fillRelationDataGrid, SM_LoadingStyle.HalfBlue64);
                 }
                 sm_checkExportButtons(true);
             }
@@ -2057,7 +2055,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
 
                 if (_dataGridViewPersonData.Rows.Count == 0)
                 {
-                    sm_startThread(_dataGridViewPersonData, sm_fillPersonData, SM_LoadingStyle.DataCollectorPersonsInit);
+                    sm_startThread(_dataGridViewPersonData, sm_fillPersonData, SM_LoadingStyle.HalfGreen64);
                 }
                 sm_checkExportButtons(true);
             }
@@ -2151,7 +2149,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
                 }
                 else
                 {
-                    DialogResult result = CALDARIX.Functions.MessageBoxFunctions.showMessageBox("createoruseworddoc", "socialmap.dialogdatacollector.messages", CALDARIX.Functions.MessageBoxenTypes.YesNo);
+                    DialogResult result = CALDARIX.Functions.MessageBoxFunctions.showMessageBox("createoruseworddoc", "socialmap.dialogdatacollector.messages", CALDARIX.Functions.MessageBoxenTypes.QuestionYesNo);
                     if (result == DialogResult.Yes)
                     {
                         _wordWriter.setCursorToEnd().newLine().newLine();

@@ -207,7 +207,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
             // 
             this._informationPanel.BackColor = System.Drawing.Color.White;
             this._informationPanel.Dock = System.Windows.Forms.DockStyle.Top;
-            this._informationPanel.informationType = CALDARIX.Controls.Forms.InformationPanelTypes.warning;
+            this._informationPanel.informationType = CALDARIX.Controls.Forms.InformationPanelTypes.Warning;
             this._informationPanel.Location = new System.Drawing.Point(0, 0);
             this._informationPanel.Margin = new System.Windows.Forms.Padding(0);
             this._informationPanel.MaximumSize = new System.Drawing.Size(4000, 500);

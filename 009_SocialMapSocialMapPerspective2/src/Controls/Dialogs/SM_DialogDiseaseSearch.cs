@@ -3,7 +3,6 @@ using SocialMap.Core.Functions;
 using System;
 using System.Data;
 using System.IO;
-using System.Windows.Forms;
 using System.Xml;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Dialogs

@@ -1,4 +1,3 @@
-using CALDARIX;
 using CALDARIX.Helpers;
 using SocialMap.SocialMapPerspective2.Maincontrols;
 using SocialMap.SocialMapPerspective2.Controls.Propertywindow.Drafts;

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using CALDARIX.Controls.Forms;
@@ -136,7 +135,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
 			this.sM_RoundButton3.Margin = new System.Windows.Forms.Padding(0);
 			this.sM_RoundButton3.Name = "sM_RoundButton3";
 			this.sM_RoundButton3.Size = new System.Drawing.Size(20, 20);
-			this.sM_RoundButton3.buttonStyle = CALDARIX.Controls.Forms.RoundButtonStyles.deletestyle;
+			this.sM_RoundButton3.buttonStyle = CALDARIX.Controls.Forms.RoundButtonStyles.Delete;
 			this.sM_RoundButton3.translationKey = "sm_roundbutton1";
 			this.sM_RoundButton3.TabIndex = 16;
 			this.sM_RoundButton3.UseVisualStyleBackColor = true;
@@ -170,7 +169,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
 			this.sM_RoundButton1.Margin = new System.Windows.Forms.Padding(0);
 			this.sM_RoundButton1.Name = "sM_RoundButton1";
 			this.sM_RoundButton1.Size = new System.Drawing.Size(20, 20);
-			this.sM_RoundButton1.buttonStyle = CALDARIX.Controls.Forms.RoundButtonStyles.oklist;
+			this.sM_RoundButton1.buttonStyle = CALDARIX.Controls.Forms.RoundButtonStyles.Check;
 			this.sM_RoundButton1.translationKey = "sm_roundbutton1";
 			this.sM_RoundButton1.TabIndex = 14;
 			this.sM_RoundButton1.UseVisualStyleBackColor = true;
@@ -185,7 +184,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
 			this.sM_InformationPanel1.translationKey = "dialogobjektgroupmanagment";
 			this.sM_InformationPanel1.translationNameSpace = "info";
 			this.sM_InformationPanel1.TabIndex = 12;
-			this.sM_InformationPanel1.informationType = CALDARIX.Controls.Forms.InformationPanelTypes.workflow;
+			this.sM_InformationPanel1.informationType = CALDARIX.Controls.Forms.InformationPanelTypes.Info;
 			this.sM_GroupBox3.Controls.Add(this._DomainUpDownFillStyles);
 			this.sM_GroupBox3.Controls.Add(this.sM_Label4);
 			this.sM_GroupBox3.Controls.Add(this.sM_Label5);

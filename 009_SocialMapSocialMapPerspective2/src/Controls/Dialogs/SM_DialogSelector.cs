@@ -1,16 +1,12 @@
 using System;
 using System.ComponentModel;
-using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using CALDARIX.Helpers;
 using CALDARIX.Controls.Forms;
-using CALDARIX.Functions;
 
 using SocialMap.Core.Controls.Dialogs.Drafts;
-using SocialMap.Core.Data;
 using SocialMap.Core.Functions;
-using DevComponents.DotNetBar;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
@@ -82,7 +78,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
 
 			set 
 			{
-				DebugLogbook.write(LogbookActions.PROPERTY_SET_INTO);
+				DebugLogbook.write(LogbookActions.MethodStart);
 				
 				// A null or unchanged element is ignored, so sm_onSetElement runs only for a new
 				// non-null element and the property cannot be cleared again.
@@ -90,7 +86,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
 				_sm_element = value;
 				sm_onSetElement();
 
-				DebugLogbook.write(LogbookActions.PROPERTY_SET_OUTOF);
+				DebugLogbook.write(LogbookActions.MethodEnd);
 			}
 		}
 
@@ -133,7 +129,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
 			// 
 			_InformationPanel.BackColor = Color.White;
 			_InformationPanel.Dock = DockStyle.Top;
-			_InformationPanel.informationType = InformationPanelTypes.Information;
+			_InformationPanel.informationType = InformationPanelTypes.Info;
 			_InformationPanel.Location = new Point(0, 0);
 			_InformationPanel.Margin = new Padding(0);
 			_InformationPanel.MaximumSize = new Size(4000, 500);
@@ -251,7 +247,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
 		#region RDTP
 		protected override void sm_onLoad()
 		{
-			DebugLogbook.write(LogbookActions.METHOD_INTO);
+			DebugLogbook.write(LogbookActions.MethodStart);
 
 			if (!sm_isDesigneMode)
 			{
@@ -262,7 +258,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
 				sm_useWaitCursor = false;
 			}
 
-			DebugLogbook.write(LogbookActions.METHOD_OUTOF);
+			DebugLogbook.write(LogbookActions.MethodEnd);
 		}
 		#endregion
 

@@ -7,12 +7,9 @@ using SocialMap.SocialMapPerspective2.Data;
 using SocialMap.SocialMapPerspective2.Interfaces;
 using SocialMap.SocialMapPerspective2.Maincontrols;
 using SocialMap.SocialMapPerspective2.Models;
-using SocialMap.SocialMapPerspective2.Translation;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 
 #endregion using Directives
@@ -39,11 +36,11 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
 
         public SM_DialogTrackbar()
         {
-            DebugLogbook.write(LogbookActions.start);
+            DebugLogbook.write(LogbookActions.MethodStart);
 
             InitializeComponent();
 
-            DebugLogbook.write(LogbookActions.end);
+            DebugLogbook.write(LogbookActions.MethodEnd);
         }
 
         #endregion  c'tors and dispose
@@ -116,7 +113,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
                 _previewPanel2.Visible = true;
                 _labelPreview2.Visible = true;
             }
-            else if (sm_element.sm_elementType == SM_ElementTypes.objects_results || sm_element.sm_elementType == SM_ElementTypes._unkown)
+            else if (sm_element.sm_elementType == SM_ElementTypes.objects_results || sm_element.sm_elementType == SM_ElementTypes.empty)
             {
                 translationKey = "objekt";
                 _InformationPanel.translationNameSpace = "socialmap.trackbarmanagewindow.objekt";
@@ -159,7 +156,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
 
             #endregion  alle vorhandenen Trackbardaten merken für Rückgabemodel
 
-            DebugLogbook.write(LogbookActions.stop);
+            DebugLogbook.write(LogbookActions.MethodEnd);
         }
 
         private void InitializeComponent()

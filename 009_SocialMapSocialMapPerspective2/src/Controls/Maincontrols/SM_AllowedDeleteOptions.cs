@@ -1,4 +1,3 @@
-using CALDARIX.Functions;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 {

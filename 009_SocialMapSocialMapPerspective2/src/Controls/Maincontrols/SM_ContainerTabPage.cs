@@ -1,14 +1,7 @@
 using System.Windows.Forms;
-using SocialMap.Core.Data;
 using SocialMap.Core.Functions;
 using SocialMap.Core.Models;
-using SocialMap.SocialMapPerspective2.Controls.Core;
-using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
-using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Toolbars.Versions;
-using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Windows.Desktop;
-using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Windows.Tabs;
 using SocialMap.SocialMapPerspective2.Data;
-using SocialMap.SocialMapPerspective2.Functions;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols {
     /// <summary>

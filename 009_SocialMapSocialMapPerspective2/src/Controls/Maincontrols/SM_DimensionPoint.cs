@@ -6,7 +6,6 @@ using System.Drawing.Imaging;
 using System.Windows.Forms;
 using CALDARIX.Functions;
 using CALDARIX.Interfaces;
-using CALDARIX.Model.Result;
 using CALDARIX.Helpers;
 using SocialMap.Core.Controls.Drawing;
 using SocialMap.Core.Functions;
@@ -293,7 +292,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 		/// </summary>
 		public SM_DimensionPoint(SM_ElementTypes typ)
 		{
-			_ElementTyp = typ;
+			sm_elementType = typ;
 
 			if (SM_SocialMapFunctions.sm_isRelationElementType(sm_elementType))
 				sm_addLanguageFile("SocialMap.Core.Controls.Maincontrols.SM_RelationLine.DimensionPoints.lang.xml");
@@ -341,7 +340,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 			SetStyle(ControlStyles.ContainerControl, true);
 			SetStyle(ControlStyles.ResizeRedraw, true);
 
-			_ElementTyp = SM_ElementTypes.figures;
+			sm_elementType = SM_ElementTypes.figures;
 			#region init drawing elements
 
 			_sm_relationTypeResult = relationtyperesult;
@@ -477,37 +476,37 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 			switch (sm_elementType)
 			{
 				case SM_ElementTypes.objects_data:
-					_DrawColorTemp = SM_Defaults.COLOR_OBJEKTE_DIMPOINT_DATA_DARK;
+					_DrawColorTemp = SM_Variablen.COLOR_OBJEKTE_DIMPOINT_DATA_DARK;
 					break;
 				case SM_ElementTypes.container_data:
-					_DrawColorTemp = SM_Defaults.COLOR_OBJEKTE_DIMPOINT_DATA_DARK;
+					_DrawColorTemp = SM_Variablen.COLOR_OBJEKTE_DIMPOINT_DATA_DARK;
 					break;
 				case SM_ElementTypes.objects_hypothesis:
-					_DrawColorTemp = SM_Defaults.COLOR_OBJEKTE_DIMPOINT_HYPOTHESIS_DARK;
+					_DrawColorTemp = SM_Variablen.COLOR_OBJEKTE_DIMPOINT_HYPOTHESIS_DARK;
 					break;
 				case SM_ElementTypes.container_hypothesis:
-					_DrawColorTemp = SM_Defaults.COLOR_OBJEKTE_DIMPOINT_HYPOTHESIS_DARK;
+					_DrawColorTemp = SM_Variablen.COLOR_OBJEKTE_DIMPOINT_HYPOTHESIS_DARK;
 					break;
 				case SM_ElementTypes.container_events:
-					_DrawColorTemp = SM_Defaults.COLOR_OBJEKTE_DIMPOINT_EVENTS_DARK;
+					_DrawColorTemp = SM_Variablen.COLOR_OBJEKTE_DIMPOINT_EVENTS_DARK;
 					break;
 				case SM_ElementTypes.objects_events:
-					_DrawColorTemp = SM_Defaults.COLOR_OBJEKTE_DIMPOINT_EVENTS_DARK;
+					_DrawColorTemp = SM_Variablen.COLOR_OBJEKTE_DIMPOINT_EVENTS_DARK;
 					break;
 				case SM_ElementTypes.objects_results:
-					_DrawColorTemp = SM_Defaults.COLOR_OBJEKTE_DIMPOINT_RESULTS_DARK;
+					_DrawColorTemp = SM_Variablen.COLOR_OBJEKTE_DIMPOINT_RESULTS_DARK;
 					break;
 				case SM_ElementTypes.container_results:
-					_DrawColorTemp = SM_Defaults.COLOR_OBJEKTE_DIMPOINT_RESULTS_DARK;
+					_DrawColorTemp = SM_Variablen.COLOR_OBJEKTE_DIMPOINT_RESULTS_DARK;
 					break;
 				case SM_ElementTypes.linien_endpunkt:
-					_DrawColorTemp = SM_Defaults.COLOR_LINES_DIMPOINT_END_DARK;
+					_DrawColorTemp = SM_Variablen.COLOR_LINES_DIMPOINT_END_DARK;
 					break;
 				case SM_ElementTypes.linien_startpunkt:
-					_DrawColorTemp = SM_Defaults.COLOR_LINES_DIMPOINT_START_DARK;
+					_DrawColorTemp = SM_Variablen.COLOR_LINES_DIMPOINT_START_DARK;
 					break;
 				case SM_ElementTypes.helfer_auftrag:
-					_DrawColorTemp = SM_Defaults.COLOR_HELPER_DIMPOINT_MISSON_DARK;
+					_DrawColorTemp = SM_Variablen.COLOR_HELPER_DIMPOINT_MISSON_DARK;
 					break;
 				case SM_ElementTypes.figures:
 					break;
@@ -1405,7 +1404,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 		#region IImageable
 		public Image sm_image
 		{
-			get { return SM_GetImage(SM_QualityStates.normal); }
+			get { return SM_GetImage(SM_QualityStates.MiddleQuality); }
 		}
 
 		public Point sm_imageLocation
@@ -1425,7 +1424,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
 		public SM_ImageableMethod sm_imageableMethod
 		{
-			get { return SM_ImageableMethod.Directly; }
+			get { return SM_ImageableMethod.DirectDraw; }
 		}
 
 		public void sm_directDraw(Graphics g)

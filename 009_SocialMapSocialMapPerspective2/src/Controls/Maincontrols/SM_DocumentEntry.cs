@@ -1,15 +1,12 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using CALDARIX.Controls.Forms;
 using CALDARIX.Functions;
 using CALDARIX.Helpers;
 using SocialMap.Core.Functions;
-using SocialMap.SocialMapAssistant2.Helpers;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 {
@@ -290,7 +287,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 {
                     // Another instance of the same program may take over the file, so the user
                     // decides whether to go on.
-                    proceedFurther = (MessageBoxFunctions.showMessageBox(SM_Constants.MESSAGE_49, MessageBoxenTypes.YESNO) ==
+                    proceedFurther = (MessageBoxFunctions.showMessageBox(SM_Constants.MESSAGE_49, MessageBoxenTypes.QuestionYesNo) ==
                                DialogResult.Yes);
                 }
                 else

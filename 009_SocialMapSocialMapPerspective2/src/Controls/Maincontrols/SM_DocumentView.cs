@@ -11,7 +11,6 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
     using CALDARIX.Functions;
     using CALDARIX.Helpers;
-    using CALDARIX.Properties;
 
     using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
     using SocialMap.SocialMapPerspective2.Data;

@@ -7,14 +7,11 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
-using DevComponents.DotNetBar;
 using CALDARIX.Helpers;
-using SocialMap.Core;
 using SocialMap.Core.Functions;
 using SocialMap.Core.Interfaces;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
 using SocialMap.SocialMapPerspective2.Data;
-using SocialMap.SocialMapPerspective2.Functions;
 using SocialMap.SocialMapPerspective2.Models;
 
 #endregion
@@ -632,7 +629,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 this.label1.Text = (this.sm_workArea.sm_genoGramTabPage.sm_generationLines.IndexOf(this) + 1) +
                                    ". " + this._sm_generationResult.sm_generationData.sm_textb;
             }
-            else if (SM_Defaults.GENERATIONLINES_TABPAGE_SHOWTEXTTYPE == SM_GenerationLineTextType.AsTranslated)
+            else if (SM_Defaults.GENERATIONLINES_TABPAGE_SHOWTEXTTYPE == SM_GenerationLineTextType.AsName)
             {
                 this.label1.Text = this._sm_generationResult.sm_generationData.sm_textc;
             }
@@ -679,7 +676,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
         public void sm_onOverlayEnter(Control ControlOver)
         {
-            DebugLogbook.write(LogbookActions.Entering);
+            DebugLogbook.write(LogbookActions.MethodStart);
 
             // Only dockable SM_Objekte that are not already on this line start an overlay.
             if (!(ControlOver is SM_Objekte))
@@ -703,20 +700,20 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             this._OverlayCursor = ControlOver.Cursor;
             ControlOver.Cursor = Cursors.Hand;
             this.sm_onOverlayEnter();
-            DebugLogbook.write(LogbookActions.Leaving);
+            DebugLogbook.write(LogbookActions.MethodEnd);
         }
 
         public void sm_onOverLayLost()
         {
-            DebugLogbook.write(LogbookActions.Entering);
+            DebugLogbook.write(LogbookActions.MethodStart);
             this._OverlayObjekt = null;
             this.sm_focusStyle = SM_BackGroundDrawState.None;
-            DebugLogbook.write(LogbookActions.Leaving);
+            DebugLogbook.write(LogbookActions.MethodEnd);
         }
 
         public void sm_onOverLayLost(Control ControlOver)
         {
-            DebugLogbook.write(LogbookActions.Entering, LogbookStates.OutOfScale, "OverLayControl = {0}", ControlOver.ToString());
+            DebugLogbook.write(LogbookActions.MethodStart, LogbookStates.Warning, "OverLayControl = {0}", ControlOver.ToString());
 
             if (this._OverlayCursor != null)
             {
@@ -724,18 +721,18 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             }
 
             this.sm_onOverLayLost();
-            DebugLogbook.write(LogbookActions.Leaving, LogbookStates.OutOfScale, "OverLayControl = {0}", ControlOver.ToString());
+            DebugLogbook.write(LogbookActions.MethodEnd, LogbookStates.Warning, "OverLayControl = {0}", ControlOver.ToString());
         }
 
         public void sm_onMouseUp()
         {
-            DebugLogbook.write(LogbookActions.Entering);
+            DebugLogbook.write(LogbookActions.MethodStart);
 
             if (this._OverlayObjekt != null)
             {
                 // A drop docks only objects in free view style. The x position is taken from the
                 // drag silhouette, not from the object.
-                if (this._OverlayObjekt.sm_viewStyle == SM_ViewStyles.Free)
+                if (this._OverlayObjekt.sm_viewStyle == SM_ViewStyles.Genogram)
                 {
                     this.sm_perspectiveData.sm_genogram.sm_addObjektToGeneration(this, this._OverlayObjekt, this.sm_workArea.sm_objektSilhouette.Left);
                 }
@@ -744,7 +741,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             // The overlay state is always cleared after the mouse is released, whether or not
             // anything was docked.
             this.sm_onOverLayLost();
-            DebugLogbook.write(LogbookActions.Leaving);
+            DebugLogbook.write(LogbookActions.MethodEnd);
         }
 
         protected override void OnParentChanged(EventArgs e)

@@ -3,15 +3,12 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
-using SocialMap.SocialMapPerspective2.Controls;
 using CALDARIX.Helpers;
-using SocialMap.SocialMapPerspective2;
 using SocialMap.SocialMapPerspective2.Data;
 using SocialMap.SocialMapPerspective2.Functions;
 using SocialMap.SocialMapPerspective2.Helper;
 using SocialMap.Core.Functions;
 using SocialMap.Core.Interfaces;
-using SocialMap.SocialMapPerspective2.Controls.Popups;
 using SocialMap.SocialMapPerspective2.Models;
 using CALDARIX.Functions;
 using CALDARIX.Controls.Forms;
@@ -342,7 +339,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 							{
 								sm_perspectiveData.sm_genogram.sm_createGeneration(myGen, sm_workArea.sm_historyGuid);
 							}
-							sm_perspectiveData.sm_genogram.sm_addObjektToGeneration(sm_perspectiveData.sm_genogram.sm_getGenerationLine(myGen), ob,ob.sm_getLocation(SM_LocationPoint.LocationPointAbsolutMiddle).X);
+							sm_perspectiveData.sm_genogram.sm_addObjektToGeneration(sm_perspectiveData.sm_genogram.sm_getGenerationLine(myGen), ob,ob.sm_getLocation(SM_LocationPoint.ControlStartLocation | SM_LocationPoint.ImageCenterLocation).X);
 							myGen = null;
 						}
 					}
@@ -372,7 +369,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 				// The custom events are added every time an object is placed here, whether the
 				// line is new or already existed.
 				helpLine.sm_addCustomEvents(sm_perspectiveData);
-				sm_perspectiveData.sm_genogram.sm_addObjektToGeneration(helpLine, ob, ob.sm_getLocation(SM_LocationPoint.LocationPointAbsolutMiddle).X);
+				sm_perspectiveData.sm_genogram.sm_addObjektToGeneration(helpLine, ob, ob.sm_getLocation(SM_LocationPoint.ControlStartLocation | SM_LocationPoint.ImageCenterLocation).X);
 			}
 		}
 
@@ -381,7 +378,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 		/// </summary>
 		public SM_GenerationLine sm_createHelpLine(SM_GenerationResultModel gen)
 		{
-			DebugLogbook.write(LogbookActions.Method, LogbookStates.Information, "Generation = {0}", gen.sm_name);
+			DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "Generation = {0}", gen.sm_name);
 
 			// Location indices are 1-based, while the insert position is a 0-based list index, so
 			// one is added here.
@@ -413,7 +410,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 			sm_sortGenerationLines();
 
 
-			DebugLogbook.write(LogbookActions.Exit, LogbookStates.Information, "Generation = {0}", gen.sm_name);
+			DebugLogbook.write(LogbookActions.MethodEnd, LogbookStates.Information, "Generation = {0}", gen.sm_name);
 
 			return SM_GenerationLine;
 		}
@@ -468,10 +465,10 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 		/// </summary>
 		private void EventHandler_SM_GenerationLine_DragLeave(object sender, EventArgs e)
 		{
-			DebugLogbook.write(LogbookActions.Event);
+			DebugLogbook.write(LogbookActions.EventHandlerContent);
 			(sender as SM_GenerationLine).sm_onOverLayLost();
 			sm_isDragDropToGenerationLine = false;
-			DebugLogbook.write(LogbookActions.EventExit);
+			DebugLogbook.write(LogbookActions.EventHandlerEnd);
 		}
 
 		/// <summary>
@@ -479,7 +476,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 		/// </summary>
 		private void EventHandler_SM_GenerationLine_DragDrop(object sender, DragEventArgs e)
 		{
-			DebugLogbook.write(LogbookActions.Event);
+			DebugLogbook.write(LogbookActions.EventHandlerContent);
 			// The page's own drop handling runs first, then the flag is cleared, and only then is
 			// the latest created element attached to the line at its Left position.
 			OnDragDrop(e);
@@ -496,7 +493,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 				SM_MessageBoxFunctions.showMessageBox(ex);
 			}
 			(sender as SM_GenerationLine).sm_onOverLayLost();
-			DebugLogbook.write(LogbookActions.EventExit);
+			DebugLogbook.write(LogbookActions.EventHandlerEnd);
 		}
 
 		/// <summary>
@@ -504,11 +501,11 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 		/// </summary>
 		private void EventHandler_SM_GenerationLine_DragEnter(object sender, DragEventArgs e)
 		{
-			DebugLogbook.write(LogbookActions.Event);
+			DebugLogbook.write(LogbookActions.EventHandlerContent);
 			(sender as SM_GenerationLine).sm_onOverlayEnter();
 			OnDragEnter(e);
 			sm_isDragDropToGenerationLine = true;
-			DebugLogbook.write(LogbookActions.EventExit);
+			DebugLogbook.write(LogbookActions.EventHandlerEnd);
 		}
 
 		/// <summary>
@@ -576,7 +573,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 				}
 				else
 				{
-					int x = (e.Control as SM_Objekte).sm_getLocation(SM_LocationPoint.LocationPointAbsolutMiddle).X;
+					int x = (e.Control as SM_Objekte).sm_getLocation(SM_LocationPoint.ControlStartLocation | SM_LocationPoint.ImageCenterLocation).X;
 					(e.Control as SM_Objekte).sm_generationLine.sm_addObjekt(e.Control as SM_Objekte, x);
 				}
 			}
@@ -658,13 +655,13 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 		/// </summary>
 		public void sm_addObjektToGenerationLine(SM_Objekte ob, SM_GenerationResultModel gen, int x)
 		{
-			DebugLogbook.write(LogbookActions.Method);
+			DebugLogbook.write(LogbookActions.MethodContent);
 			if (!SM_SocialMapElementDraft.sm_isAlive(ob))
 				return;
 			if (gen == null)
 				return;
 
-			DebugLogbook.write(LogbookActions.Exit);
+			DebugLogbook.write(LogbookActions.MethodEnd);
 		}
 
 
@@ -688,7 +685,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 				}
 				else
 				{
-					MessageBoxFunctions.showMessageBox("socialmap.messages.cantremovegenerationline", CALDARIX.Functions.MessageBoxenTypes.Information);
+					MessageBoxFunctions.showMessageBox("socialmap.messages.cantremovegenerationline", CALDARIX.Functions.MessageBoxenTypes.OK);
 				}
 			}
 			else

@@ -1,4 +1,3 @@
-using System;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 {

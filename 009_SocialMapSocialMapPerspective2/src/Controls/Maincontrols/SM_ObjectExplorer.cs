@@ -3,11 +3,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using CALDARIX;
 using CALDARIX.Functions;
-using CALDARIX.Controls.Windows;
-using CALDARIX.Controls.Forms;
-using CALDARIX.Extensions.Control;
 using CALDARIX.Interfaces;
 
 using SocialMap.Core.Controls.Window;
@@ -25,7 +21,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
     public partial class SM_ObjectExplorer : SM_ControlDraft, IPlugin, IxPropertyWindow
     {
         #region fields
-        private Bit _sm_synchronised = Bit.Undefined;
+        private Bit _sm_synchronised = Bit.Empty;
         private bool _sm_ecoMapView = false;
         private bool _sm_genoGramView = false;
         private int _sm_maxNodeImageSize = -1;
@@ -67,7 +63,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                     // compare by target and method. Switching to Not_Set or Undefined leaves
                     // nothing subscribed.
                     sm_removeCoreEvents();
-                    if (_sm_synchronised == Bit.Set)
+                    if (_sm_synchronised == Bit.True)
                     {
                         sm_perspectiveData.sm_objektsData.sm_objektAdded += new SM_ObjektAdded(EventHandler_SM_Daten_ObjectAdded);
                         sm_perspectiveData.sm_objektsData.sm_objektRemoved += new SM_ObjektRemoved(EventHandler_SM_Daten_objectsRemoved);
@@ -166,7 +162,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                         _TreeView.sm_addNewTreeNode = false;
                         _TreeView.sm_dataSource = SM_ObjectTreeViewDataSource.Objects;
                         // This view shows plain objects, so data change events are unsubscribed.
-                        this.sm_synchronised = Bit.Not_Set;
+                        this.sm_synchronised = Bit.False;
                         _TreeView.sm_createNodes();
                     }
                     _sm_ecoMapView = value;
@@ -189,7 +185,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                         _TreeView.sm_dataSource = SM_ObjectTreeViewDataSource.ObjectsCaseForGenogramm;
                         // The genogram source relies on data events for live icon and text
                         // updates, so synchronisation is switched on here.
-                        this.sm_synchronised = Bit.Set;
+                        this.sm_synchronised = Bit.True;
                         _TreeView.sm_createNodes();
                     }
                     _sm_ecoMapView = !value;
@@ -264,7 +260,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             int i = 0;
             // The image size is stored per perspective. It falls back to 50, the designer default
             // and the largest menu size.
-            if (sm_perspectiveData.sm_userData.sm_getAsInt(SM_SystemVars.ObjektExplorer_ImageSize.ToString()
+            if (sm_perspectiveData.sm_userData.sm_getAsInt(Data.SM_SystemVars.ObjektExplorer_ImageSize.ToString()
                 , sm_window.sm_currentPerspective ,out i))
             {
                 this.sm_pictureSize = i;
@@ -276,7 +272,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         }
         private void EventHandler_SM_Daten_contentChanged(SM_Objekte sender, SM_ObjektContentChangedEventArgs e)
         {
-            if (sm_synchronised != Bit.Set)
+            if (sm_synchronised != Bit.True)
             { return; }
             if (!SM_SocialMapElementDraft.sm_isAlive(sender))
             { return; }
@@ -293,7 +289,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             {
                 _TreeView.sm_setTreeNodeImage(sender);
             }
-            else if (e.sm_contentIdentifier == SM_ContentIdentifierForGUIChanges.All
+            else if (e.sm_contentIdentifier == SM_ContentIdentifierForGUIChanges.Other
                 || e.sm_contentIdentifier == SM_ContentIdentifierForGUIChanges.Lastname
                 || e.sm_contentIdentifier == SM_ContentIdentifierForGUIChanges.Objectname
                 || e.sm_contentIdentifier == SM_ContentIdentifierForGUIChanges.Notation)
@@ -303,11 +299,11 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         }
         private void EventHandler_SM_Daten_objectsRemoved(SM_Objekte sender)
         {
-            if (sm_synchronised != Bit.Set)
+            if (sm_synchronised != Bit.True)
             { return; }
             if (!SM_SocialMapElementDraft.sm_isAlive(sender))
             { return; }
-            if (sender.sm_viewStyle == SM_ViewStyles.Copy
+            if (sender.sm_viewStyle == SM_ViewStyles.Genogram
                 || this.sm_dataSource == SM_ObjectTreeViewDataSource.ObjectsCaseForGenogramm)
             {
                 // The tree node belongs to the original, so the original's guid and visibility are
@@ -317,7 +313,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         }
         private void EventHandler_SM_Daten_relationLineVisibilityChanged(SM_RelationLine RelationLine, SM_VisibilityChangedEventArgs e)
         {
-            if (sm_synchronised != Bit.Set)
+            if (sm_synchronised != Bit.True)
             { return; }
             if (!SM_SocialMapElementDraft.sm_isAlive(RelationLine))
             { return; }
@@ -327,7 +323,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         }
         private void EventHandler_SM_Daten_objektVisibilityChanged(SM_Objekte sender, SM_VisibilityChangedEventArgs e)
         {
-            if (sm_synchronised != Bit.Set)
+            if (sm_synchronised != Bit.True)
             { return; }
             if (!SM_SocialMapElementDraft.sm_isAlive(sender))
             { return; }
@@ -337,12 +333,12 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         }
         private void EventHandler_SM_Daten_ObjectAdded(SM_Objekte sender)
         {
-            if (sm_synchronised != Bit.Set)
+            if (sm_synchronised != Bit.True)
             { return; }
             if (!SM_SocialMapElementDraft.sm_isAlive(sender))
             { return; }
             // Both conditions must hold here, while the removal handler reacts when either holds.
-            if (sender.sm_viewStyle == SM_ViewStyles.Copy && this.sm_dataSource == SM_ObjectTreeViewDataSource.ObjectsCaseForGenogramm)
+            if (sender.sm_viewStyle == SM_ViewStyles.Genogram && this.sm_dataSource == SM_ObjectTreeViewDataSource.ObjectsCaseForGenogramm)
             {
                 _TreeView.sm_setTreeNodeImage(sender.sm_original.sm_guid, true, !sender.sm_original.sm_visible);
             }
@@ -404,7 +400,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             if (!sm_isDesigneMode && sm_perspectiveData != null)
             {
                 int i = 0;
-                if (sm_perspectiveData.sm_userData.sm_getAsInt(SM_SystemVars.ObjektExplorer_ImageSize.ToString()
+                if (sm_perspectiveData.sm_userData.sm_getAsInt(Data.SM_SystemVars.ObjektExplorer_ImageSize.ToString()
                     ,sm_window.sm_currentPerspective, out i))
                 {
                     this.sm_pictureSize = i;

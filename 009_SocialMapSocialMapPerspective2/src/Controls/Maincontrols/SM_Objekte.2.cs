@@ -1,13 +1,10 @@
-using System.Linq;
 using System.Drawing.Drawing2D;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using SocialMap.SocialMapPerspective2.Controls.Maincontrols;
 using System;
 
 using System.Collections.Specialized;
-using CALDARIXPresentation.Helpers;
 using SocialMap.Core.Controls.Drawing;
 using SocialMap.Core.Functions;
 using SocialMap.Core.Interfaces;
@@ -608,7 +605,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 			{
 				if ((_sm_imageRawWithoutText == null))
 				{
-					_sm_imageRawWithoutText = SM_GetImage(SM_QualityStates.Medium, false);
+					_sm_imageRawWithoutText = SM_GetImage(SM_QualityStates.MiddleQuality, false);
 				}
 				return _sm_imageRawWithoutText;
 			}

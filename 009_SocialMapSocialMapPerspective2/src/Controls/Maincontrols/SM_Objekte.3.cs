@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using CALDARIX.Controls.Forms;
-using CALDARIX.Extensions.Windows.Forms;
 using SocialMap.Core.Controls.Drawing;
 using SocialMap.Core.Functions;
 using SocialMap.Core.Interfaces;
@@ -11,7 +9,6 @@ using SocialMap.SocialMapPerspective2.Controls.Commands;
 using SocialMap.SocialMapPerspective2.Controls.Dialogs;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
 using SocialMap.SocialMapPerspective2.Data;
-using SocialMap.SocialMapPerspective2.Fenster;
 using SocialMap.SocialMapPerspective2.Functions;
 using SocialMap.SocialMapPerspective2.Models;
 
@@ -181,7 +178,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
 				if (sfd.ShowDialog() == DialogResult.OK)
 				{
-					Image image = this.SM_GetImage(SM_QualityStates.InPrinting, confirm_text == DialogResult.Yes);
+					Image image = this.SM_GetImage(SM_QualityStates.HighQuality, confirm_text == DialogResult.Yes);
 					// AddExtension is off, so ".png" is always appended by hand, even when the
 					// chosen name already has an extension.
 					image.Save(sfd.FileName + ".png");
@@ -201,11 +198,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
 		private void EventHandler_ToolStripMenuItem_Helpline_Click(object sender, EventArgs e)
 		{
-			if (this.sm_viewStyle != SM_ViewStyles.Genogram)
-			{
-				return;
-			}
-			else if (!(sender is ToolStripMenuItem tsmi))
+			if (this.sm_viewStyle != SM_ViewStyles.Genogram || !(sender is ToolStripMenuItem tsmi))
 			{
 				return;
 			}
@@ -359,7 +352,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 						this.sm_workArea.sm_currentConnectingElement = this;
 					}
 					/*Free-WorkState*/
-					else if (this.sm_workArea.sm_workState == SM_WorkStates.free)
+					else if (this.sm_workArea.sm_workState == SM_WorkStates.move)
 					{
 						/*Wenn Sender kein Child ist*/
 						if (sender.GetType() != typeof(SM_Objekte) && (sender as Control).Parent == this)
@@ -465,7 +458,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 							this.sm_OverlayCheck(new Point(this.Location.X + maus.X, this.Location.Y + maus.Y));
 						}
 						/*Free-WorkState*/
-						else if (this.sm_workArea.sm_workState == SM_WorkStates.free)
+						else if (this.sm_workArea.sm_workState == SM_WorkStates.move)
 						{
 							this.sm_moveSilhouette(maus.Location);
 						}
@@ -629,6 +622,14 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 			}
 		}
 
+		/// <summary>
+		/// Die Anamnese ist ein Modul der Lizenz.
+		/// </summary>
+		private bool SM_AllowAnamnesis
+		{
+			get { return this.sm_license.IsModuleRegistered("AnamnesisWindow"); }
+		}
+
 		private void EventHandler_ToolStripMenuItem_ShowEigenschaftenfenster_Click(object sender, EventArgs e)
 		{
 			// Without permission for the case history, a message is shown and the dialog never
@@ -702,7 +703,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 			sm_perspectiveData.sm_objektsData.sm_objektVisibilityChanging += new SM_objektVisibilityChanging(this.EventHandler_SM_Data_VisibilityChanging);
 			sm_perspectiveData.sm_objectsGroupsData.sm_objektsGroupAdded += new SM_ObjektsGroupAdded(this.EventHandler_SM_Data_objektsGroupAdded);
 			sm_perspectiveData.sm_objectsGroupsData.sm_objektsGroupObjektAdded += new SM_ObjektsGroupObjektAdded(this.EventHandler_SM_Data_objektsGroupObjektAdded);
-			sm_perspectiveData.sm_objectsGroupsData.sm_objektsGroupObjektRemoved += new SM_ObjektsGroupObjektRemoving(this.EventHandler_SM_Data_objektsGroupObjektRemoved);
+			sm_perspectiveData.sm_objectsGroupsData.sm_objektsGroupObjektRemoved += new SM_ObjektsGroupObjektRemoved(this.EventHandler_SM_Data_objektsGroupObjektRemoved);
 			sm_perspectiveData.sm_data.sm_viewStateChanged += new SocialMap.Core.Data.SM_ViewStateChanged(this.EventHandler_SM_Data_ChangedViewState);
 			sm_perspectiveData.sm_attached.sm_attachObjekt += new SM_AttachObjekt(this.EventHandler_SM_Data_attachObjekt);
 			sm_perspectiveData.sm_attached.sm_detachingObjekt += new SM_DetachingObjekt(this.EventHandler_SM_Data_detachingObjekt);
@@ -734,7 +735,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 			sm_perspectiveData.sm_objektsData.sm_objektVisibilityChanging -= new SM_objektVisibilityChanging(this.EventHandler_SM_Data_VisibilityChanging);
 			sm_perspectiveData.sm_objectsGroupsData.sm_objektsGroupAdded -= new SM_ObjektsGroupAdded(this.EventHandler_SM_Data_objektsGroupAdded);
 			sm_perspectiveData.sm_objectsGroupsData.sm_objektsGroupObjektAdded -= new SM_ObjektsGroupObjektAdded(this.EventHandler_SM_Data_objektsGroupObjektAdded);
-			sm_perspectiveData.sm_objectsGroupsData.sm_objektsGroupObjektRemoved -= new SM_ObjektsGroupObjektRemoving(this.EventHandler_SM_Data_objektsGroupObjektRemoved);
+			sm_perspectiveData.sm_objectsGroupsData.sm_objektsGroupObjektRemoved -= new SM_ObjektsGroupObjektRemoved(this.EventHandler_SM_Data_objektsGroupObjektRemoved);
 			sm_perspectiveData.sm_data.sm_viewStateChanged -= new SocialMap.Core.Data.SM_ViewStateChanged(this.EventHandler_SM_Data_ChangedViewState);
 			sm_perspectiveData.sm_attached.sm_attachObjekt -= new SM_AttachObjekt(this.EventHandler_SM_Data_attachObjekt);
 			sm_perspectiveData.sm_attached.sm_detachingObjekt -= new SM_DetachingObjekt(this.EventHandler_SM_Data_detachingObjekt);
@@ -775,7 +776,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 			_sm_container = null;
 
 			/*Beziehungen der Kopie zu bereits verbundenen Objekten erzeugen*/
-			if (this.sm_viewStyle == SM_ViewStyles.SocialMap
+			if (this.sm_viewStyle == SM_ViewStyles.EcoMap
 				&& this.sm_workArea.sm_createCopyRelationOnPasteObjekt
 				&& this.sm_isCloneable)
 			{
@@ -865,12 +866,12 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
 				// Answering No cancels the change. The data layer is expected to check sm_cancel
 				// after raising this event.
-				e.sm_cancel = CALDARIX.Functions.MessageBoxFunctions.showMessageBoxA(removingMessage, questionText, CALDARIX.Functions.MessageBoxenTypes.YesNo) == DialogResult.No;
+				e.sm_cancel = CALDARIX.Functions.MessageBoxFunctions.showMessageBoxA(removingMessage, questionText, CALDARIX.Functions.MessageBoxenTypes.QuestionYesNo) == DialogResult.No;
 				return;
 			}
 
 			/*Einblenden bestätigen*/
-			e.sm_cancel = CALDARIX.Functions.MessageBoxFunctions.showMessageBox("socialmap.objekt.messages.showquestion", CALDARIX.Functions.MessageBoxenTypes.YesNo, new string[] { this.Text }) == DialogResult.No;
+			e.sm_cancel = CALDARIX.Functions.MessageBoxFunctions.showMessageBox("socialmap.objekt.messages.showquestion", CALDARIX.Functions.MessageBoxenTypes.QuestionYesNo, new string[] { this.Text }) == DialogResult.No;
 		}
 		#endregion Methoden
 	}

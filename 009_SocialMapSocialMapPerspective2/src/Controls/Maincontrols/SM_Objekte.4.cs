@@ -1,54 +1,18 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Imaging;
-using System.Linq;
 using System.Windows.Forms;
 
-using DevComponents.DotNetBar;
 
-using CALDARIX;
 using CALDARIX.Functions;
-using CALDARIX.Functions.Draw;
 using CALDARIX.Interfaces;
-using CALDARIX.General;
-using CALDARIX.Models;
 
 using SocialMap.Core.Controls.Drawing;
-using SocialMap.Core.Functions;
-using SocialMap.Core.General;
-using SocialMap.Core.Global;
 using SocialMap.Core.Interfaces;
 using SocialMap.Core.Models;
-using SocialMap.DiagnosisPerspective.Global;
-using SocialMap.SocialMap;
-using SocialMap.SocialMapPerspective2.Controls;
-using SocialMap.SocialMapPerspective2.Controls.Forms;
-using SocialMap.SocialMapPerspective2.Controls.Maincontrols;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
-using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Events;
 using SocialMap.SocialMapPerspective2.Data;
-using SocialMap.SocialMapPerspective2.Functions;
-using SocialMap.SocialMapPerspective2.Global;
-using SocialMap.SocialMapPerspective2.Helpers;
-using SocialMap.SocialMapPerspective2.Integrations.Main;
 using SocialMap.SocialMapPerspective2.Models;
-using SocialMap.SocialMapPerspective2.Models.Data;
-using SocialMap.SocialMapPerspective2.Models.Data.ODA;
-using SocialMap.SocialMapPerspective2.PDB.Model;
-using SocialMap.SocialMapPerspective2.Properties;
-using SocialMap.SocialMapPerspective2.Views;
-using SocialMap.SocialMapPerspective2.Views.Dataexchange;
-using SocialMap.SocialMapPerspective2.Views.Dataexchange.Data;
-using SocialMap.SocialMapPerspective2.Views.Dataexchange.Enums;
-using SocialMap.SocialMapPerspective2.Views.Dataexchange.Enums.Query;
-using SocialMap.SocialMapPerspective2.Views.Dataexchange.Model;
-using SocialMap.SocialMapPerspective2.Views.Dataexchange.Models.ODA;
-using SocialMap.SocialMapPerspective2.Views.Dataexchange.Models.Query.Criteria;
-using SocialMap.SocialMapPerspective2.Views.Objects.Properties;
-using SocialMap.SocialMapPerspective2.Views.Reportngen;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 {
@@ -93,12 +57,12 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 			
 			if(remove != null)_sm_objekteGroupResult.Remove(remove);
 			
-			if(sm_viewStyle == SM_ViewStyles.Relation){
+			if(sm_viewStyle == SM_ViewStyles.EcoMap){
 				// Only the multiple group types draw group lines between members, so only those
 				// lines need a redraw when membership changes in the Relation view.
 				if(group.sm_objekteGroupDefinition.sm_groupTypes == SM_ObjekteGroupDefinitionModel.SM_GroupTypes.Multiples || group.sm_objekteGroupDefinition.sm_groupTypes == SM_ObjekteGroupDefinitionModel.SM_GroupTypes.IdenticalMultiples)
 				{
-					this.sm_relationLines.FindAll(delegate(SM_RelationLine line){return line.sm_viewStyle == SM_ViewStyles.GroupLines;}).ForEach(delegate(SM_RelationLine line){line.Refresh(true);});
+					this.sm_relationLines.FindAll(delegate(SM_RelationLine line){return line.sm_viewStyle == SM_ViewStyles.EcoMap;}).ForEach(delegate(SM_RelationLine line){line.Refresh(true);});
 				}
 			}
 		}
@@ -112,10 +76,10 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 			// and the member-added events arrive.
 			if(!_sm_objekteGroupResult.Contains(group))sm_addToGroup(group);
 			
-			if(sm_viewStyle == SM_ViewStyles.Relation){
+			if(sm_viewStyle == SM_ViewStyles.EcoMap){
 				if(group.sm_objekteGroupDefinition.sm_groupTypes == SM_ObjekteGroupDefinitionModel.SM_GroupTypes.Multiples || group.sm_objekteGroupDefinition.sm_groupTypes == SM_ObjekteGroupDefinitionModel.SM_GroupTypes.IdenticalMultiples)
 				{
-					this.sm_relationLines.FindAll(delegate(SM_RelationLine line){return line.sm_viewStyle == SM_ViewStyles.GroupLines;}).ForEach(delegate(SM_RelationLine line){line.Refresh(true);});
+					this.sm_relationLines.FindAll(delegate(SM_RelationLine line){return line.sm_viewStyle == SM_ViewStyles.EcoMap;}).ForEach(delegate(SM_RelationLine line){line.Refresh(true);});
 				}
 			}
 		}
@@ -230,7 +194,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 				refresh = true;
 			}else if(e.sm_contentIdentifier == SM_ContentIdentifierForGUIChanges.Notation ||
 			         e.sm_contentIdentifier == SM_ContentIdentifierForGUIChanges.Objectname ||
-			         e.sm_contentIdentifier == SM_ContentIdentifierForGUIChanges.Sonstige ||
+			         e.sm_contentIdentifier == SM_ContentIdentifierForGUIChanges.Other ||
 			         e.sm_contentIdentifier == SM_ContentIdentifierForGUIChanges.Lastname
 			        )
 			{
@@ -307,7 +271,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 			
 			if(DetachingObjekt.sm_elementType == SM_ElementTypes.schwangerschaft)return true;
 			
-			return CALDARIX.Functions.MessageBoxFunctions.showMessageBox("socialmap.objekte.messages.detaching", MessageBoxenTypes.YesNo, new string[]{DetachingObjekt.Text, ParentObjekt.Text}) == DialogResult.Yes;
+			return CALDARIX.Functions.MessageBoxFunctions.showMessageBox("socialmap.objekte.messages.detaching", MessageBoxenTypes.QuestionYesNo, new string[]{DetachingObjekt.Text, ParentObjekt.Text}) == DialogResult.Yes;
 		}
 		#endregion
 		#region sm_raiseRemoving
@@ -340,7 +304,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 			string cap = sm_language.sm_getTooltipText2("socialmap.objekt.messages.deletequestion.one");
 			
 			// Answering No cancels the removal; any other result lets it go ahead.
-			e.sm_cancel = (CALDARIX.Functions.MessageBoxFunctions.showMessageBoxA(message, cap , MessageBoxenTypes.YesNo) == DialogResult.No);
+			e.sm_cancel = (CALDARIX.Functions.MessageBoxFunctions.showMessageBoxA(message, cap , MessageBoxenTypes.QuestionYesNo) == DialogResult.No);
 		}
 		#endregion
 		#region EventHandler_SM_Data_ChangedViewState
@@ -368,7 +332,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 			if(ParentObjekt == this){
 				sm_attachObjekt(AttachingObjekt);
 			}else
-				if(ParentObjekt == sm_original	&& sm_isCopy && sm_viewStyle == SM_ViewStyles.Zirkulogramm){
+				if(ParentObjekt == sm_original	&& sm_isCopy && sm_viewStyle == SM_ViewStyles.EcoMap){
 				//kopiere das angehängte Objekt mit allen Eigenschaften (aber identischer Guid)
 				SM_Objekte copied = AttachingObjekt.sm_clone();
 				// The clone sits at this element's right edge, for example X = Location.X + Width,
@@ -474,7 +438,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 		public void sm_moveAttached(){
 			if(sm_attachedObjekts == null || sm_attachedObjekts.Count == 0)return;
 			
-			if(sm_viewStyle != SM_ViewStyles.Zirkulogramm) return;
+			if(sm_viewStyle != SM_ViewStyles.EcoMap) return;
 			
 			// An attached element does not carry its own attachments along, so only a top-level
 			// element moves anything.
@@ -591,14 +555,14 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 		#region sm_image
 		Image IImageable.sm_image {
 			get {
-				return SM_GetImage(SM_QualityStates.Normal, true);
+				return SM_GetImage(SM_QualityStates.MiddleQuality, true);
 			}
 		}
 		#endregion
 		#region sm_imageLocation
 		Point IImageable.sm_imageLocation {
 			get {
-				return sm_getLocation(SM_LocationPoint.TopLeft);
+				return sm_getLocation(SM_LocationPoint.ControlStartLocation | SM_LocationPoint.ImageStartLocation);
 			}
 		}
 		#endregion
@@ -622,7 +586,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 		/// <summary>
 		/// Delayed means the picture is taken from sm_image, so sm_directDraw has nothing to paint.
 		/// </summary>
-		public SM_ImageableMethod sm_imageableMethod { get { return SM_ImageableMethod.Delayed;} }
+		public SM_ImageableMethod sm_imageableMethod { get { return SM_ImageableMethod.GetImage;} }
 		#endregion
 		#region sm_directDraw
 		public void sm_directDraw(Graphics g)

@@ -1,28 +1,7 @@
 #region Namespaces
 
-using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Windows.Forms;
-using DevComponents.DotNetBar;
-using SocialMap.Core;
-using SocialMap.Core.Database.DatabaseSchema;
 using SocialMap.Core.Interfaces;
-using SocialMap.Core.Properties;
-using SocialMap.Interfaces;
-using CALDARIX.Enumerations;
-using CALDARIX.HelpTools;
-using CALDARIX.Helper;
-using CALDARIX.Interfaces;
-using CALDARIX.Interfaces.Enumerations;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
-using CALDARIX.Controls.Forms;
-using SocialMap.SocialMapPerspective2.Controls.SM_Debug_Forms;
-using CALDARIX.CustomEventArgs;
-using SocialMap.SocialMapPerspective2.Controls.Symbols;
-using SocialMap.SocialMapPerspective2.Controls.Windows;
-using SocialMap.SocialMapPerspective2.Operations;
-using SocialMap.SocialMapPerspective2.Operations.Interfaces;
 
 #endregion
 

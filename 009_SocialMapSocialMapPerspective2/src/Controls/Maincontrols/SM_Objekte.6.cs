@@ -1,33 +1,20 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 using System.ComponentModel;
-using System.Drawing.Design;
 using System.Drawing.Drawing2D;
 
-using DevComponents.DotNetBar.Metro;
-using DevComponents.DotNetBar;
 using CALDARIX.Controls.Forms;
-using CALDARIX.Controls;
 using CALDARIX.Functions;
 using CALDARIX.Interfaces;
 
-using SocialMap.Core.Data;
 using SocialMap.Core.Functions;
 using SocialMap.Core.Interfaces;
-using SocialMap.Core.Exceptions;
 
 using SocialMap.SocialMapPerspective2.Models;
 using SocialMap.SocialMapPerspective2.Data;
-using SocialMap.SocialMapPerspective2.Functions;
-using SocialMap.SocialMapPerspective2.TypeConverters;
-using SocialMap.SocialMapPerspective2.Controls;
-using SocialMap.SocialMapPerspective2.Dialogs;
-using SocialMap.SocialMapPerspective2.Dialogs.ToolWindowDialogs;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
-using SocialMap.SocialMapPerspective2.Controls.BorderControls.Drafts.Sizing;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 {
@@ -200,7 +187,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 			{
 				// Only copies in genogram view belong to a generation line; everything else
 				// returns null.
-				if (sm_viewStyle == SM_ViewStyles.Genogrammcontrol &&
+				if (sm_viewStyle == SM_ViewStyles.Genogram &&
 					sm_isCopy)
 				{
 					return sm_perspectiveData.sm_genogram.
@@ -458,7 +445,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 					_sm_focusStyle = value;
 					base.Refresh();
 					// Returning to the normal state rebuilds the region, after the repaint.
-					if (value == SM_BackGroundDrawState.Normal)
+					if (value == SM_BackGroundDrawState.None)
 					{
 						this.sm_createRegion();
 					}
@@ -475,7 +462,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 		/// </summary>
 		[Category("SocialMap"),
 		Browsable(true),
-		DefaultValue(SM_ViewStyles.NodeMap)]
+		DefaultValue(SM_ViewStyles.EcoMap)]
 		public override SM_ViewStyles sm_viewStyle
 		{
 			get
@@ -892,9 +879,9 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 			get
 			{				
 				// The third-party state is looked up once and cached in a three-state field;
-				// Bit.Null means not yet resolved. It is read through the original, so a copy
+				// Bit.Empty means not yet resolved. It is read through the original, so a copy
 				// reports the same state as its original.
-				if(_sm_isThirdPartyObjekt == Bit.Null)
+				if(_sm_isThirdPartyObjekt == Bit.Empty)
 				{
 					
 					if (String.IsNullOrEmpty(

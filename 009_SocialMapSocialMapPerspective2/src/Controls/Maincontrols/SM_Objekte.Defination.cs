@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using CALDARIX.Helpers;
 using CALDARIX.Functions;
 using CALDARIX.Models;
-using CALDARIX.Models.CALDARIX_ContentServer;
 using CALDARIX.Controls.Forms;
 
 using SocialMap.Core.Functions;
@@ -19,8 +18,6 @@ using SocialMap.SocialMapPerspective2.Data;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
 using SocialMap.SocialMapPerspective2.Controls.Commands;
 using SocialMap.Core.Interfaces;
-using SM_LL;
-using DevComponents.DotNetBar;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 {
@@ -77,7 +74,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
         private SM_Objekte _sm_container;
 
-        Bit _sm_isThirdPartyObjekt = Bit.ON;
+        Bit _sm_isThirdPartyObjekt = Bit.True;
 
         SM_Objekte _sm_original;
         string _sm_originalGuid;
@@ -227,7 +224,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 // genogram, only genogram lines are considered: a hidden genogram duplicate is
                 // chosen for reactivation, and a new line is refused when a duplicate already
                 // exists on this tab page.
-                if (_RelationDrawInformation.sm_drawable && start.sm_viewStyle == SM_ViewStyles.genogram && end.sm_viewStyle == SM_ViewStyles.genogram && !sm_workArea.sm_showEmotionalRelationsOnGenogram)
+                if (_RelationDrawInformation.sm_drawable && start.sm_viewStyle == SM_ViewStyles.Genogram && end.sm_viewStyle == SM_ViewStyles.Genogram && !sm_workArea.sm_showEmotionalRelationsOnGenogram)
                 {
                     if (_RelationDrawInformation.sm_activedHiddenRelationLine)
                     {
@@ -236,7 +233,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                             // The line to reactivate is replaced by the first genogram duplicate;
                             // it may become null when no duplicate has the genogram view style,
                             // and sm_onMouseUp then falls through to creating a line.
-                            _RelationDrawInformation.sm_relationLineForActivation = _RelationDrawInformation.sm_relationDuplicates.Find(match => { return match.sm_viewStyle == SM_ViewStyles.genogram; });
+                            _RelationDrawInformation.sm_relationLineForActivation = _RelationDrawInformation.sm_relationDuplicates.Find(match => { return match.sm_viewStyle == SM_ViewStyles.Genogram; });
                         }
                     }
                     else
@@ -245,7 +242,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                     }
                     // The view style is narrowed to genogram only, so sm_onMouseUp shows no
                     // structure/genogram choice in this case.
-                    _RelationDrawInformation.sm_viewStyle = SM_ViewStyles.genogram;
+                    _RelationDrawInformation.sm_viewStyle = SM_ViewStyles.Genogram;
                 }
             }
             return _RelationDrawInformation;
@@ -318,7 +315,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 SM_ViewStyles viewstyle;
                 // When both view styles are possible the user picks in a popup; cancelling returns
                 // none, so neither branch below runs and no line is created.
-                if (((_RelationDrawInformation.sm_viewStyle & SM_ViewStyles.structure) == SM_ViewStyles.structure) && ((_RelationDrawInformation.sm_viewStyle & SM_ViewStyles.genogram) == SM_ViewStyles.genogram))
+                if (((_RelationDrawInformation.sm_viewStyle & SM_ViewStyles.EcoMap) == SM_ViewStyles.EcoMap) && ((_RelationDrawInformation.sm_viewStyle & SM_ViewStyles.Genogram) == SM_ViewStyles.Genogram))
                 {
                     viewstyle = sm_relationTypePopup();
                 }
@@ -331,7 +328,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 // Structure and genogram are checked separately, so a choice holding both flags
                 // creates or reactivates one line of each kind; the property window then shows the
                 // genogram line.
-                if ((viewstyle & SM_ViewStyles.structure) == SM_ViewStyles.structure)
+                if ((viewstyle & SM_ViewStyles.EcoMap) == SM_ViewStyles.EcoMap)
                 {
                     if (_RelationDrawInformation.sm_activedHiddenRelationLine)
                     {
@@ -339,7 +336,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                         // drops do not pile up lines between the same pair.
                         rellinie = _RelationDrawInformation.sm_relationDuplicates.Find(match =>
                         {
-                            return !match.sm_visible && match.sm_viewStyle == SM_ViewStyles.structure;
+                            return !match.sm_visible && match.sm_viewStyle == SM_ViewStyles.EcoMap;
                         });
                         if (rellinie != null)
                         {
@@ -351,13 +348,13 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                     {
                         // The hovering element is the start and this element the end;
                         // executeAndAdd puts the creation on the undo stack.
-                        SM_RelationLineCreateCommand cmd = new SM_RelationLineCreateCommand((_overlayControl as SM_Objekte), this, SM_ViewStyles.structure, ShowMessageBox);
+                        SM_RelationLineCreateCommand cmd = new SM_RelationLineCreateCommand((_overlayControl as SM_Objekte), this, SM_ViewStyles.EcoMap, ShowMessageBox);
                         cmd.sm_socialmapPerspective = sm_socialmapPerspective;
                         sm_workArea.sm_commandManager.executeAndAdd(cmd);
                         rellinie = cmd.sm_resultRelation;
                     }
                 }
-                if ((viewstyle & SM_ViewStyles.genogram) == SM_ViewStyles.genogram)
+                if ((viewstyle & SM_ViewStyles.Genogram) == SM_ViewStyles.Genogram)
                 {
                     // Reset so the structure line from above is not taken as the genogram result.
                     rellinie = null;
@@ -365,7 +362,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                     {
                         rellinie = _RelationDrawInformation.sm_relationDuplicates.Find(match =>
                         {
-                            return !match.sm_visible && match.sm_viewStyle == SM_ViewStyles.genogram;
+                            return !match.sm_visible && match.sm_viewStyle == SM_ViewStyles.Genogram;
                         });
                         if (rellinie != null)
                         {
@@ -375,7 +372,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
                     if (rellinie == null)
                     {
-                        SM_RelationLineCreateCommand cmd = new SM_RelationLineCreateCommand((_overlayControl as SM_Objekte), this, SM_ViewStyles.genogram, ShowMessageBox);
+                        SM_RelationLineCreateCommand cmd = new SM_RelationLineCreateCommand((_overlayControl as SM_Objekte), this, SM_ViewStyles.Genogram, ShowMessageBox);
                         cmd.sm_socialmapPerspective = sm_socialmapPerspective;
                         sm_workArea.sm_commandManager.executeAndAdd(cmd);
                         rellinie = cmd.sm_resultRelation;
@@ -427,7 +424,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 }
             }
             // Also returned when the dialog is closed in any way other than OK.
-            return SM_ViewStyles.none;
+            return (SM_ViewStyles)0;
         }
         #endregion
 
@@ -647,14 +644,14 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         {
             SM_ObjektDrawingModel data = socialmapPerspective.sm_perspectiveData.sm_getObjectDrawingData(objectguid);
             // The ViewStyle argument is not used; this constructor always builds a structure view.
-            SM_ObjekteCtor(data, socialmapPerspective, SM_ViewStyles.structure);
+            SM_ObjekteCtor(data, socialmapPerspective, SM_ViewStyles.EcoMap);
         }
 
         public SM_Objekte(SM_ObjektDrawingModel objectdata, SM_SocialMapPerspective2 socialmapPerspective, SM_ViewStyles ViewStyle)
         {
             // Like the constructor above, this one always builds a structure view whatever
             // ViewStyle is passed.
-            SM_ObjekteCtor(objectdata, socialmapPerspective, SM_ViewStyles.structure);
+            SM_ObjekteCtor(objectdata, socialmapPerspective, SM_ViewStyles.EcoMap);
         }
 
         private SM_Objekte(SM_Objekte original, SM_ViewStyles ViewStyle)

@@ -4,23 +4,17 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Imaging;
 using System.Text;
 using System.Windows.Forms;
 
-using CALDARIX.Controls;
 using CALDARIX.Functions;
 using CALDARIX.Helpers;
-using CALDARIX.Interfaces;
 
 using SocialMap.Core.Functions;
 using SocialMap.Core.Interfaces;
 
-using SocialMap.SocialMapPerspective2.Functions;
 using SocialMap.SocialMapPerspective2.Interfaces;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
-using SocialMap.SocialMapPerspective2.Controls.Framecontrols.Internal;
 using SocialMap.SocialMapPerspective2.Models;
 using SocialMap.SocialMapPerspective2.Data;
 
@@ -134,7 +128,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                     Hashtable values = new Hashtable();
                     values.Add("$parentname$", this.Text);
                     result = MessageBoxFunctions.showMessageBox("endexpecting", "socialmap.objekte.messages",
-                        MessageBoxenTypes.yes_no, values);
+                        MessageBoxenTypes.QuestionYesNo, values);
                 }
                 else
                 {
@@ -176,7 +170,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             _sm_objectDrawingData = data;
             if (_sm_objectDrawingData.sm_containsDrawData == false)
             {
-                throw new Exception(sm_language.SM_GetText(101));
+                throw new Exception(sm_language.SM_GetText("message101"));
             }
             this.sm_elementType = _sm_objectDrawingData.sm_elementType;
         } // sm_setObjectsDrawingData
@@ -220,7 +214,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         private string sm_getRemovingOrHidingMessage(string ActionLanguageIdentifier,
             SM_AllowedDeleteOptions options)
         {
-            if(!(options == SM_AllowedDeleteOptions.DeleteOrHide ||
+            if(!(options == SM_AllowedDeleteOptions.Delete ||
                 options == SM_AllowedDeleteOptions.Hide))
             {
                 throw new NotSupportedException("only delete ad hide are supported");
@@ -407,13 +401,13 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             int Y = 0;
             if (!base.IsDisposed && !this.IsDisposed)
             {
-                if ((kind & SM_LocationPoint.parentRelative) == SM_LocationPoint.parentRelative)
+                if ((kind & SM_LocationPoint.ControlStartLocation) == SM_LocationPoint.ControlStartLocation)
                 {
                     X = X + this.Location.X;
                     Y = Y + this.Location.Y;
                 }
 
-                if ((kind & SM_LocationPoint.TabPageRelative) == SM_LocationPoint.TabPageRelative)
+                if ((kind & SM_LocationPoint.WithScrollPosition) == SM_LocationPoint.WithScrollPosition)
                 {
                     if (sm_parentTabpage != null)
                     {
@@ -425,18 +419,18 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                     }
                 }
 
-                if ((kind & SM_LocationPoint.KoordinatesRelative) == SM_LocationPoint.KoordinatesRelative)
+                if ((kind & SM_LocationPoint.ImageStartLocation) == SM_LocationPoint.ImageStartLocation)
                 {
                     X = X + (int)(sm_imagePathBounds.X);
                     Y = Y + (int)(sm_imagePathBounds.Y);
                 }
-                else if ((kind & SM_LocationPoint.RelativeToMiddle) == SM_LocationPoint.RelativeToMiddle)
+                else if ((kind & SM_LocationPoint.ImageCenterLocation) == SM_LocationPoint.ImageCenterLocation)
                 {
                     // Example: bounds (4, 6, 40, 30) add (24, 21) to the location.
                     X = X + (int)(_sm_imagePathBounds.X + _sm_imagePathBounds.Width / 2);
                     Y = Y + (int)(_sm_imagePathBounds.Y + _sm_imagePathBounds.Height / 2);
                 }
-                else if ((kind & SM_LocationPoint.parentRelativeBottomRight) == SM_LocationPoint.parentRelativeBottomRight)
+                else if ((kind & SM_LocationPoint.TopTextLocation) == SM_LocationPoint.TopTextLocation)
                 {
                     X = X + (int)sm_size.X;
                     Y = Y + (int)sm_size.Y;
@@ -449,12 +443,12 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         {
             if (WithZeichnungsBasis == true)
             {
-                return this.sm_getLocation(SM_LocationPoint.parentRelative |
-                    SM_LocationPoint.KoordinatesRelative);
+                return this.sm_getLocation(SM_LocationPoint.ControlStartLocation |
+                    SM_LocationPoint.ImageStartLocation);
             }
             else
             {
-                return this.sm_getLocation(SM_LocationPoint.parentRelative);
+                return this.sm_getLocation(SM_LocationPoint.ControlStartLocation);
             }
         }
 
@@ -475,8 +469,8 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         /// </summary>
         private void SM_CheckDimensionsPunkte()
         {
-            if (this.sm_viewStyle == SM_ViewStyles.genogramm) { return; }
-            if (sm_elementType == SM_ElementTypes.works)
+            if (this.sm_viewStyle == SM_ViewStyles.Genogram) { return; }
+            if (sm_elementType == SM_ElementTypes.objekt)
             {
                 if (_sm_dimensionsPoints[0] != null && _sm_dimensionsPoints[3] != null)
                 {
@@ -557,8 +551,8 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         /// </summary>
         private void sm_createDimensionsPoints()
         {
-            if (this.sm_viewStyle == SM_ViewStyles.genogramm) { return; }
-            if (sm_elementType == SM_ElementTypes.works)
+            if (this.sm_viewStyle == SM_ViewStyles.Genogram) { return; }
+            if (sm_elementType == SM_ElementTypes.objekt)
             {
 
                 _sm_dimensionsPoints[0] = new SM_DimensionPoint(SM_ElementTypes.objects_events);
@@ -684,7 +678,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         {
             get
             {
-                Point parentMiddle = this.sm_getLocation(SM_LocationPoint.parentRelative);
+                Point parentMiddle = this.sm_getLocation(SM_LocationPoint.ControlStartLocation);
                 parentMiddle.Offset(this.sm_middlePointOfControl);
                 return parentMiddle;
             }
@@ -764,7 +758,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         {
             get
             {
-                return this.sm_elementType == SM_ElementTypes.works ||
+                return this.sm_elementType == SM_ElementTypes.objekt ||
                     this.sm_elementType == SM_ElementTypes.pet ||
                     this.sm_elementType == SM_ElementTypes.schwangerschaft ||
                     this.sm_elementType == SM_ElementTypes.todgeburt;
@@ -775,7 +769,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         {
             get
             {
-                return this.sm_elementType == SM_ElementTypes.works ||
+                return this.sm_elementType == SM_ElementTypes.objekt ||
                     this.sm_elementType == SM_ElementTypes.schwangerschaft ||
                     this.sm_elementType == SM_ElementTypes.todgeburt ||
                     this.sm_elementType == SM_ElementTypes.symptom ||
@@ -785,7 +779,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
         public void sm_checkThirdPartyState()
         {
-            _sm_isThirdPartyObjekt = Bit.KO;
+            _sm_isThirdPartyObjekt = Bit.False;
         }
 
 
@@ -805,7 +799,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 if (!sm_isCloneable)
                 { return null; }
 
-                if (zieltabpage.sm_viewStyle == SM_ViewStyles.genogramm &&
+                if (zieltabpage.sm_viewStyle == SM_ViewStyles.Genogram &&
                     !this.sm_isGenogramable)
                 { return null; }
 
@@ -817,7 +811,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
                 // On normal pages all attached items are copied and attached to the copy. On
                 // genogram pages only the pregnancy is copied.
-                if(zieltabpage.sm_viewStyle == SM_ViewStyles.normal)
+                if(zieltabpage.sm_viewStyle == SM_ViewStyles.EcoMap)
                 {
                     for (int i = 0; i < this.sm_attachedObjekts.Count; i++)
                     {
@@ -826,7 +820,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                         sm_perspectiveData.sm_attached.sm_attach(copy, anhangCopy);
                     }
                 }
-                else if (zieltabpage.sm_viewStyle == SM_ViewStyles.genogramm &&
+                else if (zieltabpage.sm_viewStyle == SM_ViewStyles.Genogram &&
                     !(this.sm_expectingObjekt is null))
                 {
                     SM_Objekte expectingCopy = this.sm_expectingObjekt.sm_clone(zieltabpage.sm_viewStyle);
@@ -851,7 +845,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         /// <returns></returns>
         public SM_Objekte sm_clone()
         {
-            return this.sm_clone(SM_ViewStyles.normal);
+            return this.sm_clone(SM_ViewStyles.EcoMap);
         } // sm_clone
 
         /// <summary>

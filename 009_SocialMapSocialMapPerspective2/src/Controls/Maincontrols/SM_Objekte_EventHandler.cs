@@ -3,30 +3,13 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using System.Drawing;
-using System.Drawing.Imaging;
-using System.Drawing.Drawing2D;
-using System.Reflection.Emit;
 using CALDARIX.Helpers;
 using CALDARIX.Functions;
 using SocialMap.Core.Functions;
-using CALDARIX.Controls.Forms;
-using SocialMap.Core.Managements;
-using SocialMap.Core.Components;
 using SocialMap.Core.Interfaces;
-using SocialMap.Core.Models;
-using CALDARIX.Interfaces;
-using CALDARIX.Functions.Components;
-using CALDARIX.Functions.Components.Outlooks;
-using CALDARIX.Functions.Structures;
-using SocialMap.Core.Functions.Models;
 using SocialMap.SocialMapPerspective2.Data;
-using SocialMap.SocialMapPerspective2.Controls.Plugins;
-using SocialMap.SocialMapPerspective2.Controls.Components;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
-using SocialMap.SocialMapPerspective2.Controls.Plugins.Drafts;
-using SocialMap.SocialMapPerspective2.Controls.Managements;
 using SocialMap.SocialMapPerspective2.Models;
-using SocialMap.SocialMapPerspective2.Functions.Prepare;
 
 
 namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
@@ -177,7 +160,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             // A pregnancy symbol dropped onto a person is not attached directly. Instead the
             // person is flagged as expecting, with this symbol published as the attaching object
             // during that call.
-            if (this.sm_elementType == SM_ElementTypes.schwangerschaft && (e.ClickedItem.Tag as SM_Objekte).sm_elementType == SM_ElementTypes.person)
+            if (this.sm_elementType == SM_ElementTypes.schwangerschaft && (e.ClickedItem.Tag as SM_Objekte).sm_elementType == SM_ElementTypes.objekt)
             {
                 sm_workArea.sm_attachingObjekt = this;
                 sm_perspectiveData.sm_objektsData.sm_setExpecting(e.ClickedItem.Tag as SM_Objekte, true);
@@ -211,7 +194,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 // Under HideAsDelete, hiding stands in for deleting, so the confirmation uses the
                 // delete wording instead of the hide wording.
                 string messageText = sm_workArea.sm_allowedDeleteOption == SM_AllowedDeleteOptions.HideAsDelete ? "socialmap.objekte.messages.deletequestion.many" : "socialmap.objekt.messages.hidequestion.many";
-                if (MessageBoxFunctions.showMessageBox(messageText, MessageBoxenTypes.yes_no_question) == DialogResult.Yes)
+                if (MessageBoxFunctions.showMessageBox(messageText, MessageBoxenTypes.QuestionYesNo) == DialogResult.Yes)
                 {
                     for (int i = 0; i < sm_workArea.sm_currentActivatedElements.Count; i++)
                     {
@@ -459,7 +442,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 sm_workArea.sm_createTabPageGenogram();
                 // The genogram page is created before cloning, so the clone has a page to be
                 // placed on. The clone keeps this symbol's location.
-                SM_Objekte copy = sm_clone(SM_ViewStyles.genogram);
+                SM_Objekte copy = sm_clone(SM_ViewStyles.Genogram);
                 copy.sm_create(this.Location, sm_workArea.sm_genoGramTabPage);
                 copy.sm_waitOnLayout = false;
                 copy = null;
@@ -621,7 +604,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         void sm_setColorToSymptom(SM_TrackDataResultModel trackdata)
         {
             // Colours are only updated for value changes, not for other change methods.
-            if (trackdata.sm_changeMethod != SM_TrackDataResultModel.SM_TrackDataResultModelChangeMethod.change)
+            if (trackdata.sm_changeMethod != SM_TrackbarChangeMethods.ChangeColor)
                 return;
 
             SM_Objekte symptom;
@@ -677,7 +660,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 if (trackdata.sm_element != this)
                     return;
 
-                if (this.sm_isMyTrackData(trackdata) != null && trackdata.sm_changeMethod == SM_TrackDataResultModel.SM_TrackDataResultModelChangeMethod.change)
+                if (this.sm_isMyTrackData(trackdata) != null && trackdata.sm_changeMethod == SM_TrackbarChangeMethods.ChangeColor)
                 {
                     sm_setColorToSymptom(trackdata);
                 }
@@ -723,7 +706,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                     return;
                 }
                 //nicht richtiger viewstyle
-                if (this.sm_viewStyle != SM_ViewStyles.socialmap)
+                if (this.sm_viewStyle != SM_ViewStyles.EcoMap)
                     return;
                 if (this.sm_isMyTrackData(trackdata) != null)
                 {
@@ -753,7 +736,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             string messageText = "removesymptom";
             string captionText = "socialmap.objekt.trackbar";
 
-            return MessageBoxFunctions.showMessageBox(messageText, captionText, MessageBoxenTypes.yes_no_question) == DialogResult.Yes;
+            return MessageBoxFunctions.showMessageBox(messageText, captionText, MessageBoxenTypes.QuestionYesNo) == DialogResult.Yes;
         }
         protected override void EventHandler_trackbarManagement_trackDataElementChanged(SM_TrackDataResultModel trackdata)
         {

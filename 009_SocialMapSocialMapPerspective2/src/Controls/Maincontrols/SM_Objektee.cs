@@ -1,28 +1,14 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Imaging;
-using System.Linq;
 using System.Windows.Forms;
-using System.Xml.Serialization;
-using CALDARIX.Functions;
 using CALDARIX.Helpers;
-using CALDARIX.Interfaces;
-using CALDARIX.Properties;
 using CALDARIX.Tools;
 using SocialMap.Core.Functions;
 using SocialMap.Core.Interfaces;
-using SocialMap.Core.Properties;
-using SocialMap.SocialMapPerspective2.Controls.Drawables;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
-using SocialMap.SocialMapPerspective2.Controls.Tips;
-using SocialMap.SocialMapPerspective2.Controls.Toolbox;
 using SocialMap.SocialMapPerspective2.Data;
-using SocialMap.SocialMapPerspective2.Dialogs;
-using SocialMap.SocialMapPerspective2.Functions;
 using SocialMap.SocialMapPerspective2.Models;
 using Point = System.Drawing.Point;
-using Size = System.Drawing.Size;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 {
@@ -116,7 +102,6 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         }
         #endregion
 
-        SM_MenuItems _sm_menuItems = null;
         public SM_MenuItems sm_menuItems
         {
             get
@@ -303,11 +288,11 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             // view style adds neither.
             switch (sm_viewStyle)
             {
-                case SM_ViewStyles.GENOGRAM:
+                case SM_ViewStyles.Genogram:
                     sm_addAddToGenerationLineToContextMenu(Result);
                     Result.Add(new ToolStripSeparator());
                     break;
-                case SM_ViewStyles.MAIN:
+                case SM_ViewStyles.EcoMap:
                     Result.Add(new ToolStripSeparator());
                     sm_addAddToGenogramItemToContextMenu(Result);
                     break;
@@ -373,7 +358,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
         private void sm_addAddToGenerationLineToContextMenu(List<ToolStripItem> items)
         {
-            if (this.sm_viewStyle == SM_ViewStyles.GENOGRAM && this.sm_isDockableInGenogram)
+            if (this.sm_viewStyle == SM_ViewStyles.Genogram && this.sm_isDockableInGenogram)
             {
                 items.Add(this._ToolStripMenuItem_Objekte_Helplines);
                 // The generation submenu is filled only while it is empty. After that, the same
@@ -398,7 +383,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
         public void sm_addAddToGenogramItemToContextMenu(List<ToolStripItem> items)
         {
-            if (this.sm_viewStyle == SM_ViewStyles.MAIN
+            if (this.sm_viewStyle == SM_ViewStyles.EcoMap
             || !this.sm_canCopyToGenogram)
             {
                 // Adding to the genogram is disabled once a genogram copy of this object exists,
@@ -410,7 +395,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
         private void sm_addHelplinesItemToContextMenu(List<ToolStripItem> items)
         {
-            if (this.sm_viewStyle == SM_ViewStyles.GENOGRAM)
+            if (this.sm_viewStyle == SM_ViewStyles.Genogram)
             {
                 items.Add(this._ToolStripMenuItem_Objekte_Helplines);
             }
@@ -429,7 +414,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
         private void sm_addDeleteItemsToContextMenu(List<ToolStripItem> items)
         {
-            if (this.sm_workArea.sm_allowedDeleteOption == SM_AllowedDeleteOptions.NoException
+            if (this.sm_workArea.sm_allowedDeleteOption == SM_AllowedDeleteOptions.Delete
                 || this.sm_workArea.sm_allowedDeleteOption == SM_AllowedDeleteOptions.DeleteAndHide
                 || this.sm_workArea.sm_allowedDeleteOption == SM_AllowedDeleteOptions.HideAsDelete
                 )
@@ -507,7 +492,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             if (this.sm_attachedParent != null)
                 return;
 
-            if (this.sm_viewStyle == SM_ViewStyles.MAIN)
+            if (this.sm_viewStyle == SM_ViewStyles.EcoMap)
             {
                 items.Add(this._ToolStripMenuItem_Objekte_MoveTo);
 
@@ -589,7 +574,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                             // gender is "w". Every other object is skipped for these two types.
                             if (this.sm_elementType == SM_ElementTypes.schwangerschaft || this.sm_elementType == SM_ElementTypes.todgeburt)
                             {
-                                if (this.sm_perspectiveData.sm_objektsData.sm_objekts[i].sm_elementType != SM_ElementTypes.person || this.sm_perspectiveData.sm_objektsData.sm_objekts[i].sm_gender != "w")
+                                if (this.sm_perspectiveData.sm_objektsData.sm_objekts[i].sm_elementType != SM_ElementTypes.objekt || this.sm_perspectiveData.sm_objektsData.sm_objekts[i].sm_gender != "w")
                                     continue;
                             }
                             this._ToolStripMenuItem_AttachTo.DropDownItems.Add(this.sm_perspectiveData.sm_objektsData.sm_objekts[i].sm_toolStripMenuItem);

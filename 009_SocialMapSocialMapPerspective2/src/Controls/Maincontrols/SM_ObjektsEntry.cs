@@ -1,12 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using SocialMap.Core;
 using SocialMap.Core.Functions;
-using SocialMap.BusinessLogic;
-using SocialMap.Persistenz;
-using SocialMap.Exceptions;
-using SocialMap.Helpers;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
 using CALDARIX.Functions;
 

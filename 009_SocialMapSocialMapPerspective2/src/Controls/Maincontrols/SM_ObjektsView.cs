@@ -2,15 +2,11 @@
 
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using SocialMap;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
-using SocialMap.SocialMapPerspective2.Controls.Maincontrols.ContextMenuStrips;
 
-using CALDARIX.Helpers;
 
 #endregion
 

@@ -6,17 +6,13 @@ using System.Windows.Forms;
 using SocialMap.SocialMapPerspective2.Controls.Propertywindow;
 using SocialMap.SocialMapPerspective2.Controls.Propertywindow.Drafts;
 using SocialMap.SocialMapPerspective2.Data;
-using SocialMap.SocialMapPerspective2.Functions;
 using SocialMap.SocialMapPerspective2.Models;
 
 using System.Text;
 using SocialMap.SocialMapPerspective2.Interfaces;
-using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
-using DevComponents.DotNetBar;
 using System.ComponentModel;
 using System.Threading;
 using SocialMap.Core.Interfaces;
-using CALDARIX;
 using CALDARIX.Helpers;
 using SocialMap.Core.Functions;
 
@@ -31,7 +27,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         { New, Update, Clear, None }
 
         private SM_Action _action = SM_Action.None;
-        private string _sm_currentDisplayedControlGuid = string.Empty;
+        protected string _sm_currentDisplayedControlGuid = string.Empty;
 
         private List<SM_PropertyWindowGroupData> _CurrentPropertyWindowGroupData;
         private int _CurrentY;
@@ -410,13 +406,13 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
         public void sm_setControls(List<SM_PropertyWindowGroupData> propertywindowgrouplist, string ueberschrift)
         {
-            DebugLogbook.write(LogbookActions.BeginCall);
+            DebugLogbook.write(LogbookActions.MethodStart);
 
             if (sm_visualisation)
                 sm_useWaitCursor = true;
 
             _action = sm_setAction(propertywindowgrouplist);
-            DebugLogbook.write(LogbookActions.BeginCall, LogbookStates.DebugInfo, "Action = {0}", _action);
+            DebugLogbook.write(LogbookActions.MethodStart, LogbookStates.Information, "Action = {0}", _action);
 
             if (_action != SM_Action.None)
             {
@@ -465,7 +461,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             if (!Controls.Contains(_LayoutPanel))
                 Controls.Add(_LayoutPanel);
 
-            DebugLogbook.write(LogbookActions.EndCall);
+            DebugLogbook.write(LogbookActions.MethodEnd);
 
             if (sm_visualisation)
                 sm_useWaitCursor = false;
@@ -475,7 +471,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
         private void sm_updateControls()
         {
-            DebugLogbook.write(LogbookActions.BeginCall);
+            DebugLogbook.write(LogbookActions.MethodStart);
 
             if (_CurrentPropertyWindowGroupData == null)
                 return;
@@ -514,7 +510,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 }
             }
 
-            DebugLogbook.write(LogbookActions.EndCall);
+            DebugLogbook.write(LogbookActions.MethodEnd);
 
             sm_resumeLayout();
 
@@ -547,7 +543,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
         private void sm_createNewControls()
         {
-            DebugLogbook.write(LogbookActions.BeginCall);
+            DebugLogbook.write(LogbookActions.MethodStart);
 
             sm_suspendLayout();
             
@@ -608,9 +604,9 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                     _Control.sm_showBorder = SM_Defaults.DEFAULT_PROPERTYWINDOW_SHOWLINES;
                     _Control.sm_allowThreading = sm_allowThreading;
 
-                    DebugLogbook.write(LogbookActions.DebugThereIsSomething, LogbookStates.DebugInfo, "SM_PropertyWindowGroupLabel ctor, {0}, {1}", _CurrentPropertyWindowGroupData[i].sm_elementType, _CurrentPropertyWindowGroupData[i].sm_name);
+                    DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "SM_PropertyWindowGroupLabel ctor, {0}, {1}", _CurrentPropertyWindowGroupData[i].sm_elementType, _CurrentPropertyWindowGroupData[i].sm_name);
                     _Control.sm_init();
-                    DebugLogbook.write(LogbookActions.DebugThereIsSomething, LogbookStates.DebugInfo, "SM_PropertyWindowGroupLabel Init, {0}, {1}", _CurrentPropertyWindowGroupData[i].sm_elementType, _CurrentPropertyWindowGroupData[i].sm_name);
+                    DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information, "SM_PropertyWindowGroupLabel Init, {0}, {1}", _CurrentPropertyWindowGroupData[i].sm_elementType, _CurrentPropertyWindowGroupData[i].sm_name);
 
                     _Control.sm_window = sm_window;
                     _Control.sm_propertyWindowGroupData = _CurrentPropertyWindowGroupData[i];
@@ -685,7 +681,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             if (sm_showStatus)
                 sm_window.sm_progressBar.end("propertywindow");
 
-            DebugLogbook.write(LogbookActions.EndCall);
+            DebugLogbook.write(LogbookActions.MethodEnd);
         }
 
         private void sm_createBlankRow()

@@ -1,26 +1,21 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using CALDARIX.Functions;
-using SocialMap.SocialMapPerspective2.Controls.Drawing;
 using CALDARIX.Helpers;
 using CALDARIX.Interfaces;
 using SocialMap.Core.Controls.Drawing;
 using SocialMap.Core.Functions;
 using SocialMap.Core.Interfaces;
-using SocialMap.Core.Properties;
 using SocialMap.SocialMapPerspective2.Controls.Commands;
-using SocialMap.SocialMapPerspective2.Controls.Forms;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
 using SocialMap.SocialMapPerspective2.Data;
 using SocialMap.SocialMapPerspective2.Functions;
 using SocialMap.SocialMapPerspective2.Models;
-using SocialMap.SocialMapPerspective2;
 using CALDARIX.Controls.Forms;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
@@ -52,7 +47,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         /// <summary>
         /// ein bool-wert, der angibt, ob der punkt3 aktiviert werden soll
         /// </summary>
-        private Bit _sm_isThirdParty = Bit.DirtyFlag;
+        private Bit _sm_isThirdParty = Bit.Empty;
         //directives...
         private SM_UserDirectivesOnElementsModel _sm_directives = null;
         //dimensions-punkte am start und am endpunkt
@@ -187,7 +182,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             {
                 // A synchronised copy in the standard view reads and writes the original's track
                 // data list.
-                if (this.sm_synchronizeWithOriginal && this.sm_isCopy && this.sm_viewStyle == SM_ViewStyles.Standard)
+                if (this.sm_synchronizeWithOriginal && this.sm_isCopy && this.sm_viewStyle == SM_ViewStyles.EcoMap)
                     return this.sm_original.sm_trackDataResults;
                 return base.sm_trackDataResults;
             }
@@ -367,7 +362,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             if (RelationResult == null) return;
 
             //check style
-            if (this.sm_viewStyle == SM_ViewStyles.Genogram_Overview)
+            if (this.sm_viewStyle == SM_ViewStyles.GenogramChild)
                 return;
 
             //visible Icon
@@ -375,7 +370,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 return;
 
             //base-types ev. don't draw
-            if (!this.sm_isPreview && sm_parentTabpage == sm_workArea.sm_genoGramTabPage && this.sm_viewStyle == SM_ViewStyles.Standard && ((RelationResult.sm_realtionTypeDef.sm_viewStyle & SM_ViewStyles.Genogram) == SM_ViewStyles.Genogram))
+            if (!this.sm_isPreview && sm_parentTabpage == sm_workArea.sm_genoGramTabPage && this.sm_viewStyle == SM_ViewStyles.EcoMap && ((RelationResult.sm_realtionTypeDef.sm_viewStyle & SM_ViewStyles.Genogram) == SM_ViewStyles.Genogram))
                 return;
 
             //check default-types
@@ -425,7 +420,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         private bool sm_createForPreview()
         {
             //standards
-            this.sm_viewStyle = SM_ViewStyles.Standard;
+            this.sm_viewStyle = SM_ViewStyles.EcoMap;
             this._sm_visible = true;
 
             //standartbeziehungstyp
@@ -873,7 +868,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             if (this.sm_isPreview) return;
             if (!this.sm_showDimensionPoints) return;
 
-            if (this.sm_startObjekt != null && this.sm_viewStyle == SM_ViewStyles.Standard)
+            if (this.sm_startObjekt != null && this.sm_viewStyle == SM_ViewStyles.EcoMap)
             {
                 if (this._sm_startDimensionsPoint == null)
                 {
@@ -887,7 +882,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
             }
 
-            if (this.sm_endObjekt != null && this.sm_viewStyle == SM_ViewStyles.Standard)
+            if (this.sm_endObjekt != null && this.sm_viewStyle == SM_ViewStyles.EcoMap)
             {
                 if (this._sm_endDimensionsPoint == null)
                 {
@@ -1342,7 +1337,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             if (this.sm_viewStyle == SM_ViewStyles.Genogram)
             {
                 this.sm_perspectiveData.sm_objectsGroupsData.sm_objektsGroupObjektAdded += new SM_ObjektsGroupObjektAdded(EventHandler_SM_Data_objektsGroupObjektAdded);
-                this.sm_perspectiveData.sm_objectsGroupsData.sm_objektsGroupObjektRemoved += new SM_ObjektsGroupObjektRemoving(EventHandler_SM_Data_objektsGroupObjektRemoved);
+                this.sm_perspectiveData.sm_objectsGroupsData.sm_objektsGroupObjektRemoved += new SM_ObjektsGroupObjektRemoved(EventHandler_SM_Data_objektsGroupObjektRemoved);
             }
 
             this.sm_perspectiveData.sm_objektsData.sm_objektLocationChanged += new SM_ObjektLocationChanged(this.EventHandler_SM_Data_objektLocationChanged);
@@ -1374,7 +1369,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
             //class-elements
             this.sm_perspectiveData.sm_objectsGroupsData.sm_objektsGroupObjektAdded -= new SM_ObjektsGroupObjektAdded(EventHandler_SM_Data_objektsGroupObjektAdded);
-            this.sm_perspectiveData.sm_objectsGroupsData.sm_objektsGroupObjektRemoved -= new SM_ObjektsGroupObjektRemoving(EventHandler_SM_Data_objektsGroupObjektRemoved);
+            this.sm_perspectiveData.sm_objectsGroupsData.sm_objektsGroupObjektRemoved -= new SM_ObjektsGroupObjektRemoved(EventHandler_SM_Data_objektsGroupObjektRemoved);
 
             this.sm_perspectiveData.sm_objektsData.sm_objektLocationChanged -= new SM_ObjektLocationChanged(this.EventHandler_SM_Data_objektLocationChanged);
             this.sm_perspectiveData.sm_objektsData.sm_objektParentChanged -= new SM_ObjektParentChanged(this.EventHandler_SM_Data_objektParentChanged);
@@ -1487,7 +1482,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
 
                 // Answering No cancels the removal.
-                e.Cancel = CALDARIX.Functions.MessageBoxFunctions.showMessageBox("socialmap.relation.messages.removequestion", CALDARIX.Functions.MessageBoxenTypes.Question, new string[] { this.Text }) == DialogResult.No;
+                e.Cancel = CALDARIX.Functions.MessageBoxFunctions.showMessageBox("socialmap.relation.messages.removequestion", CALDARIX.Functions.MessageBoxenTypes.QuestionYesNo, new string[] { this.Text }) == DialogResult.No;
             }
             catch (Exception en)
             {
@@ -1618,7 +1613,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                     title = this.sm_language.sm_getTooltipText2("socialmap.relation.messages.showquestion");
                 }
 
-                e.sm_cancel = (CALDARIX.Functions.MessageBoxFunctions.showMessageBoxA(mess, title, CALDARIX.Functions.MessageBoxenTypes.Question) == DialogResult.No);
+                e.sm_cancel = (CALDARIX.Functions.MessageBoxFunctions.showMessageBoxA(mess, title, CALDARIX.Functions.MessageBoxenTypes.QuestionYesNo) == DialogResult.No);
             }
             catch (Exception en)
             {
@@ -1685,7 +1680,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
                 // Returning true lets the removal go ahead; a No answer or an exception both
                 // return false.
-                if (CALDARIX.Functions.MessageBoxFunctions.showMessageBox(104, CALDARIX.Functions.MessageBoxenTypes.Question) == DialogResult.Yes)
+                if (CALDARIX.Functions.MessageBoxFunctions.showMessageBox(104, CALDARIX.Functions.MessageBoxenTypes.QuestionYesNo) == DialogResult.Yes)
                     return true;
 
                 return false;
@@ -1764,7 +1759,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                         this.Refresh();
                     }
                 }
-                else if (this.sm_viewStyle == SM_ViewStyles.Genogram_Overview && this.sm_parentRelationLine == ParentLine && !e.sm_visibility)
+                else if (this.sm_viewStyle == SM_ViewStyles.GenogramChild && this.sm_parentRelationLine == ParentLine && !e.sm_visibility)
                 {
                     this.sm_perspectiveData.sm_relationLineData.sm_setVisiblity(this, false, false);
                 }
@@ -1872,7 +1867,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         {
             get
             {
-                if (_sm_isThirdParty == Bit.DirtyFlag)
+                if (_sm_isThirdParty == Bit.Empty)
                 {
                     if (this.sm_perspectiveData.sm_relationLineData.sm_isThirdParty(this))
                         _sm_isThirdParty = Bit.True;
@@ -1924,7 +1919,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         }
 
 
-        [DefaultValue(SM_ViewStyles.Standard)]
+        [DefaultValue(SM_ViewStyles.EcoMap)]
         [Browsable(true)]
         [Category("SocialMap")]
         public override SM_ViewStyles sm_viewStyle
@@ -1957,7 +1952,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             {
                 // In the standard style the points are hidden only on the tab page with this fixed
                 // name; every other style shows them.
-                return this.sm_viewStyle != SM_ViewStyles.Standard || sm_parentTabpage.Name != "11111111-1111-1111-1111-111111111111";
+                return this.sm_viewStyle != SM_ViewStyles.EcoMap || sm_parentTabpage.Name != "11111111-1111-1111-1111-111111111111";
             }
         }
         #endregion
@@ -2104,7 +2099,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             get
             {
                 SM_ViewStyles currentstyle = this.sm_viewStyle;
-                if (currentstyle == SM_ViewStyles.Genogram_Overview)
+                if (currentstyle == SM_ViewStyles.GenogramChild)
                     currentstyle = SM_ViewStyles.Genogram;
 
                 // A non-Normal line type matching the current view style takes precedence;
@@ -2131,7 +2126,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             get
             {
                 SM_ViewStyles currentstyle = this.sm_viewStyle;
-                if (currentstyle == SM_ViewStyles.Genogram_Overview)
+                if (currentstyle == SM_ViewStyles.GenogramChild)
                     currentstyle = SM_ViewStyles.Genogram;
                 // Same precedence as sm_lineType: the first non-solid dash style valid for the
                 // view style wins.
@@ -2419,7 +2414,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         {
             get
             {
-                return this.SM_GetImage(SM_QualityStates.Full);
+                return this.SM_GetImage(SM_QualityStates.HighQuality);
             }
         }
         public Point sm_imageLocation
@@ -2466,7 +2461,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         {
             get
             {
-                return SM_ImageableMethod.SM_DirectDraw;
+                return SM_ImageableMethod.DirectDraw;
             }
         }
 
@@ -2779,7 +2774,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                             TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText,
                             ToolTipText = item.sm_text,
                             AutoToolTip = true,
-                            Image = item.sm_objectDrawingData != null ? item.sm_objectDrawingData.sm_image.getIcon(32) : null
+                            Image = item.sm_objectDrawingData != null ? GraphicFunctions.getIcon(item.sm_objectDrawingData.sm_image, 32) : null
                         });
                     }
                 }
@@ -2795,7 +2790,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                         this._ToolStripMenuItemHide = new ToolStripMenuItemCALDARIX();
                         this.components.Add(this._ToolStripMenuItemHide);
 
-                        this._ToolStripMenuItemHide.Image = SM_RessourcenVerwaltung.SM_ImageRessources.Bitmap_Ghost32x32;
+                        this._ToolStripMenuItemHide.Image = SocialMap.Core.Properties.Resources.res_Bitmap_Ghost32x32;
                         this._ToolStripMenuItemHide.Name = "_ToolStripMenuItemHide";
                         this._ToolStripMenuItemHide.translationKey = "hide";
                         this._ToolStripMenuItemHide.translationNameSpace = "socialmap.relationline.contextmenu";
@@ -2810,7 +2805,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                     this._ToolStripMenuItemRemove = new ToolStripMenuItemCALDARIX();
                     this.components.Add(this._ToolStripMenuItemRemove);
 
-                    this._ToolStripMenuItemRemove.Image = SM_RessourcenVerwaltung.SM_ImageRessources.Bitmap_DeleteBlack16x16;
+                    this._ToolStripMenuItemRemove.Image = CALDARIX.Properties.Resources.res_Bitmap_deleteBlack16x16;
                     this._ToolStripMenuItemRemove.Name = "_ToolStripMenuItemRemove";
                     this._ToolStripMenuItemRemove.translationKey = "remove";
                     this._ToolStripMenuItemRemove.translationNameSpace = "socialmap.relationline.contextmenu";
@@ -2903,9 +2898,9 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
         private void EventHandler_ToolStripMenuItemRefresh_Click(object sender, EventArgs e)
         {
-            DebugLogbook.write(LogbookActions.BeforRefresh);
+            DebugLogbook.write(LogbookActions.MethodStart);
             this.Refresh(true);
-            DebugLogbook.write(LogbookActions.AfterRefresh);
+            DebugLogbook.write(LogbookActions.MethodEnd);
         }
         /// <summary>
         /// removeElement invoked over the contxt-menu
@@ -3039,7 +3034,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             {
                 // In the genogram overview the start element is a parent relation line, not an
                 // object, so this returns null; use sm_parentRelationLine instead.
-                if (this.sm_viewStyle == SM_ViewStyles.Genogram_Overview)
+                if (this.sm_viewStyle == SM_ViewStyles.GenogramChild)
                     return null;
 
                 if (_sm_startElement == null && this.sm_guid != string.Empty && this.sm_perspectiveData != null)
@@ -3048,7 +3043,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             }
             set
             {
-                if (this.sm_viewStyle == SM_ViewStyles.Genogram_Overview)
+                if (this.sm_viewStyle == SM_ViewStyles.GenogramChild)
                     return;
 
                 if (sm_guid == string.Empty)
@@ -3070,13 +3065,13 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             {
                 // The parent relation line exists only in the genogram overview style; in every
                 // other style this is null.
-                if (this.sm_viewStyle != SM_ViewStyles.Genogram_Overview)
+                if (this.sm_viewStyle != SM_ViewStyles.GenogramChild)
                     return null;
                 return _sm_startElement as SM_RelationLine;
             }
             set
             {
-                if (this.sm_viewStyle != SM_ViewStyles.Genogram_Overview)
+                if (this.sm_viewStyle != SM_ViewStyles.GenogramChild)
                     return;
 
                 if (sm_guid == string.Empty)
@@ -3714,7 +3709,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 _genogramPoints[1] = new Point(x1, _genogramPoints[3].Y);
                 _genogramPoints[2] = _genogramPoints[1];
             }
-            else if (this.sm_viewStyle == SM_ViewStyles.Genogram_Overview && this.sm_parentRelationLine != null)
+            else if (this.sm_viewStyle == SM_ViewStyles.GenogramChild && this.sm_parentRelationLine != null)
             {
 
                 data = this.sm_parentRelationLine.sm_getChildRelationDockingData(this);
@@ -3802,7 +3797,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                     return this._sm_genogramParentRelationYSalt = salt;
 
                 }
-                else if (this.sm_viewStyle == SM_ViewStyles.Genogram_Overview)
+                else if (this.sm_viewStyle == SM_ViewStyles.GenogramChild)
                 {
                     // Overview salt grows with the square root of the horizontal span. Example: a
                     // span of 400 gives 20, so the salt is 26; a span of 49 gives 7, so the salt

@@ -4,14 +4,12 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
-using System.Linq;
 using CALDARIX.Controls.DotNetBar;
 using CALDARIX.Functions;
 using CALDARIX.Helpers;
 using CALDARIX.Properties;
 using SocialMap.Core.Functions;
 using SocialMap.Core.Interfaces;
-using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
 
 #endregion
 
@@ -317,7 +315,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                     // Exists returns false on an empty object list, so a surface with no objects
                     // allows automatic creation.
                     return
-                        !sm_perspectiveData.sm_objektsData.sm_objekts.Exists(match => !match.sm_isDead && match.sm_viewStyle == SM_ViewStyles.Genogramm &&
+                        !sm_perspectiveData.sm_objektsData.sm_objekts.Exists(match => !match.sm_isDead && match.sm_viewStyle == SM_ViewStyles.Genogram &&
                                                                                       match.sm_savingIgnoreState == false);
                 }
 

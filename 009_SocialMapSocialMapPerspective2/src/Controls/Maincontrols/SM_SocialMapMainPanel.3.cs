@@ -1,8 +1,6 @@
 #region Using directives
 
 using System;
-using System.Collections.Generic;
-using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using CALDARIX.Controls.DotNetBar;
@@ -10,10 +8,8 @@ using CALDARIX.Helpers;
 using CALDARIX.Interfaces;
 using SocialMap.Core.Functions;
 using SocialMap.Core.Interfaces;
-using SocialMap.Core.Interfaces.Import;
 using SocialMap.SocialMapPerspective2.Data;
 using SocialMap.SocialMapPerspective2.Interfaces;
-using SocialMap.SocialMapPerspective2.Models;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
 
 #endregion
@@ -137,7 +133,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                     if (e.sm_newTabPage == sm_workArea.sm_genoGramTabPage)
                         sm_workView = SM_ViewStyles.Genogram;
                     else
-                        sm_workView = SM_ViewStyles.Workarea;
+                        sm_workView = SM_ViewStyles.EcoMap;
                 };
 
                 // Layout loading has its own try block so that a bad stored definition is reported

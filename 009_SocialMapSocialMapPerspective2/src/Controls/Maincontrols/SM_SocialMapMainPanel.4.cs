@@ -1,42 +1,17 @@
 using System;
-using System.Collections.Generic;
-using System.Data.Sql;
-using System.Drawing;
 using System.Windows.Forms;
 
 using CALDARIX.Functions;
-using SocialMap.Core.PluginBases;
 using CALDARIX.Helpers;
 using CALDARIX.Interfaces;
 using CALDARIX.Controls.DotNetBar;
-using CALDARIX.Controls.WinForms;
 
-using SocialMap.Core;
 using SocialMap.Core.Functions;
 using SocialMap.Core.Interfaces.Connector;
-using SocialMap.Core.Interfaces.Models;
 
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
-using SocialMap.SocialMapPerspective2.Controls.Maincontrols.SocialMapElements.Draws;
-using SocialMap.SocialMapPerspective2.Controls.Maincontrols.SocialMapElements.FamilyTies;
-using SocialMap.SocialMapPerspective2.Controls.Maincontrols.SocialMapElements.Persons;
-using SocialMap.SocialMapPerspective2.Controls.StartPageControls;
-using SocialMap.SocialMapPerspective2.Controls.Userinterface.FamilyTies;
-using SocialMap.SocialMapPerspective2.Controls.Userinterface.GuestPersons;
-using SocialMap.SocialMapPerspective2.Controls.Userinterface.Options;
-using SocialMap.SocialMapPerspective2.Controls.Userinterface.Persons;
-using SocialMap.SocialMapPerspective2.DataClasses;
 using SocialMap.SocialMapPerspective2.Exporter;
 using SocialMap.SocialMapPerspective2.Interfaces;
-using SocialMap.SocialMapPerspective2.Models;
-using SocialMap.SocialMapPerspective2.SocialMapModel.FamilyTies;
-using SocialMap.SocialMapPerspective2.SocialMapModel.GuestPersons;
-using SocialMap.SocialMapPerspective2.SocialMapModel.Classes.Enumerations;
-using SocialMap.SocialMapPerspective2.Functions;
-using SocialMap.SocialMapPerspective2.SocialMapModel.Persons;
-using SocialMap.SocialMapPerspective2.SocialMapModel.Paths;
-using SocialMap.SocialMapPerspective2.Structures;
-using SocialMap.SocialMapPerspective2.SocialMapModel.Extendings;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 {
@@ -300,8 +275,9 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
         public Version minimumCoreVersion
         {
-            // Passes through the minimum core version of the perspective.
-            get { return sm_socialmapPerspective.minimumCoreVersion; }
+            // Passes through the minimum core version of the perspective; none while the panel
+            // has no perspective (the plug-in loader creates it on its own).
+            get { return sm_socialmapPerspective != null ? sm_socialmapPerspective.minimumCoreVersion : null; }
         }
 
      
@@ -366,10 +342,10 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
                 // Only the database connector checks the case print right. Other connector types
                 // skip this check and go straight to printing.
-                if (sm_perspectiveData.sm_connectorData.sm_lastUsedConnector.sm_connectorType == SM_DataConnectorType.enumDataBaseConnector &&
+                if (sm_perspectiveData.sm_connectorData.sm_lastUsedConnector.sm_connectorType == SM_DataConnectorType.Database &&
                     !sm_caseModel.sm_existsRight(sm_currentUser, "DBE91B23-2D2B-47CE-BD96-9FBC0D488A4B"))
                 {
-                    MessageBoxFunctions.showMessageBox("socialmap.messages.missingrights.caseprint", MessageBoxenTypes.Information);
+                    MessageBoxFunctions.showMessageBox("socialmap.messages.missingrights.caseprint", MessageBoxenTypes.OK);
                     return;
                 }
                 else

@@ -1,30 +1,17 @@
 namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 {
     using System;
-    using System.Collections.Generic;
     using System.Windows.Forms;
-    using DevComponents.DotNetBar;
-    using CALDARIX.Controls.Core;
     using CALDARIX.Controls.DotNetBar;
-    using CALDARIX.Enums.Extension.XPath;
-    using CALDARIX.Functions.ClipboardHandling;
     using CALDARIX.Helpers;
     using CALDARIX.Interfaces;
-    using CALDARIX.Models.Keyboard;
     using SocialMap.Core.Controls.Dialogs;
     using SocialMap.Core.Functions;
-    using SocialMap.Core.Helpers;
     using SocialMap.SocialMapPerspective2.Controls.Commands;
     using SocialMap.SocialMapPerspective2.Controls.Dialogs;
     using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
-    using SocialMap.SocialMapPerspective2.Controls.Methods;
-    using SocialMap.SocialMapPerspective2.Controls.Methods.EventArgs;
-    using SocialMap.SocialMapPerspective2.Controls.Models;
-    using SocialMap.SocialMapPerspective2.Controls.Options;
-    using SocialMap.SocialMapPerspective2.Data.Helpers;
     using SocialMap.SocialMapPerspective2.Exporter;
     using SocialMap.SocialMapPerspective2.Interfaces;
-    using SocialMap.SocialMapPerspective2.Options.SocialMap;
     /// <summary>
     /// Hauptfenster, das die drei grossen Bedienbereiche Symbolleiste, Arbeitsfläche und Statusleiste zusammenführt.
     /// </summary>
@@ -168,7 +155,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         {
             // The scAdd and scEnd entries bracket the close in the log. The end entry sits in
             // finally, so every start has its end even when closing fails.
-            DebugLogbook.write(LogbookActions.scAdd);
+            DebugLogbook.write(LogbookActions.MethodContent);
             try
             {
                 // The case is closed by the case and history identifiers of the work area, so both
@@ -182,7 +169,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             }
             finally
             {
-                DebugLogbook.write(LogbookActions.scEnd);
+                DebugLogbook.write(LogbookActions.MethodContent);
             }
         }
         /// <summary>
@@ -203,7 +190,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             // carry an access list.
             if (!this.sm_perspectiveData.sm_userData.sm_currentUser.sm_existsRight("C6E86166-DA30-4F09-BDF4-CF36F370F6CB"))
             {
-                CALDARIX.Functions.MessageBoxFunctions.showMessageBox("socialmap.messages.missingrights.createcase", CALDARIX.Functions.MessageBoxenTypes.admin);
+                CALDARIX.Functions.MessageBoxFunctions.showMessageBox("socialmap.messages.missingrights.createcase", CALDARIX.Functions.MessageBoxenTypes.WarningOk);
                 return;
             }
             this.sm_showNewCaseWindow();
@@ -228,7 +215,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             // licence never see a missing-rights message.
             if (!sm_perspectiveData.sm_userData.sm_currentUser.sm_existsRight("EBE51CAC-16B9-427E-9B11-5832CA55F1B6"))
             {
-                CALDARIX.Functions.MessageBoxFunctions.showMessageBox("socialmap.messages.missingrights.managedatasources", CALDARIX.Functions.MessageBoxenTypes.admin);
+                CALDARIX.Functions.MessageBoxFunctions.showMessageBox("socialmap.messages.missingrights.managedatasources", CALDARIX.Functions.MessageBoxenTypes.WarningOk);
                 return;
             }
             this.sm_window.sm_showDataSourceDialog();
@@ -543,7 +530,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                             }
                             else
                             {
-                                DebugLogbook.write(LogbookActions.possibleErrorOccured, LogbookStates.warning, "can't change historydata by user, missing the right \n\t user = {0} \n\t right = {1}", sm_perspectiveData.sm_userData.sm_currentUser.sm_guid, "DBE91B23-2D2B-47CE-BD96-9FBC0D488A4B");
+                                DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Warning, "can't change historydata by user, missing the right \n\t user = {0} \n\t right = {1}", sm_perspectiveData.sm_userData.sm_currentUser.sm_guid, "DBE91B23-2D2B-47CE-BD96-9FBC0D488A4B");
                             }
                         }
                         sm_window.sm_progressBar.step("caseproperties");
@@ -576,7 +563,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                                 }
                                 else
                                 {
-                                    DebugLogbook.write(LogbookActions.possibleErrorOccured, LogbookStates.warning, "can't change CaseHeader by user, missing the right \n\t user = {0} \n\t right = {1}", sm_perspectiveData.sm_userData.sm_currentUser.sm_guid, "96AF79DC-BBD8-480D-B189-A8A399056C92");
+                                    DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Warning, "can't change CaseHeader by user, missing the right \n\t user = {0} \n\t right = {1}", sm_perspectiveData.sm_userData.sm_currentUser.sm_guid, "96AF79DC-BBD8-480D-B189-A8A399056C92");
                                 }
                             }
                             sm_window.sm_progressBar.step("caseproperties");
@@ -751,7 +738,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 // used for local opening.
                 if (!this.sm_perspectiveData.sm_userData.sm_currentUser.sm_existsRight("EF33700B-02A6-402F-A2DE-486943D57571"))
                 {
-                    CALDARIX.Functions.MessageBoxFunctions.showMessageBox("socialmap.messages.missingrights.caseopen", CALDARIX.Functions.MessageBoxenTypes.admin);
+                    CALDARIX.Functions.MessageBoxFunctions.showMessageBox("socialmap.messages.missingrights.caseopen", CALDARIX.Functions.MessageBoxenTypes.WarningOk);
                     return;
                 }
                 // This is checked again after the licence and the right, so a call that bypasses
@@ -784,7 +771,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 }
                 if (!this.sm_perspectiveData.sm_userData.sm_currentUser.sm_existsRight("EF33700B-02A6-402F-A2DE-486943D57571"))
                 {
-                    CALDARIX.Functions.MessageBoxFunctions.showMessageBox("socialmap.messages.missingrights.caseopen", CALDARIX.Functions.MessageBoxenTypes.admin);
+                    CALDARIX.Functions.MessageBoxFunctions.showMessageBox("socialmap.messages.missingrights.caseopen", CALDARIX.Functions.MessageBoxenTypes.WarningOk);
                     return;
                 }
                 this.sm_showFileOpenCaseDialog();
@@ -806,7 +793,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             {
                 // The input entries bracket the save in the log. The end entry sits in finally, so
                 // it is written on every return path.
-                DebugLogbook.write(LogbookActions.scAdd, LogbookStates.input);
+                DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information);
                 if (!sm_license.IsModuleRegistered("SaveWindow"))
                 {
                     CALDARIX.Functions.MessageBoxFunctions.showMessageBox(98);
@@ -816,10 +803,10 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 // right on the user alone.
                 if (!this.sm_caseModel.sm_existsRight(this.sm_currentUser, "DBE91B23-2D2B-47CE-BD96-9FBC0D488A4B"))
                 {
-                    CALDARIX.Functions.MessageBoxFunctions.showMessageBox("socialmap.messages.missingrights.create_history", CALDARIX.Functions.MessageBoxenTypes.admin);
+                    CALDARIX.Functions.MessageBoxFunctions.showMessageBox("socialmap.messages.missingrights.create_history", CALDARIX.Functions.MessageBoxenTypes.WarningOk);
                     return;
                 }
-                this.sm_showSaveWindow(SocialMap.Core.Interfaces.Connector.SM_DataConnectorType.connectionoriented);
+                this.sm_showSaveWindow(SocialMap.Core.Interfaces.Connector.SM_DataConnectorType.Database);
             }
             catch (Exception ex)
             {
@@ -828,7 +815,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             }
             finally
             {
-                DebugLogbook.write(LogbookActions.scEnd, LogbookStates.input);
+                DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information);
             }
         }
         /// <summary>
@@ -843,11 +830,11 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             // nothing.
             if (this.sm_workArea.sm_visible)
             {
-                if (this.sm_perspectiveData.sm_connectorData.sm_lastUsedConnector.sm_connectorType == SocialMap.Core.Interfaces.Connector.SM_DataConnectorType.connectionoriented)
+                if (this.sm_perspectiveData.sm_connectorData.sm_lastUsedConnector.sm_connectorType == SocialMap.Core.Interfaces.Connector.SM_DataConnectorType.Database)
                 {
                     this.EventHandler_ToolStripMenuItem_Case_Save_Network_Click(sender, e);
                 }
-                else if (this.sm_perspectiveData.sm_connectorData.sm_lastUsedConnector.sm_connectorType == SocialMap.Core.Interfaces.Connector.SM_DataConnectorType.permanent)
+                else if (this.sm_perspectiveData.sm_connectorData.sm_lastUsedConnector.sm_connectorType == SocialMap.Core.Interfaces.Connector.SM_DataConnectorType.File)
                 {
                     this.EventHandler_ToolStripMenuItem_Case_Save_Local_Click(sender, e);
                 }
@@ -866,7 +853,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             bool breakState = true;
             try
             {
-                DebugLogbook.write(LogbookActions.scAdd, LogbookStates.input);
+                DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information);
                 breakState = this.sm_propertyWindow.sm_break;
                 ((Control)this.sm_window).Update();
                 this.Update();
@@ -890,7 +877,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 this.sm_propertyWindow.sm_break = breakState;
                 // Only the cursor is reset here. This handler never turns it on.
                 this.UseWaitCursor = false;
-                DebugLogbook.write(LogbookActions.scEnd, LogbookStates.input);
+                DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Information);
             }
         }
         #endregion

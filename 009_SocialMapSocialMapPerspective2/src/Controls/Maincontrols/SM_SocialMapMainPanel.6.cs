@@ -1,4 +1,3 @@
-using DevComponents.DotNetBar;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -6,32 +5,23 @@ using System.Data;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
-using CALDARIX;
-using CALDARIX.Controls;
-using CALDARIX.Controls.DotNetBar;
 using CALDARIX.Functions;
 using CALDARIX.Helpers;
 using CALDARIX.Interfaces;
-using SocialMap.Core;
 using SocialMap.Core.Functions;
 using SocialMap.SocialMapPerspective2.Controls.Commands;
 using SocialMap.SocialMapPerspective2.Controls.Dialogs;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
-using SocialMap.SocialMapPerspective2.Data;
 using SocialMap.SocialMapPerspective2.Functions;
 using SocialMap.SocialMapPerspective2.Helper;
 using SocialMap.SocialMapPerspective2.Interfaces;
 using SocialMap.SocialMapPerspective2.Models;
-using SocialMap.SocialMapPerspective2.Models.Exceptions;
-using SocialMap.SocialMapPerspective2.Models.FamilyTree;
-using SocialMap.SocialMapPerspective2.Properties;
 using SocialMap.Core.Models;
 using SocialMap.Core.Controls.Dialogs;
 using SocialMap.Core.Data;
 using SocialMap.Core.Interfaces;
 using SocialMap.Core.Interfaces.Connector;
 using SocialMap.Core.Interfaces.Export;
-using SocialMap.Core.Controls;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 {
@@ -42,7 +32,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
   {
     #region private members
 
-    private SM_ViewStyles _sm_workView = SM_ViewStyles.SocialMap;
+    private SM_ViewStyles _sm_workView = SM_ViewStyles.EcoMap;
     #endregion
 
     public SM_SocialMapMainPanel(SM_SocialMapPerspective2 socialmapPerspective)
@@ -66,12 +56,12 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
           MessageBoxFunctions.showMessageBox(98);
           return;
         }
-        if (sm_perspectiveData.sm_connectorData.sm_lastUsedConnector.sm_connectorType == SM_DataConnectorType.MicrosoftAccess && !sm_caseModel.sm_existsRight(this.sm_currentUser, "DBE91B23-2D2B-47CE-BD96-9FBC0D488A4B"))
+        if (sm_perspectiveData.sm_connectorData.sm_lastUsedConnector.sm_connectorType == SM_DataConnectorType.Database && !sm_caseModel.sm_existsRight(this.sm_currentUser, "DBE91B23-2D2B-47CE-BD96-9FBC0D488A4B"))
         {
           MessageBoxFunctions.showMessageBox("socialmap.messages.missingrights.create_history", MessageBoxenTypes.OK);
           return;
         }
-        sm_showSaveWindow(SM_DataConnectorType.Flatfile);
+        sm_showSaveWindow(SM_DataConnectorType.File);
       }
       catch (Exception ex)
       {
@@ -90,13 +80,13 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
           MessageBoxFunctions.showMessageBox(98);
           return;
         }
-        if (sm_perspectiveData.sm_connectorData.sm_lastUsedConnector.sm_connectorType == SM_DataConnectorType.MicrosoftAccess && !sm_caseModel.sm_existsRight(this.sm_currentUser, "DBE91B23-2D2B-47CE-BD96-9FBC0D488A4B"))
+        if (sm_perspectiveData.sm_connectorData.sm_lastUsedConnector.sm_connectorType == SM_DataConnectorType.Database && !sm_caseModel.sm_existsRight(this.sm_currentUser, "DBE91B23-2D2B-47CE-BD96-9FBC0D488A4B"))
         {
           MessageBoxFunctions.showMessageBox("socialmap.messages.missingrights.create_history", MessageBoxenTypes.OK);
           return;
         }
         sm_perspectiveData.sm_connectorData.sm_flatFile = string.Empty;
-        sm_showSaveWindow(SM_DataConnectorType.Flatfile);
+        sm_showSaveWindow(SM_DataConnectorType.File);
       }
       catch (Exception ex)
       {
@@ -118,7 +108,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         {
           // Yes deletes every genogram object first, No keeps them and appends new persons to the
           // right of existing ones, Cancel aborts before anything is changed.
-          var mbResult = MessageBoxFunctions.showMessageBox("deleteallobjectsbeforeautogenerategenogram", "socialmap.messages", MessageBoxenTypes.YESNOCANCEL);
+          var mbResult = MessageBoxFunctions.showMessageBox("deleteallobjectsbeforeautogenerategenogram", "socialmap.messages", MessageBoxenTypes.QuestionYesNoCancel);
           if (mbResult == DialogResult.Yes)
           {
             sm_workArea.sm_useWaitCursor = true;
@@ -196,7 +186,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                     // The person's own copy is excluded so it does not push itself further right.
                     if (match.sm_original != FamilyPart.sm_person)
                     {
-                      int test = match.sm_getLocation(SM_LocationPoint.Rechts).X;
+                      int test = match.sm_getLocation(SM_LocationPoint.ControlStartLocation | SM_LocationPoint.ImageCenterLocation).X;
                       if (test > rightest)
                       {
                         rightest = test;
@@ -289,7 +279,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                   // and is limited to the ChildRelation view style.
                   ICommand passA = new SM_RelationLineCreateCommand(parentToparent, ChildRelation.sm_child.sm_person.sm_genogramCopy, false);
                   ((SM_RelationLineCreateCommand)passA).sm_socialmapPerspective = sm_socialmapPerspective;
-                  ((SM_RelationLineCreateCommand)passA).sm_allowedViewStyle = SM_ViewStyles.ChildRelation;
+                  ((SM_RelationLineCreateCommand)passA).sm_allowedViewStyle = SM_ViewStyles.GenogramChild;
                   sm_workArea.sm_commandManager.executeAndAdd(passA);
                   // Each relation type from the family tree is attached to the new child line.
                   foreach (var definition in ChildRelation.sm_relationsTypes)
@@ -320,10 +310,10 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
     void EventHandler_ToolStripMenuItem_View_Genogram_Click(object sender, EventArgs e)
     {
-      if (sm_workView == SM_ViewStyles.SocialMap)
+      if (sm_workView == SM_ViewStyles.EcoMap)
         sm_workView = SM_ViewStyles.Genogram;
       else
-        sm_workView = SM_ViewStyles.SocialMap;
+        sm_workView = SM_ViewStyles.EcoMap;
     }
     #endregion
 
@@ -333,8 +323,8 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
       // The collection is rebuilt from scratch so values from a previous case do not remain.
       if (sm_window.sm_stringCollection.Count > 0)
       { sm_window.sm_stringCollection.Clear(); }
-      sm_createStringCollectionForCaseData(sm_perspectiveData.sm_elementData.Tables[SM_DataTables.CaseProsonNames.ToString()]);
-      sm_createStringCollectionForCaseData(sm_perspectiveData.sm_elementData.Tables[SM_DataTables.CaseNotesAndTitles.ToString()]);
+      sm_createStringCollectionForCaseData(sm_perspectiveData.sm_elementData.Tables[SM_DataTables.objects_anamnesis.ToString()]);
+      sm_createStringCollectionForCaseData(sm_perspectiveData.sm_elementData.Tables[SM_DataTables.lines_anamnesis.ToString()]);
     }
     public void sm_createStringCollectionForCaseDataAsync()
     {
@@ -347,7 +337,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
     {
       // Boolean settings stored as text are filtered out so they do not appear as suggestions.
       DataRow[] rows = table.Select(@"value<>'True' AND value<>'False'");
-      List<string> existingItems = sm_window.sm_stringCollection;
+      AutoCompleteStringCollection existingItems = sm_window.sm_stringCollection;
       List<string> itemsToadd = new List<string>(rows.Length);
       string value;
       for (int i = 0; i < rows.Length; i++)
@@ -500,7 +490,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
     {
       try
       {
-        DebugLogbook.write(LogbookActions.Enter | LogbookActions.ShowWindow);
+        DebugLogbook.write(LogbookActions.MethodStart);
         using (var frm = new SM_DialogCaseNew())
         {
           frm.sm_window = sm_window;
@@ -519,7 +509,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
           SM_CaseModel newModel = sm_socialmapPerspective.sm_perspectiveData.sm_caseData.sm_create(frm.sm_caseName, frm.sm_recordKey);
           // Logged with the Error state whether creation succeeded or not; the flag argument shows
           // the outcome.
-          DebugLogbook.write(LogbookActions.Normal | LogbookActions.Result, LogbookStates.Error, "CreateNewCase = {1}, CaseGuid= {0}", newModel == null ? "error" : newModel.sm_guid, newModel != null);
+          DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Error, "CreateNewCase = {1}, CaseGuid= {0}", newModel == null ? "error" : newModel.sm_guid, newModel != null);
           return newModel != null;
         }
       }
@@ -531,18 +521,18 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
       }
       finally
       {
-        DebugLogbook.write(LogbookActions.Normal | LogbookActions.Result, LogbookStates.Error);
+        DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Error);
       }
     }
     void sm_toggleViewState()
     {
-      if (sm_perspectiveData.sm_currentViewState == SM_ViewStates.PublicView)
+      if (sm_perspectiveData.sm_currentViewState == SM_ViewStates.Public)
       {
         // activate anonymise
         sm_perspectiveData.sm_setViewStateToAnonym();
         sm_setAnonymView();
       }
-      else if (sm_perspectiveData.sm_currentViewState == SM_ViewStates.AnonymeView || sm_perspectiveData.sm_currentViewState == SM_ViewStates.Immediate)
+      else if (sm_perspectiveData.sm_currentViewState == SM_ViewStates.Anonym || sm_perspectiveData.sm_currentViewState == SM_ViewStates.Immediate)
       {
         // check user rights for public modul
         if (sm_caseModel != null && !sm_caseModel.sm_existsRight(this.sm_currentUser, "B3BA40B1-BC62-4056-93EA-FDB2AA100236"))

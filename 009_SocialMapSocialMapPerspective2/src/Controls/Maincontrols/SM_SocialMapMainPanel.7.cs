@@ -5,12 +5,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.IO;
-using System.Linq;
 using System.Windows.Forms;
 using CALDARIX.Functions;
 using CALDARIX.Helpers;
-using CALDARIX.Interfaces;
-using DevComponents.DotNetBar;
 using CALDARIX.UniqueType;
 using SocialMap.Core.Data;
 using SocialMap.Core.Functions;
@@ -21,8 +18,6 @@ using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
 using SocialMap.SocialMapPerspective2.Data;
 using SocialMap.SocialMapPerspective2.Interfaces;
 using SocialMap.SocialMapPerspective2.Models;
-using SocialMap.Core.Models;
-using SocialMap.SocialMapPerspective2.Functions;
 
 #endregion Usings
 
@@ -50,8 +45,8 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
         public void sm_openCaseFromXML(string file)
         {
-            string guid = DataTableFunctions.combineTableAndColumn(SM_DataTables.Cases, "guid");
-            string fk_case = DataTableFunctions.combineTableAndColumn(SM_DataTables.Historys, "fk_cases_base");
+            string guid = DataTableFunctions.combineTableAndColumn(SM_DataTables.cases_base, "guid");
+            string fk_case = DataTableFunctions.combineTableAndColumn(SM_DataTables.history, "fk_cases_base");
 
             // The file path is stored on the connector before loading, because the XML load takes
             // its source from the connector rather than from a parameter.
@@ -59,7 +54,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
             // Only the first row of the loaded table is used, so an empty table throws here rather
             // than opening nothing.
-            using (DataTable DT_Cases = sm_perspectiveData.sm_load.sm_getDataForOpenWindow(SM_DataConnectorType.XML))
+            using (DataTable DT_Cases = sm_perspectiveData.sm_load.sm_getDataForOpenWindow(SM_DataConnectorType.File))
             {
                 if (DT_Cases != null)
                 {
@@ -68,7 +63,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                     try
                     {
                         sm_addRemoveLoadingCoreEvents(true);
-                        sm_openCaseFromConnector(DT_Cases.Rows[0][fk_case].ToString(), DT_Cases.Rows[0][guid].ToString(), SM_DataConnectorType.XML);
+                        sm_openCaseFromConnector(DT_Cases.Rows[0][fk_case].ToString(), DT_Cases.Rows[0][guid].ToString(), SM_DataConnectorType.File);
                     }
                     finally { sm_addRemoveLoadingCoreEvents(false); }
                 }
@@ -120,7 +115,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                     // The new-case path runs only when the message box returns OK for this Yes/No
                     // prompt, and the bar is ended first so it does not stay up behind the
                     // new-case flow.
-                    if(showCreateMessageBoxIfZeroCases && MessageBoxFunctions.showMessageBox("socialmap.messages.nocasefound", MessageBoxenTypes.YesNo) == DialogResult.OK)
+                    if(showCreateMessageBoxIfZeroCases && MessageBoxFunctions.showMessageBox("socialmap.messages.nocasefound", MessageBoxenTypes.QuestionYesNo) == DialogResult.OK)
                     {
                         sm_window.sm_progressBar.end("opendialog");
                         EventHandler_ToolStripMenuItem_Case_New_Click(null, null);
@@ -154,8 +149,8 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                         sm_addRemoveLoadingCoreEvents(true);
                         // The DB connector is recorded as last used before loading, so a later
                         // save goes back to the database.
-                        sm_perspectiveData.sm_connectorData.sm_lastUsedConnector = sm_perspectiveData.sm_connectorData.sm_getConnector(SM_DataConnectorType.DB);
-                        sm_openCaseFromConnector(dbOpenCaseDialog.sm_openingCase, dbOpenCaseDialog.sm_openingHistory, SM_DataConnectorType.DB);
+                        sm_perspectiveData.sm_connectorData.sm_lastUsedConnector = sm_perspectiveData.sm_connectorData.sm_getConnector(SM_DataConnectorType.Database);
+                        sm_openCaseFromConnector(dbOpenCaseDialog.sm_openingCase, dbOpenCaseDialog.sm_openingHistory, SM_DataConnectorType.Database);
                         sm_addRemoveLoadingCoreEvents(false);
                     }
                 }
@@ -190,7 +185,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                     
                     // Starts in the last directory used for flat files, falling back to My
                     // Documents when none is stored.
-                    if(sm_perspectiveData.sm_userData.sm_getAsPath(SM_SystemVars.LastOpenFlatFileDirectory.ToString(),this, out dir))
+                    if(sm_perspectiveData.sm_userData.sm_getAsPath(Data.SM_SystemVars.LastOpenFlatFileDirectory.ToString(),this, out dir))
                         XMLOpenFile.InitialDirectory = dir;
                     else
                         XMLOpenFile.InitialDirectory = SM_Enviroment.getMyDocumentsDirectory();
@@ -222,19 +217,19 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                             // leaves the open case as it is.
                             if (fileToLoad == sm_perspectiveData.sm_connectorData.sm_flatFile)
                             {
-                                if (MessageBoxFunctions.showMessageBox("socialmap.messages.caseallreadyopen", MessageBoxenTypes.YesNo, fileToLoad) == DialogResult.Cancel)
+                                if (MessageBoxFunctions.showMessageBox("socialmap.messages.caseallreadyopen", MessageBoxenTypes.QuestionYesNo, fileToLoad) == DialogResult.Cancel)
                                     return;
                             }
 
                             sm_perspectiveData.sm_connectorData.sm_flatFile = fileToLoad;
-                            sm_perspectiveData.sm_connectorData.sm_lastUsedConnector = sm_perspectiveData.sm_connectorData.sm_getConnector(SM_DataConnectorType.XML);
+                            sm_perspectiveData.sm_connectorData.sm_lastUsedConnector = sm_perspectiveData.sm_connectorData.sm_getConnector(SM_DataConnectorType.File);
                             // Stores the chosen file under the last-directory key so the next open
                             // and save dialogs start near it.
-                            sm_perspectiveData.sm_userData.SM_Set(SM_SystemVars.LastOpenFlatFileDirectory.ToString(), fileToLoad,this);
+                            sm_perspectiveData.sm_userData.SM_Set(Data.SM_SystemVars.LastOpenFlatFileDirectory.ToString(), fileToLoad,this);
                             sm_openCaseFromXML(fileToLoad);
                         }
                         else
-                            MessageBoxFunctions.showMessageBox("socialmap.messages.filenotexists", MessageBoxenTypes.Ok, fileToLoad);
+                            MessageBoxFunctions.showMessageBox("socialmap.messages.filenotexists", MessageBoxenTypes.OK, fileToLoad);
                     }
                 }
             }
@@ -260,7 +255,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 // saving.
                 if (!sm_caseModel.sm_existsRight(sm_currentUser, "DBE91B23-2D2B-47CE-BD96-9FBC0D488A4B"))
                 {
-                    MessageBoxFunctions.showMessageBox("socialmap.messages.missingrights.create_history", MessageBoxenTypes.Ok);
+                    MessageBoxFunctions.showMessageBox("socialmap.messages.missingrights.create_history", MessageBoxenTypes.OK);
     
                     return DialogResult.No;
                 }
@@ -310,7 +305,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             {
                 // Confirming re-runs the whole check, so the user is asked again as long as the
                 // document stays open, until it is closed or Cancel is chosen.
-                if (CALDARIX.Functions.MessageBoxFunctions.showMessageBox(CALDARIXTexts.Das_Dokument_muss_zunaechst_geschlossen_werden, MessageBoxenTypes.QuestionWithCancel) == System.Windows.Forms.DialogResult.Yes)
+                if (CALDARIX.Functions.MessageBoxFunctions.showMessageBox(CALDARIXTexts.Das_Dokument_muss_zunaechst_geschlossen_werden, MessageBoxenTypes.QuestionYesNoCancel) == System.Windows.Forms.DialogResult.Yes)
                     return sm_closeCheck();
                 else
                     return DialogResult.Cancel;
@@ -335,8 +330,8 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             sm_socialmapPerspective.sm_perspectiveData.sm_save.sm_historyController = sm_historyModel;
             sm_socialmapPerspective.sm_perspectiveData.sm_save.sm_exec(InWasSpeichern);
 
-            sm_perspectiveData.sm_userData.SM_Set(SM_SystemVars.LastOpen_CaseGuid.ToString(), sm_workArea.sm_caseGuid, this);
-            sm_perspectiveData.sm_userData.SM_Set(SM_SystemVars.LastOpen_HistoryGuid.ToString(), sm_workArea.sm_historyGuid, this);
+            sm_perspectiveData.sm_userData.SM_Set(Data.SM_SystemVars.LastOpen_CaseGuid.ToString(), sm_workArea.sm_caseGuid, this);
+            sm_perspectiveData.sm_userData.SM_Set(Data.SM_SystemVars.LastOpen_HistoryGuid.ToString(), sm_workArea.sm_historyGuid, this);
 
             sm_workArea.sm_isSaved = true;
             sm_workArea.sm_isChangedContent = false;
@@ -351,7 +346,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         /// </summary>
         public bool sm_showSaveWindow(SM_DataConnectorType InWasSpeichern)
         {
-            if (InWasSpeichern == SM_DataConnectorType.XML && sm_perspectiveData.sm_connectorData.sm_flatFile == string.Empty)
+            if (InWasSpeichern == SM_DataConnectorType.File && sm_perspectiveData.sm_connectorData.sm_flatFile == string.Empty)
             {
                 // With the variable save path module any path can be picked; without it the
                 // reduced save dialog below is used.
@@ -375,7 +370,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                         saveFileDialog.OverwritePrompt = true;
                         saveFileDialog.AddExtension = true;
                         string OpenDir;
-                        if (sm_perspectiveData.sm_userData.sm_getAsPath(SM_SystemVars.LastOpenFlatFileDirectory.ToString(), this, out OpenDir))
+                        if (sm_perspectiveData.sm_userData.sm_getAsPath(Data.SM_SystemVars.LastOpenFlatFileDirectory.ToString(), this, out OpenDir))
                         {
                             saveFileDialog.InitialDirectory = OpenDir;
                         }
@@ -525,7 +520,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 // Undo history is cleared so commands cannot act on disposed elements.
                 sm_commandManager.clear();
 
-                sm_workView = SM_ViewStyles.CALDARIX_View_Works;
+                sm_workView = SM_ViewStyles.EcoMap;
 
                 sm_workArea.sm_currentActivatedElements.Clear();
                 sm_workArea.sm_currentConnectingElement = null;
@@ -571,11 +566,11 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 // logged with case, user and right, and the user is told.
                 if (!sm_caseModel.sm_existsRight(sm_perspectiveData.sm_userData.sm_currentUser, "EF33700B-02A6-402F-A2DE-486943D57571"))
                 {
-                    DebugLogbook.write(LogbookActions.Computing, LogbookStates.NetworkErrorWithFallback,
+                    DebugLogbook.write(LogbookActions.MethodContent, LogbookStates.Warning,
                         "can't display case by user \n\t case={0} \n\t user={1} \n\t right={2}", 
                         sm_caseModel.sm_guid, sm_perspectiveData.sm_userData.sm_currentUser.sm_guid, "EF33700B-02A6-402F-A2DE-486943D57571");
 
-                    MessageBoxFunctions.showMessageBox("socialmap.messages.missingrights.casedisplay", MessageBoxenTypes.Ok);
+                    MessageBoxFunctions.showMessageBox("socialmap.messages.missingrights.casedisplay", MessageBoxenTypes.OK);
     
                     return;
                 }

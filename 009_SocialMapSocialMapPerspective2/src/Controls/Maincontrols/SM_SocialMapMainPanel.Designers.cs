@@ -1,11 +1,7 @@
 namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 {
-    using System;
-    using System.Drawing;
-    using System.Windows.Forms;
 
     using CALDARIX.Controls.DotNetBar;
-    using DevComponents.DotNetBar;
     using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
 
 
@@ -56,7 +52,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 // name and an icon. With Net, the network entry owns "<perspective>_open" and the
                 // file entry has no shortcut. With File it is the other way round. This keeps two
                 // items from ever registering the same shortcut or global name.
-                if (this.sm_perspectiveData.sm_connectorData.sm_loginConnector.sm_connectorType == SocialMap.Core.Interfaces.Connector.SM_DataConnectorType.Net)
+                if (this.sm_perspectiveData.sm_connectorData.sm_loginConnector.sm_connectorType == SocialMap.Core.Interfaces.Connector.SM_DataConnectorType.Database)
                 {
                     this._ToolStripMenuItem_Case_Open_Network.Shortcuts.Add(DevComponents.DotNetBar.eShortcut.CtrlO);
                     this._ToolStripMenuItem_Case_Open_Network.GlobalItem = true;
@@ -123,7 +119,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 // Ctrl+S and the "<perspective>_save" global name follow the same rule as Open.
                 // Only the save entry that matches the connector type carries them, so the two
                 // entries never compete for one shortcut.
-                if (this.sm_perspectiveData.sm_connectorData.sm_loginConnector.sm_connectorType == SocialMap.Core.Interfaces.Connector.SM_DataConnectorType.Net)
+                if (this.sm_perspectiveData.sm_connectorData.sm_loginConnector.sm_connectorType == SocialMap.Core.Interfaces.Connector.SM_DataConnectorType.Database)
                 {
                     this._ToolStripMenuItem_Case_Save_Network.Shortcuts.Add(DevComponents.DotNetBar.eShortcut.CtrlS);
                     this._ToolStripMenuItem_Case_Save_Network.GlobalItem = true;

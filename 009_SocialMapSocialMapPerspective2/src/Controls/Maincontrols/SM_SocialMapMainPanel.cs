@@ -6,24 +6,33 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
     using System.Drawing;
     using System.Windows.Forms;
     using DevComponents.DotNetBar;
-    using CALDARIX.Controls;
     using CALDARIX.Controls.DotNetBar;
-    using CALDARIX.Functions;
     using CALDARIX.Helpers;
     using CALDARIX.Interfaces;
-    using SocialMap.Core;
     using SocialMap.Core.Data;
     using SocialMap.Core.Functions;
     using SocialMap.Core.Interfaces;
+    using SocialMap.Core.Interfaces.Export;
     using SocialMap.Core.Models;
     using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
     using SocialMap.SocialMapPerspective2.Data;
+    using SocialMap.SocialMapPerspective2.Exporter;
     using SocialMap.SocialMapPerspective2.Functions;
     using SocialMap.SocialMapPerspective2.Interfaces;
     using SocialMap.SocialMapPerspective2.Models;
 
     public partial class SM_SocialMapMainPanel : SM_ControlDraft, IClipboardHandler, ISelectable, IPasteable, IPlugin, SocialMap.SocialMapPerspective2.Interfaces.IxSocialMapPerspectiveData, SocialMap.SocialMapPerspective2.Interfaces.IxSocialMapPerspective
     {
+        #region "Fields"
+        private SM_SocialMapPrintExporter _PrintExporter;
+        private List<IExportConnector> _sm_exporterList;
+        private List<ISocialMapImporter> _sm_importerList;
+        private IExtendedPrinting _sm_extendPrintingInstance;
+        private List<Type> _sm_extendedPrintingPlugins;
+        private bool _DontHideSurface;
+        private bool _sm_showSurface;
+        #endregion
+
         #region "Properties"
         public override SM_WorkArea sm_workArea
         {
@@ -147,7 +156,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 {
                     if (this.sm_objektExplorer != null)
                     {
-                        if (value == SM_ViewStyles.GENOGRAM)
+                        if (value == SM_ViewStyles.Genogram)
                         {
                             this.sm_objektExplorer.sm_genoGramView = true;
                             // The family-tree tab must exist before it can be made the current
@@ -161,7 +170,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                             this._ToolStripButton_View_GenogramAutomatic.Visible = true;
                             this._ToolStripButton_View_GenogramAutomatic.Parent.Refresh();
                         }
-                        else if (value == SM_ViewStyles.ECO_MAP)
+                        else if (value == SM_ViewStyles.EcoMap)
                         {
                             this.sm_objektExplorer.sm_ecoMapView = true;
                             // The tab page only moves back when the family-tree tab is showing, so
@@ -334,7 +343,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         /// </summary>
         private void EventHandler_objektsData_objektVisibilityChanged(SM_Objekte sender, SM_VisibilityChangedEventArgs e)
         {
-            if ((sender != null) && (sender.sm_viewStyle == SM_ViewStyles.GENOGRAM))
+            if ((sender != null) && (sender.sm_viewStyle == SM_ViewStyles.Genogram))
             {
                 this.sm_checkAutoGenogram();
             }
@@ -342,7 +351,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
         private void EventHandler_objektsData_objektRemoved(SM_Objekte sender)
         {
-            if ((sender != null) && (sender.sm_viewStyle == SM_ViewStyles.GENOGRAM))
+            if ((sender != null) && (sender.sm_viewStyle == SM_ViewStyles.Genogram))
             {
                 this.sm_checkAutoGenogram();
             }
@@ -584,7 +593,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 {
                     // The family-tree tab is created on first need, so a case with no family-tree
                     // objects never gets one; the call is repeated for every such object.
-                    if (ObjectList[I].sm_viewStyle == SM_ViewStyles.GENOGRAM)
+                    if (ObjectList[I].sm_viewStyle == SM_ViewStyles.Genogram)
                     {
                         this.sm_workArea.sm_createTabPageGenogram();
                     }
@@ -617,7 +626,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 {
                     CALDARIX.Functions.MessageBoxFunctions.showMessageBox(
                       "socialmap.messages.missingrights.createhistory",
-                      CALDARIX.Functions.MessageBoxenTypes.Information);
+                      CALDARIX.Functions.MessageBoxenTypes.OK);
                 }
             }
             catch (Exception err)

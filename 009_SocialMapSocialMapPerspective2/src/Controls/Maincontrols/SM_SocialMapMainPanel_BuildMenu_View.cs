@@ -1,7 +1,3 @@
-using SocialMap.SocialMapPerspective2.Data;
-using SocialMap.SocialMapPerspective2.UserControls;
-using SocialMap.SocialMapPerspective2.Data.Enums;
-using CALDARIX.GUI;
 using System.Drawing;
 using CALDARIX.Controls.DotNetBar;
 
@@ -26,20 +22,6 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         internal MenuButtonItemCALDARIX _ToolStripMenuItem_View_ShowCaseObjekts;
         internal MenuButtonItemCALDARIX _ToolStripMenuItem_View_Genogram;
         internal MenuButtonItemCALDARIX _ToolStripMenuItem_View_GenogramAutomatic;
-
-        /// <summary>
-        /// Returns the MenuItemSize.
-        /// </summary>
-        public Size sm_menuImageSize
-        {
-            get
-            {
-                // A new 16x16 value is returned on every read. Every item copies it into
-                // ImageFixedSize, so changing it here resizes every icon in this menu.
-                Size size_ret = new Size(16, 16);
-                return size_ret;
-            }
-        }
 
         internal MenuButtonItemCALDARIX sm_createMenuItemsView()
         {

@@ -7,16 +7,11 @@ using DevComponents.DotNetBar;
 using CALDARIX.Controls.DotNetBar;
 using CALDARIX.Functions;
 using CALDARIX.Helpers;
-using SocialMap.Core.Controls.Drawing;
 using SocialMap.Core.Functions;
 using SocialMap.Core.Interfaces;
 using SocialMap.Core.Properties;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
 using SocialMap.SocialMapPerspective2.Data;
-using SocialMap.SocialMapPerspective2.Functions;
-using SocialMap.SocialMapPerspective2.Helpers;
-using SocialMap.SocialMapPerspective2.Interfaces;
-using SocialMap.SocialMapPerspective2.Models;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 {
@@ -179,7 +174,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             // Diagram objekts live on their container's page, or on the main page when they have
             // no container. Every other view style belongs to the genogram, which is null if none
             // has been created.
-            if (ob.sm_viewStyle == SM_ViewStyles.diagram)
+            if (ob.sm_viewStyle == SM_ViewStyles.EcoMap)
             {
                 if (ob.sm_container != null)
                 {
@@ -598,7 +593,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         /// </summary>
         private SM_SocialMapTabPageDraft sm_setDefaultsToTabPage(SM_SocialMapTabPageDraft tp, Color BackgroundColor)
         {
-            DebugLogbook.write(LogbookActions.setDefaultPropertysForTabPageStarted, LogbookStates.row, "TabPageName = {0}", tp.Name);
+            DebugLogbook.write(LogbookActions.MethodStart, LogbookStates.Information, "TabPageName = {0}", tp.Name);
             
             this._tabControl.addStyle(tp);
             tp.PanelStyle.Border = eStyleBorderType.None;
@@ -616,7 +611,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             tp.MouseMove += new MouseEventHandler(this.EventHandler_MouseMove);
             tp.MouseDown += new MouseEventHandler(this.EventHandler_TabPage_MouseDown);
 
-            DebugLogbook.write(LogbookActions.setDefaultPropertysForTabPageFinished);
+            DebugLogbook.write(LogbookActions.MethodEnd);
             return tp;
         }
 

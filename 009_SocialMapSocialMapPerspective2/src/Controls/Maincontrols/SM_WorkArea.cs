@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
-using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
@@ -12,7 +11,6 @@ using CALDARIX.Controls.DotNetBar;
 using CALDARIX.Controls.Forms;
 using CALDARIX.Functions;
 using CALDARIX.Helpers;
-using CALDARIX.Interfaces;
 using SocialMap.Core.Controls.Drawing;
 using SocialMap.Core.Functions;
 using SocialMap.Core.Interfaces;
@@ -55,43 +53,43 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         /// and the matching getter loads it from the user data on first access once perspective
         /// data is available.
         /// </summary>
-        private Bit _sm_allowMultipleRelationData = Bit.BIT_NOTSET;
+        private Bit _sm_allowMultipleRelationData = Bit.Empty;
 
-        private Bit _sm_showActionMenuItems = Bit.BIT_NOTSET;
+        private Bit _sm_showActionMenuItems = Bit.Empty;
 
-        private Bit _sm_allowContainerInContainer = Bit.BIT_NOTSET;
+        private Bit _sm_allowContainerInContainer = Bit.Empty;
 
-        private Bit _sm_allowThreading = Bit.BIT_NOTSET;
+        private Bit _sm_allowThreading = Bit.Empty;
 
         private ContextMenuStrip _ContextMenuStrip;
 
         private TabControlCALDARIX _tabControl;
 
-        private Bit _sm_showObjektDeathDate = Bit.BIT_NOTSET;
+        private Bit _sm_showObjektDeathDate = Bit.Empty;
 
-        private Bit _sm_showObjektBirthDate = Bit.BIT_NOTSET;
+        private Bit _sm_showObjektBirthDate = Bit.Empty;
 
-        private Bit _sm_showObjektAge = Bit.BIT_NOTSET;
+        private Bit _sm_showObjektAge = Bit.Empty;
 
-        private Bit _sm_showHypothesisDimensionPointOnContainer = Bit.BIT_NOTSET;
+        private Bit _sm_showHypothesisDimensionPointOnContainer = Bit.Empty;
 
-        private Bit _sm_showHypothesisDimensionPointOnObjekt = Bit.BIT_NOTSET;
+        private Bit _sm_showHypothesisDimensionPointOnObjekt = Bit.Empty;
 
-        private Bit _sm_createCopyRelationOnPasteObjekt = Bit.BIT_NOTSET;
+        private Bit _sm_createCopyRelationOnPasteObjekt = Bit.Empty;
 
-        private Bit _sm_showDataDimensionPointOnObjekts = Bit.BIT_NOTSET;
+        private Bit _sm_showDataDimensionPointOnObjekts = Bit.Empty;
 
-        private Bit _sm_showDataDimensionPointOnContainer = Bit.BIT_NOTSET;
+        private Bit _sm_showDataDimensionPointOnContainer = Bit.Empty;
 
-        private Bit _sm_showResultsDimensionPointOnObjekts = Bit.BIT_NOTSET;
+        private Bit _sm_showResultsDimensionPointOnObjekts = Bit.Empty;
 
-        private Bit _sm_showResultsDimensionPointOnContainer = Bit.BIT_NOTSET;
+        private Bit _sm_showResultsDimensionPointOnContainer = Bit.Empty;
 
-        private Bit _sm_showEventsDimensionPointOnObjekts = Bit.BIT_NOTSET;
+        private Bit _sm_showEventsDimensionPointOnObjekts = Bit.Empty;
 
-        private Bit _sm_showEventsDimensionPointOnContainer = Bit.BIT_NOTSET;
+        private Bit _sm_showEventsDimensionPointOnContainer = Bit.Empty;
 
-        private Bit _sm_showEmotionalRelationsOnGenogram = Bit.BIT_NOTSET;
+        private Bit _sm_showEmotionalRelationsOnGenogram = Bit.Empty;
 
         private SM_Objekte _sm_attachingObjekt;
 
@@ -321,7 +319,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 // Loaded once from the user data for the current perspective. If no value is
                 // stored, SM_Variablen.DEFAULT_ALLOW_MULTIPLE_RELATION_DATA is used. While
                 // sm_perspectiveData is null nothing is cached and the result is false.
-                if (this.sm_perspectiveData != null && this._sm_allowMultipleRelationData == Bit.BIT_NOTSET)
+                if (this.sm_perspectiveData != null && this._sm_allowMultipleRelationData == Bit.Empty)
                 {
                     bool tempisAllowed;
                     if (this.sm_perspectiveData.sm_userData.sm_getAsBool(SM_SocialMapSettings.MultipleRelationData.ToString(), this.sm_window.sm_currentPerspective, out tempisAllowed))
@@ -335,7 +333,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                         this._sm_allowMultipleRelationData = (Bit)Convert.ToByte(SM_Variablen.DEFAULT_ALLOW_MULTIPLE_RELATION_DATA);
                     }
                 }
-                return this._sm_allowMultipleRelationData == Bit.BIT_ON;
+                return this._sm_allowMultipleRelationData == Bit.True;
             }
         }
 
@@ -348,7 +346,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             {
                 // Same lazy loading as sm_allowMultipleRelationData. Until perspective data exists
                 // the result is false.
-                if (this.sm_perspectiveData != null && this._sm_showActionMenuItems == Bit.BIT_NOTSET)
+                if (this.sm_perspectiveData != null && this._sm_showActionMenuItems == Bit.Empty)
                 {
                     bool tempisAllowed;
                     if (this.sm_perspectiveData.sm_userData.sm_getAsBool(SM_SocialMapSettings.ShowActionMenuItems.ToString(), this.sm_window.sm_currentPerspective, out tempisAllowed))
@@ -360,7 +358,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                         this._sm_showActionMenuItems = (Bit)Convert.ToByte(SM_Variablen.DEFAULT_SHOW_CONTAINERDATA_ON_TABPAGE_CLICK);
                     }
                 }
-                return this._sm_showActionMenuItems == Bit.BIT_ON;
+                return this._sm_showActionMenuItems == Bit.True;
             }
             // The value itself is not stored. A differing value only clears the cache and raises
             // sm_userSettingsChanged, so the next read shows whatever the user data then holds.
@@ -369,7 +367,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 // Comparing through the getter loads the cached value first if needed.
                 if (this.sm_showActionMenuItems != value)
                 {
-                    this._sm_showActionMenuItems = Bit.BIT_NOTSET;
+                    this._sm_showActionMenuItems = Bit.Empty;
                     this.sm_onUserSettingsChanged(SM_SocialMapSettings.ShowActionMenuItems);
                 }
             }
@@ -381,13 +379,13 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         {
             get
             {
-                if (this.sm_perspectiveData != null && this._sm_allowContainerInContainer == Bit.BIT_NOTSET)
+                if (this.sm_perspectiveData != null && this._sm_allowContainerInContainer == Bit.Empty)
                 {
                     bool tempisAllowed = SM_Variablen.DEFAULT_ALLOW_CONTAINER_IN_CONTAINER;
                     this.sm_perspectiveData.sm_userData.sm_getAsBool(SM_SocialMapSettings.UseContainerInContainer.ToString(), this.sm_window.sm_currentPerspective, out tempisAllowed);
                     this._sm_allowContainerInContainer = (Bit)Convert.ToByte(tempisAllowed);
                 }
-                return this._sm_allowContainerInContainer == Bit.BIT_ON;
+                return this._sm_allowContainerInContainer == Bit.True;
             }
             // Same pattern as sm_showActionMenuItems: a differing value clears the cache and
             // raises sm_userSettingsChanged for UseContainerInContainer.
@@ -395,7 +393,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             {
                 if (this.sm_allowContainerInContainer != value)
                 {
-                    this._sm_allowContainerInContainer = Bit.BIT_NOTSET;
+                    this._sm_allowContainerInContainer = Bit.Empty;
                     this.sm_onUserSettingsChanged(SM_SocialMapSettings.UseContainerInContainer);
                 }
             }
@@ -407,7 +405,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         {
             get
             {
-                if (this.sm_perspectiveData != null && this._sm_allowThreading == Bit.BIT_NOTSET)
+                if (this.sm_perspectiveData != null && this._sm_allowThreading == Bit.Empty)
                 {
                     //der wert ist noch nicht bekannt .. er muss aus den einst. geholt werden
                     bool tempisAllowed;
@@ -420,12 +418,12 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                         this._sm_allowThreading = (Bit)Convert.ToByte(SM_Variablen.DEFAULT_ALLOW_THREADING);
                     }
                 }
-                return this._sm_allowThreading == Bit.BIT_ON;
+                return this._sm_allowThreading == Bit.True;
             }
             set
             {
                 // Clears the cache only, and unlike sm_showActionMenuItems no event is raised.
-                this._sm_allowThreading = Bit.BIT_NOTSET;
+                this._sm_allowThreading = Bit.Empty;
             }
         }
 
@@ -499,7 +497,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             {
                 // Defaults to shown when no value is stored. The result is Convert.ToBoolean of
                 // the raw byte, so any non-zero Bit reads as true.
-                if (this.sm_perspectiveData != null && this._sm_showObjektDeathDate == Bit.BIT_NOTSET)
+                if (this.sm_perspectiveData != null && this._sm_showObjektDeathDate == Bit.Empty)
                 {
                     bool tempisAllowed;
                     if (this.sm_perspectiveData.sm_userData.sm_getAsBool(SM_SocialMapSettings.ShowDeathDateOnObjekts.ToString(), this.sm_window.sm_currentPerspective, out tempisAllowed))
@@ -516,7 +514,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             set
             {
                 // Clears the cache only, and no event is raised.
-                this._sm_showObjektDeathDate = Bit.BIT_NOTSET;
+                this._sm_showObjektDeathDate = Bit.Empty;
             }
         }
 
@@ -528,7 +526,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             {
                 // Same rule as sm_showObjektDeathDate: it defaults to shown, and a non-zero Bit
                 // reads as true.
-                if (this.sm_perspectiveData != null && this._sm_showObjektBirthDate == Bit.BIT_NOTSET)
+                if (this.sm_perspectiveData != null && this._sm_showObjektBirthDate == Bit.Empty)
                 {
                     bool tempisAllowed;
                     if (this.sm_perspectiveData.sm_userData.sm_getAsBool(SM_SocialMapSettings.ShowBirthdateOnObjekts.ToString(), this.sm_window.sm_currentPerspective, out tempisAllowed))
@@ -544,7 +542,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             }
             set
             {
-                this._sm_showObjektBirthDate = Bit.BIT_NOTSET;
+                this._sm_showObjektBirthDate = Bit.Empty;
             }
         }
 
@@ -556,7 +554,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             {
                 // Same rule as sm_showObjektDeathDate: it defaults to shown, and a non-zero Bit
                 // reads as true.
-                if (this.sm_perspectiveData != null && this._sm_showObjektAge == Bit.BIT_NOTSET)
+                if (this.sm_perspectiveData != null && this._sm_showObjektAge == Bit.Empty)
                 {
                     bool tempisAllowed;
                     if (this.sm_perspectiveData.sm_userData.sm_getAsBool(SM_SocialMapSettings.ShowAgeOnObjekts.ToString(), this.sm_window.sm_currentPerspective, out tempisAllowed))
@@ -572,7 +570,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             }
             set
             {
-                this._sm_showObjektAge = Bit.BIT_NOTSET;
+                this._sm_showObjektAge = Bit.Empty;
             }
         }
 
@@ -585,7 +583,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             {
                 // Without a stored setting the default follows the licence. It is shown only if
                 // the module named "DimensionPoint_" plus the element type name is registered.
-                if (this.sm_perspectiveData != null && this._sm_showHypothesisDimensionPointOnContainer == Bit.BIT_NOTSET)
+                if (this.sm_perspectiveData != null && this._sm_showHypothesisDimensionPointOnContainer == Bit.Empty)
                 {
                     bool tempisAllowed;
                     if (this.sm_perspectiveData.sm_userData.sm_getAsBool(SM_SocialMapSettings.ShowHypothesisDimensionPointOnContainer.ToString(), this.sm_window.sm_currentPerspective, out tempisAllowed))
@@ -604,7 +602,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 //hier wird geprüft ob eine lizenz gesetzt ist
                 if (this.sm_perspectiveData.sm_license.IsModuleRegistered("DimensionPoint_" + SM_ElementTypes.container_hypothesis.ToString()))
                 {
-                    this._sm_showHypothesisDimensionPointOnContainer = Bit.BIT_NOTSET;
+                    this._sm_showHypothesisDimensionPointOnContainer = Bit.Empty;
                 }
             }
         }
@@ -617,7 +615,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             {
                 // Same licence-based default as sm_showHypothesisDimensionPointOnContainer, for
                 // the objekt hypothesis module.
-                if (this.sm_perspectiveData != null && this._sm_showHypothesisDimensionPointOnObjekt == Bit.BIT_NOTSET)
+                if (this.sm_perspectiveData != null && this._sm_showHypothesisDimensionPointOnObjekt == Bit.Empty)
                 {
                     bool tempisAllowed;
                     if (this.sm_perspectiveData.sm_userData.sm_getAsBool(SM_SocialMapSettings.ShowHypothesisDimensionPointOnObjekts.ToString(), this.sm_window.sm_currentPerspective, out tempisAllowed))
@@ -636,7 +634,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 //hier wird geprüft ob eine lizenz gesetzt ist
                 if (this.sm_perspectiveData.sm_license.IsModuleRegistered("DimensionPoint_" + SM_ElementTypes.objects_hypothesis.ToString()))
                 {
-                    this._sm_showHypothesisDimensionPointOnObjekt = Bit.BIT_NOTSET;
+                    this._sm_showHypothesisDimensionPointOnObjekt = Bit.Empty;
                 }
             }
         }
@@ -650,7 +648,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             {
                 // Defaults to false, so pasting an objekt creates no copy relation unless the user
                 // has turned it on.
-                if (this.sm_perspectiveData != null && this._sm_createCopyRelationOnPasteObjekt == Bit.BIT_NOTSET)
+                if (this.sm_perspectiveData != null && this._sm_createCopyRelationOnPasteObjekt == Bit.Empty)
                 {
                     bool tempisAllowed;
                     if (this.sm_perspectiveData.sm_userData.sm_getAsBool(SM_SocialMapSettings.CreateCopyRelationOnPasteObjekt.ToString(), this.sm_window.sm_currentPerspective, out tempisAllowed))
@@ -666,7 +664,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             }
             set
             {
-                this._sm_createCopyRelationOnPasteObjekt = Bit.BIT_NOTSET;
+                this._sm_createCopyRelationOnPasteObjekt = Bit.Empty;
             }
         }
 
@@ -677,7 +675,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             get
             {
                 // Licence-based default for the objekt data module.
-                if (this.sm_perspectiveData != null && this._sm_showDataDimensionPointOnObjekts == Bit.BIT_NOTSET)
+                if (this.sm_perspectiveData != null && this._sm_showDataDimensionPointOnObjekts == Bit.Empty)
                 {
                     bool tempisAllowed;
                     if (this.sm_perspectiveData.sm_userData.sm_getAsBool(SM_SocialMapSettings.ShowDataDimensionPointOnObjekts.ToString(), this.sm_window.sm_currentPerspective, out tempisAllowed))
@@ -696,7 +694,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 //hier wird geprüft ob eine lizenz gesetzt ist
                 if (this.sm_perspectiveData.sm_license.IsModuleRegistered("DimensionPoint_" + SM_ElementTypes.objects_data.ToString()))
                 {
-                    this._sm_showDataDimensionPointOnObjekts = Bit.BIT_NOTSET;
+                    this._sm_showDataDimensionPointOnObjekts = Bit.Empty;
                 }
             }
         }
@@ -709,7 +707,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             get
             {
                 // Licence-based default for the container data module.
-                if (this.sm_perspectiveData != null && this._sm_showDataDimensionPointOnContainer == Bit.BIT_NOTSET)
+                if (this.sm_perspectiveData != null && this._sm_showDataDimensionPointOnContainer == Bit.Empty)
                 {
                     bool tempisAllowed;
                     if (this.sm_perspectiveData.sm_userData.sm_getAsBool(SM_SocialMapSettings.ShowDataDimensionPointOnContainer.ToString(), this.sm_window.sm_currentPerspective, out tempisAllowed))
@@ -728,7 +726,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 //hier wird geprüft ob eine lizenz gesetzt ist
                 if (this.sm_perspectiveData.sm_license.IsModuleRegistered("DimensionPoint_" + SM_ElementTypes.container_data.ToString()))
                 {
-                    this._sm_showDataDimensionPointOnContainer = Bit.BIT_NOTSET;
+                    this._sm_showDataDimensionPointOnContainer = Bit.Empty;
                 }
             }
         }
@@ -741,7 +739,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             get
             {
                 // Licence-based default for the objekt results module.
-                if (this.sm_perspectiveData != null && this._sm_showResultsDimensionPointOnObjekts == Bit.BIT_NOTSET)
+                if (this.sm_perspectiveData != null && this._sm_showResultsDimensionPointOnObjekts == Bit.Empty)
                 {
                     bool tempisAllowed;
                     if (this.sm_perspectiveData.sm_userData.sm_getAsBool(SM_SocialMapSettings.ShowResultsDimensionPointOnObjekts.ToString(), this.sm_window.sm_currentPerspective, out tempisAllowed))
@@ -760,7 +758,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 //hier wird geprüft ob eine lizenz gesetzt ist
                 if (this.sm_perspectiveData.sm_license.IsModuleRegistered("DimensionPoint_" + SM_ElementTypes.objects_results.ToString()))
                 {
-                    this._sm_showResultsDimensionPointOnObjekts = Bit.BIT_NOTSET;
+                    this._sm_showResultsDimensionPointOnObjekts = Bit.Empty;
                 }
             }
         }
@@ -773,7 +771,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             get
             {
                 // Licence-based default for the container results module.
-                if (this.sm_perspectiveData != null && this._sm_showResultsDimensionPointOnContainer == Bit.BIT_NOTSET)
+                if (this.sm_perspectiveData != null && this._sm_showResultsDimensionPointOnContainer == Bit.Empty)
                 {
                     bool tempisAllowed;
                     if (this.sm_perspectiveData.sm_userData.sm_getAsBool(SM_SocialMapSettings.ShowResultsDimensionPointOnContainer.ToString(), this.sm_window.sm_currentPerspective, out tempisAllowed))
@@ -792,7 +790,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 //hier wird geprüft ob eine lizenz gesetzt ist
                 if (this.sm_perspectiveData.sm_license.IsModuleRegistered("DimensionPoint_" + SM_ElementTypes.container_results.ToString()))
                 {
-                    this._sm_showResultsDimensionPointOnContainer = Bit.BIT_NOTSET;
+                    this._sm_showResultsDimensionPointOnContainer = Bit.Empty;
                 }
             }
         }
@@ -805,7 +803,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             get
             {
                 // Licence-based default for the objekt events module.
-                if (this.sm_perspectiveData != null && this._sm_showEventsDimensionPointOnObjekts == Bit.BIT_NOTSET)
+                if (this.sm_perspectiveData != null && this._sm_showEventsDimensionPointOnObjekts == Bit.Empty)
                 {
                     bool tempisAllowed;
                     if (this.sm_perspectiveData.sm_userData.sm_getAsBool(SM_SocialMapSettings.ShowEventsDimensionPointOnObjekts.ToString(), this.sm_window.sm_currentPerspective, out tempisAllowed))
@@ -824,7 +822,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 //hier wird geprüft ob eine lizenz gesetzt ist
                 if (this.sm_perspectiveData.sm_license.IsModuleRegistered("DimensionPoint_" + SM_ElementTypes.objects_events.ToString()))
                 {
-                    this._sm_showEventsDimensionPointOnObjekts = Bit.BIT_NOTSET;
+                    this._sm_showEventsDimensionPointOnObjekts = Bit.Empty;
                 }
             }
         }
@@ -837,7 +835,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             get
             {
                 // Licence-based default for the container events module.
-                if (this.sm_perspectiveData != null && this._sm_showEventsDimensionPointOnContainer == Bit.BIT_NOTSET)
+                if (this.sm_perspectiveData != null && this._sm_showEventsDimensionPointOnContainer == Bit.Empty)
                 {
                     bool tempisAllowed;
                     if (this.sm_perspectiveData.sm_userData.sm_getAsBool(SM_SocialMapSettings.ShowEventsDimensionPointOnContainer.ToString(), this.sm_window.sm_currentPerspective, out tempisAllowed))
@@ -856,7 +854,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 //hier wird geprüft ob eine lizenz gesetzt ist
                 if (this.sm_perspectiveData.sm_license.IsModuleRegistered("DimensionPoint_" + SM_ElementTypes.container_events.ToString()))
                 {
-                    this._sm_showEventsDimensionPointOnContainer = Bit.BIT_NOTSET;
+                    this._sm_showEventsDimensionPointOnContainer = Bit.Empty;
                 }
             }
         }
@@ -869,7 +867,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             get
             {
                 // Emotional relations on the genogram default to shown when nothing is stored.
-                if (this.sm_perspectiveData != null && this._sm_showEmotionalRelationsOnGenogram == Bit.BIT_NOTSET)
+                if (this.sm_perspectiveData != null && this._sm_showEmotionalRelationsOnGenogram == Bit.Empty)
                 {
                     bool tempisAllowed;
                     if (this.sm_perspectiveData.sm_userData.sm_getAsBool(SM_SocialMapSettings.ShowEmotionalRelationOnGenogram.ToString(), this.sm_window.sm_currentPerspective, out tempisAllowed))
@@ -885,7 +883,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             }
             set
             {
-                this._sm_showEmotionalRelationsOnGenogram = Bit.BIT_NOTSET;
+                this._sm_showEmotionalRelationsOnGenogram = Bit.Empty;
             }
         }
 
@@ -1696,13 +1694,13 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         {
             // Wired to every tab page in sm_setDefaultsToTabPage. It remembers the most recent
             // SM_Objekte added to any page, by exact type.
-            DebugLogbook.write(LogbookActions.addEventHandlerStarted);
+            DebugLogbook.write(LogbookActions.MethodStart);
             //merken, wenn es ein objekt ist
             if (e.Control != null && e.Control.GetType() == typeof(SM_Objekte))
             {
                 this.sm_latestCreatedElement = e.Control as SM_Objekte;
             }
-            DebugLogbook.write(LogbookActions.addEventHandlerFinished);
+            DebugLogbook.write(LogbookActions.MethodEnd);
         }
 
         #endregion
@@ -2192,7 +2190,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
             Graphics graphics;
             Metafile metafile = GraphicFunctions.CreateMetaFile(this, out graphics);
-            SM_Draw.setQuality(graphics, SM_QualityStates.High);
+            SM_Draw.setQuality(graphics, SM_QualityStates.HighQuality);
             graphics.Clear(info.sm_drawBackcolor);
 
             RectangleF drawArea;
@@ -2238,7 +2236,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                     }
 
                     // Drawables with any other method are not drawn.
-                    if (drawable.sm_imageableMethod == SM_ImageableMethod.Image)
+                    if (drawable.sm_imageableMethod == SM_ImageableMethod.GetImage)
                     {
                         graphics.DrawImage(drawable.sm_image, drawable.sm_imageLocation);
                     }

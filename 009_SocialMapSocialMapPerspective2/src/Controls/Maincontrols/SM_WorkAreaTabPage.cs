@@ -1,13 +1,3 @@
-using SocialMap.Core;
-using SocialMap.Core.Exceptions;
-using SocialMap.Core.Functions;
-using SocialMap.BusinessLogic;
-using SocialMap.Dsv;
-using SocialMap.Dialogs;
-using SocialMap.Helpers;
-using SocialMap.Persistenz;
-using SocialMap.DynamicContollers;
-using CALDARIX.Functions;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols

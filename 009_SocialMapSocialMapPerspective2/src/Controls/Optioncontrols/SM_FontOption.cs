@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using SocialMap.Core.Controls.Dialogs;
-using SocialMap.Core.Enums;
-using SocialMap.SocialMapPerspective2.Enums;
 using SocialMap.SocialMapPerspective2.Functions;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Optioncontrols

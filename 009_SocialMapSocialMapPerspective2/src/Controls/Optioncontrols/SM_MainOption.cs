@@ -3,8 +3,6 @@ using System.Windows.Forms;
 
 using CALDARIX.Helpers;
 using SocialMap.Core.Functions;
-using CALDARIX.Controls.Forms;
-using CALDARIX.Controls.DotNetBar;
 using SocialMap.SocialMapPerspective2.Functions;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Optioncontrols {
@@ -83,7 +81,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Optioncontrols {
             // Mirrors the enable condition in sm_create; for anyone else the update-checker
             // setting is left untouched.
             if (this.sm_window.sm_updateManager.sm_isSocialMapAdministrator==true && this._checkBoxApplicationUpdate.Enabled) {
-                useUpdateChecker = base.sm_data.sm_userData.SM_Set(SM_CoreSettings.SMUseUpdateChecker.ToString(), this._checkBoxApplicationUpdate.Checked, null);
+                useUpdateChecker = base.sm_data.sm_userData.SM_Set(SM_CoreSettings.ApplicationUpdateCheckOnStart.ToString(), this._checkBoxApplicationUpdate.Checked, null);
             }
             
 
@@ -175,7 +173,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Optioncontrols {
 
                 if (this.sm_window.sm_updateManager.sm_isSocialMapAdministrator) {
                     this._labelApplicationUpdate.Enabled = this._checkBoxApplicationUpdate.Enabled = true;
-                    this._checkBoxApplicationUpdate.Checked = base.sm_data.sm_userData.sm_getAsBool(SM_CoreSettings.SMUseUpdateChecker.ToString(), null);
+                    this._checkBoxApplicationUpdate.Checked = base.sm_data.sm_userData.sm_getAsBool(SM_CoreSettings.ApplicationUpdateCheckOnStart.ToString(), null);
                 } else {
                     this._labelApplicationUpdate.Enabled = this._checkBoxApplicationUpdate.Enabled = false;
                 }

@@ -5,7 +5,6 @@ using CALDARIX.Helpers;
 using SocialMap.Core.Controls.Dialogs;
 using SocialMap.SocialMapPerspective2.Functions;
 using SocialMap.SocialMapPerspective2.Data;
-using SocialMap.SocialMapPerspective2.Controls.Workcontrols;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Optioncontrols
 {

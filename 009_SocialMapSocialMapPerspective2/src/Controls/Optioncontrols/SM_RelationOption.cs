@@ -3,12 +3,8 @@ namespace SocialMap.SocialMapPerspective2.Controls.Optioncontrols {
     using System.Windows.Forms;
 
 	using CALDARIX.Helpers;
-    using CALDARIX.Functions;
 
-	using SocialMap.Core.Controls;
-	using SocialMap.Core.Data;
     using SocialMap.Core.Controls.Dialogs;
-    using SocialMap.Core.Models;
 
     using SocialMap.SocialMapPerspective2.Functions;
 	

@@ -1,10 +1,8 @@
 using System;
 using System.Windows.Forms;
-using System.Xml.Serialization;
 
 using SocialMap.Core.Interfaces;
 using SocialMap.Core.Controls.Dialogs;
-using SocialMap.SocialMapPerspective2.Enums;
 
 
 namespace SocialMap.SocialMapPerspective2.Controls.Optioncontrols

@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Forms;
 using SocialMap.Core.Interfaces;
 using SocialMap.Core.Controls.Popups;
 
@@ -46,15 +45,15 @@ namespace SocialMap.SocialMapPerspective2.Controls.Popups
 			// disabled in that state.
 			if (_CheckBoxEcomap.Checked && _CheckBoxGenogram.Checked)
 			{
-				_sm_viewStyle = SM_ViewStyles.both;
+				_sm_viewStyle = (SM_ViewStyles.EcoMap | SM_ViewStyles.Genogram);
 			}
 			else if (_CheckBoxEcomap.Checked && !_CheckBoxGenogram.Checked)
 			{
-				_sm_viewStyle = SM_ViewStyles.ecoMap;
+				_sm_viewStyle = SM_ViewStyles.EcoMap;
 			}
 			else if (!_CheckBoxEcomap.Checked && _CheckBoxGenogram.Checked)
 			{
-				_sm_viewStyle = SM_ViewStyles.genogram;
+				_sm_viewStyle = SM_ViewStyles.Genogram;
 			}
 
 			return base.sm_onOkButtonClick();
@@ -64,7 +63,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Popups
 		{
 			// Cancel always resets the choice to none, so callers can tell it apart from any
 			// choice confirmed with OK.
-			_sm_viewStyle = SM_ViewStyles.none;
+			_sm_viewStyle = (SM_ViewStyles)0;
 			return base.sm_onCancelButtonClick();
 		}
 

@@ -1,6 +1,4 @@
 using System;
-using System.Windows.Forms;
-using DevComponents.DotNetBar;
 using CALDARIX.Controls.DotNetBar;
 using SocialMap.Core.Controls.Popups;
 using SocialMap.SocialMapPerspective2.Models;

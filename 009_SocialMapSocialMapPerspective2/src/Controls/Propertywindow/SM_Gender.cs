@@ -1,5 +1,3 @@
-using System.Windows.Forms;
-using CALDARIX.Functions;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
 {

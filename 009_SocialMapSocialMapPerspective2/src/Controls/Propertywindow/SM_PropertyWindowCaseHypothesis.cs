@@ -1,11 +1,5 @@
 using System;
 using System.Drawing;
-using System.Windows.Forms;
-using CaldarixTools.Functions;
-using Controls = SocialMap.SocialMapPerspective2.Controls;
-using Core = SocialMap.Core;
-using Data = SocialMap.SocialMapPerspective2.Data;
-using Models = SocialMap.SocialMapPerspective2.Models;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
 {

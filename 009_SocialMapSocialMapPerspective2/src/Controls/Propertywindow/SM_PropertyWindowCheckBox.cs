@@ -5,7 +5,6 @@ using SocialMap.SocialMapPerspective2.Controls.Propertywindow.Drafts;
 using SocialMap.SocialMapPerspective2.Interfaces;
 using SocialMap.SocialMapPerspective2.Models;
 
-using CALDARIX.Interfaces;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
 {
@@ -49,7 +48,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
             {
                 // The change passes the data, the value read back from sm_value and the new
                 // checked state. A read-only row raises nothing.
-                sm_onContentChanged(this, new SM_PropertyWindowValueData(sm_propertyWindowData, sm_value, _checkBox.Checked));
+                sm_onContentChanged(this, new SM_PropertyWindowValueData(sm_propertyWindowData, sm_value, _checkBox.Checked, null));
             }
         }
         #endregion

@@ -1,14 +1,11 @@
 using System;
-using System.ComponentModel;
 using System.Data;
 using System.IO;
-using System.Linq;
 using System.Windows.Forms;
 using CALDARIX.Helpers;
 using SocialMap.Core.Controls.Subcontrols;
 using SocialMap.Core.Controls.Window;
 using SocialMap.Core.Functions;
-using SocialMap.Core.Models.Translations;
 using SocialMap.SocialMapPerspective2.Controls.Dialogs;
 using SocialMap.SocialMapPerspective2.Controls.Propertywindow.Drafts;
 using SocialMap.SocialMapPerspective2.Interfaces;

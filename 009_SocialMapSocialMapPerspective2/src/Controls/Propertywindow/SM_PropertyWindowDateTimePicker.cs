@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using CALDARIX.Controls.Forms;
 using CALDARIX.Controls.DotNetBar;
-using CALDARIX.Functions;
 using CALDARIX.Interfaces;
 using CALDARIX.Models;
 using SocialMap.Core.Controls.Subcontrols;
@@ -217,7 +216,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow {
 
 			if (date != null && date is string || date is DateCALDARIX) {
 				// In read-only mode the day is dropped, keeping only month and year.
-				if (_ReadOnly) {
+				if (sm_readOnly) {
 					DateCALDARIX d = DateCALDARIX.sm_parse(date.ToString());
 
 					_dateTimePicker.date = new DateCALDARIX(0, d.month, d.year);

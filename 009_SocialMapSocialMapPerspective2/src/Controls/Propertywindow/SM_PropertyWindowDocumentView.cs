@@ -1,10 +1,5 @@
 using System;
-using System.ComponentModel;
-using System.Drawing;
 using System.Windows.Forms;
-using CaldarixTools.Functions;
-using Core = SocialMap.Core;
-using Data = SocialMap.SocialMapPerspective2.Data;
 using SM = SocialMap.SocialMapPerspective2;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow

@@ -1,23 +1,12 @@
 using System;
 using System.Windows.Forms;
 using CALDARIX.Controls.DotNetBar;
-using CALDARIX.Controls.DotNetBar.Events;
 using CALDARIX.Interfaces;
-using SocialMap.Core;
-using SocialMap.Core.Classes;
 using SocialMap.Core.Controls.Subcontrols;
-using SocialMap.Core.Enum.Windows;
-using SocialMap.Core.Events;
-using SocialMap.Core.Events.Args;
-using SocialMap.Core.Events.Args.Subcontrols;
-using SocialMap.Core.Interfaces.Controls.Subcontrols;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols;
 using SocialMap.SocialMapPerspective2.Controls.Propertywindow.Drafts;
-using SocialMap.SocialMapPerspective2.Data;
 using SocialMap.SocialMapPerspective2.Interfaces;
 using SocialMap.SocialMapPerspective2.Models;
-using SocialMap.SocialMapPerspective2.Properties;
-using SocialMap.SocialMapPerspective2.Semantic;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Windows.Forms;
 using SocialMap.SocialMapPerspective2.Controls.Dialogs;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols;

@@ -1,8 +1,6 @@
 using SocialMap.SocialMapPerspective2.Controls.Propertywindow.Drafts;
 using SocialMap.SocialMapPerspective2.Interfaces;
 using System;
-using System.Drawing;
-using System.Windows.Forms;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
 {

@@ -1,14 +1,6 @@
 using System;
-using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
-using SocialMap.Core.Controls.Window;
 using SocialMap.SocialMapPerspective2.Controls.Propertywindow.Drafts;
-using SocialMap.SocialMapPerspective2.Data;
-using SocialMap.Core.Interfaces;
-using SocialMap.SocialMapPerspective2.Controls;
 using CALDARIX.Interfaces;
-using SocialMap.SocialMapPerspective2.Classes;
 using SocialMap.SocialMapPerspective2.Interfaces;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Data;
 using System.Text;
 using System.Windows.Forms;
 
-using DevComponents.DotNetBar;
 
 using CALDARIX.Models;
 using CALDARIX.Controls.DotNetBar;
@@ -14,7 +12,6 @@ using CALDARIX.Controls.Forms;
 using SocialMap.Core.Controls.Subcontrols;
 using SocialMap.Core.Functions;
 using SocialMap.Core.Interfaces;
-using SocialMap.SocialMapPerspective2;
 using SocialMap.SocialMapPerspective2.Controls.Popups;
 using SocialMap.SocialMapPerspective2.Data;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols;
@@ -197,7 +194,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
 			this._RoundButtonDel.BackColor = System.Drawing.Color.Transparent;
 			this._RoundButtonDel.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("_RoundButtonDel.BackgroundImage")));
 			this._RoundButtonDel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
-			this._RoundButtonDel.buttonStyle = CALDARIX.Controls.Forms.RoundButtonStyles.Remove;
+			this._RoundButtonDel.buttonStyle = CALDARIX.Controls.Forms.RoundButtonStyles.Delete;
 			this._RoundButtonDel.Dock = System.Windows.Forms.DockStyle.Right;
 			this._RoundButtonDel.FlatAppearance.BorderColor = System.Drawing.Color.Black;
 			this._RoundButtonDel.FlatAppearance.BorderSize = 0;
@@ -488,11 +485,11 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
 						{
 							return false;
 						}
-						if (sm_relationLine.sm_viewStyle == SM_ViewStyles.vGenogram && (checkable as SM_RelationTypeDefinition).sm_isChildRelationType == false)
+						if (sm_relationLine.sm_viewStyle == SM_ViewStyles.GenogramChild && (checkable as SM_RelationTypeDefinition).sm_isChildRelationType == false)
 						{
 							return false;
 						}
-						if (sm_relationLine.sm_viewStyle == SM_ViewStyles.vSociogram && (checkable as SM_RelationTypeDefinition).sm_isParentRelationType == false)
+						if (sm_relationLine.sm_viewStyle == SM_ViewStyles.Genogram && (checkable as SM_RelationTypeDefinition).sm_isParentRelationType == false)
 						{
 							return false;
 						}

@@ -1,7 +1,6 @@
 namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
 {
     using System;
-    using System.Windows.Forms;
     using CALDARIX.Interfaces;
     using SocialMap.SocialMapPerspective2.Interfaces;
 
@@ -31,7 +30,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
         /// <summary>
         /// For example, this gives "propertywindowcontrol_+richtextbox".
         /// </summary>
-        public override string name { get { return "propertywindowcontrol_+" + this.sm_propName; } }
+        public override string name { get { return "propertywindowcontrol_+" + ((IPropertyWindowLoader)this).sm_propName; } }
 
         #endregion
 

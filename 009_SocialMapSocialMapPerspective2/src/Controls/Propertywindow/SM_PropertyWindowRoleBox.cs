@@ -1,12 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Windows.Forms;
-using Core = SocialMap.Core;
-using Data = SocialMap.SocialMapPerspective2.Data;
-using Models = SocialMap.SocialMapPerspective2.Models;
 using Popup = SocialMap.SocialMapPerspective2.Controls.Popups;
-using SM = SocialMap.SocialMapPerspective2;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
 {
@@ -273,7 +268,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
         /// <see cref="IPlugin"/>
         public override string name
         {
-            get { return "propertywindowcontrol_+" + sm_propName; }
+            get { return "propertywindowcontrol_+" + ((SocialMap.SocialMapPerspective2.Interfaces.IPropertyWindowLoader)this).sm_propName; }
         }
 
         /// <summary>

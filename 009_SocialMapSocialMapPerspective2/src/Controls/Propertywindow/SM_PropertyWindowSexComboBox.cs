@@ -1,8 +1,6 @@
 using System;
-using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
-using DevComponents.DotNetBar.Controls;
 using CALDARIX.Functions;
 using SocialMap.Core.Controls.Subcontrols;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Drawing;
-using System.Drawing.Design;
-using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
@@ -16,11 +14,9 @@ using SocialMap.SocialMapPerspective2.Models;
 using SocialMap.SocialMapPerspective2.Interfaces;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
-using SocialMap.SocialMapPerspective2.Exceptions;
 using SocialMap.SocialMapPerspective2.Maincontrols;
 using SocialMap.Core.Functions;
 
-using DevComponents.DotNetBar;
 
 
 using CALDARIX.Interfaces;

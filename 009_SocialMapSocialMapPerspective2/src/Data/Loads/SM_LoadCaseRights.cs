@@ -4,7 +4,6 @@ using CALDARIX.Helpers;
 using SocialMap.Core.Data;
 using SocialMap.Core.Interfaces.Connector;
 using CALDARIX.Functions;
-using SocialMap.Core.Constants;
 
 namespace SocialMap.SocialMapPerspective2.Data.Loads
 {
@@ -80,23 +79,23 @@ namespace SocialMap.SocialMapPerspective2.Data.Loads
         {
             //alle Rolen holen in die Datentabelle laden
             DataTableFunctions.addDataTable(sm_elementData,
-                    sm_connector.sm_read(SM_ReadCommands.READ_CASEROLES, null),
-                    SM_DataTables.CaseRoles.ToString());
+                    sm_connector.sm_read(SM_ReadCommands.LoadCaseRoles, null),
+                    SM_DataTables.case_roles.ToString());
 
-            //alle Cases in die Datentabelle laden
+            //welche Rollen welche Rollen vergeben dürfen
             DataTableFunctions.addDataTable(sm_elementData,
-                    sm_connector.sm_read(SM_ReadCommands.READ_CASES_MINIMUM, null),
-                    SM_DataTables.Cases.ToString());
+                    sm_connector.sm_read(SM_ReadCommands.LoadCaseRoleCreators, null),
+                    SM_DataTables.cases_base_roles_creators.ToString());
 
-            //alle Typen der Rechte laden
+            //die Rechte der Rollen laden
             DataTableFunctions.addDataTable(sm_elementData,
-                    sm_connector.sm_read(SM_ReadCommands.READ_CASE_ASPECTTYPES, null),
-                    SM_DataTables.CaseRightsTypes.ToString());
+                    sm_connector.sm_read(SM_ReadCommands.LoadCaseRolesRightsMapping, null),
+                    SM_DataTables.case_roles_rights_mapping.ToString());
 
-            //alle Rollen als User-Node im Aspekt laden
+            //die Rollen, die Benutzer im Aspekt in jedem neuen Fall haben
             DataTableFunctions.addDataTable(sm_elementData,
-                    sm_connector.sm_read(SM_ReadCommands.READ_NODES_FROMASPECT, new object[] { sm_aspectGuid, 1 }),
-                    SM_DataTables.Nodes.ToString());
+                    sm_connector.sm_read(SM_ReadCommands.LoadCaseUsersRolesDefault, new object[] { sm_aspectGuid, 1 }),
+                    SM_DataTables.cases_base_user_roles_default.ToString());
 
             // The sm_data check must stay. The sm_perspectiveData getter dereferences sm_data
             // without a null check, so without sm_data this branch would throw. Case roles and

@@ -68,7 +68,7 @@ namespace SocialMap.SocialMapPerspective2.Data.Loads
         {
             // sm_connector, sm_elementData and sm_userGuid must be set before loading. The table
             // read for this user is added under the Diseases table name.
-            sm_elementData.addDataTable(sm_connector.sm_read(SM_ReadCommands.sm_perspectiveTrackbars, sm_userGuid), SM_DataTables.Diseases.ToString());
+            sm_elementData.addDataTable(sm_connector.sm_read(SM_ReadCommands.LoadUserDefinedDiseases, sm_userGuid), SM_DataTables.diseases.ToString());
             // Set only after the table was added, so a read that throws leaves sm_isLoaded false.
             sm_isLoaded = true;
         }

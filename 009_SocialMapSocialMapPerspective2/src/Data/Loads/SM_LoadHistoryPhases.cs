@@ -6,7 +6,6 @@ using CALDARIX.Functions;
 using System.Windows.Forms;
 using SocialMap.Core;
 using SocialMap.Core.Interfaces.Connector;
-using SocialMap.Core.Translations;
 
 namespace SocialMap.SocialMapPerspective2.Data.Loads
 {
@@ -105,7 +104,7 @@ namespace SocialMap.SocialMapPerspective2.Data.Loads
 				return;
 
 			// Fetch datas from database
-			DataTableFunctions.addDataTable(sm_elementData, this.sm_connector.sm_read(SM_ReadCommands.getHistoryPhases, null), SM_DataTables.HistoryPhase.ToString());
+			DataTableFunctions.addDataTable(sm_elementData, this.sm_connector.sm_read(SM_ReadCommands.LoadHistoryPhases, null), SM_DataTables.historyphases.ToString());
 
 			// The phases read above always land in sm_elementData. They reach the shared data, and
 			// controllers are built, only on a full load with sm_data set.

@@ -66,21 +66,21 @@ namespace SocialMap.SocialMapPerspective2.Data.Loads
 
             // Table names come from the enum member names. The structures table must be added
             // before the group loop below, which reads it by that name.
-            DataTableFunctions.addDataTable(sm_elementData, sm_connector.sm_read(SM_ReadCommands.loadIndicatorsStructure, null), SM_DataTables.indicatorsStructures.ToString());
-            DataTableFunctions.addDataTable(sm_elementData, sm_connector.sm_read(SM_ReadCommands.loadIndicatorsLimits, null), SM_DataTables.indicatorsLimits.ToString());
-            DataTableFunctions.addDataTable(sm_elementData, sm_connector.sm_read(SM_ReadCommands.loadIndicatorsPeriods, null), SM_DataTables.indicatorsPeriods.ToString());
-            DataTableFunctions.addDataTable(sm_elementData, sm_connector.sm_read(SM_ReadCommands.loadIndicatorsChildren, null), SM_DataTables.indicatorsChildren.ToString());
+            DataTableFunctions.addDataTable(sm_elementData, sm_connector.sm_read(SM_ReadCommands.LoadIndicatorGroups, null), SM_DataTables.indicator_groups.ToString());
+            DataTableFunctions.addDataTable(sm_elementData, sm_connector.sm_read(SM_ReadCommands.LoadIndicators, null), SM_DataTables.indicators.ToString());
+            DataTableFunctions.addDataTable(sm_elementData, sm_connector.sm_read(SM_ReadCommands.LoadIndicatorGroupsElementsMapping, null), SM_DataTables.indicatorgroups_elements_mapping.ToString());
+            DataTableFunctions.addDataTable(sm_elementData, sm_connector.sm_read(SM_ReadCommands.LoadIndicatorsIndicatorGroupsMapping, null), SM_DataTables.indicators_indicatorgroups_mapping.ToString());
 
             // Carregando a informação dos grupos dos indicadores 
             if(sm_fullLoading && sm_data != null )
             {
-                for (int index = 0; index < this.sm_elementData.Tables[SM_DataTables.indicatorsStructures.ToString()].Rows.Count; index++)
+                for (int index = 0; index < this.sm_elementData.Tables[SM_DataTables.indicator_groups.ToString()].Rows.Count; index++)
                 {
                     SM_IndicatorGroupDefinition group = new SM_IndicatorGroupDefinition();
                     group.sm_perspectiveData = this.sm_perspectiveData;
                     // A group is kept only when sm_load accepts its row. Rejected rows are
                     // skipped, so the group list can be shorter than the structure table.
-                    if (group.sm_load(this.sm_elementData.Tables[SM_DataTables.indicatorsStructures.ToString()].Rows[index]))
+                    if (group.sm_load(this.sm_elementData.Tables[SM_DataTables.indicator_groups.ToString()].Rows[index]))
                     {
                         this.sm_perspectiveData.sm_indicatorsData.sm_indicatorGroups.Add(group);
                     }

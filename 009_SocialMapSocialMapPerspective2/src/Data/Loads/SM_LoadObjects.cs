@@ -103,19 +103,19 @@ namespace SocialMap.SocialMapPerspective2.Data.Loads
                 return;
 
             DataTableFunctions.addDataTable(sm_elementData,
-                sm_connector.sm_read(SM_ReadCommands.OBJECTDATA, null),
-                SM_DataTables.OBJECTS.ToString());
+                sm_connector.sm_read(SM_ReadCommands.LoadShapes, null),
+                SM_DataTables.shapes.ToString());
             // Only the figure read is filtered by sm_aspectGuid; the other tables are read
             // unfiltered.
             DataTableFunctions.addDataTable(sm_elementData,
-                sm_connector.sm_read(SM_ReadCommands.FIGURE, sm_aspectGuid),
-                SM_DataTables.FIGURES.ToString());
+                sm_connector.sm_read(SM_ReadCommands.LoadObjects, sm_aspectGuid),
+                SM_DataTables.objects.ToString());
             DataTableFunctions.addDataTable(sm_elementData,
-                sm_connector.sm_read(SM_ReadCommands.GENERATIONS, null),
-                SM_DataTables.GENERATIONS.ToString());
+                sm_connector.sm_read(SM_ReadCommands.LoadGenerations, null),
+                SM_DataTables.generations.ToString());
             DataTableFunctions.addDataTable(sm_elementData,
-                sm_connector.sm_read(SM_ReadCommands.OBJECTDEFINITIONS, null),
-                SM_DataTables.OBJECTDEFINITIONS.ToString());
+                sm_connector.sm_read(SM_ReadCommands.LoadObjectsGroups, null),
+                SM_DataTables.objectsgroups.ToString());
 
             if (sm_fullLoading && sm_data != null)
             {
@@ -142,7 +142,7 @@ namespace SocialMap.SocialMapPerspective2.Data.Loads
             // logged again each time they are referenced.
             Dictionary<string, KeyValuePair<string, Point[]>> dic =
                 new Dictionary<string, KeyValuePair<string, Point[]>>();
-            foreach (DataRow objectsRow in sm_elementData.Tables[SM_DataTables.FIGURES.ToString()].Rows)
+            foreach (DataRow objectsRow in sm_elementData.Tables[SM_DataTables.objects.ToString()].Rows)
             {
                 try
                 {
@@ -162,7 +162,7 @@ namespace SocialMap.SocialMapPerspective2.Data.Loads
                             // OBJECTS has no primary key. The catch below then skips the whole
                             // figure row.
                             DataRow row =
-                                sm_elementData.Tables[SM_DataTables.OBJECTS.ToString()].Rows.Find(
+                                sm_elementData.Tables[SM_DataTables.shapes.ToString()].Rows.Find(
                                     objectsRow["fk_shapes"].ToString());
                             if (row != null)
                             {
@@ -249,12 +249,12 @@ namespace SocialMap.SocialMapPerspective2.Data.Loads
         void sm_createObjekteGroupDefinitions()
         {
             SM_ObjekteGroupDefinitionModel sm_objectgroupdefinitionmodels;
-            for (var i = 0; i < sm_elementData.Tables[SM_DataTables.OBJECTDEFINITIONS.ToString()].Rows.Count; i++)
+            for (var i = 0; i < sm_elementData.Tables[SM_DataTables.objectsgroups.ToString()].Rows.Count; i++)
             {
                 sm_objectgroupdefinitionmodels = new SM_ObjekteGroupDefinitionModel();
                 // Definitions whose sm_loadData fails are skipped. The rest keep table order,
                 // because no sort follows.
-                if (!sm_objectgroupdefinitionmodels.sm_loadData(sm_elementData.Tables[SM_DataTables.OBJECTDEFINITIONS.ToString()].Rows[i]))
+                if (!sm_objectgroupdefinitionmodels.sm_loadData(sm_elementData.Tables[SM_DataTables.objectsgroups.ToString()].Rows[i]))
                     continue;
                 this.sm_perspectiveData.sm_objectsGroupsData.sm_objektsGroupsDefinitions.Add(
                     sm_objectgroupdefinitionmodels);
@@ -265,11 +265,11 @@ namespace SocialMap.SocialMapPerspective2.Data.Loads
         void sm_createGenerations()
         {
             SM_GenerationModel sm_generationModels;
-            for (int i = 0; i < sm_elementData.Tables[SM_DataTables.GENERATIONS.ToString()].Rows.Count; i++)
+            for (int i = 0; i < sm_elementData.Tables[SM_DataTables.generations.ToString()].Rows.Count; i++)
             {
                 sm_generationModels = new SM_GenerationModel(sm_language);
                 // The load result is not checked, so every generation row is added.
-                sm_generationModels.sm_loadData(sm_elementData.Tables[SM_DataTables.GENERATIONS.ToString()].Rows[i]);
+                sm_generationModels.sm_loadData(sm_elementData.Tables[SM_DataTables.generations.ToString()].Rows[i]);
                 this.sm_perspectiveData.sm_genogram.sm_generationData.Add(sm_generationModels);
             }
             // Sorted by sm_order; List.Sort is unstable, so equal orders have no fixed sequence.

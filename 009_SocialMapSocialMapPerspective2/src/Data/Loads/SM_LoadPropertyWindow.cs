@@ -4,7 +4,6 @@ using CALDARIX.Functions;
 using CALDARIX.Helpers;
 using CALDARIX.Interfaces;
 using SocialMap.Core.Data;
-using SocialMap.Core.Data.Extension;
 using SocialMap.Core.Interfaces;
 using SocialMap.Core.Interfaces.Connector;
 using SocialMap.SocialMapPerspective2.Interfaces;
@@ -48,14 +47,14 @@ namespace SocialMap.SocialMapPerspective2.Data.Loads
                 return;
 
             DataTableFunctions.addDataTable(sm_elementData,
-                sm_connector.sm_read(SM_ReadCommands.PROPERTYWINDOWDATA, null),
-                SM_DataTables.PROPERTYWINDOWGROUPS.ToString());
+                sm_connector.sm_read(SM_ReadCommands.LoadPropertyWindowGroups, null),
+                SM_DataTables.property_window_groups.ToString());
             DataTableFunctions.addDataTable(sm_elementData,
-                sm_connector.sm_read(SM_ReadCommands.PROPERTYWINDOWSDATA, null),
-                SM_DataTables.PROPERTYWINDOWS.ToString());
+                sm_connector.sm_read(SM_ReadCommands.LoadPropertyWindow, null),
+                SM_DataTables.property_window.ToString());
             DataTableFunctions.addDataTable(sm_elementData,
-                sm_connector.sm_read(SM_ReadCommands.GROUPDATA, null),
-                SM_DataTables.GROUPS.ToString());
+                sm_connector.sm_read(SM_ReadCommands.LoadPropertyWindowMapping, null),
+                SM_DataTables.property_window_mapping.ToString());
 
             // The tables are added on every load, but models are built only on a full load with
             // sm_data set.
@@ -113,18 +112,18 @@ namespace SocialMap.SocialMapPerspective2.Data.Loads
             var _plugins =
                 PluginLoader.instance().getInitializedClasses(typeof(IPropertyWindowLoader));
 
-            for (int i = 0; i < sm_elementData.Tables[SM_DataTables.PROPERTYWINDOWGROUPS.ToString()].Rows.Count; i++)
+            for (int i = 0; i < sm_elementData.Tables[SM_DataTables.property_window_groups.ToString()].Rows.Count; i++)
             {
                 // Enum.IsDefined with a string matches member names only, case-sensitively. Rows
                 // whose elementtyp is not a name of SM_ElementTypes are skipped.
                 if (!Enum.IsDefined(typeof(SM_ElementTypes),
-                    sm_elementData.Tables[SM_DataTables.PROPERTYWINDOWGROUPS.ToString()].Rows[i]["elementtyp"].ToString()))
+                    sm_elementData.Tables[SM_DataTables.property_window_groups.ToString()].Rows[i]["elementtyp"].ToString()))
                     continue;
 
                 // DataRow.GetChildRows throws ArgumentException if sm_elementData has no relation
                 // with this name.
                 rows =
-                    sm_elementData.Tables[SM_DataTables.PROPERTYWINDOWGROUPS.ToString()].Rows[i]
+                    sm_elementData.Tables[SM_DataTables.property_window_groups.ToString()].Rows[i]
                     .GetChildRows("property_window_groups.guid:property_window.fk_propertywindowgroups");
                 // Groups without child controls are never added.
                 if (rows.Length == 0)
@@ -133,7 +132,7 @@ namespace SocialMap.SocialMapPerspective2.Data.Loads
                 sm_propertyWindowGroupData = new SM_PropertyWindowGroupData();
                 sm_propertyWindowGroupData.sm_perspectiveData = sm_perspectiveData;
                 if (!sm_propertyWindowGroupData.sm_loadData(
-                        sm_elementData.Tables[SM_DataTables.PROPERTYWINDOWGROUPS.ToString()].Rows[i]))
+                        sm_elementData.Tables[SM_DataTables.property_window_groups.ToString()].Rows[i]))
                     continue;
 
                 for (int j = 0; j < rows.Length; j++)

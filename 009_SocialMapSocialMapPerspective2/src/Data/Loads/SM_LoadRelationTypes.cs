@@ -54,7 +54,7 @@ namespace SocialMap.SocialMapPerspective2.Data.Loads
 
             // The table is stored under the same name that sm_createRelationsTypeData reads it
             // back by.
-            DataTableFunctions.addDataTable(sm_elementData, sm_connector.sm_read(SM_ReadCommands.ReadRelationTypes, null), SM_DataTables.RelationTypeDefinitions.ToString());
+            DataTableFunctions.addDataTable(sm_elementData, sm_connector.sm_read(SM_ReadCommands.LoadRelationTypes, null), SM_DataTables.relation_types.ToString());
 
             // Without full loading, only the table is read. sm_data is checked here because
             // sm_perspectiveData depends on it.
@@ -80,11 +80,11 @@ namespace SocialMap.SocialMapPerspective2.Data.Loads
         public void sm_createRelationsTypeData()
         {
             SM_RelationTypeDefinition _relationTypeDefinition;
-            for (int ii = 0; ii < sm_elementData.Tables[SM_DataTables.RelationTypeDefinitions.ToString()].Rows.Count; ii++)
+            for (int ii = 0; ii < sm_elementData.Tables[SM_DataTables.relation_types.ToString()].Rows.Count; ii++)
             {
                 _relationTypeDefinition = new SM_RelationTypeDefinition(sm_perspectiveData);
                 // Rows that sm_loadData rejects are skipped.
-                if (_relationTypeDefinition.sm_loadData(sm_elementData.Tables[SM_DataTables.RelationTypeDefinitions.ToString()].Rows[ii]))
+                if (_relationTypeDefinition.sm_loadData(sm_elementData.Tables[SM_DataTables.relation_types.ToString()].Rows[ii]))
                 {
                     // The list is not cleared here, so each call appends every accepted row again.
                     sm_perspectiveData.sm_relationLineData.sm_relationTypeDefinitions.Add(_relationTypeDefinition);

@@ -6,7 +6,6 @@ using SocialMap.Core;
 using CALDARIX.Helpers;
 using SocialMap.Core.Data;
 using SocialMap.Core.Functions;
-using SocialMap.Core.Models.ExtensionData;
 using SocialMap.Core.Interfaces.Connector;
 using SocialMap.Core.Controls.Window;
 using CALDARIX.Functions;
@@ -84,11 +83,11 @@ namespace SocialMap.SocialMapPerspective2.Data.Loads
 
             // These five tables are read on every load, full or not; only a full load goes on to
             // build models from them.
-            DataTableFunctions.addDataTable(sm_elementData, sm_connector.sm_read(SM_ReadCommands.sm_getTrackBar_ColorTable, null), SM_DataTables.sm_trackData_color.ToString());
-            DataTableFunctions.addDataTable(sm_elementData, sm_connector.sm_read(SM_ReadCommands.sm_getTrackBarsTable, null), SM_DataTables.sm_trackData_trackbars.ToString());
-            DataTableFunctions.addDataTable(sm_elementData, sm_connector.sm_read(SM_ReadCommands.sm_getTrackBarDataGroupsDefinitionTable, null), SM_DataTables.sm_trackData_trackbarDataGroupsDefinitions.ToString());
-            DataTableFunctions.addDataTable(sm_elementData, sm_connector.sm_read(SM_ReadCommands.sm_getFontTable, null), SM_DataTables.sm_font.ToString());
-            DataTableFunctions.addDataTable(sm_elementData, sm_connector.sm_read(SM_ReadCommands.sm_getFormatTable, null), SM_DataTables.sm_format.ToString());
+            DataTableFunctions.addDataTable(sm_elementData, sm_connector.sm_read(SM_ReadCommands.LoadTrackBarColors, null), SM_DataTables.trackbar_colors.ToString());
+            DataTableFunctions.addDataTable(sm_elementData, sm_connector.sm_read(SM_ReadCommands.LoadTrackbars, null), SM_DataTables.trackbars.ToString());
+            DataTableFunctions.addDataTable(sm_elementData, sm_connector.sm_read(SM_ReadCommands.LoadTrackbarGroups, null), SM_DataTables.trackbar_groups.ToString());
+            DataTableFunctions.addDataTable(sm_elementData, sm_connector.sm_read(SM_ReadCommands.LoadTrackbarsTrackbarGroupsMapping, null), SM_DataTables.trackbars_trackbargroups_mapping.ToString());
+            DataTableFunctions.addDataTable(sm_elementData, sm_connector.sm_read(SM_ReadCommands.LoadTrackbarGroupsElementsMapping, null), SM_DataTables.trackbargroups_elements_mapping.ToString());
 
             //Check Full Loading
             if (sm_fullLoading && sm_data != null)
@@ -99,12 +98,12 @@ namespace SocialMap.SocialMapPerspective2.Data.Loads
 
                 //---> SM_TrackBarsDataGroupsDefinitions
                 SM_TrackDataGroupsDefinition sm_trackDataGroupsDefinition; 
-                for (int i = 0; i < sm_elementData.Tables[SM_DataTables.sm_trackData_trackbarDataGroupsDefinitions.ToString()].Rows.Count; i++)
+                for (int i = 0; i < sm_elementData.Tables[SM_DataTables.trackbar_groups.ToString()].Rows.Count; i++)
                 {
                     sm_trackDataGroupsDefinition = new SM_TrackDataGroupsDefinition();
                     sm_trackDataGroupsDefinition.sm_perspectiveData = sm_perspectiveData;
                     // Rows whose load returns false are skipped rather than added half-filled.
-                    if (sm_trackDataGroupsDefinition.sm_load(sm_elementData.Tables[SM_DataTables.sm_trackData_trackbarDataGroupsDefinitions.ToString()].Rows[i]))
+                    if (sm_trackDataGroupsDefinition.sm_load(sm_elementData.Tables[SM_DataTables.trackbar_groups.ToString()].Rows[i]))
                     {
                         // The lists are never cleared here, so a second full load appends to the
                         // entries already present.
@@ -127,11 +126,11 @@ namespace SocialMap.SocialMapPerspective2.Data.Loads
             //TrackBarColors
             SM_TrackbarColorData sm_trackbarColorData;
 
-            for (int i = 0; i < sm_elementData.Tables[SM_DataTables.sm_trackData_color.ToString()].Rows.Count; i++)
+            for (int i = 0; i < sm_elementData.Tables[SM_DataTables.trackbar_colors.ToString()].Rows.Count; i++)
             {
                 sm_trackbarColorData = new SM_TrackbarColorData();
                 // A colour row is kept only when sm_loadData accepts it.
-                if (sm_trackbarColorData.sm_loadData(sm_elementData.Tables[SM_DataTables.sm_trackData_color.ToString()].Rows[i]))
+                if (sm_trackbarColorData.sm_loadData(sm_elementData.Tables[SM_DataTables.trackbar_colors.ToString()].Rows[i]))
                 {
                     sm_perspectiveData.sm_trackbarColorData.Add(sm_trackbarColorData);
                 }

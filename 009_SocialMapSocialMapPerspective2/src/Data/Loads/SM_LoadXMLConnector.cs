@@ -5,7 +5,6 @@ using SocialMap.Core;
 using SocialMap.Core.Data;
 using SocialMap.Core.Interfaces;
 using SocialMap.Core.Interfaces.Connector;
-using SocialMap.Core.Translations;
 using CALDARIX.Functions;
 
 namespace SocialMap.SocialMapPerspective2.Data.Loads
@@ -67,7 +66,7 @@ namespace SocialMap.SocialMapPerspective2.Data.Loads
 			{
 				// This is false whenever sm_data is null, so the check never reaches the
 				// connection data handler without shared data.
-				return (sm_data != null && sm_data.sm_connectionDataHandler.get("SM_XMLConnector", true, false) != null);
+				return (sm_data != null && SM_Data.sm_connectionFileHandler.get("SM_XMLConnector", true, false) != null);
 			}
 		}
 

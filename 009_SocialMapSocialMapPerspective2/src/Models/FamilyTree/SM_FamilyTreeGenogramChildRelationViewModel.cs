@@ -1,7 +1,6 @@
 namespace SocialMap.SocialMapPerspective2.Models.FamilyTree
 {
     using System.Collections.Generic;
-    using SocialMap.Core.Models.FamilyTree;
     using SocialMap.Core.Models;
  
     /// <summary>

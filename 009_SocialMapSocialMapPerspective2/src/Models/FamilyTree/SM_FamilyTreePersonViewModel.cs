@@ -93,7 +93,7 @@ namespace SocialMap.SocialMapPerspective2.Models.FamilyTree
             {
                 if (CheckablePerson.sm_isalive)
                 {
-                    if (CheckablePerson.sm_elementType == SM_ElementTypes.nothing || CheckablePerson.sm_elementType == SM_ElementTypes.todgeburt || CheckablePerson.sm_elementType == SM_ElementTypes.schwangerschaft)
+                    if (CheckablePerson.sm_elementType == SM_ElementTypes.objekt || CheckablePerson.sm_elementType == SM_ElementTypes.todgeburt || CheckablePerson.sm_elementType == SM_ElementTypes.schwangerschaft)
                     {
                         if (!CheckablePerson.sm_savingIgnoreState)
                         {

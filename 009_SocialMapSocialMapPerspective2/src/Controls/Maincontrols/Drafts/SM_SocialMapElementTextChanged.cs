@@ -1,4 +1,3 @@
-using System.Windows.Forms;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts
 {

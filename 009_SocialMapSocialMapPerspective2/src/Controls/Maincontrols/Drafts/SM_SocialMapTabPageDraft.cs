@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Data;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
@@ -21,7 +20,6 @@ using SocialMap.Core.Controls.Window;
 using SocialMap.Core.Functions;
 using SocialMap.Core.Interfaces;
 using SocialMap.Core.Interfaces.Import;
-using SocialMap.Core.IO.Import;
 using SocialMap.Core.Properties;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts
@@ -711,7 +709,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts
                     // left, so each box is shifted relative to the control. Its four corners go
                     // into the hull input.
                     r = Rectangle.Ceiling(result.sm_objekte[i].sm_size);
-                    r.Offset(result.sm_objekte[i].sm_getLocation(SM_LocationPoint.middle));
+                    r.Offset(result.sm_objekte[i].sm_getLocation(SM_LocationPoint.ControlStartLocation | SM_LocationPoint.ImageCenterLocation));
 
                     // Members with zero width or height add no points.
                     if (r.Height > 0 && r.Width > 0)
@@ -949,7 +947,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts
             {
                 Hashtable values = new Hashtable();
                 values.Add("$groupname$", group.sm_objekteGroupDefinition.sm_text);
-                return (MessageBoxFunctions.showMessageBox("message108", MessageBoxenTypes.yesno, values) == DialogResult.Yes);
+                return (MessageBoxFunctions.showMessageBox("message108", MessageBoxenTypes.QuestionYesNo, values) == DialogResult.Yes);
             }
             return false;
         }
@@ -1174,7 +1172,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts
         {
             get
             {
-                return SM_ViewStyles.iconview;
+                return SM_ViewStyles.EcoMap;
             }
             set
             {
@@ -1410,7 +1408,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts
 
         public SM_ImageableMethod sm_imageableMethod
         {
-            get { return SM_ImageableMethod.directdraw; }
+            get { return SM_ImageableMethod.DirectDraw; }
         }
 
         public bool sm_imageDrawIt

@@ -1,4 +1,3 @@
-using SocialMap.Core.Interfaces;
 
 namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow.Drafts
 {

@@ -460,7 +460,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow.Drafts
 			System.Collections.Hashtable table = _sm_propertyWindowData.sm_propertyCollection;
 			if (table.Count == 0)
 				return;
-			CALDARIX.Helpers.DebugLogbook.write(CALDARIX.Helpers.LogbookActions.ENTER);
+			CALDARIX.Helpers.DebugLogbook.write(CALDARIX.Helpers.LogbookActions.MethodStart);
 			foreach (System.Collections.DictionaryEntry pair in table)
 				if (pair.Value != null)
 					try
@@ -505,7 +505,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow.Drafts
 					{
 						CALDARIX.Helpers.DebugLogbook.write(ex);
 					}
-			CALDARIX.Helpers.DebugLogbook.write(CALDARIX.Helpers.LogbookActions.EXIT);
+			CALDARIX.Helpers.DebugLogbook.write(CALDARIX.Helpers.LogbookActions.MethodEnd);
 		}
 
 		/// <summary>

@@ -7,7 +7,6 @@ using CALDARIX.Functions;
 using SocialMap.Core.Controls.Subcontrols;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
-using SocialMap.SocialMapPerspective2.Models;
 
 #endregion
 
@@ -144,20 +143,20 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow.Drafts {
 			if (sm_baseData.isValidGuid()) {
 				_line = sm_perspectiveData.sm_relationLineData.sm_get(sm_baseData.ToString());
 
-				if (_line.sm_isAlive()) {
+				if (SM_SocialMapElementDraft.sm_isAlive(_line)) {
 					if (sm_linesPictureBoxType == SM_LinesPictureBoxTypes.Start) {
-						if (_line.sm_startObjekt.sm_isAlive()) {
+						if (SM_SocialMapElementDraft.sm_isAlive(_line.sm_startObjekt)) {
 							_objektsEntry.sm_element = _line.sm_startObjekt;
 						}
-						else if (_line.sm_parentRelationLine.sm_isAlive()) {
+						else if (SM_SocialMapElementDraft.sm_isAlive(_line.sm_parentRelationLine)) {
 							_objektsEntry.sm_element = _line.sm_parentRelationLine;
 						}
 					}
 					else if (sm_linesPictureBoxType == SM_LinesPictureBoxTypes.End) {
-						if (_line.sm_endObjekt.sm_isAlive()) {
+						if (SM_SocialMapElementDraft.sm_isAlive(_line.sm_endObjekt)) {
 							_objektsEntry.sm_element = _line.sm_endObjekt;
 						}
-						else if (_line.sm_parentRelationLine.sm_isAlive()) {
+						else if (SM_SocialMapElementDraft.sm_isAlive(_line.sm_parentRelationLine)) {
 							_objektsEntry.sm_element = _line.sm_parentRelationLine;
 						}
 					}

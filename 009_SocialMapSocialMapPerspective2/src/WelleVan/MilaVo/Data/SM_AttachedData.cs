@@ -1,21 +1,19 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using WelleVan.MilaVo.Controls.Maincontrols;
 using System.Data;
-using WelleVan.MilaVo.Interfaces;
-using WelleVan.MilaVo.Functions;
-using WelleVan.Core.Data;
+using SocialMap.Core.Data;
+using SocialMap.SocialMapPerspective2.Controls.Maincontrols;
 
 
 
-namespace WelleVan.MilaVo.Data
+namespace SocialMap.SocialMapPerspective2.Data
 {
 	public class SM_AttachedData
     {
-        private SM_WelleVanPerspectiveData sm_perspectiveData;
+        private SM_SocialMapPerspectiveData sm_perspectiveData;
 
-        public SM_AttachedData(SM_WelleVanPerspectiveData perspectiveData)
+        public SM_AttachedData(SM_SocialMapPerspectiveData perspectiveData)
         {
             sm_perspectiveData = perspectiveData;
         }
@@ -161,7 +159,7 @@ namespace WelleVan.MilaVo.Data
             DataRow ObjectCaseRow = sm_elementData.Tables[SM_DataTables.objects_case.ToString()].Rows.Find(guid_objectscase);
             if (ObjectCaseRow != null)
             {
-                DataRow[] SymptomRow = ObjectCaseRow.GetChildRows("objects_case.guid:symptoms.fk_objektescase");
+                DataRow[] SymptomRow = ObjectCaseRow.GetChildRows("objects_case.guid:symptoms.fk_objectscase");
                 if (SymptomRow != null)
                 {
                     for (int i = 0; i < SymptomRow.Length; i++)

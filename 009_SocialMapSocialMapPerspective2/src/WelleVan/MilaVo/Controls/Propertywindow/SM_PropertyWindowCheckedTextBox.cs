@@ -1,18 +1,14 @@
 using System;
 using System.Text;
-using WelleVan.MilaVo.Controls.Propertywindow.Drafts;
-using System.Windows.Forms;
-using WelleVan.MilaVo.Interfaces;
-using WelleVan.MilaVo.Models;
+using SocialMap.SocialMapPerspective2.Controls.Propertywindow.Drafts;
+using SocialMap.SocialMapPerspective2.Interfaces;
+using SocialMap.SocialMapPerspective2.Models;
 using System.Data;
 using CALDARIX.Functions;
-using CALDARIX.Controls.flexiGrid;
-using WelleVan.MilaVo.Controls.Forms.SAR;
-using WelleVan.MilaVo.Controls.Thesaurus;
 using CALDARIX.Controls.DotNetBar;
 
 
-namespace WelleVan.MilaVo.Controls.Propertywindow
+namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
 {
 	public class SM_PropertyWindowCheckedTextBox : SM_PropertyWindowControlDraftb, IPropertyWindowLoader, CALDARIX.Interfaces.IPlugin, IDisposable
 	{

@@ -1,8 +1,8 @@
-namespace WelleVan.MilaVo.Controls.Maincontrols {
-    public partial class SM_WelleVanMainPanel {
+namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols {
+    public partial class SM_SocialMapMainPanel {
         void InitializeComponent() {
             this.components = new global::System.ComponentModel.Container();
-            global::System.ComponentModel.ComponentResourceManager resources = new global::System.ComponentModel.ComponentResourceManager(typeof(SM_WelleVanMainPanel));
+            global::System.ComponentModel.ComponentResourceManager resources = new global::System.ComponentModel.ComponentResourceManager(typeof(SM_SocialMapMainPanel));
             this.SM_PrintDialog = new global::System.Windows.Forms.PrintDialog();
             this.SM_PrintDocument = new global::System.Drawing.Printing.PrintDocument();
             this.SM_PageSetupDialog = new global::System.Windows.Forms.PageSetupDialog();
@@ -14,9 +14,9 @@ namespace WelleVan.MilaVo.Controls.Maincontrols {
             this._dockSiteLeft = new global::DevComponents.DotNetBar.DockSite();
             this._barObjectExplorer = new global::DevComponents.DotNetBar.Bar();
             this._panelDockContainerObjectExplorer = new global::DevComponents.DotNetBar.PanelDockContainer();
-            this._sm_objektExplorer = new global::WelleVan.MilaVo.Controls.Maincontrols.SM_ObjectExplorer();
-            this._sm_propertyWindow = new global::WelleVan.MilaVo.Controls.Maincontrols.SM_PropertyWindow();
-            this._sm_workArea = new global::WelleVan.MilaVo.Controls.Maincontrols.SM_WorkArea();
+            this._sm_objektExplorer = new global::SocialMap.SocialMapPerspective2.Controls.Maincontrols.SM_ObjectExplorer();
+            this._sm_propertyWindow = new global::SocialMap.SocialMapPerspective2.Controls.Maincontrols.SM_PropertyWindow();
+            this._sm_workArea = new global::SocialMap.SocialMapPerspective2.Controls.Maincontrols.SM_WorkArea();
             this._tabControl = new global::CALDARIX.Controls.DotNetBar.TabControlCALDARIX(this.components);
             this._dockContainerItemObjectExplorer = new global::CALDARIX.Controls.DotNetBar.DockContainerItemCALDARIX(this.components);
             this._barPropertyWindow = new global::DevComponents.DotNetBar.Bar();
@@ -204,12 +204,12 @@ namespace WelleVan.MilaVo.Controls.Maincontrols {
             this._sm_objektExplorer.Enabled = false;
             this._sm_objektExplorer.Location = new global::System.Drawing.Point(0, 0);
             this._sm_objektExplorer.Name = "_sm_objektExplorer";
-            this._sm_objektExplorer.sm_dataSource = global::WelleVan.MilaVo.Controls.Maincontrols.SM_ObjectTreeViewDataSource.Empty;
+            this._sm_objektExplorer.sm_dataSource = global::SocialMap.SocialMapPerspective2.Controls.Maincontrols.SM_ObjectTreeViewDataSource.Empty;
             this._sm_objektExplorer.sm_ecoMapView = true;
             this._sm_objektExplorer.sm_pictureSize = 16;
             this._sm_objektExplorer.sm_propertyWindow = this._sm_propertyWindow;
-            this._sm_objektExplorer.sm_wellevanPerspective = this.sm_wellevanPerspective;
-            this._sm_objektExplorer.sm_synchronised = global::CALDARIX.Functions.Bit.On;
+            this._sm_objektExplorer.sm_socialmapPerspective = this.sm_socialmapPerspective;
+            this._sm_objektExplorer.sm_synchronised = global::CALDARIX.Functions.Bit.True;
             this._sm_objektExplorer.sm_useSystemLayoutSuspend = true;
             this._sm_objektExplorer.sm_window = this.sm_window;
             this._sm_objektExplorer.Size = new global::System.Drawing.Size(211, 338);
@@ -222,9 +222,9 @@ namespace WelleVan.MilaVo.Controls.Maincontrols {
             this._sm_propertyWindow.Name = "_sm_propertyWindow";
             this._sm_propertyWindow.sm_break = false;
             this._sm_propertyWindow.sm_disableAnamnesis = false;
-            this._sm_propertyWindow.sm_wellevanPerspective = this.sm_wellevanPerspective;
+            this._sm_propertyWindow.sm_socialmapPerspective = this.sm_socialmapPerspective;
             this._sm_propertyWindow.sm_useSystemLayoutSuspend = true;
-            this._sm_propertyWindow.sm_viewStyle = global::WelleVan.Core.Interfaces.SM_ViewStyles.EcoMap;
+            this._sm_propertyWindow.sm_viewStyle = global::SocialMap.Core.Interfaces.SM_ViewStyles.EcoMap;
             this._sm_propertyWindow.sm_window = this.sm_window;
             this._sm_propertyWindow.Size = new global::System.Drawing.Size(211, 351);
             this._sm_propertyWindow.TabIndex = 0;
@@ -389,7 +389,7 @@ namespace WelleVan.MilaVo.Controls.Maincontrols {
             this._dockSiteTop.TabIndex = 2;
             this._dockSiteTop.TabStop = false;
             // 
-            // SM_WelleVanMainPanel
+            // SM_SocialMapMainPanel
             // 
             this.AutoScaleDimensions = new global::System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = global::System.Windows.Forms.AutoScaleMode.Font;
@@ -404,7 +404,7 @@ namespace WelleVan.MilaVo.Controls.Maincontrols {
             this.Controls.Add(this._dockSiteRightToolBar);
             this.Controls.Add(this._dockSiteTopToolBar);
             this.Controls.Add(this._dockSiteBottomToolBar);
-            this.Name = "SM_WelleVanMainPanel";
+            this.Name = "SM_SocialMapMainPanel";
             this.Size = new global::System.Drawing.Size(1024, 750);
             this._dockSiteFill.ResumeLayout(false);
             ((global::System.ComponentModel.ISupportInitialize)(this._barWorkArea)).EndInit();
@@ -419,5 +419,85 @@ namespace WelleVan.MilaVo.Controls.Maincontrols {
             this._panelDockContainerPropertyWindow.ResumeLayout(false);
             this.ResumeLayout(false);
         }
+
+        #region Designer fields
+
+        private global::System.ComponentModel.IContainer components;
+        private global::System.Windows.Forms.PrintDialog SM_PrintDialog;
+        private global::System.Drawing.Printing.PrintDocument SM_PrintDocument;
+        private global::System.Windows.Forms.PageSetupDialog SM_PageSetupDialog;
+        private global::System.Windows.Forms.PrintPreviewDialog SM_PrintPreviewDialog;
+        private global::DevComponents.DotNetBar.DotNetBarManager _dotNetBarManager;
+        private global::DevComponents.DotNetBar.DockSite _dockSiteBottom;
+        private global::DevComponents.DotNetBar.DockSite _dockSiteFill;
+        private global::DevComponents.DotNetBar.DockSite _dockSiteLeft;
+        private global::DevComponents.DotNetBar.DockSite _dockSiteRight;
+        private global::DevComponents.DotNetBar.DockSite _dockSiteTop;
+        private global::DevComponents.DotNetBar.DockSite _dockSiteBottomToolBar;
+        private global::DevComponents.DotNetBar.DockSite _dockSiteLeftToolBar;
+        private global::DevComponents.DotNetBar.DockSite _dockSiteRightToolBar;
+        private global::DevComponents.DotNetBar.DockSite _dockSiteTopToolBar;
+        private global::DevComponents.DotNetBar.Bar _barWorkArea;
+        private global::DevComponents.DotNetBar.Bar _barObjectExplorer;
+        private global::DevComponents.DotNetBar.Bar _barPropertyWindow;
+        private global::DevComponents.DotNetBar.PanelDockContainer _panelDockContainerObjectExplorer;
+        private global::DevComponents.DotNetBar.PanelDockContainer _panelDockContainerPropertyWindow;
+        private global::CALDARIX.Controls.DotNetBar.DockContainerItemCALDARIX _dockContainerItemObjectExplorer;
+        private global::CALDARIX.Controls.DotNetBar.DockContainerItemCALDARIX _dockContainerItemPropertyWindow;
+        private global::CALDARIX.Controls.DotNetBar.TabControlCALDARIX _tabControl;
+        private global::SocialMap.SocialMapPerspective2.Controls.Maincontrols.SM_ObjectExplorer _sm_objektExplorer;
+        private global::SocialMap.SocialMapPerspective2.Controls.Maincontrols.SM_PropertyWindow _sm_propertyWindow;
+        private global::SocialMap.SocialMapPerspective2.Controls.Maincontrols.SM_WorkArea _sm_workArea;
+
+        #endregion
+
+        #region Menu and toolbar items (created by the menu builders, read by the perspective)
+
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripButton_New;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripButton_Open;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripButton_Save;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripButton_Print;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripButton_CaseHypothesis;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripButton_Action_Move;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripButton_Action_Couple;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripButton_View_Anonym;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripButton_View_Genogram;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripButton_View_GenogramAutomatic;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Project;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Project_New;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Project_Open;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Project_Save;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Project_Close;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Project_Print;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Project_PageSetup;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Project_ApplicationExit;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Project_CurrentProject_Rename;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Project_ImportExport;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Project_ImportExport_Import;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Project_ImportExport_Export;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Case_Open_Local;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Case_Open_Network;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Case_Save_Local;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Case_Save_LocalUnder;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Case_Save_Network;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Edit;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Edit_Undo;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Edit_Redo;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Edit_Cut;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Edit_Copy;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Edit_Paste;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Edit_Delete;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Edit_SelectAll;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Edit_Settings;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Edit_Settings_Options;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Edit_Settings_DataSource;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Edit_Settings_Userdata;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Action;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Action_Move;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Action_Couple;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Info_UserManuel;
+        internal global::CALDARIX.Controls.DotNetBar.MenuButtonItemCALDARIX _ToolStripMenuItem_Info_AdminManuel;
+
+        #endregion
     }
 }
