@@ -42,7 +42,7 @@ namespace SocialMap.Core.Interfaces.Connector.XMLConnector.Updates
         public void sm_update(System.Data.DataSet daten)
         {
 
-            DebugLogbook.write(LogbookActions.Enter);
+            DebugLogbook.write(LogbookActions.MethodStart);
             //Verarbeitung
 
             daten.BeginInit();
@@ -51,35 +51,35 @@ namespace SocialMap.Core.Interfaces.Connector.XMLConnector.Updates
             // AcceptChanges.
             foreach (DataTable table in daten.Tables)
             {
-                if (table.TableName == SM_DataTables.tbl_cases.ToString())
+                if (table.TableName == SM_DataTables.cases.ToString())
                 {
                    sm_updateTableCases(table);
                 }
-                else if (table.TableName == SM_DataTables.tbl_history.ToString())
+                else if (table.TableName == SM_DataTables.history.ToString())
                 {
                     sm_updateTableHistory(table);
                 }
-                else if (table.TableName == SM_DataTables.tbl_objectsanamnesis.ToString())
+                else if (table.TableName == SM_DataTables.objects_anamnesis.ToString())
                 {
                     sm_udateTablesObjectsAnamnesis(table);
                 }
-                else if (table.TableName == SM_DataTables.tbl_linesanamnesis.ToString())
+                else if (table.TableName == SM_DataTables.lines_anamnesis.ToString())
                 {
                     sm_udateTablesLinesAnamnesis(table);
                 }
-                else if (table.TableName == SM_DataTables.tbl_objects.ToString())
+                else if (table.TableName == SM_DataTables.objects_case.ToString())
                 {
                     sm_udateTableObjectsCase(table);
                 }
-                else if (table.TableName == SM_DataTables.tbl_linestrackbars.ToString())
+                else if (table.TableName == SM_DataTables.trackbars_linescase.ToString())
                 {
                     sm_updateTableLinesTrackbars(table);
                 }
-                else if (table.TableName == SM_DataTables.tbl_objectstrackbars.ToString())
+                else if (table.TableName == SM_DataTables.trackbars_objectscase.ToString())
                 {
                     sm_updateTableObjectsTrackbars(table);
                 }
-                else if (table.TableName == SM_DataTables.tbl_lines.ToString())
+                else if (table.TableName == SM_DataTables.lines_case.ToString())
                 {
                     sm_updateTableLinesCase(table);
                 }
@@ -92,7 +92,7 @@ namespace SocialMap.Core.Interfaces.Connector.XMLConnector.Updates
 
             daten.EndInit();
             daten.AcceptChanges();
-            DebugLogbook.write(LogbookActions.Leave);
+            DebugLogbook.write(LogbookActions.MethodEnd);
         }
 
         private void sm_updateTableCases(System.Data.DataTable table)

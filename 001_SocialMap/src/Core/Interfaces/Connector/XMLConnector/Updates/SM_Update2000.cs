@@ -36,7 +36,7 @@ namespace SocialMap.Core.Interfaces.Connector.XMLConnector.Updates
         /// <param name="daten">Dataset welches aktualisert werden soll</param>
         public void sm_update(DataSet daten)
         {
-            DebugLogbook.write(LogbookActions.Execute);
+            DebugLogbook.write(LogbookActions.MethodStart);
             _DataSet = daten;
             _DataSet.BeginInit();
             this.sm_addTableSocialMap();              
@@ -45,31 +45,31 @@ namespace SocialMap.Core.Interfaces.Connector.XMLConnector.Updates
             // branch.
             for (int i = 0; i < daten.Tables.Count; i++)
             {
-                if (daten.Tables[i].TableName == SM_DataTables.CASES.ToString())
+                if (daten.Tables[i].TableName == SM_DataTables.cases.ToString())
                 {
                     sm_updateTableCases(daten.Tables[i]);
                 }
-                else if (daten.Tables[i].TableName == SM_DataTables.LINES.ToString())
+                else if (daten.Tables[i].TableName == SM_DataTables.lines_case.ToString())
                 {
                     sm_udateTableLinesCase(daten.Tables[i]);
                 }
-                else if (daten.Tables[i].TableName == SM_DataTables.HISTORY.ToString())
+                else if (daten.Tables[i].TableName == SM_DataTables.history.ToString())
                 {
                     sm_updateTableHistory(daten.Tables[i]);
                 }
-                else if (daten.Tables[i].TableName == SM_DataTables.OBJECTSTRACKBARS.ToString())
+                else if (daten.Tables[i].TableName == SM_DataTables.trackbars_objectscase.ToString())
                 {
                     sm_updateTableObjectsTrackbars(daten.Tables[i]);
                 }
-                else if (daten.Tables[i].TableName == SM_DataTables.LINESTRACKBARS.ToString())
+                else if (daten.Tables[i].TableName == SM_DataTables.trackbars_linescase.ToString())
                 {
                     sm_updateTableLinesTrackbars(daten.Tables[i]);
                 }
-                else if (daten.Tables[i].TableName == SM_DataTables.LINESANAMNESIS.ToString())
+                else if (daten.Tables[i].TableName == SM_DataTables.lines_anamnesis.ToString())
                 {
                     sm_udateTableLinesRelationTypesMapping(daten.Tables[i]);
                 }
-                else if (daten.Tables[i].TableName == SM_DataTables.OBJECTS.ToString())
+                else if (daten.Tables[i].TableName == SM_DataTables.objects_case.ToString())
                 {
                     sm_updateTableObjectsCase(daten.Tables[i]);
                 }
@@ -78,11 +78,11 @@ namespace SocialMap.Core.Interfaces.Connector.XMLConnector.Updates
                     daten.Tables[i].AcceptChanges();
                 }
             }            
-            _DataSet.BeginInit();
+            _DataSet.EndInit();
             // Accepting here turns rows marked with Delete during the relation-type conversion
             // into real removals, and makes every added column value and row count as unchanged.
             _DataSet.AcceptChanges();
-            DebugLogbook.write(LogbookActions.FinishedExecution);
+            DebugLogbook.write(LogbookActions.MethodEnd);
         }
 
         public SM_SocialMapPerspectiveData sm_perspectiveData
@@ -106,7 +106,7 @@ namespace SocialMap.Core.Interfaces.Connector.XMLConnector.Updates
         /// </summary>
         private void sm_updateTableLinesTrackbars(DataTable dataTable)
         {
-            if (!this._DataSet.Tables.Contains(SM_DataTables.LINESANAMNESIS.ToString()))
+            if (!this._DataSet.Tables.Contains(SM_DataTables.lines_anamnesis.ToString()))
                 return;
             // Sorting by definition keeps rows of one definition together, so the single cached
             // definition below is looked up once per definition.
@@ -132,12 +132,12 @@ namespace SocialMap.Core.Interfaces.Connector.XMLConnector.Updates
                         {
                             // Each change method is checked against its own property window and
                             // stored value; one matching row is enough to hide the slider.
-                            if (definition.sm_changeMethod == SM_TrackbarChangeMethods.setColorValues || definition.sm_changeMethod == SM_TrackbarChangeMethods.stackPictures) 
+                            if (definition.sm_changeMethod == SM_TrackbarChangeMethods.ChangeColor || definition.sm_changeMethod == SM_TrackbarChangeMethods.ChangeThickness) 
                             {
-                                if (definition.sm_changeMethod == SM_TrackbarChangeMethods.setColorValues)
-                                    mapping_rows = this._DataSet.Tables[SM_DataTables.LINESANAMNESIS.ToString()].Select(string.Format("fk_linescase = '{0}' AND fk_propertywindow = '{1}' AND value = '-2697514'", fklinescase, "50203daa-80c8-4240-a5fd-390463110a00"));
+                                if (definition.sm_changeMethod == SM_TrackbarChangeMethods.ChangeColor)
+                                    mapping_rows = this._DataSet.Tables[SM_DataTables.lines_anamnesis.ToString()].Select(string.Format("fk_linescase = '{0}' AND fk_propertywindow = '{1}' AND value = '-2697514'", fklinescase, "50203daa-80c8-4240-a5fd-390463110a00"));
                                 else
-                                    mapping_rows = this._DataSet.Tables[SM_DataTables.LINESANAMNESIS.ToString()].Select(string.Format("fk_linescase = '{0}' AND fk_propertywindow = '{1}' AND value = '2'", fklinescase, "2e57ed2f-5ac5-462e-8400-bf42f51ed90e")); ;
+                                    mapping_rows = this._DataSet.Tables[SM_DataTables.lines_anamnesis.ToString()].Select(string.Format("fk_linescase = '{0}' AND fk_propertywindow = '{1}' AND value = '2'", fklinescase, "2e57ed2f-5ac5-462e-8400-bf42f51ed90e")); ;
                                 if (mapping_rows.Length != 0)
                                     rows[i]["visible_on_screen"] = false;
                             }
@@ -154,7 +154,7 @@ namespace SocialMap.Core.Interfaces.Connector.XMLConnector.Updates
         /// </summary>
         private void sm_updateTableObjectsTrackbars(DataTable dataTable)
         {
-            if (!this._DataSet.Tables.Contains(SM_DataTables.OBJECTSANAMNESIS.ToString()))
+            if (!this._DataSet.Tables.Contains(SM_DataTables.objects_anamnesis.ToString()))
                 return; 
             DataRow[] rows = dataTable.Select("", "fk_trackbarproperties ASC");
             DataRow[] mapping_rows;
@@ -171,9 +171,9 @@ namespace SocialMap.Core.Interfaces.Connector.XMLConnector.Updates
                 }
                 if (definition != null)
                 {
-                    if (definition.sm_changeMethod == SM_TrackbarChangeMethods.setColorValues)
+                    if (definition.sm_changeMethod == SM_TrackbarChangeMethods.ChangeColor)
                     {
-                        mapping_rows = this._DataSet.Tables[SM_DataTables.OBJECTSANAMNESIS.ToString()].Select(string.Format("fk_objectscase = '{0}' AND fk_propertywindow ='{1}'", fkobjectcase, "19aff10e-84a0-47fb-af88-30411ea984d3"));
+                        mapping_rows = this._DataSet.Tables[SM_DataTables.objects_anamnesis.ToString()].Select(string.Format("fk_objectscase = '{0}' AND fk_propertywindow ='{1}'", fkobjectcase, "19aff10e-84a0-47fb-af88-30411ea984d3"));
                         if (mapping_rows.Length != 0)
                         {
                             model = new SM_TrackDataResultModel(definition);
@@ -208,8 +208,8 @@ namespace SocialMap.Core.Interfaces.Connector.XMLConnector.Updates
         {
             // Clone copies the schema only, so the new table starts empty; the Contains check
             // keeps a second run from adding it twice. Needs sm_core.
-            if (!this._DataSet.Tables.Contains(SM_DataTables.SOCIALMAP.ToString()))
-                this._DataSet.Tables.Add(this.sm_core.SM_GetElementDaten().Tables[SM_DataTables.SOCIALMAP.ToString()].Clone());
+            if (!this._DataSet.Tables.Contains(SM_DataTables.socialmap.ToString()))
+                this._DataSet.Tables.Add(this.sm_core.SM_GetElementDaten().Tables[SM_DataTables.socialmap.ToString()].Clone());
         }
 
         private void sm_updateTableCases(DataTable table)
@@ -255,7 +255,7 @@ namespace SocialMap.Core.Interfaces.Connector.XMLConnector.Updates
                 // The colour comes from the core relation types, not from the file: the first
                 // visible default type with a line colour strictly between -16666512 and 16666512.
                 // No match, or a colour of 0, leaves the rows unchanged.
-                DataRow[] row = this.sm_core.SM_GetElementDaten().Tables[SM_DataTables.LINESRELATIONTYPES.ToString()].Select("visible='true' AND defaultsocialmaptype = 'true' AND (linecolor > -16666512 AND linecolor < 16666512)");
+                DataRow[] row = this.sm_core.SM_GetElementDaten().Tables[SM_DataTables.relation_types.ToString()].Select("visible='true' AND defaultsocialmaptype = 'true' AND (linecolor > -16666512 AND linecolor < 16666512)");
                 if(row.Length > 0)
                 {
                     standard_startcolor = (int)row[0]["linecolor"];
@@ -293,8 +293,8 @@ namespace SocialMap.Core.Interfaces.Connector.XMLConnector.Updates
             guids_mapping.Add("getrennt","23537B89-2F50-4FEE-B062-D8A4DDCFD754");
             guids_mapping.Add("stief", "0BD08D65-3EF8-4A2C-8E9A-C3919B085FB7");
             //Prüfung ob in SocialMap die Tabelle mit den neuen Tabellen angelegt wurde (2.5Beta)
-            if (!this._DataSet.Tables.Contains(SM_DataTables.LINESRELATIONTYPES_MAPPING.ToString()))
-                this._DataSet.Tables.Add(this.sm_core.SM_GetElementDaten().Tables[SM_DataTables.LINESRELATIONTYPES_MAPPING.ToString()].Clone());
+            if (!this._DataSet.Tables.Contains(SM_DataTables.linescase_realationtypes_mapping.ToString()))
+                this._DataSet.Tables.Add(this.sm_core.SM_GetElementDaten().Tables[SM_DataTables.linescase_realationtypes_mapping.ToString()].Clone());
 
             filtered_rows = table.Select("fk_propertywindow='" + fk_proterty_relationTyp + "'");
             string tempguid;
@@ -355,13 +355,13 @@ namespace SocialMap.Core.Interfaces.Connector.XMLConnector.Updates
         /// </summary>
         private void sm_createRelationType(string relationtypguid, object linescaseguid, object tsdatetime, string info)
         {
-            DataRow row = this._DataSet.Tables[SM_DataTables.LINESRELATIONTYPES_MAPPING.ToString()].NewRow();
+            DataRow row = this._DataSet.Tables[SM_DataTables.linescase_realationtypes_mapping.ToString()].NewRow();
             row["guid"] = Guid.NewGuid().ToString();
             row["fk_relationstypes"] = relationtypguid;
             row["fk_linescase"] = linescaseguid;
             row["ts_linescaserelationtypesmapping"] = tsdatetime;
             row["relationdescription"] = info;
-            this._DataSet.Tables[SM_DataTables.LINESRELATIONTYPES_MAPPING.ToString()].Rows.Add(row);
+            this._DataSet.Tables[SM_DataTables.linescase_realationtypes_mapping.ToString()].Rows.Add(row);
         }
 
         /// <summary>
@@ -395,7 +395,7 @@ namespace SocialMap.Core.Interfaces.Connector.XMLConnector.Updates
                 // fk_history and fk_container are copied from the objects row whose guid equals
                 // fk_endobjectscase. Without a match both keep their current value. The objects
                 // table must be present.
-                rows = _DataSet.Tables[SM_DataTables.OBJECTS.ToString()].Select("guid='" + table.Rows[i]["fk_endobjectscase"].ToString() + "'");
+                rows = _DataSet.Tables[SM_DataTables.objects_case.ToString()].Select("guid='" + table.Rows[i]["fk_endobjectscase"].ToString() + "'");
                 if (rows.Length > 0)
                 {
                     table.Rows[i]["fk_history"] = rows[0]["fk_history"];

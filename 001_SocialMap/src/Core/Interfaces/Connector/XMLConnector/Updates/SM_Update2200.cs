@@ -134,7 +134,7 @@ namespace SocialMap.Core.Interfaces.Connector.XMLConnector.Updates
         /// </summary>
         public void sm_update(System.Data.DataSet daten)
         {
-            DebugLogbook.write(LogbookActions.Enter);
+            DebugLogbook.write(LogbookActions.MethodStart);
             //Verarbeitung
 
            
@@ -143,20 +143,20 @@ namespace SocialMap.Core.Interfaces.Connector.XMLConnector.Updates
 
             // Either table may be missing. AcceptChanges right after the rewrite makes the new IDs
             // count as original values rather than pending edits.
-            if (daten.Tables.Contains(SM_DataTables.tbl_objectstrackbars.ToString()))
+            if (daten.Tables.Contains(SM_DataTables.trackbars_objectscase.ToString()))
             {
-                sm_updateTableObjectsLinesTrackbars(daten.Tables[SM_DataTables.tbl_objectstrackbars.ToString()]);
-                daten.Tables[SM_DataTables.tbl_objectstrackbars.ToString()].AcceptChanges();
+                sm_updateTableObjectsLinesTrackbars(daten.Tables[SM_DataTables.trackbars_objectscase.ToString()]);
+                daten.Tables[SM_DataTables.trackbars_objectscase.ToString()].AcceptChanges();
             }
-            if (daten.Tables.Contains(SM_DataTables.tbl_linestrackbars.ToString()))
+            if (daten.Tables.Contains(SM_DataTables.trackbars_linescase.ToString()))
             {
-                sm_updateTableObjectsLinesTrackbars(daten.Tables[SM_DataTables.tbl_linestrackbars.ToString()]);
-                daten.Tables[SM_DataTables.tbl_linestrackbars.ToString()].AcceptChanges();
+                sm_updateTableObjectsLinesTrackbars(daten.Tables[SM_DataTables.trackbars_linescase.ToString()]);
+                daten.Tables[SM_DataTables.trackbars_linescase.ToString()].AcceptChanges();
             }
 
             _DataSet.AcceptChanges();
 
-            DebugLogbook.write(LogbookActions.Leave);
+            DebugLogbook.write(LogbookActions.MethodEnd);
         }
 
         /// <summary>

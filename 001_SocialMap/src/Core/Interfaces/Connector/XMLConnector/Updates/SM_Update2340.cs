@@ -29,7 +29,7 @@ namespace SocialMap.Core.Interfaces.Connector.XMLConnector.Updates
         /// <param name="daten">Dataset welches aktualisert werden soll</param>
         public void sm_update(DataSet daten)
         {
-            DebugLogbook.write(LogbookActions.Execute);
+            DebugLogbook.write(LogbookActions.MethodStart);
             // Without sm_core and a current aspect, the file is left as it is. The aspect itself
             // is not used below.
             if (this.sm_core == null || this.sm_core.sm_currentAspect == null)
@@ -41,17 +41,17 @@ namespace SocialMap.Core.Interfaces.Connector.XMLConnector.Updates
                 return;
             }
             // A set without a cases table is left unchanged.
-            if (!daten.Tables.Contains(SM_DataTables.CASES.ToString()))
+            if (!daten.Tables.Contains(SM_DataTables.cases.ToString()))
             {
                 return;
             }
             // A newly added column is all DBNull, so every case then receives
             // ASPECT_YOUTH_COUNSELUNG_GUID.
-            if (!daten.Tables[SM_DataTables.CASES.ToString()].Columns.Contains(ASPECT_COLUMN_NAME))
+            if (!daten.Tables[SM_DataTables.cases.ToString()].Columns.Contains(ASPECT_COLUMN_NAME))
             {
-                daten.Tables[SM_DataTables.CASES.ToString()].Columns.Add(ASPECT_COLUMN_NAME, typeof(string));
+                daten.Tables[SM_DataTables.cases.ToString()].Columns.Add(ASPECT_COLUMN_NAME, typeof(string));
             }
-            foreach (DataRow row in daten.Tables[SM_DataTables.CASES.ToString()].Rows)
+            foreach (DataRow row in daten.Tables[SM_DataTables.cases.ToString()].Rows)
             {
                 // Only null cells are filled. Existing values, even empty strings, are kept, so a
                 // second run changes nothing.
@@ -60,7 +60,7 @@ namespace SocialMap.Core.Interfaces.Connector.XMLConnector.Updates
                     row[ASPECT_COLUMN_NAME] = ASPECT_YOUTH_COUNSELUNG_GUID;
                 }
             }
-            DebugLogbook.write(LogbookActions.FinishedExecution);
+            DebugLogbook.write(LogbookActions.MethodEnd);
         }
 
         #endregion

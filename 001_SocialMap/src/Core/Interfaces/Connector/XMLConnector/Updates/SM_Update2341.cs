@@ -29,31 +29,31 @@ namespace SocialMap.Core.Interfaces.Connector.XMLConnector.Updates
         /// <param name="daten">Dataset welches aktualisert werden soll</param>
         public void sm_update(DataSet daten)
         {
-            DebugLogbook.write(LogbookActions.Execute);
+            DebugLogbook.write(LogbookActions.MethodStart);
             // A null set, or a missing objects anamnesis table or value column, is logged as a
             // warning and leaves the data unchanged.
             if (daten == null)
             {
                 DebugLogbook.write(
-                    LogbookActions.Executing,
+                    LogbookActions.MethodStart,
                     LogbookStates.Warning,
                     "Parameter daten is null");
                 return;
             }
             if (!daten.Tables.Contains(
-                SM_DataTables.OBJECTSANAMNESIS.ToString()))
+                SM_DataTables.objects_anamnesis.ToString()))
             {
                 DebugLogbook.write(
-                    LogbookActions.Executing,
+                    LogbookActions.MethodStart,
                     LogbookStates.Warning,
                     "table objects_anamnesis didn't exists");
                 return;
             }
             if (!daten.Tables[
-                SM_DataTables.OBJECTSANAMNESIS.ToString()].Columns.Contains("value"))
+                SM_DataTables.objects_anamnesis.ToString()].Columns.Contains("value"))
             {
                 DebugLogbook.write(
-                    LogbookActions.Executing,
+                    LogbookActions.MethodStart,
                     LogbookStates.Warning,
                     "column value didn't exists");
                 return;
@@ -61,7 +61,7 @@ namespace SocialMap.Core.Interfaces.Connector.XMLConnector.Updates
             // LIKE with a trailing % is a prefix match: only values that start with exactly this
             // declaration, followed directly by "<value age", are picked up.
             DataRow[] filter_rows = daten.Tables[
-                SM_DataTables.OBJECTSANAMNESIS.ToString()].Select(
+                SM_DataTables.objects_anamnesis.ToString()].Select(
                 "value LIKE '<?xml version=\"1.0\" encoding=\"utf-16\"?><value age%'");
 
             string tempvalue;
@@ -88,7 +88,7 @@ namespace SocialMap.Core.Interfaces.Connector.XMLConnector.Updates
 
             // Same rule for checkbox values, which get a checkedtextbox wrapper instead.
             filter_rows = daten.Tables[
-                SM_DataTables.OBJECTSANAMNESIS.ToString()].Select(
+                SM_DataTables.objects_anamnesis.ToString()].Select(
                 "value LIKE '<?xml version=\"1.0\" encoding=\"utf-16\"?><value checked%'");
 
             if (filter_rows != null)
@@ -108,7 +108,7 @@ namespace SocialMap.Core.Interfaces.Connector.XMLConnector.Updates
                 }
             }
            
-            DebugLogbook.write(LogbookActions.FinishedExecution);
+            DebugLogbook.write(LogbookActions.MethodEnd);
         }
 
         #endregion

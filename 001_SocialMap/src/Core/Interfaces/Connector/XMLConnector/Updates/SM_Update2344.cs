@@ -24,29 +24,29 @@ namespace SocialMap.Core.Interfaces.Connector.XMLConnector.Updates
 
         public void sm_update(DataSet daten)
         {
-            DebugLogbook.write(LogbookActions.Enter);
+            DebugLogbook.write(LogbookActions.MethodStart);
             //Verarbeitung
 
             if (daten == null)
             {
                 // A null data set is logged and skipped instead of throwing.
-                DebugLogbook.write(LogbookActions.Return, LogbookStates.Informal, "Parameter daten is null");
+                DebugLogbook.write(LogbookActions.MethodEnd, LogbookStates.Information, "Parameter daten is null");
                 return;
             }
             // Runs only when tbl_cases exists and tbl_cases_base does not. A file that already has
             // a base table is left unchanged, so a second run adds nothing.
-            if (!daten.Tables.Contains(SM_DataTables.tbl_cases_base.ToString()) &&daten.Tables.Contains(SM_DataTables.tbl_cases.ToString()))
+            if (!daten.Tables.Contains(SM_DataTables.cases_base.ToString()) &&daten.Tables.Contains(SM_DataTables.cases.ToString()))
             {
-                daten.Tables.Add(SM_DataTables.tbl_cases_base.ToString());
-                daten.Tables[SM_DataTables.tbl_cases_base.ToString()].Columns.Add("pk_cases_base", typeof(string));
-                daten.Tables[SM_DataTables.tbl_cases_base.ToString()].Columns.Add("case_name", typeof(string));
-                daten.Tables[SM_DataTables.tbl_cases_base.ToString()].Columns.Add("record_key", typeof(string));
-                daten.Tables[SM_DataTables.tbl_cases_base.ToString()].Columns.Add("fk_inserted", typeof(string));
-                daten.Tables[SM_DataTables.tbl_cases_base.ToString()].Columns.Add("fk_updated", typeof(string));
-                daten.Tables[SM_DataTables.tbl_cases_base.ToString()].Columns.Add("fk_aspects", typeof(string));
-                daten.Tables[SM_DataTables.tbl_cases_base.ToString()].Columns.Add("is_closed", typeof(bool));
-                daten.Tables[SM_DataTables.tbl_cases_base.ToString()].Columns.Add("updated", typeof(DateTime));
-                daten.Tables[SM_DataTables.tbl_cases_base.ToString()].Columns.Add("inserted", typeof(DateTime));
+                daten.Tables.Add(SM_DataTables.cases_base.ToString());
+                daten.Tables[SM_DataTables.cases_base.ToString()].Columns.Add("pk_cases_base", typeof(string));
+                daten.Tables[SM_DataTables.cases_base.ToString()].Columns.Add("case_name", typeof(string));
+                daten.Tables[SM_DataTables.cases_base.ToString()].Columns.Add("record_key", typeof(string));
+                daten.Tables[SM_DataTables.cases_base.ToString()].Columns.Add("fk_inserted", typeof(string));
+                daten.Tables[SM_DataTables.cases_base.ToString()].Columns.Add("fk_updated", typeof(string));
+                daten.Tables[SM_DataTables.cases_base.ToString()].Columns.Add("fk_aspects", typeof(string));
+                daten.Tables[SM_DataTables.cases_base.ToString()].Columns.Add("is_closed", typeof(bool));
+                daten.Tables[SM_DataTables.cases_base.ToString()].Columns.Add("updated", typeof(DateTime));
+                daten.Tables[SM_DataTables.cases_base.ToString()].Columns.Add("inserted", typeof(DateTime));
 
                 
 
@@ -54,9 +54,9 @@ namespace SocialMap.Core.Interfaces.Connector.XMLConnector.Updates
                 // tbl_cases must have guid, description, recordkey, ts_cases and fk_aspects
                 // columns, or the row indexer throws ArgumentException. An empty tbl_cases gives
                 // an empty base table.
-                foreach (DataRow case1 in daten.Tables[SM_DataTables.tbl_cases.ToString()].Rows)
+                foreach (DataRow case1 in daten.Tables[SM_DataTables.cases.ToString()].Rows)
                 {
-                    newCaseBase = daten.Tables[SM_DataTables.tbl_cases_base.ToString()].NewRow();
+                    newCaseBase = daten.Tables[SM_DataTables.cases_base.ToString()].NewRow();
                     newCaseBase["pk_cases_base"] = case1["guid"];
                     newCaseBase["case_name"] = case1["description"];
                     // recordkey is copied into fk_inserted. record_key, fk_updated and updated
@@ -66,16 +66,16 @@ namespace SocialMap.Core.Interfaces.Connector.XMLConnector.Updates
                     newCaseBase["fk_aspects"] = case1["fk_aspects"];
                     // Every migrated case starts as not closed.
                     newCaseBase["is_closed"] = false;
-                    daten.Tables[SM_DataTables.tbl_cases_base.ToString()].Rows.Add(newCaseBase);
+                    daten.Tables[SM_DataTables.cases_base.ToString()].Rows.Add(newCaseBase);
                 }
                 newCaseBase = null;
                 // The rename has to come after the copy loop, because the loop reads
                 // case1["guid"]. The same value ends up as fk_cases_base, so each case points at
                 // the base row built from it.
-                daten.Tables[SM_DataTables.tbl_cases.ToString()].Columns["guid"].ColumnName = "fk_cases_base";
+                daten.Tables[SM_DataTables.cases.ToString()].Columns["guid"].ColumnName = "fk_cases_base";
             }
 
-            DebugLogbook.write(LogbookActions.Leave);
+            DebugLogbook.write(LogbookActions.MethodEnd);
         }
 
         ~SM_Update2344()
