@@ -100,6 +100,7 @@ namespace SocialMap.Tests.Licence
         private static RegisterResult registerWithTestButton(LicenseHandler licence)
         {
             DateTime end = DateTime.Now.AddSeconds(30);
+            bool testButtonInside = false;
             using (Timer timer = new Timer())
             {
                 timer.Interval = 200;
@@ -118,6 +119,9 @@ namespace SocialMap.Tests.Licence
                             timer.Stop();
                             if (dialog.sm_testModeEnable)
                             {
+                                // the user reaches the button only inside the dialog's window
+                                Control testButton = (Control)typeof(SM_DialogRegistration).GetField("_buttonTestIt", PRIVATE).GetValue(dialog);
+                                testButtonInside = dialog.ClientRectangle.Contains(testButton.Bounds);
                                 typeof(SM_DialogRegistration).GetMethod("EventHandler_buttonTestIt_Click", PRIVATE).Invoke(dialog, new object[] { dialog, EventArgs.Empty });
                             }
                             else
@@ -133,7 +137,12 @@ namespace SocialMap.Tests.Licence
                     }
                 };
                 timer.Start();
-                return licence.registerUser(true, null);
+                RegisterResult result = licence.registerUser(true, null);
+                if (result == RegisterResult.TryOut)
+                {
+                    Assert.True(testButtonInside, "the test button lies outside the registration dialog");
+                }
+                return result;
             }
         }
     }

@@ -679,6 +679,17 @@ namespace SocialMap.Core.Controls.Dialogs.Drafts
 			}
 		}
 
+		/// <summary>
+		/// Scaling for the font (AutoScaleMode.Font) first resizes the form, which places the
+		/// buttons in OnResize, and then moves every child by the same factor, which would push the
+		/// buttons out of the window; the layout that follows places them again.
+		/// </summary>
+		protected override void OnLayout(LayoutEventArgs levent)
+		{
+			base.OnLayout(levent);
+			this.sm_setButtonPosition();
+		}
+
 		protected override void OnPaddingChanged(EventArgs e)
 		{
 			base.OnPaddingChanged(e);
