@@ -4,6 +4,7 @@ using System.Data;
 using CALDARIX.Helpers;
 using SocialMap.Core.Controls.Window;
 using SocialMap.Core.Data;
+using SocialMap.Core.Functions;
 using SocialMap.Core.Interfaces.Connector;
 using Xunit;
 
@@ -96,6 +97,8 @@ namespace SocialMap.Tests.Core
         [Fact]
         public void LoadDataRunsTheLoadersInTheirOrderThroughTheLoginConnector()
         {
+            // as the program's start: the language first, which the plug-ins' loaders use
+            Language.Instance(SM_Enviroment.getFolderLanguage(), SM_Enviroment.getLanguageString(), false);
             SM_Data data = new SM_Data();
             TableConnector connector = Connector("u1");
             data.sm_connectorData.sm_loginConnector = connector;

@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using System.IO;
+using SocialMap.Connector.Xml;
 using SocialMap.Core.Data;
 using SocialMap.Core.Data.Load;
 using SocialMap.Core.Interfaces.Connector;
@@ -8,7 +10,10 @@ using Xunit;
 
 namespace SocialMap.Tests.Perspective
 {
-    public class CaseWriteReadTests
+    /// <summary>
+    /// The case writer and reader through the XML station's connector, into a case file
+    /// </summary>
+    public class CaseWriteReadTests : IDisposable
     {
         const string CASE = "c0000000-0000-0000-0000-000000000001";
         const string HISTORY = "a0000000-0000-0000-0000-000000000001";
@@ -22,6 +27,20 @@ namespace SocialMap.Tests.Perspective
         const string LINE_TO_IGNORED = "20000000-0000-0000-0000-000000000002";
         const string GROUP = "30000000-0000-0000-0000-000000000001";
         const string NAME = "2a155d76-87e5-44aa-b11d-85aa9c147b32";
+
+        readonly string _file = Path.Combine(Path.GetTempPath(), "socialmap-perspective-" + Guid.NewGuid() + ".xml");
+        readonly SM_XMLConnector _connector = new SM_XMLConnector();
+
+        public CaseWriteReadTests()
+        {
+            _connector.sm_data = new SM_Data();
+            _connector.sm_data.sm_connectorData.sm_flatFile = _file;
+        }
+
+        public void Dispose()
+        {
+            File.Delete(_file);
+        }
 
         static DataSet Schema()
         {
@@ -63,6 +82,8 @@ namespace SocialMap.Tests.Perspective
         static DataSet Case()
         {
             DataSet data = Schema();
+            // the program's version rows, as the start-up loads leave them in the data
+            Add(data, SM_DataTables.socialmap, "guid", VERSION, "version", "2.3.4.30", "dbversion", SM_Data.SM_DBVersion.ToString());
             Add(data, SM_DataTables.cases_base, "pk_cases_base", CASE, "case_name", "Familie M.", "record_key", "4711", "fk_aspects", ASPECT, "is_closed", false);
             Add(data, SM_DataTables.cases, "fk_cases_base", CASE, "fk_socialmap", VERSION, "somapuser", USER, "ts_cases", new DateTime(2020, 1, 2));
             Add(data, SM_DataTables.cases_base_user_roles, "guid", Guid.NewGuid().ToString(), "fk_cases_base", CASE, "fk_users", USER,
@@ -84,7 +105,7 @@ namespace SocialMap.Tests.Perspective
             return data;
         }
 
-        static bool Write(DataSet data, StoreConnector connector)
+        bool Write(DataSet data)
         {
             using (SM_CaseWriterController writer = new SM_CaseWriterController())
             {
@@ -93,13 +114,13 @@ namespace SocialMap.Tests.Perspective
                 writer.sm_userGuid = USER;
                 writer.sm_aspectGuid = ASPECT;
                 writer.sm_socialMapGuid = VERSION;
-                writer.sm_connector = connector;
+                writer.sm_connector = _connector;
                 writer.sm_caseData = data;
                 return writer.sm_exec();
             }
         }
 
-        static DataSet Read(StoreConnector connector, out bool result)
+        DataSet Read(out bool result)
         {
             DataSet read = Schema().Clone();
             read.EnforceConstraints = false;
@@ -108,7 +129,7 @@ namespace SocialMap.Tests.Perspective
                 reader.sm_caseGuid = CASE;
                 reader.sm_historyGuid = HISTORY;
                 reader.sm_userGuid = USER;
-                reader.sm_connector = connector;
+                reader.sm_connector = _connector;
                 reader.sm_caseData = read;
                 result = reader.sm_exec();
             }
@@ -125,15 +146,14 @@ namespace SocialMap.Tests.Perspective
         [Fact]
         public void ACaseWrittenAndReadBackKeepsItsPersonsLinesGroupsAndValues()
         {
-            StoreConnector connector = new StoreConnector(null);
-            Assert.True(Write(Case(), connector));
-            Assert.False(connector.sm_isOpen);
+            Assert.True(Write(Case()));
+            Assert.False(_connector.sm_isOpen);
 
             bool result;
-            DataSet read = Read(connector, out result);
+            DataSet read = Read(out result);
 
             Assert.True(result);
-            Assert.False(connector.sm_isOpen);
+            Assert.False(_connector.sm_isOpen);
             Assert.Equal("Familie M.", read.Tables["cases_base"].Rows[0]["case_name"]);
             Assert.Equal(USER, read.Tables["cases"].Rows[0]["somapuser"]);
             Assert.Single(read.Tables["cases_base_user_roles"].Rows);
@@ -153,20 +173,38 @@ namespace SocialMap.Tests.Perspective
         }
 
         [Fact]
+        public void AnOpenedCaseIsSavedAgainWithItsPersonsAndLines()
+        {
+            Assert.True(Write(Case()));
+            bool result;
+            DataSet opened = Read(out result);
+            Assert.True(result);
+
+            // the file does not store saving_ignore: what was opened is saved again
+            Assert.True(Write(opened));
+            DataSet read = Read(out result);
+
+            Assert.True(result);
+            Assert.Equal(new[] { MOTHER, CHILD }, Values(read, SM_DataTables.objects_case, "guid", ""));
+            Assert.Equal(new[] { "Anna" }, Values(read, SM_DataTables.objects_anamnesis, "value", ""));
+            Assert.Equal(new[] { LINE }, Values(read, SM_DataTables.lines_case, "guid", ""));
+            Assert.Equal(2, read.Tables["objectscase_objectsgroupscase_mapping"].Rows.Count);
+        }
+
+        [Fact]
         public void ACaseWithoutItsHistoryIsNeitherWrittenNorReadAndTheConnectorIsClosed()
         {
             DataSet data = Case();
             data.Tables["history"].Rows[0]["guid"] = "a0000000-0000-0000-0000-000000000009";
-            StoreConnector connector = new StoreConnector(null);
 
             // the writer finds no history row of the case and stops before the objects
-            Assert.Throws<NotSupportedException>(() => Write(data, connector));
-            Assert.False(connector.sm_isOpen);
-            Assert.False(connector.store.Tables.Contains("objects_case"));
+            Assert.Throws<NotSupportedException>(() => Write(data));
+            Assert.False(_connector.sm_isOpen);
+            Assert.False(File.Exists(_file));
 
             bool result = true;
-            Assert.Throws<NoNullAllowedException>(() => Read(connector, out result));
-            Assert.False(connector.sm_isOpen);
+            Assert.Throws<NoNullAllowedException>(() => Read(out result));
+            Assert.False(_connector.sm_isOpen);
         }
     }
 }
