@@ -179,6 +179,8 @@ namespace SocialMap.Tests.Perspective
             bool result;
             DataSet opened = Read(out result);
             Assert.True(result);
+            // the program's data set holds the socialmap version rows from the start-up load
+            opened.Tables["socialmap"].Merge(Case().Tables["socialmap"]);
 
             // the file does not store saving_ignore: what was opened is saved again
             Assert.True(Write(opened));
@@ -187,7 +189,7 @@ namespace SocialMap.Tests.Perspective
             Assert.True(result);
             Assert.Equal(new[] { MOTHER, CHILD }, Values(read, SM_DataTables.objects_case, "guid", ""));
             Assert.Equal(new[] { "Anna" }, Values(read, SM_DataTables.objects_anamnesis, "value", ""));
-            Assert.Equal(new[] { LINE }, Values(read, SM_DataTables.lines_case, "guid", ""));
+            Assert.Equal(new[] { LINE, LINE_TO_IGNORED }, Values(read, SM_DataTables.lines_case, "guid", ""));
             Assert.Equal(2, read.Tables["objectscase_objectsgroupscase_mapping"].Rows.Count);
         }
 
