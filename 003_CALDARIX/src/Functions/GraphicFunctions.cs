@@ -542,8 +542,8 @@ namespace CALDARIX.Functions {
     /// <returns></returns>
     public static Image GetEmptyBitmap(int width, int height, Color backcolor) {
       Bitmap image = new Bitmap(width, height);
+      image.MakeTransparent(backcolor);
       using (Graphics g = Graphics.FromImage(image)) {
-        image.MakeTransparent(backcolor);
         g.Clear(backcolor);
         g.FillRectangle(new SolidBrush(backcolor), 0, 0, width, height);
       }

@@ -81,8 +81,8 @@ namespace SocialMap.Core.Controls.Drawing
         private void CreateNewImage()
         {
             memoryBitmap = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-            graphics = Graphics.FromImage(memoryBitmap);
             memoryBitmap.MakeTransparent();
+            graphics = Graphics.FromImage(memoryBitmap);
             
         }
 

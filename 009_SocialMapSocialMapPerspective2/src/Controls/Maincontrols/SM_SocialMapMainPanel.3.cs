@@ -117,6 +117,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 sm_workArea.sm_socialmapPerspective = sm_socialmapPerspective;
 
                 sm_objektExplorer.sm_socialmapPerspective = sm_socialmapPerspective;
+                sm_objektExplorer.sm_loadComponents();
 
                 Size = sm_window.sm_perspectivePutInControl.Size;
                 // Clicking the tabs refreshes the property window only while the work area tab is
