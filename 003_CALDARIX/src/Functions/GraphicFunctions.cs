@@ -285,9 +285,10 @@ namespace CALDARIX.Functions {
       if (image.Width == NewSize && image.Height == NewSize)
         return new Bitmap(image);
 
-      // Square input only needs scaling, so alignment and background colour are ignored here.
+      // Square input only needs scaling, so alignment and background colour are ignored here
+      // (scaled by the Bitmap constructor: libgdiplus has no GetThumbnailImage).
       if (image.Width == image.Height) {
-        return (new Bitmap(image.GetThumbnailImage(NewSize, NewSize, thumbnailCallback, IntPtr.Zero)));
+        return new Bitmap(image, NewSize, NewSize);
       }
 
       int ActualWidth, ActualHeight;
@@ -670,14 +671,16 @@ namespace CALDARIX.Functions {
       return CreateMetaFile(new Control(), out grafik);
     }
 
-    public static Metafile CreateMetaFile(Control BaseControl, out Graphics grafik) {
+    public static Metafile CreateMetaFile(Control BaseControl, out Graphics grafik, RectangleF frame = default(RectangleF)) {
       using (Stream stream = new MemoryStream()) {
         grafik = BaseControl.CreateGraphics();
         IntPtr ipGrafik = grafik.GetHdc();
 
         // The stream only gives the constructor something to write to. The HDC is borrowed from
-        // the control solely to set the reference device.
-        Metafile metafile = new Metafile(stream, ipGrafik, EmfType.EmfPlusOnly);
+        // the control solely to set the reference device. A frame (in pixels) gives the metafile
+        // its size; without one the size comes from what is drawn (not under Mono's GDI+, where
+        // it stays 0 x 0).
+        Metafile metafile = frame.IsEmpty ? new Metafile(stream, ipGrafik, EmfType.EmfPlusOnly) : new Metafile(stream, ipGrafik, frame, MetafileFrameUnit.Pixel, EmfType.EmfPlusOnly);
         grafik.ReleaseHdc(ipGrafik);
         grafik.Dispose();
 

@@ -64,7 +64,7 @@ namespace SocialMap.SocialMapPerspective2.Data
             List<string> names = new List<string>();
             foreach (DataRow row in this.sm_getRows(historyGuid, objectsCaseGuid, linesCaseGuid))
             {
-                names.Add(row["filename"].ToString() + row["extension"].ToString());
+                names.Add(row["filename"].ToString() + "." + row["extension"].ToString());
             }
             return string.Join(Environment.NewLine, names.ToArray());
         }
@@ -104,7 +104,7 @@ namespace SocialMap.SocialMapPerspective2.Data
                 row["fk_objectscase"] = string.IsNullOrEmpty(objectsCaseGuid) ? (object)DBNull.Value : objectsCaseGuid;
                 row["fk_linescase"] = string.IsNullOrEmpty(linesCaseGuid) ? (object)DBNull.Value : linesCaseGuid;
                 row["filename"] = Path.GetFileNameWithoutExtension(file.Name);
-                row["extension"] = file.Extension;
+                row["extension"] = file.Extension.TrimStart('.');
                 row["directory"] = file.DirectoryName;
                 row["content"] = CryptFunctions.convertFileToBase64String(file.FullName);
                 row["description"] = string.Empty;

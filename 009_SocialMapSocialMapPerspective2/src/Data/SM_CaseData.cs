@@ -737,13 +737,12 @@ namespace SocialMap.SocialMapPerspective2.Data {
                 if (ergebnis) {
                     if (!connector.sm_isOpen) throw new ArgumentException("connection isn't established", "connector");
 
-                    // Only the Cases row of this case is sent to the connector. It goes to the
-                    // login connector, even though the passed connector is only checked for being
-                    // open.
-                    using (DataView newDataView = new DataView(this.sm_tableCases)) {
-                        newDataView.RowFilter = string.Format("fk_cases_base = '{0}'", caseController.sm_guid);
-                        ergebnis = this.sm_perspectiveData.sm_connectorData.sm_loginConnector.sm_write(
-                            SM_WriteCommands.WriteCase, newDataView.ToTable(this.sm_tableCases.TableName));
+                    // Only the CasesBase row of this case (name and record key) is sent to the
+                    // connector.
+                    using (DataView newDataView = new DataView(this.sm_tableCasesBase)) {
+                        newDataView.RowFilter = string.Format("pk_cases_base = '{0}'", caseController.sm_guid);
+                        ergebnis = connector.sm_write(
+                            SM_WriteCommands.WriteCasesBase, newDataView.ToTable(this.sm_tableCasesBase.TableName));
                     }
                 }
             }

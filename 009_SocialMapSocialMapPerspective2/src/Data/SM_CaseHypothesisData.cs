@@ -44,6 +44,14 @@ namespace SocialMap.SocialMapPerspective2.Data
 			return value == null ? null : value.Replace("'", "''");
 		}
 
+		/// <summary>
+		/// Ist der Fall dieser Historie geöffnet (die Historie in den Daten)?
+		/// </summary>
+		bool sm_isCaseOpen(string historyGuid)
+		{
+			return SM_ElementDaten.Tables[SM_DataTables.history.ToString()].Select("guid='" + sm_escapeFilterValue(historyGuid) + "'").Length > 0;
+		}
+
 		//VARIABLEN
 		public event EventHandler sm_caseHypothesisChanged;
 		protected void sm_onCaseHypothesisChanged()
@@ -78,8 +86,8 @@ namespace SocialMap.SocialMapPerspective2.Data
 		{
 			access = SM_AccessRightViewModel.AccessNone;
 
-			// Without an open case, returns empty text and AccessNone before the guid is checked.
-			if (sm_perspectiveData.sm_currentViewState != SM_ViewStates.CASE_OPEN) return string.Empty;
+			// Without an open case (its history in the data), returns empty text and AccessNone before the guid is checked.
+			if (!sm_isCaseOpen(HistoryGuid)) return string.Empty;
 
 			// Only the length is checked here: any 36-character string passes, for example a
 			// 32-digit guid with 4 hyphens.
@@ -102,7 +110,7 @@ namespace SocialMap.SocialMapPerspective2.Data
 
 		public string sm_set(string HistoryGuid, string Hypothese)
 		{
-			if (sm_perspectiveData.sm_currentViewState != SM_ViewStates.CASE_OPEN) return string.Empty;
+			if (!sm_isCaseOpen(HistoryGuid)) return string.Empty;
 			
 			//prüfen ob, die GUID-Histoy nicht leer ist (es wird hier nicht geguckt, ob diese historie auch exisitert!)
 			if (!CALDARIX.Functions.EveryDayFunctions.isValidGuid(HistoryGuid))

@@ -416,6 +416,43 @@ namespace SocialMap.SocialMapPerspective2.Functions
             return bild;
             
         } //sm_DrawImageBorder
+
+        /// <summary>
+        /// Widens the path by the pen, as GraphicsPath.Widen. libgdiplus (Mono) has no
+        /// GdipWidenPath and leaves the path as it is: there each segment of the flattened path
+        /// becomes a quadrangle of the pen's width, so a line keeps an area for its region and
+        /// its hit test.
+        /// </summary>
+        public static void sm_widen(GraphicsPath path, Pen pen)
+        {
+            if (Type.GetType("Mono.Runtime") == null)
+            {
+                path.Widen(pen);
+            }
+            else
+            {
+                path.Flatten();
+                PointF[] points = path.PathPoints;
+                byte[] types = path.PathTypes;
+                float half = pen.Width / 2f;
+                path.Reset();
+                path.FillMode = FillMode.Winding;
+                for (int i = 1; i < points.Length; i++)
+                {
+                    float dx = points[i].X - points[i - 1].X;
+                    float dy = points[i].Y - points[i - 1].Y;
+                    float length = (float)Math.Sqrt(dx * dx + dy * dy);
+                    // a new figure starts here: no segment from the previous point
+                    if (length == 0 || (types[i] & (byte)PathPointType.PathTypeMask) == (byte)PathPointType.Start)
+                        continue;
+                    float ox = -dy / length * half;
+                    float oy = dx / length * half;
+                    path.AddPolygon(new PointF[] {
+                        new PointF(points[i - 1].X + ox, points[i - 1].Y + oy), new PointF(points[i].X + ox, points[i].Y + oy),
+                        new PointF(points[i].X - ox, points[i].Y - oy), new PointF(points[i - 1].X - ox, points[i - 1].Y - oy) });
+                }
+            }
+        } //sm_widen
         #endregion
     }// SM_SocialMapFunctions
 } //namespace

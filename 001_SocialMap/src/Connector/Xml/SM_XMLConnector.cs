@@ -25,9 +25,10 @@ namespace SocialMap.Connector.Xml
         #region constants
 
         /// <summary>
-        /// Die Endung der Falldateien (ohne Punkt).
+        /// Die Endung der Falldateien (ohne Punkt), die auch der Standard-Öffner
+        /// (SM_SocialMapDefaultOpener) der Perspektive öffnet.
         /// </summary>
-        private const string FILE_EXTENSION = "xml";
+        private const string FILE_EXTENSION = "socialmap";
 
         /// <summary>
         /// Die Datei der Benutzereinstellungen und letzten Anmeldungen im Einstellungsordner.
@@ -77,6 +78,7 @@ namespace SocialMap.Connector.Xml
             { SM_ReadCommands.LoadUserGroupRightsMapping, SM_DataTables.user_groups_rights_mapping },
             { SM_ReadCommands.LoadCaseRoles, SM_DataTables.case_roles },
             { SM_ReadCommands.LoadCaseRolesRightsMapping, SM_DataTables.case_roles_rights_mapping },
+            { SM_ReadCommands.LoadCaseRoleCreators, SM_DataTables.cases_base_roles_creators },
             { SM_ReadCommands.LoadUserDefinedDiseases, SM_DataTables.diseases },
         };
 
@@ -1124,7 +1126,9 @@ namespace SocialMap.Connector.Xml
         }
 
         /// <summary>
-        /// Beendet das Schreiben: die geschriebenen Teile des Falles werden die Falldatei.
+        /// Beendet das Schreiben: die geschriebenen Teile des Falles werden die Falldatei. Ohne einen
+        /// Verlauf (die Eigenschaften, die Zugriffsrechte des gespeicherten Falles) ersetzen die
+        /// geschriebenen Tabellen nur die gleichen des Falles in der Datei.
         /// </summary>
         /// <returns>false ohne Falldatei oder bei einem Fehler (sm_lastException)</returns>
         public bool sm_endWrite()
@@ -1139,6 +1143,24 @@ namespace SocialMap.Connector.Xml
                 if (string.IsNullOrEmpty(file))
                 {
                     throw new InvalidOperationException("no case file to write");
+                }
+                DataSet saved = _sm_writeData.Tables.Contains(SM_DataTables.history.ToString()) ? null : sm_getCaseData();
+                if (saved != null)
+                {
+                    saved = saved.Copy();
+                    foreach (DataTable table in _sm_writeData.Tables)
+                    {
+                        if (!saved.Tables.Contains(table.TableName))
+                        {
+                            saved.Tables.Add(table.Clone());
+                        }
+                        saved.Tables[table.TableName].Clear();
+                        foreach (DataRow row in table.Rows)
+                        {
+                            sm_upsert(saved.Tables[table.TableName], row);
+                        }
+                    }
+                    _sm_writeData = saved;
                 }
                 _sm_writeData.AcceptChanges();
                 _sm_writeData.WriteXml(file, XmlWriteMode.WriteSchema);

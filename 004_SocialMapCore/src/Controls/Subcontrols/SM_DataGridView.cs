@@ -90,6 +90,27 @@ namespace SocialMap.Core.Controls.Subcontrols
             sm_onDataChanged();
         }
 
+        /// <summary>
+        /// Spalten mit einer Auswahl aus dem Schema (ExtendedProperty "select", z.B. die Krankheitssuche) werden Schaltflächen.
+        /// </summary>
+        protected override void OnDataBindingComplete(DataGridViewBindingCompleteEventArgs e)
+        {
+            base.OnDataBindingComplete(e);
+            if (sm_dataTable == null)
+            {
+                return;
+            }
+            foreach (DataColumn column in sm_dataTable.Columns)
+            {
+                if (column.ExtendedProperties.Contains("select") && Columns.Contains(column.ColumnName) && !(Columns[column.ColumnName] is DataGridViewButtonColumn))
+                {
+                    int index = Columns[column.ColumnName].Index;
+                    Columns.RemoveAt(index);
+                    Columns.Insert(index, new SM_DataGridViewButtonColumn { Name = column.ColumnName, DataPropertyName = column.ColumnName, translationKey = column.ColumnName, Text = "...", UseColumnTextForButtonValue = true });
+                }
+            }
+        }
+
         #endregion
 
         #region Prop

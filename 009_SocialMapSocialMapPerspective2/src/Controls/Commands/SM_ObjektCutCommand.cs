@@ -47,9 +47,13 @@ namespace SocialMap.SocialMapPerspective2.Controls.Commands
 			this._data = objekt.sm_perspectiveData;
 		}
 
+		/// <summary>
+		/// The cut stays on the undo stack: the hidden objekts wait there for the paste, and only
+		/// its Dispose removes the ones still hidden.
+		/// </summary>
 		public bool disposeAfterExecute
 		{
-			get { return true; }
+			get { return false; }
 		}
 
         /// <summary>

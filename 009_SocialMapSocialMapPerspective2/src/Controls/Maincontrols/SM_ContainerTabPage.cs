@@ -91,12 +91,14 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols {
 
         protected override void sm_addCoreEvents() {
             base.sm_addCoreEvents();
-            sm_perspectiveData.sm_viewStateChanged += EventHandler_SM_Data_ViewStateChanged;
+            if (sm_perspectiveData != null)
+                sm_perspectiveData.sm_viewStateChanged += EventHandler_SM_Data_ViewStateChanged;
         }
 
         protected override void sm_removeCoreEvents() {
             base.sm_removeCoreEvents();
-            sm_perspectiveData.sm_viewStateChanged -= EventHandler_SM_Data_ViewStateChanged;
+            if (sm_perspectiveData != null)
+                sm_perspectiveData.sm_viewStateChanged -= EventHandler_SM_Data_ViewStateChanged;
         }
 
         private SM_Objekte _sm_container;

@@ -327,6 +327,8 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                     }
                     catch (Exception ex)
                     {
+                        // the file is not open when its program could not be started
+                        _Process = null;
                         SM_MessageBoxFunctions.showMessageBox(ex);
                         DebugLogbook.write(ex);
                     }

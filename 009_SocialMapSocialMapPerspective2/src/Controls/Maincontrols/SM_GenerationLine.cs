@@ -12,6 +12,7 @@ using SocialMap.Core.Functions;
 using SocialMap.Core.Interfaces;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
 using SocialMap.SocialMapPerspective2.Data;
+using SocialMap.SocialMapPerspective2.Functions;
 using SocialMap.SocialMapPerspective2.Models;
 
 #endregion
@@ -481,7 +482,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
             // Widening with a 6 px pen turns the zero-height line into a band that can receive
             // mouse input and overlay fills.
-            this._graphicsPath.Widen(this.sm_widenPen);
+            SM_SocialMapFunctions.sm_widen(this._graphicsPath, this.sm_widenPen);
 
             Region newRegion = new Region(this._graphicsPath);
             // Xor with the label bounds adds the caption area to the region wherever it does not

@@ -234,6 +234,8 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 		protected override void sm_addCoreEvents()
 		{
 			base.sm_addCoreEvents();
+			if (sm_perspectiveData == null)
+				return;
 			sm_perspectiveData.sm_genogram.sm_generationAdd += EventHandler_SM_PerspectiveData_sm_generationAdd;
 			sm_perspectiveData.sm_genogram.sm_generationRemoved += EventHandler_SM_PerspectiveData_generationRemoved;
 		}
@@ -241,6 +243,8 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 		protected override void sm_removeCoreEvents()
 		{
 			base.sm_removeCoreEvents();
+			if (sm_perspectiveData == null)
+				return;
 			sm_perspectiveData.sm_genogram.sm_generationAdd -= EventHandler_SM_PerspectiveData_sm_generationAdd;
 			sm_perspectiveData.sm_genogram.sm_generationRemoved-= EventHandler_SM_PerspectiveData_generationRemoved;
 		}
@@ -549,6 +553,9 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 			if (e.Control.GetType() == typeof(SM_RelationLine))
 			{
 				(e.Control as SM_RelationLine).sm_bringToFront();
+				// The line comes before the generation lines: Mono's windows keep no region, so a
+				// generation line above would hide a couple line drawn along it.
+				sendGenerationToBack();
 				if ((e.Control as SM_RelationLine).sm_startObjekt != null)
 				{
 					(e.Control as SM_RelationLine).sm_startObjekt.BringToFront();

@@ -195,9 +195,9 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             else if (type == SM_ElementTypes.arbeitsbereich)
             {
                 SM_AccessRightViewModel access;
-                string hypothesis = this.sm_perspectiveData.sm_caseHypothesis.sm_get(this.sm_historyGuid, out access);
-                e.sm_accessRights = access ?? this.sm_perspectiveData.sm_getAccessRights(e.sm_propertyWindowData.sm_guid);
-                e.sm_valueData = new SM_PropertyWindowValueData(e.sm_propertyWindowData, hypothesis);
+                object value = this.sm_perspectiveData.sm_historyData.SM_GetCaseValue(e.sm_propertyWindowData.sm_guid, this.sm_caseGuid, this.sm_historyGuid, out access);
+                e.sm_accessRights = access;
+                e.sm_valueData = new SM_PropertyWindowValueData(e.sm_propertyWindowData, value);
             }
         }
 
@@ -270,7 +270,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             }
             else if (type == SM_ElementTypes.arbeitsbereich)
             {
-                this.sm_perspectiveData.sm_caseHypothesis.sm_set(this.sm_historyGuid, value.sm_value == null ? string.Empty : value.sm_value.ToString());
+                this.sm_perspectiveData.sm_historyData.SM_SetCaseValue(value.sm_propertyWindowData.sm_guid, this.sm_caseGuid, this.sm_historyGuid, value.sm_value ?? string.Empty);
                 return true;
             }
             return (state & SM_DataChangeStates.DataChanged) == SM_DataChangeStates.DataChanged;

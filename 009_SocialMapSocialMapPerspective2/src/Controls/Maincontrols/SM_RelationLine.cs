@@ -3169,7 +3169,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
                     // Example: an outline thickness of 5 widens the highlight by 5 / 1.25 + 4 = 8
                     // pixels.
-                    _focusStylePath.Widen(new Pen(b.Color, sm_drawOutlineThickness / 1.25f + 4f));
+                    SM_SocialMapFunctions.sm_widen(_focusStylePath, new Pen(b.Color, sm_drawOutlineThickness / 1.25f + 4f));
                     e.Graphics.FillPath(b, _focusStylePath);
 
 
@@ -3366,7 +3366,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             try
             {
                 if (this.sm_visible)
-                    this.SM_GraphicsPath.Widen(new Pen(this._sm_color, this.sm_drawOutlineThickness));
+                    SM_SocialMapFunctions.sm_widen(this.SM_GraphicsPath, new Pen(this._sm_color, this.sm_drawOutlineThickness));
             }
             catch (Exception en)
             {

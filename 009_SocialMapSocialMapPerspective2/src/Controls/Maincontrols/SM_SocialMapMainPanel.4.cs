@@ -97,7 +97,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 _ToolStripMenuItem_Edit_Paste = new MenuButtonItemCALDARIX();
                 _ToolStripMenuItem_Edit_Paste.Enabled = true;
                 _ToolStripMenuItem_Edit_Paste.ImageFixedSize = sm_menuImageSize;
-                _ToolStripMenuItem_Edit_Paste.Shortcuts.Add(DevComponents.DotNetBar.eShortcut.CtrlP);
+                _ToolStripMenuItem_Edit_Paste.Shortcuts.Add(DevComponents.DotNetBar.eShortcut.CtrlV);
                 _ToolStripMenuItem_Edit_Paste.Name = "_ToolStripMenuItem_Edit_Paste";
                 _ToolStripMenuItem_Edit_Paste.Image = CALDARIX.Properties.Resources.res_Bitmap_Paste16x16;
                 _ToolStripMenuItem_Edit_Paste.translationKey = "Paste";

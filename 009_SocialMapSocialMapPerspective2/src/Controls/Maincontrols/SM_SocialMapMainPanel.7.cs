@@ -45,8 +45,8 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
         public void sm_openCaseFromXML(string file)
         {
-            string guid = DataTableFunctions.combineTableAndColumn(SM_DataTables.cases_base, "guid");
-            string fk_case = DataTableFunctions.combineTableAndColumn(SM_DataTables.history, "fk_cases_base");
+            string guid = DataTableFunctions.combineTableAndColumn(SM_DataTables.history, "guid");
+            string fk_case = DataTableFunctions.combineTableAndColumn(SM_DataTables.history, "fk_cases");
 
             // The file path is stored on the connector before loading, because the XML load takes
             // its source from the connector rather than from a parameter.
@@ -609,6 +609,11 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 // The work area is sized to its bar before sm_create so elements are laid out for
                 // the visible area.
                 sm_workArea.Size = _barWorkArea.ClientSize;
+                // The work area lies over the fill dock site (index 0 of the designer). Mono keeps
+                // that order only for windows already shown, so it is raised again once the
+                // surface is shown (BringToFront alone does nothing at index 0).
+                sm_workArea.SendToBack();
+                sm_workArea.BringToFront();
                 sm_workArea.sm_create(sm_caseModel.sm_name,sm_caseModel.sm_recordKey);
                 sm_workArea.sm_caseGuid = this.sm_caseModel.sm_guid;
                 sm_workArea.sm_historyGuid = this.sm_historyModel.sm_guid;

@@ -2189,7 +2189,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             imageSize.Width += borderSize;
 
             Graphics graphics;
-            Metafile metafile = GraphicFunctions.CreateMetaFile(this, out graphics);
+            Metafile metafile = GraphicFunctions.CreateMetaFile(this, out graphics, new RectangleF(0f, 0f, imageSize.Width, imageSize.Height));
             SM_Draw.setQuality(graphics, SM_QualityStates.HighQuality);
             graphics.Clear(info.sm_drawBackcolor);
 
@@ -2272,9 +2272,11 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         {
             // Returns an empty array when the workarea is hidden or the main page has no controls,
             // whatever the other pages contain. BaseInformation is reused and changed for each
-            // page, so afterwards it holds the last page and title.
+            // page, so afterwards it holds the last page and title. Visible, not sm_visible
+            // (Enabled): the export wizard and the print dialog are modal, and under Mono a modal
+            // dialog disables the main window and so every control in it.
             List<Metafile> images = new List<Metafile>();
-            if (this.sm_visible && this.sm_workAreaTabPage != null && this.sm_workAreaTabPage.Controls.Count > 0)
+            if (this.Visible && this.sm_workAreaTabPage != null && this.sm_workAreaTabPage.Controls.Count > 0)
             {
                 foreach (SM_SocialMapTabPageDraft page in pages)
                 {

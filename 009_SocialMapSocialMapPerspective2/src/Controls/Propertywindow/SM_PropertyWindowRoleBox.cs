@@ -326,7 +326,8 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
                 {
                     // The row must already exist and the image column must have been created by
                     // sm_createColumnInDataGridView, or the indexer throws.
-                    dgv.Rows[row].Cells[IMAGE_COLUMN].Value = _objekt.sm_iconSmall;
+                    // a copy: the data collector disposes the images of its cells when it clears them
+                    dgv.Rows[row].Cells[IMAGE_COLUMN].Value = new System.Drawing.Bitmap(_objekt.sm_iconSmall);
                     dgv.Rows[row].Cells[IMAGE_COLUMN].ReadOnly = true;
                 };
                 if (dgv.InvokeRequired)

@@ -486,8 +486,10 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
 	             		// remove the trackbars that are no longer selected
 	             		for( j = 0; j < _element.sm_trackDataResults.Count ; j ++ ){
 	             			if( ! (dialog.sm_selectedItems as List<SM_TrackDataResultModel>).Exists( aft => ( _element.sm_trackDataResults[j].sm_guid == aft.sm_guid ) ) ){
-								sm_trackbarManagement.sm_remove( _element.sm_trackDataResults[j] );
-	             				_element.sm_trackDataResults.Remove( _element.sm_trackDataResults[j] );
+								// the element's removed-handler may already take it out of the list
+								SM_TrackDataResultModel removed = _element.sm_trackDataResults[j];
+								sm_trackbarManagement.sm_remove( removed );
+	             				_element.sm_trackDataResults.Remove( removed );
 	             				
 	             				j --;
 	             			}

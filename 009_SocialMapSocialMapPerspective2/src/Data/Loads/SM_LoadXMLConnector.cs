@@ -93,7 +93,7 @@ namespace SocialMap.SocialMapPerspective2.Data.Loads
 				&& this.sm_fullLoading == true
 				&& this.sm_data != null
 				&& this.sm_data.sm_connectorData.sm_isAvailableDatabaseConnector == true
-				&& this.sm_data.sm_connectorData.sm_loginConnector.sm_connectorType == SM_DataConnectorType.File)
+				&& this.sm_data.sm_connectorData.sm_loginConnector.sm_connectorType == SM_DataConnectorType.Database)
 			{
 				this.sm_data.sm_connectorData.sm_initXMLConnector();
 			}

@@ -65,6 +65,12 @@ namespace SocialMap.Connector.Xml.Properties {
             }
         }
         
+        internal static string cases_base_roles_creators {
+            get {
+                return ResourceManager.GetString("cases_base_roles_creators", resourceCulture);
+            }
+        }
+        
         internal static string cases_base_user_roles {
             get {
                 return ResourceManager.GetString("cases_base_user_roles", resourceCulture);

@@ -30,7 +30,10 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts
         private SM_SocialMapPerspective2 _sm_socialmapPerspective;
         private SM_Window _sm_window;
         private SM_PropertyWindow _sm_propertyWindow;
-        private string _sm_guid;
+        /// <summary>
+        /// Empty until the element is stored: the relation line tells a new line by sm_guid == string.Empty.
+        /// </summary>
+        private string _sm_guid = string.Empty;
         private string _sm_caseGuid;
         private string _sm_historyGuid;
         private SM_ElementTypes _sm_elementType = SM_ElementTypes.empty;

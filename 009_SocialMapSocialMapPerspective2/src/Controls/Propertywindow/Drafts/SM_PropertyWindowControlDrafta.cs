@@ -315,7 +315,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow.Drafts
 		}
 
 		/// <summary>
-		/// Passt die Höhe an den Inhalt an: die Höhe der Beschriftung (vertikal dazu) und die des
+		/// Vergrößert die Höhe auf den Inhalt: die Höhe der Beschriftung (vertikal dazu) und die des
 		/// Inhaltsbereiches, und schiebt die folgenden Einträge nach.
 		/// </summary>
 		protected void sm_setSize()
@@ -330,7 +330,8 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow.Drafts
 				height += this._PanelLabels2.Height;
 			}
 			height = Math.Max(height, this._sm_showLabelPanel ? this._PanelLabels2.Height : 0);
-			if (height > 0 && height != this.Height)
+			// eine größere Höhe aus den Daten der Eigenschaft (controlformat) bleibt
+			if (height > this.Height)
 			{
 				this.Height = height;
 				this.SM_MoveDown();
@@ -376,6 +377,18 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow.Drafts
 		/// <summary>
 		/// Unterklassen hängen hier Einträge an den Knopf neben der Beschriftung.
 		/// </summary>
+		/// <summary>
+		/// Nebeneinander teilen sich Beschriftung und Inhalt die Breite wie in den Designern (198 zu 298).
+		/// </summary>
+		protected override void OnSizeChanged(EventArgs e)
+		{
+			base.OnSizeChanged(e);
+			if (this._PanelLabels2 != null && this._sm_orientation == Orientation.Horizontal)
+			{
+				this._PanelLabels2.Width = this.Width * 2 / 5;
+			}
+		}
+
 		protected virtual void sm_onInitMouseOverButton(ButtonCALDARIX button)
 		{
 		}

@@ -43,7 +43,8 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow.Drafts
 		{
 			base.sm_init();
 
-			this._panelControls = new Panel();
+			// die Einträge stehen untereinander
+			this._panelControls = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, WrapContents = false };
 			this._buttonShowWindow = new RoundButtonCALDARIX(RoundButtonStyles.Add);
 			this._PanelLabels2.SuspendLayout();
 			this._PanelControlBase3.SuspendLayout();

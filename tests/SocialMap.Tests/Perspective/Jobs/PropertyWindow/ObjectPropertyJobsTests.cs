@@ -1,0 +1,276 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using CALDARIX.Controls.DotNetBar;
+using CALDARIX.Controls.Forms;
+using SocialMap.Core.Data;
+using SocialMap.Core.Models;
+using SocialMap.SocialMapPerspective2.Controls.Dialogs;
+using SocialMap.SocialMapPerspective2.Controls.Maincontrols;
+using SocialMap.SocialMapPerspective2.Controls.Popups;
+using SocialMap.SocialMapPerspective2.Controls.Propertywindow;
+using SocialMap.SocialMapPerspective2.Models;
+using Xunit;
+
+namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
+{
+    /// <summary>
+    /// The property window of persons and relation lines: each control type of the default data,
+    /// the popups for roles and relation types, indicators, trackbars, the disease search, and the
+    /// View menu's anonymised view and case objects as they show these values.
+    /// </summary>
+    public class ObjectPropertyJobsTests : IDisposable
+    {
+        const string FIRSTNAME = "1f57cd62-630e-4748-8664-85503f18807b";
+        const string GENDER = "7cbeaedf-33d9-45b2-b558-bcd272f06bd1";
+        const string EXPECTING = "adf15a08-9b22-49e4-9c67-fe50c9989939";
+        const string INDEX = "1daf98bd-f2a8-4616-9e7d-4501a9689576";
+        const string BIRTHDATE = "96c51e36-a5ff-421e-b774-ce115b84d585";
+        const string NOTES = "edfa053c-4c7e-434f-bd7d-91d350fda4a7";
+        const string DISEASES = "843c77a9-0ce1-4b8f-8f40-6fc164e6b365";
+
+        readonly string _file = Path.Combine(Path.GetTempPath(), "socialmap-case-" + Guid.NewGuid() + ".socialmap");
+
+        public void Dispose()
+        {
+            File.Delete(_file);
+        }
+
+        static TextBox Text(PerspectiveSession session, string property)
+        {
+            return PerspectiveSession.Field<TextBox>(PropertyWindowSteps.Entry<SM_PropertyWindowTextBox>(session, property), "_textBox");
+        }
+
+        static void Undo(PerspectiveSession session)
+        {
+            PerspectiveSession.Invoke(session.sm_mainPanel, "EventHandler_ToolStripMenuItem_Edit_Undo_Click", null, EventArgs.Empty);
+        }
+
+        [Fact]
+        public void EachControlTypeOfAPersonWritesItsValueToTheCase()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                SM_Objekte person = PropertyWindowSteps.Drop(session, new Point(120, 90));
+                Assert.Same(person, session.sm_mainPanel.sm_propertyWindow.sm_clickedElement);
+
+                Text(session, FIRSTNAME).Text = "Anna";
+                PerspectiveSession.Field<ComboBox>(PropertyWindowSteps.Entry<SM_PropertyWindowSexComboBox>(session, GENDER), "_comboBox").SelectedValue = "w";
+                PerspectiveSession.Field<DevComponents.DotNetBar.Controls.CheckBoxX>(PropertyWindowSteps.Entry<SM_PropertyWindowCheckBox>(session, EXPECTING), "_checkBox").Checked = true;
+                PerspectiveSession.Field<CheckBox>(PropertyWindowSteps.Entry<SM_PropertyWindowIndexCheckBox>(session, INDEX), "_checkBox").Checked = true;
+                DatePickerCALDARIX birthdate = PerspectiveSession.Field<DatePickerCALDARIX>(PropertyWindowSteps.Entry<SM_PropertyWindowDateTimePicker>(session, BIRTHDATE), "_dateTimePicker");
+                PerspectiveSession.Field<IntegerInputCALDARIX>(birthdate, "_comboBoxYear").Value = 1980;
+                Text(session, NOTES).Text = "arbeitet nachts";
+
+                Assert.Equal("Anna", PropertyWindowSteps.Value(session, person, FIRSTNAME));
+                Assert.Equal("w", PropertyWindowSteps.Value(session, person, GENDER));
+                Assert.Equal("True", PropertyWindowSteps.Value(session, person, EXPECTING));
+                Assert.Equal("True", PropertyWindowSteps.Value(session, person, INDEX));
+                Assert.Equal(1980, CALDARIX.Models.DateCALDARIX.sm_parse(PropertyWindowSteps.Value(session, person, BIRTHDATE)).year);
+                Assert.Equal("arbeitet nachts", PropertyWindowSteps.Value(session, person, NOTES));
+            }
+        }
+
+        [Fact]
+        public void AValueEnteredIsUndoneAndSurvivesSavingAndReopeningTheCase()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                SM_Objekte person = PropertyWindowSteps.Drop(session, new Point(120, 90));
+                Text(session, FIRSTNAME).Text = "Anna";
+                Undo(session);
+                Assert.True(string.IsNullOrEmpty(PropertyWindowSteps.Value(session, person, FIRSTNAME)));
+                Assert.Equal(string.Empty, Text(session, FIRSTNAME).Text);
+                Text(session, FIRSTNAME).Text = "Berta";
+
+                session.AnswerFile(_file);
+                session.Answer<SM_DialogCaseSave>(dialog =>
+                {
+                    PerspectiveSession.Field<Control>(dialog, "_TextBoxHistoryInformation").Text = "Hausbesuch";
+                    PerspectiveSession.Ok(dialog);
+                    return DialogResult.None;
+                });
+                session.Click("_ToolStripMenuItem_Case_Save_Local");
+                session.Click("_ToolStripMenuItem_Project_Close");
+                session.AnswerFile(_file);
+                session.Click("_ToolStripMenuItem_Case_Open_Local");
+                session.AssertNoUnexpectedDialogs();
+
+                // the reopened history's rows have guids of their own
+                SM_Objekte opened = Assert.Single(session.sm_perspectiveData.sm_objektsData.sm_objekts);
+                Assert.Equal("Berta", PropertyWindowSteps.Value(session, opened, FIRSTNAME));
+            }
+        }
+
+        [Fact]
+        public void RolesPopupGivesThePersonAnotherRole()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                SM_Objekte person = PropertyWindowSteps.Drop(session, new Point(120, 90));
+                SM_PropertyWindowRoleBox roleBox = PropertyWindowSteps.Entry<SM_PropertyWindowRoleBox>(session);
+                PerspectiveSession.Invoke(roleBox, "EventHandler_RoundButtonOpen_Click", null, EventArgs.Empty);
+                SM_PropertyWindowRolesPopUp popup = PerspectiveSession.Field<SM_PropertyWindowRolesPopUp>(roleBox, "_RolesPopUp");
+                Assert.True(popup.sm_comboBoxRoles.Items.Count > 0);
+                popup.sm_comboBoxRoles.SelectedIndex = 0;
+                SM_ObjektDrawingModel role = popup.sm_selectedObjectDrawingData;
+                Assert.NotSame(person.sm_objectDrawingData, role);
+
+                PerspectiveSession.Ok(popup);
+                Assert.Same(role, person.sm_objectDrawingData);
+                Assert.Equal(role.sm_text, PerspectiveSession.Field<TextBox>(roleBox, "_textBox").Text);
+            }
+        }
+
+        [Fact]
+        public void RelationTypesPopupAddsATypeToTheLine()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                SM_RelationLine line = PropertyWindowSteps.Couple(session, PropertyWindowSteps.Drop(session, new Point(120, 90)), PropertyWindowSteps.Drop(session, new Point(420, 90)));
+                SM_PropertyWindowRelationTypes types = PropertyWindowSteps.Entry<SM_PropertyWindowRelationTypes>(session);
+                PerspectiveSession.Invoke(types, "EventHandler_ButtonAdd_Click", null, EventArgs.Empty);
+                SM_PropertyWindowRelationTypesPopUp popup = PerspectiveSession.Field<SM_PropertyWindowRelationTypesPopUp>(types, "_RelationAddPopUp");
+                ComboBox combo = PerspectiveSession.Field<ComboBox>(popup, "_comboBoxRelationtypes");
+                combo.SelectedItem = combo.Items.Cast<ComboBoxItemCALDARIX>().First(item => ((SM_RelationTypeDefinition)item.Source).sm_name == "verwandtschaft");
+
+                PerspectiveSession.Ok(popup);
+                DataRow[] mapping = session.sm_perspectiveData.sm_elementData.Tables[SM_DataTables.linescase_realationtypes_mapping.ToString()].Select("fk_linescase = '" + line.sm_guid + "'");
+                Assert.Contains(mapping, row => row["fk_relationstypes"].ToString() == "aecda393-4a06-4d5a-9726-ea60304a33a8");
+            }
+        }
+
+        [Fact]
+        public void IndicatorChosenInTheDialogIsStoredWithThePerson()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                SM_Objekte person = PropertyWindowSteps.Drop(session, new Point(120, 90));
+                session.Answer<SM_DialogIndicators>(dialog =>
+                {
+                    TreeView tree = PerspectiveSession.Field<TreeView>(dialog, "_TreeView");
+                    tree.Nodes[0].Nodes[0].Checked = true;
+                    PerspectiveSession.Ok(dialog);
+                    return DialogResult.None;
+                });
+                PerspectiveSession.Invoke(PropertyWindowSteps.Entry<SM_PropertyWindowIndicatorBox>(session), "sm_onButtonClick");
+                session.AssertNoUnexpectedDialogs();
+
+                DataRow indicator = session.sm_perspectiveData.sm_elementData.Tables[SM_DataTables.indicator_case.ToString()].Select().Single();
+                Assert.Equal(person.sm_guid, indicator["fk_objectscase"]);
+                // the indicator in its group (indicators_indicatorgroups_mapping), as the definitions are keyed
+                Assert.Equal("e8f9a0b1-2c3d-4e4f-a05b-6c7d8e9fa0b1", indicator["fk_indicators"]);
+                Assert.Single(person.sm_indicatorResults);
+            }
+        }
+
+        [Fact]
+        public void TrackbarLeftOutInTheDialogLeavesTheLine()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                SM_RelationLine line = PropertyWindowSteps.Couple(session, PropertyWindowSteps.Drop(session, new Point(120, 90)), PropertyWindowSteps.Drop(session, new Point(420, 90)));
+                Assert.Equal(2, line.sm_trackDataResults.Count);
+                session.Answer<SM_DialogTrackbar>(dialog =>
+                {
+                    TreeView tree = PerspectiveSession.Field<TreeView>(dialog, "_TreeView");
+                    tree.Nodes[0].Nodes[0].Checked = false;
+                    PerspectiveSession.Ok(dialog);
+                    return DialogResult.None;
+                });
+                PerspectiveSession.Invoke(PropertyWindowSteps.Entry<SM_PropertyWindowTrackbarBox>(session), "sm_onButtonClick");
+                session.AssertNoUnexpectedDialogs();
+
+                Assert.Single(line.sm_trackDataResults);
+                Assert.Single(session.sm_perspectiveData.sm_elementData.Tables[SM_DataTables.trackbars_linescase.ToString()].Select("fk_linescase = '" + line.sm_guid + "'"));
+            }
+        }
+
+        [Fact]
+        public void DiseaseFoundInTheSearchFillsThePersonsDiseases()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                SM_Objekte person = PropertyWindowSteps.Drop(session, new Point(120, 90));
+                SM_PropertyWindowDataGridView diseases = PropertyWindowSteps.Entry<SM_PropertyWindowDataGridView>(session, DISEASES);
+                DataGridView grid = PerspectiveSession.Field<DataGridView>(diseases, "_dataGridView");
+                Assert.IsAssignableFrom<DataGridViewButtonColumn>(grid.Columns["search"]);
+                session.Answer<SM_DialogDiseaseSearch>(dialog =>
+                {
+                    // the catalogue of the case offers the disease; key and name typed as shown there
+                    ComboBox names = PerspectiveSession.Field<ComboBox>(dialog, "_comboBoxSelectDiseaseName");
+                    Assert.True(names.FindStringExact("Depressive Episode") >= 0);
+                    PerspectiveSession.Field<ComboBox>(dialog, "_comboBoxSelectIDC").Text = "F32";
+                    names.Text = "Depressive Episode";
+                    PerspectiveSession.Ok(dialog);
+                    return DialogResult.None;
+                });
+                // the button of the grid's new row, clicked
+                grid.CurrentCell = grid.Rows[0].Cells["search"];
+                PerspectiveSession.Invoke(diseases, "EventHandler_DataGridView_CellContentClick", grid, new DataGridViewCellEventArgs(grid.Columns["search"].Index, 0));
+                session.AssertNoUnexpectedDialogs();
+
+                string value = PropertyWindowSteps.Value(session, person, DISEASES);
+                Assert.Contains("<name>Depressive Episode</name>", value);
+                Assert.Contains("<icd10>F32</icd10>", value);
+            }
+        }
+
+        [Fact]
+        public void AnonymisedViewHidesThePersonsValuesAndLocksTheirEntries()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                SM_Objekte person = PropertyWindowSteps.Drop(session, new Point(120, 90));
+                Text(session, FIRSTNAME).Text = "Anna";
+                session.Click("_ToolStripButton_View_Anonym");
+                Assert.Equal(SM_ViewStates.Anonym, session.sm_perspectiveData.sm_currentViewState);
+
+                SM_PropertyWindowValueAccessData access = session.sm_perspectiveData.sm_objektsData.sm_getValue(person, session.sm_perspectiveData.sm_getPropertyWindowData(FIRSTNAME));
+                Assert.Null(access.sm_value);
+                session.sm_mainPanel.sm_propertyWindow.sm_setControls(person);
+                Assert.Equal(string.Empty, Text(session, FIRSTNAME).Text);
+                Assert.True(Text(session, FIRSTNAME).ReadOnly);
+                Assert.Equal(string.Empty, PropertyWindowSteps.Value(session, person, FIRSTNAME));
+                // the case keeps the value
+                Assert.Equal("Anna", session.sm_perspectiveData.sm_elementData.Tables[SM_DataTables.objects_anamnesis.ToString()]
+                    .Select("fk_objectscase = '" + person.sm_guid + "' AND fk_propertywindow = '" + FIRSTNAME + "'").Single()["value"]);
+            }
+        }
+
+        [Fact]
+        public void CaseObjectsListsThePersonsAndShowsTheirProperties()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                SM_Objekte person = PropertyWindowSteps.Drop(session, new Point(120, 90));
+                Text(session, FIRSTNAME).Text = "Anna";
+                string shown = null;
+                session.Answer<SM_DialogCaseObjekts>(dialog =>
+                {
+                    TreeView tree = PerspectiveSession.Field<TreeView>(dialog, "_objectTreeView");
+                    TreeNode node = tree.Nodes.Cast<TreeNode>().Single(n => n.Tag == person);
+                    PerspectiveSession.Invoke(dialog, "EventHandler_objectTreeView_NodeMouseClick", tree, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
+                    SM_PropertyWindow window = PerspectiveSession.Field<SM_PropertyWindow>(dialog, "_propertyWindow");
+                    shown = PerspectiveSession.Field<TextBox>(window.sm_controls.OfType<SM_PropertyWindowTextBox>().First(c => c.Name == FIRSTNAME), "_textBox").Text;
+                    return DialogResult.Cancel;
+                });
+                session.Click("_ToolStripMenuItem_View_ShowCaseObjekts");
+                session.AssertNoUnexpectedDialogs();
+                Assert.Equal("Anna", shown);
+            }
+        }
+    }
+}

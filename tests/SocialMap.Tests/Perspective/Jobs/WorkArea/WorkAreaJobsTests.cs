@@ -1,0 +1,325 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using SocialMap.Core.Interfaces;
+using SocialMap.SocialMapPerspective2.Controls.Maincontrols;
+using SocialMap.SocialMapPerspective2.Controls.Popups;
+using SocialMap.SocialMapPerspective2.Models;
+using Xunit;
+
+namespace SocialMap.Tests.Perspective.Jobs.WorkArea
+{
+    /// <summary>
+    /// The work area and the Edit menu as the user runs them: persons and containers dragged from
+    /// the object explorer, moved, coupled, lines hidden and removed, groups, dimension points,
+    /// the genogram view with the automatic genogram, undo/redo, cut, copy, paste, delete and
+    /// select all.
+    /// </summary>
+    public class WorkAreaJobsTests
+    {
+        public const string MANN = "6c98d3e3-5716-4aa0-b51a-e76b941a2ab8";
+        public const string FRAU = "f3765330-6354-4cc2-824a-76c108dee7f8";
+        public const string FAMILIE = "9fb2a1b7-5ba5-4851-98fb-dc2e52ba698b";
+
+        #region helpers
+
+        /// <summary>
+        /// Drags the object explorer's node of this object type onto the current page at the point,
+        /// as Mono's drag and drop hands it over (the node itself as the data).
+        /// </summary>
+        public static SM_Objekte Drop(PerspectiveSession session, string objectsGuid, Point pagePoint)
+        {
+            SM_ObjectTreeView tree = PerspectiveSession.Field<SM_ObjectTreeView>(session.sm_mainPanel.sm_objektExplorer, "_TreeView");
+            TreeNode node = Nodes(tree.Nodes).First(n => n.Tag is SM_ObjektTreeNodeData && ((SM_ObjektTreeNodeData)n.Tag).sm_objektDrawingData.sm_guid == objectsGuid);
+            var target = session.sm_workArea.sm_currentTabPage;
+            Point screen = target.PointToScreen(pagePoint);
+            target.sm_dragDrop(new DragEventArgs(new DataObject(node), 0, screen.X, screen.Y, DragDropEffects.Copy, DragDropEffects.Copy));
+            session.DoEvents();
+            return session.sm_workArea.sm_latestCreatedElement;
+        }
+
+        static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                yield return node;
+                foreach (TreeNode child in Nodes(node.Nodes))
+                {
+                    yield return child;
+                }
+            }
+        }
+
+        /// <summary>a case with Mann at (200, 200) and Frau at (500, 200) on the work area</summary>
+        public static SM_Objekte[] Couple(PerspectiveSession session)
+        {
+            session.NewCase("Familie Muster", "A-1");
+            return new[] { Drop(session, MANN, new Point(200, 200)), Drop(session, FRAU, new Point(500, 200)) };
+        }
+
+        /// <summary>drops the one object onto the other (overlay, then mouse up), as a drag does</summary>
+        public static void DropOnto(SM_Objekte dragged, SM_Objekte target)
+        {
+            target.sm_onOverlayEnter(dragged);
+            target.sm_onMouseUp();
+        }
+
+        static void Select(PerspectiveSession session, params SM_Objekte[] objekts)
+        {
+            session.sm_workArea.sm_removeActivatedElement();
+            foreach (SM_Objekte objekt in objekts)
+            {
+                session.sm_workArea.sm_addActivatedElement(objekt, true);
+            }
+        }
+
+        static IEnumerable<ToolStripItem> MenuItems(IEnumerable<ToolStripItem> items)
+        {
+            foreach (ToolStripItem item in items)
+            {
+                yield return item;
+                if (item is ToolStripDropDownItem)
+                {
+                    foreach (ToolStripItem child in MenuItems(((ToolStripDropDownItem)item).DropDownItems.Cast<ToolStripItem>()))
+                    {
+                        yield return child;
+                    }
+                }
+            }
+        }
+
+        static void Edit(PerspectiveSession session, string item)
+        {
+            PerspectiveSession.Invoke(session.sm_mainPanel, "EventHandler_ToolStripMenuItem_Edit_" + item + "_Click", null, EventArgs.Empty);
+            session.DoEvents();
+        }
+
+        static void Yes(PerspectiveSession session)
+        {
+            session.Answer<Form>(form => DialogResult.Yes);
+        }
+
+        static void Set(object owner, string property, object value)
+        {
+            owner.GetType().GetProperty(property, BindingFlags.Instance | BindingFlags.Public).SetValue(owner, value, null);
+        }
+
+        #endregion
+
+        [Fact]
+        public void PersonDraggedFromTheExplorerStandsOnTheWorkAreaAtTheDropPoint()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                SM_Objekte mann = Drop(session, MANN, new Point(200, 150));
+                Assert.Same(session.sm_workArea.sm_workAreaTabPage, mann.Parent);
+                Assert.Equal("Mann", mann.sm_objectDrawingData.sm_text);
+                Assert.Equal(new Point(200, 150), mann.sm_getLocation(true));
+                Assert.Empty(session.sm_unexpectedDialogs);
+            }
+        }
+
+        [Fact]
+        public void ContainerDraggedFromTheExplorerGetsItsOwnTabPage()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                SM_Objekte familie = Drop(session, FAMILIE, new Point(300, 150));
+                Assert.IsType<SM_ContainerTabPage>(session.sm_workArea.sm_getTabPage(familie.sm_guid));
+                Assert.Empty(session.sm_unexpectedDialogs);
+            }
+        }
+
+        [Fact]
+        public void MoveIsUndoneAndRedoneThroughTheEditMenu()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                SM_Objekte mann = Couple(session)[0];
+                Select(session, mann);
+                session.sm_workArea.sm_moveSelectedObjekts(40, 10);
+                Assert.Equal(new Point(240, 210), mann.sm_getLocation(true));
+                Edit(session, "Undo");
+                Assert.Equal(new Point(200, 200), mann.sm_getLocation(true));
+                Edit(session, "Redo");
+                Assert.Equal(new Point(240, 210), mann.sm_getLocation(true));
+            }
+        }
+
+        [Fact]
+        public void PersonDroppedOnAnotherIsCoupledByAVisibleEcoMapLine()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                SM_Objekte[] paar = Couple(session);
+                DropOnto(paar[1], paar[0]);
+                session.DoEvents();
+                SM_RelationLine line = session.sm_perspectiveData.sm_relationLineData.sm_relationLines.Single();
+                Assert.Equal(SM_ViewStyles.EcoMap, line.sm_viewStyle);
+                Assert.Same(paar[1], line.sm_startObjekt);
+                Assert.Same(paar[0], line.sm_endObjekt);
+                Assert.Same(session.sm_workArea.sm_workAreaTabPage, line.Parent);
+                // the line shows through its region: a stroke with an area, not a bare path
+                using (Graphics graphics = line.CreateGraphics())
+                {
+                    Assert.True(line.Region.GetBounds(graphics).Height >= 1);
+                }
+                // undo hides the new line
+                Edit(session, "Undo");
+                Assert.False(line.sm_visible);
+                Assert.Empty(session.sm_unexpectedDialogs);
+            }
+        }
+
+        [Fact]
+        public void LineContextMenuHidesAndRemovesTheLine()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                SM_Objekte[] paar = Couple(session);
+                DropOnto(paar[1], paar[0]);
+                SM_RelationLine line = session.sm_perspectiveData.sm_relationLineData.sm_relationLines.Single();
+                Yes(session);
+                PerspectiveSession.Invoke(line, "EventHandler_ToolStripMenuItem_Hide_Click", null, EventArgs.Empty);
+                Assert.False(line.sm_visible);
+                // dropping the pair again shows the hidden line instead of a second one
+                DropOnto(paar[1], paar[0]);
+                Assert.True(line.sm_visible);
+                Assert.Single(session.sm_perspectiveData.sm_relationLineData.sm_relationLines);
+                Yes(session);
+                PerspectiveSession.Invoke(line, "EventHandler_ToolStripMenuItem_Entfernen_Click", null, EventArgs.Empty);
+                Assert.Empty(session.sm_perspectiveData.sm_relationLineData.sm_relationLines);
+                Assert.Empty(session.sm_unexpectedDialogs);
+            }
+        }
+
+        [Fact]
+        public void GroupFromATemplateHoldsTheSelectedPersonsAndTakesOneMore()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                SM_Objekte[] paar = Couple(session);
+                var groups = session.sm_perspectiveData.sm_objectsGroupsData;
+                SM_ObjekteGroupDefinitionModel template = groups.sm_objektsGroupsDefinitions.First(d => d.sm_name == "group");
+                Select(session, paar[0]);
+                // the object's context menu: Gruppe -> Gruppe aus Vorlage bilden -> the template
+                ToolStripItem item = MenuItems(paar[0].sm_contextMenuItems).First(i => i.Tag == template);
+                PerspectiveSession.Invoke(paar[0], "EventHandler_ToolStripMenuItem_CreateGroupFrom_DropDownItemClicked", item.OwnerItem, new ToolStripItemClickedEventArgs(item));
+                SM_ObjekteGroupResult group = groups.sm_objekteGroupResults.Single();
+                Assert.Equal(new[] { paar[0] }, group.sm_objekte);
+                Select(session, paar[1]);
+                PerspectiveSession.Invoke(paar[1], "EventHandler_ToolStripMenuItem_AddToGroup_DropDownItemClicked", null, new ToolStripItemClickedEventArgs(new ToolStripMenuItem(group.sm_description) { Tag = group }));
+                Assert.Equal(2, group.sm_objekte.Count);
+                Assert.Contains(paar[1], group.sm_objekte);
+            }
+        }
+
+        [Fact]
+        public void DimensionPointClickedShowsItInThePropertyWindow()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                SM_Objekte mann = Couple(session)[0];
+                List<SM_DimensionPoint> points = mann.Controls.OfType<SM_DimensionPoint>().ToList();
+                Assert.NotEmpty(points);
+                PerspectiveSession.Invoke(points[0], "EventHandler_MouseDown", points[0], new MouseEventArgs(MouseButtons.Left, 1, 3, 3, 0));
+                Assert.Same(points[0], session.sm_mainPanel.sm_propertyWindow.sm_clickedElement);
+                Assert.Contains(mann, session.sm_workArea.sm_currentActivatedElements);
+            }
+        }
+
+        [Fact]
+        public void AutomaticGenogramPutsThePersonsOnTheirGenerationAndCouplingThemOffersBothViews()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                SM_Objekte[] paar = Couple(session);
+                session.Click("_ToolStripButton_View_Genogram");
+                Assert.Same(session.sm_workArea.sm_genoGramTabPage, session.sm_workArea.sm_currentTabPage);
+                session.Click("_ToolStripButton_View_GenogramAutomatic");
+                List<SM_Objekte> genogram = session.sm_perspectiveData.sm_objektsData.sm_objekts.FindAll(o => o.sm_viewStyle == SM_ViewStyles.Genogram);
+                Assert.Equal(2, genogram.Count);
+                Assert.All(genogram, o => Assert.Equal("parents", o.sm_generationLine.sm_generationResult.sm_generationData.sm_name));
+                Assert.All(genogram, o => Assert.Contains(o.sm_original, paar));
+
+                // two genogram persons: the popup offers eco map, genogram or both
+                session.Answer<SM_PopupRelationType>(popup =>
+                {
+                    Set(PerspectiveSession.Field<object>(popup, "_CheckBoxEcomap"), "Checked", true);
+                    Set(PerspectiveSession.Field<object>(popup, "_CheckBoxGenogram"), "Checked", true);
+                    PerspectiveSession.Ok(popup);
+                    return DialogResult.None;
+                });
+                DropOnto(genogram[1], genogram[0]);
+                Assert.Equal(0, session.sm_pendingAnswers);
+                List<SM_RelationLine> lines = session.sm_perspectiveData.sm_relationLineData.sm_relationLines.FindAll(l => l.sm_startObjekt == genogram[1] && l.sm_visible);
+                Assert.Equal(new[] { SM_ViewStyles.EcoMap, SM_ViewStyles.Genogram }, lines.Select(l => l.sm_viewStyle).OrderBy(s => s).ToArray());
+                // the couple line lies above the generation line it runs along
+                SM_RelationLine coupleLine = lines.Single(l => l.sm_viewStyle == SM_ViewStyles.Genogram);
+                Control.ControlCollection controls = session.sm_workArea.sm_genoGramTabPage.Controls;
+                Assert.True(controls.GetChildIndex(coupleLine) < controls.GetChildIndex(genogram[0].sm_generationLine));
+                Assert.Empty(session.sm_unexpectedDialogs);
+            }
+        }
+
+        [Fact]
+        public void CutPersonIsPastedOnTheContainerPage()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                SM_Objekte mann = Couple(session)[0];
+                SM_Objekte familie = Drop(session, FAMILIE, new Point(300, 400));
+                Select(session, mann);
+                Edit(session, "Cut");
+                Assert.False(mann.sm_visible);
+                Assert.True(mann.sm_savingIgnoreState);
+                session.sm_workArea.sm_currentTabPage = session.sm_workArea.sm_getTabPage(familie.sm_guid);
+                Edit(session, "Paste");
+                SM_Objekte pasted = session.sm_perspectiveData.sm_objektsData.sm_objekts.Single(o => o.Parent == session.sm_workArea.sm_currentTabPage && o.sm_visible);
+                Assert.Same(mann.sm_objectDrawingData, pasted.sm_objectDrawingData);
+                Assert.False(pasted.sm_savingIgnoreState);
+            }
+        }
+
+        [Fact]
+        public void CopiedPersonIsPastedAsALinkedCopyOnAnotherPageOnly()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                SM_Objekte mann = Couple(session)[0];
+                SM_Objekte familie = Drop(session, FAMILIE, new Point(300, 400));
+                Select(session, mann);
+                Edit(session, "Copy");
+                // the person is on this page already
+                Assert.False(session.sm_mainPanel.CanPaste);
+                session.sm_workArea.sm_currentTabPage = session.sm_workArea.sm_getTabPage(familie.sm_guid);
+                Edit(session, "Paste");
+                SM_Objekte copy = session.sm_perspectiveData.sm_objektsData.sm_objekts.Single(o => o.Parent == session.sm_workArea.sm_currentTabPage);
+                Assert.True(copy.sm_isCopy);
+                Assert.Same(mann, copy.sm_original);
+                Assert.True(mann.sm_visible);
+            }
+        }
+
+        [Fact]
+        public void SelectAllAndDeleteRemoveThePersonsFromTheWorkArea()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                SM_Objekte[] paar = Couple(session);
+                session.sm_workArea.sm_removeActivatedElement();
+                Edit(session, "SelectAll");
+                Assert.Equal(2, session.sm_workArea.sm_currentActivatedElements.Count);
+                Yes(session);
+                Edit(session, "Delete");
+                Assert.All(paar, o => Assert.False(o.sm_visible && o.Parent != null));
+                Assert.Empty(session.sm_unexpectedDialogs);
+            }
+        }
+    }
+}
