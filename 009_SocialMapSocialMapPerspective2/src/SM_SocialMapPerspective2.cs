@@ -441,10 +441,8 @@ namespace SocialMap.SocialMapPerspective2
         /// <param name="e">der Status</param>
         private void EventHandler_SM_Window_CommandManager_Changed(CommandManagerCALDARIX sender, EventArgs e)
         {
-            // The menu is updated only for this perspective's own manager, and only while logging
-            // is on.
-            if (sm_commandManager == sender &&
-                CALDARIX.Helpers.DebugLogbook.useLog)
+            // The menu is updated only for this perspective's own manager.
+            if (sm_commandManager == sender)
             {
                 // Undo
                 _mainControl._ToolStripMenuItem_Edit_Undo.Enabled = sender.canUndo;

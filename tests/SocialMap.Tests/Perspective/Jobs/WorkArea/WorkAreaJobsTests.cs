@@ -93,8 +93,7 @@ namespace SocialMap.Tests.Perspective.Jobs.WorkArea
 
         static void Edit(PerspectiveSession session, string item)
         {
-            PerspectiveSession.Invoke(session.sm_mainPanel, "EventHandler_ToolStripMenuItem_Edit_" + item + "_Click", null, EventArgs.Empty);
-            session.DoEvents();
+            session.Click("_ToolStripMenuItem_Edit_" + item);
         }
 
         static void Yes(PerspectiveSession session)
