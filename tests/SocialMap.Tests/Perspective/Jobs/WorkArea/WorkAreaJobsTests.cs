@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using SocialMap.Core.Interfaces;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols;
 using SocialMap.SocialMapPerspective2.Controls.Popups;
+using SocialMap.SocialMapPerspective2.Controls.Propertywindow;
 using SocialMap.SocialMapPerspective2.Models;
 using Xunit;
 
@@ -229,6 +230,13 @@ namespace SocialMap.Tests.Perspective.Jobs.WorkArea
                 PerspectiveSession.Invoke(points[0], "EventHandler_MouseDown", points[0], new MouseEventArgs(MouseButtons.Left, 1, 3, 3, 0));
                 Assert.Same(points[0], session.sm_mainPanel.sm_propertyWindow.sm_clickedElement);
                 Assert.Contains(mann, session.sm_workArea.sm_currentActivatedElements);
+
+                // the entry of the point's own group takes a value for the person
+                SM_PropertyWindowTextBox entry = session.sm_mainPanel.sm_propertyWindow.sm_controls.OfType<SM_PropertyWindowTextBox>().Single();
+                Assert.Equal(points[0].sm_elementType, entry.sm_propertyWindowData.sm_parentGroup.sm_elementType);
+                PerspectiveSession.Field<TextBox>(entry, "_textBox").Text = "Umzug nach Kiel";
+                Assert.Equal("Umzug nach Kiel", session.sm_perspectiveData.sm_objektsData.sm_getValueAsString(mann.sm_guid, entry.Name));
+                Assert.True(points[0].SM_ContainInhalt(false));
             }
         }
 
