@@ -1,11 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 
 using SocialMap.Core.Interfaces;
-using SocialMap.Business.BusinessObject;
-using SocialMap.Business.DatabaseManager;
 using CALDARIX.Functions;
 using SocialMap.Core.Functions;
 using SocialMap.Core.Controls.Window;

@@ -1,5 +1,4 @@
 using CALDARIX.Functions;
-using CALDARIX.Helpers.Data;
 using CALDARIX.Interfaces;
 using SocialMap.AddictionAnamnesis.Models;
 using SocialMap.Core.Controls.Window;
@@ -13,7 +12,7 @@ namespace SocialMap.AddictionAnamnesis.Data
     /// <summary>
     /// Wrapper-Class for <see cref="DataSet"/> Data for Personaldata
     /// </summary>
-    public class SM_DataAddiction : ICoreDataExtension
+    public class SM_DataAddiction : ICoreDataExtension, IDisposable
     {
         #region Event
         /// <summary>

@@ -75,7 +75,7 @@ namespace SocialMap.AddictionAnamnesis.Models {
         /// </summary>
         /// <param name="xmlString"></param>
         private void sm_xmlParse(string xmlString) {
-            if (XmlFunctions.isValidXhtml(xmlString)) {
+            if (!string.IsNullOrEmpty(xmlString) && XmlFunctions.isValidXhtml(xmlString)) {
                 XmlDocument xmlDocument = new XmlDocument();
                 // With XmlResolver null, no external DTDs or entities are fetched while the stored
                 // string is parsed.

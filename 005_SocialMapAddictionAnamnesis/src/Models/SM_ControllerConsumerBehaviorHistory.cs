@@ -1,7 +1,5 @@
 namespace SocialMap.AddictionAnamnesis.Models {
-    using Controllers;
     using Core.Models;
-    using Helpers;
     using CALDARIX.Functions;
     using CALDARIX.Helpers;
     using CALDARIX.Models;

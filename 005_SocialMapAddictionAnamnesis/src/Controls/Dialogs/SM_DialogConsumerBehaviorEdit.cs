@@ -140,7 +140,7 @@ namespace SocialMap.AddictionAnamnesis.Controls.Dialogs
 
     public bool sm_setConsumeBehavior(SM_ConsumerBehaviorModel consumerBehavior)
     {
-        if (consumerBehavior is SM_ConsumerBehaviorModel && consumerBehavior.sm_addictionType is SM_AddictionTypeModel)
+        if (consumerBehavior is SM_ConsumerBehaviorModel && consumerBehavior.sm_addictionType is SM_ControllerAddictionType)
         {
           this._consumerBehavior = consumerBehavior;
 
@@ -583,7 +583,7 @@ namespace SocialMap.AddictionAnamnesis.Controls.Dialogs
         this._allreadyExists = this.sm_addictionData.sm_exitsConsumerBehavior(this._comboBoxAddiction.SelectedItem as SM_AddictionModel);
         if (this._allreadyExists)
         {
-          MessageBoxFunctions.showMessageBox(translationNameSpace + ".messages.allreadyexists", MessageBoxenTypes.Warnig, (this._comboBoxAddiction.SelectedItem as SM_AddictionModel).sm_addictionType.sm_text, (this._comboBoxAddiction.SelectedItem as SM_AddictionModel).sm_text);
+          MessageBoxFunctions.showMessageBox(translationNameSpace + ".messages.allreadyexists", MessageBoxenTypes.WarningOk, (this._comboBoxAddiction.SelectedItem as SM_AddictionModel).sm_addictionType.sm_text, (this._comboBoxAddiction.SelectedItem as SM_AddictionModel).sm_text);
           sm_enableControls(!this._allreadyExists, true);
         }
       }
@@ -671,7 +671,7 @@ namespace SocialMap.AddictionAnamnesis.Controls.Dialogs
       {
 
         // The message shows the limit, not the total that was entered.
-        MessageBoxFunctions.showMessageBox(translationNameSpace + ".messages.maxdays", MessageBoxenTypes.Information, MONTH_DAYS.ToString());
+        MessageBoxFunctions.showMessageBox(translationNameSpace + ".messages.maxdays", MessageBoxenTypes.OK, MONTH_DAYS.ToString());
 
         if ((sender as CALDARIX.Controls.DotNetBar.IntegerInputCALDARIX) == this._integerInputMaxDays)
         {
@@ -705,7 +705,7 @@ namespace SocialMap.AddictionAnamnesis.Controls.Dialogs
       // entered.
       if (this._doubleInputMaxAmount.Value <= this._doubleInputMiddleAmout.Value)
       {
-        MessageBoxFunctions.showMessageBox(translationNameSpace + ".messages.max_normal_consume", MessageBoxenTypes.Information);
+        MessageBoxFunctions.showMessageBox(translationNameSpace + ".messages.max_normal_consume", MessageBoxenTypes.OK);
       }
     }
   }

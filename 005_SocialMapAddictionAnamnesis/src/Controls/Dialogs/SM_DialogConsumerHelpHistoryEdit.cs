@@ -6,7 +6,6 @@ namespace SocialMap.AddictionAnamnesis.Controls.Dialogs {
     using Core;
     using Core.Controls.Dialogs.Drafts;
     using Data;
-    using Functions;
     using Models;
     using CALDARIX.Controls.Forms;
     using CALDARIX.Controls.DotNetBar;

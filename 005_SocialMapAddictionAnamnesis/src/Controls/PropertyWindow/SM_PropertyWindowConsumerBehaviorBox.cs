@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using SocialMap.Core;
 using SocialMap.SocialMapPerspective2.Controls.Propertywindow.Drafts;
 using SocialMap.SocialMapPerspective2.Models;
+using SocialMap.SocialMapPerspective2.Interfaces;
 using SocialMap.AddictionAnamnesis.Data;
 using SocialMap.AddictionAnamnesis.Controls.Maincontrols;
 using SocialMap.Core.Properties;
@@ -17,7 +18,7 @@ namespace SocialMap.AddictionAnamnesis.Controls.PropertyWindow
     /// <summary>
     /// Property window control for the consumer behavior
     /// </summary>
-    public partial class SM_PropertyWindowConsumerBehaviorBox : SM_PropertyWindowControlDraftb
+    public partial class SM_PropertyWindowConsumerBehaviorBox : SM_PropertyWindowControlDraftb, IPropertyWindowLoader
     {
         SM_DataAddiction _addictionCoreData;
 

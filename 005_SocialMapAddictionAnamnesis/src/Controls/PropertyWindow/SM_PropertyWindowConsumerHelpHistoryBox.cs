@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using SocialMap.AddictionAnamnesis.Data;
 using SocialMap.SocialMapPerspective2.Controls.Propertywindow.Drafts;
 using SocialMap.SocialMapPerspective2.Models;
+using SocialMap.SocialMapPerspective2.Interfaces;
 using SocialMap.Core;
 using SocialMap.AddictionAnamnesis.Controls.Maincontrols;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
@@ -19,7 +20,7 @@ namespace SocialMap.AddictionAnamnesis.Controls.PropertyWindow
     /// <summary>
     /// Property window control for the help history of a consumer
     /// </summary>
-    public partial class SM_PropertyWindowConsumerHelpHistoryBox : SM_PropertyWindowControlDraftb
+    public partial class SM_PropertyWindowConsumerHelpHistoryBox : SM_PropertyWindowControlDraftb, IPropertyWindowLoader
     {
         private SM_DataHelpHistory _addictionCoreData;
         private string _sm_addictionGroup;

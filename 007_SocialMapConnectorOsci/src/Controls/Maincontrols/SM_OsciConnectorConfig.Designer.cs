@@ -205,7 +205,7 @@ namespace SocialMap.Connector.Osci.Controls.Maincontrols
             // _fileSelectBoxSenderPrivateSignatureFile
             this._fileSelectBoxSenderPrivateSignatureFile.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this._fileSelectBoxSenderPrivateSignatureFile.fileSelectType = CALDARIX.Controls.Forms.FileSelectType.Load;
+            this._fileSelectBoxSenderPrivateSignatureFile.fileSelectType = CALDARIX.Controls.Forms.FileSelectType.OpenFile;
             this._fileSelectBoxSenderPrivateSignatureFile.Location = new System.Drawing.Point(140, 125);
             this._fileSelectBoxSenderPrivateSignatureFile.MaxLength = 512;
             this._fileSelectBoxSenderPrivateSignatureFile.Name = "_fileSelectBoxSenderPrivateSignatureFile";
@@ -215,7 +215,7 @@ namespace SocialMap.Connector.Osci.Controls.Maincontrols
             // _fileSelectBoxSenderPublicSignatureFile
             this._fileSelectBoxSenderPublicSignatureFile.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this._fileSelectBoxSenderPublicSignatureFile.fileSelectType = CALDARIX.Controls.Forms.FileSelectType.Load;
+            this._fileSelectBoxSenderPublicSignatureFile.fileSelectType = CALDARIX.Controls.Forms.FileSelectType.OpenFile;
             this._fileSelectBoxSenderPublicSignatureFile.Location = new System.Drawing.Point(140, 100);
             this._fileSelectBoxSenderPublicSignatureFile.MaxLength = 512;
             this._fileSelectBoxSenderPublicSignatureFile.Name = "_fileSelectBoxSenderPublicSignatureFile";
@@ -257,7 +257,7 @@ namespace SocialMap.Connector.Osci.Controls.Maincontrols
             // _fileSelectBoxSenderPublicCypherFile
             this._fileSelectBoxSenderPublicCypherFile.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this._fileSelectBoxSenderPublicCypherFile.fileSelectType = CALDARIX.Controls.Forms.FileSelectType.Load;
+            this._fileSelectBoxSenderPublicCypherFile.fileSelectType = CALDARIX.Controls.Forms.FileSelectType.OpenFile;
             this._fileSelectBoxSenderPublicCypherFile.Location = new System.Drawing.Point(140, 9);
             this._fileSelectBoxSenderPublicCypherFile.MaxLength = 512;
             this._fileSelectBoxSenderPublicCypherFile.Name = "_fileSelectBoxSenderPublicCypherFile";
@@ -279,7 +279,7 @@ namespace SocialMap.Connector.Osci.Controls.Maincontrols
             // _fileSelectBoxSenderPrivateCypherFile
             this._fileSelectBoxSenderPrivateCypherFile.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this._fileSelectBoxSenderPrivateCypherFile.fileSelectType = CALDARIX.Controls.Forms.FileSelectType.Load;
+            this._fileSelectBoxSenderPrivateCypherFile.fileSelectType = CALDARIX.Controls.Forms.FileSelectType.OpenFile;
             this._fileSelectBoxSenderPrivateCypherFile.Location = new System.Drawing.Point(140, 34);
             this._fileSelectBoxSenderPrivateCypherFile.MaxLength = 512;
             this._fileSelectBoxSenderPrivateCypherFile.Name = "_fileSelectBoxSenderPrivateCypherFile";
@@ -333,7 +333,7 @@ namespace SocialMap.Connector.Osci.Controls.Maincontrols
             // _fileSelectBoxRecipientCypherFile
             this._fileSelectBoxRecipientCypherFile.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this._fileSelectBoxRecipientCypherFile.fileSelectType = CALDARIX.Controls.Forms.FileSelectType.Load;
+            this._fileSelectBoxRecipientCypherFile.fileSelectType = CALDARIX.Controls.Forms.FileSelectType.OpenFile;
             this._fileSelectBoxRecipientCypherFile.Location = new System.Drawing.Point(140, 9);
             this._fileSelectBoxRecipientCypherFile.MaxLength = 512;
             this._fileSelectBoxRecipientCypherFile.Name = "_fileSelectBoxRecipientCypherFile";
@@ -354,7 +354,7 @@ namespace SocialMap.Connector.Osci.Controls.Maincontrols
             // _fileSelectBoxRecipientSignatureFile
             this._fileSelectBoxRecipientSignatureFile.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this._fileSelectBoxRecipientSignatureFile.fileSelectType = CALDARIX.Controls.Forms.FileSelectType.Load;
+            this._fileSelectBoxRecipientSignatureFile.fileSelectType = CALDARIX.Controls.Forms.FileSelectType.OpenFile;
             this._fileSelectBoxRecipientSignatureFile.Location = new System.Drawing.Point(140, 34);
             this._fileSelectBoxRecipientSignatureFile.MaxLength = 512;
             this._fileSelectBoxRecipientSignatureFile.Name = "_fileSelectBoxRecipientSignatureFile";
@@ -384,7 +384,7 @@ namespace SocialMap.Connector.Osci.Controls.Maincontrols
             // _fileSelectBoxIntermediaryCypherFile
             this._fileSelectBoxIntermediaryCypherFile.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this._fileSelectBoxIntermediaryCypherFile.fileSelectType = CALDARIX.Controls.Forms.FileSelectType.Load;
+            this._fileSelectBoxIntermediaryCypherFile.fileSelectType = CALDARIX.Controls.Forms.FileSelectType.OpenFile;
             this._fileSelectBoxIntermediaryCypherFile.Location = new System.Drawing.Point(140, 34);
             this._fileSelectBoxIntermediaryCypherFile.MaxLength = 512;
             this._fileSelectBoxIntermediaryCypherFile.Name = "_fileSelectBoxIntermediaryCypherFile";

@@ -7,8 +7,6 @@ using System.Data;
 using SocialMap.Core.Interfaces;
 using SocialMap.Core.Interfaces.Connector;
 using SocialMap.Core.Controls.Window;
-using SocialMap.Core.Data.Control;
-using SocialMap.Core.Data.Group;
 
 namespace SocialMap.Core.Data.Load
 {
