@@ -1,11 +1,7 @@
-using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using CALDARIX.Controls.DotNetBar;
-using CALDARIX.Controls.Forms;
 using CALDARIX.Helpers;
-using CALDARIX.Interfaces;
 using SocialMap.AddictionAnamnesis.Controls.Dialogs;
 using SocialMap.AddictionAnamnesis.Data;
 using SocialMap.AddictionAnamnesis.Interfaces;
@@ -19,22 +15,8 @@ namespace SocialMap.AddictionAnamnesis.Controls.Maincontrols
     /// come from the edit dialog; a double click edits an entry, the Delete key removes it. Every
     /// change goes into sm_addictionData.
     /// </summary>
-    public class SM_ControlConsumerBehaviorHistory : UserControlCALDARIX, ITranslate, IAddictionData
+    public class SM_ControlConsumerBehaviorHistory : SM_ControlConsumerListDraft<SM_ControllerConsumerBehaviorHistory, SM_DataAddiction>, IAddictionData
     {
-        #region Members
-
-        private IContainer components;
-        private ListView _listView;
-        private ButtonCALDARIX _buttonAdd;
-        private SM_DataAddiction _sm_addictionData;
-        private readonly List<SM_ControllerConsumerBehaviorHistory> _sm_consumerBehaviors = new List<SM_ControllerConsumerBehaviorHistory>();
-        private string _translationNameSpace = string.Empty;
-        private string _translationKey = string.Empty;
-        private bool _useTranslation = true;
-        private ToolTip _toolTip;
-
-        #endregion
-
         #region ctor
 
         public SM_ControlConsumerBehaviorHistory() : this(null) { }
@@ -42,105 +24,50 @@ namespace SocialMap.AddictionAnamnesis.Controls.Maincontrols
         /// <summary>
         /// Creates a new instance of SM_ControlConsumerBehaviorHistory
         /// </summary>
-        public SM_ControlConsumerBehaviorHistory(IContainer container)
+        public SM_ControlConsumerBehaviorHistory(IContainer container) : base(container)
         {
-            if (container != null)
-                container.Add(this);
-            InitializeComponent();
-        }
-
-        #endregion
-
-        #region Properties
-
-        /// <summary>
-        /// The data the entries are read from and written to; a new data object empties the list.
-        /// </summary>
-        [DefaultValue(null)]
-        public SM_DataAddiction sm_addictionData
-        {
-            get { return _sm_addictionData; }
-            set
-            {
-                _sm_addictionData = value;
-                _sm_consumerBehaviors.Clear();
-                sm_refresh();
-            }
-        }
-
-        /// <summary>
-        /// Shows the own add button (the property window has its own link instead)
-        /// </summary>
-        [DefaultValue(true)]
-        public bool sm_showAddButton
-        {
-            get { return _buttonAdd.Visible; }
-            set { _buttonAdd.Visible = value; }
+            sm_addColumn("addiction", 130);
+            sm_addColumn("age", 70);
+            sm_addColumn("amount", 80);
+            sm_addColumn("rate", 90);
+            sm_addColumn("abstinence_symptoms", 60);
+            sm_addColumn("reduce_control", 60);
         }
 
         #endregion
 
         #region Methods
 
-        /// <summary>
-        /// Shows the entries (those already shown are not added twice)
-        /// </summary>
-        public void sm_addConsumerBehavior(List<SM_ControllerConsumerBehaviorHistory> consumerBehaviors)
+        protected override SM_ControllerConsumerBehaviorHistory sm_editInDialog(SM_ControllerConsumerBehaviorHistory consumerBehavior)
         {
-            if (consumerBehaviors == null)
-                return;
-            foreach (SM_ControllerConsumerBehaviorHistory consumerBehavior in consumerBehaviors)
-            {
-                if (!_sm_consumerBehaviors.Contains(consumerBehavior))
-                    _sm_consumerBehaviors.Add(consumerBehavior);
-            }
-            sm_refresh();
-        }
-
-        /// <summary>
-        /// Asks for a new entry; confirmed with OK it goes into the data and the list.
-        /// </summary>
-        public void sm_showAddDialog()
-        {
-            sm_showDialog(null);
-        }
-
-        private void sm_showDialog(SM_ControllerConsumerBehaviorHistory consumerBehavior)
-        {
-            if (_sm_addictionData == null)
-                return;
             using (SM_DialogConsumerBehaviorHistoryEdit dialog = new SM_DialogConsumerBehaviorHistoryEdit())
             {
-                dialog.sm_addictionData = _sm_addictionData;
-                if (_sm_addictionData.sm_window != null)
-                    dialog.sm_window = _sm_addictionData.sm_window;
+                dialog.sm_addictionData = sm_addictionData;
+                if (sm_addictionData.sm_window != null)
+                    dialog.sm_window = sm_addictionData.sm_window;
                 dialog.translationNameSpace = translationNameSpace;
                 dialog.sm_isUpdate = consumerBehavior != null;
                 if (consumerBehavior != null)
                     dialog.sm_setConsumerBehaviorHistory(consumerBehavior);
-                if (dialog.ShowDialog(FindForm()) != DialogResult.OK)
-                    return;
-                SM_ControllerConsumerBehaviorHistory result = dialog.sm_getConsumerBehaviorHistory();
-                if (result == null)
-                    return;
-                if (consumerBehavior == null)
-                {
-                    _sm_addictionData.sm_addConsumerBehaviorHistory(result);
-                    sm_addConsumerBehavior(new List<SM_ControllerConsumerBehaviorHistory> { result });
-                }
-                else
-                {
-                    _sm_addictionData.sm_setConsumerBehaviorHistory(result);
-                    sm_refresh();
-                }
+                SM_ControllerConsumerBehaviorHistory result = dialog.ShowDialog(FindForm()) == DialogResult.OK ? dialog.sm_getConsumerBehaviorHistory() : null;
+                if (result != null && consumerBehavior == null)
+                    sm_addictionData.sm_addConsumerBehaviorHistory(result);
+                else if (result != null)
+                    sm_addictionData.sm_setConsumerBehaviorHistory(result);
+                return result;
             }
+        }
+
+        protected override bool sm_removeFromData(SM_ControllerConsumerBehaviorHistory consumerBehavior)
+        {
+            return sm_addictionData.sm_removeConsumerBehaviorHistory(consumerBehavior);
         }
 
         /// <summary>
         /// Fills the list: one group per addiction type (a base node tagged with the type, ordered
         /// by SM_ComparerConsumerHistoryBaseNodes), within a group the entries by age.
         /// </summary>
-        private void sm_refresh()
+        protected override void sm_fillList()
         {
             System.Collections.ArrayList baseNodes = new System.Collections.ArrayList();
             List<SM_ControllerAddictionType> types = new List<SM_ControllerAddictionType>();
@@ -157,9 +84,6 @@ namespace SocialMap.AddictionAnamnesis.Controls.Maincontrols
             {
                 return x.sm_age.CompareTo(y.sm_age);
             });
-            _listView.BeginUpdate();
-            _listView.Items.Clear();
-            _listView.Groups.Clear();
             foreach (DevComponents.AdvTree.Node baseNode in baseNodes)
             {
                 SM_ControllerAddictionType type = (SM_ControllerAddictionType)baseNode.Tag;
@@ -175,160 +99,14 @@ namespace SocialMap.AddictionAnamnesis.Controls.Maincontrols
                         consumerBehavior.sm_ageAsText,
                         consumerBehavior.sm_amountAsText,
                         consumerBehavior.sm_addictionRate != null ? consumerBehavior.sm_addictionRate.sm_text : string.Empty,
-                        Language.GetText(consumerBehavior.sm_abstinenceSymptoms ? "yes" : "no", _translationNameSpace),
-                        Language.GetText(consumerBehavior.sm_reduceControl ? "yes" : "no", _translationNameSpace)
+                        Language.GetText(consumerBehavior.sm_abstinenceSymptoms ? "yes" : "no", translationNameSpace),
+                        Language.GetText(consumerBehavior.sm_reduceControl ? "yes" : "no", translationNameSpace)
                     });
                     item.Tag = consumerBehavior;
                     item.Group = group;
                     _listView.Items.Add(item);
                 }
             }
-            _listView.EndUpdate();
-        }
-
-        #endregion
-
-        #region EventHandlers
-
-        private void EventHandler_buttonAdd_Click(object sender, EventArgs e)
-        {
-            sm_showAddDialog();
-        }
-
-        private void EventHandler_listView_DoubleClick(object sender, EventArgs e)
-        {
-            if (_listView.SelectedItems.Count > 0)
-                sm_showDialog(_listView.SelectedItems[0].Tag as SM_ControllerConsumerBehaviorHistory);
-        }
-
-        private void EventHandler_listView_KeyDown(object sender, KeyEventArgs e)
-        {
-            if (e.KeyCode != Keys.Delete || _sm_addictionData == null || _listView.SelectedItems.Count == 0)
-                return;
-            SM_ControllerConsumerBehaviorHistory consumerBehavior = _listView.SelectedItems[0].Tag as SM_ControllerConsumerBehaviorHistory;
-            if (_sm_addictionData.sm_removeConsumerBehaviorHistory(consumerBehavior))
-            {
-                _sm_consumerBehaviors.Remove(consumerBehavior);
-                sm_refresh();
-            }
-        }
-
-        #endregion
-
-        #region ITranslate Members
-
-        public bool canUseTranslation
-        {
-            get { return _useTranslation && !string.IsNullOrEmpty(_translationNameSpace); }
-        }
-
-        public bool isTranslated { get; private set; }
-
-        /// <summary>
-        /// Translates the column headers and the add button in translationNameSpace.
-        /// </summary>
-        public void translate()
-        {
-            if (!canUseTranslation)
-                return;
-            foreach (ColumnHeader column in _listView.Columns)
-                column.Text = Language.GetText(column.Name, _translationNameSpace);
-            _buttonAdd.translationNameSpace = _translationNameSpace;
-            isTranslated = true;
-        }
-
-        public string toolTipText
-        {
-            get { return Language.GetToolTipText(_translationKey, _translationNameSpace); }
-        }
-
-        [DefaultValue(true)]
-        public bool useTranslation
-        {
-            get { return _useTranslation; }
-            set { _useTranslation = value; }
-        }
-
-        [DefaultValue(null)]
-        public ToolTip toolTip
-        {
-            get { return _toolTip; }
-            set { _toolTip = value; }
-        }
-
-        [DefaultValue("")]
-        public string translationKey
-        {
-            get { return _translationKey; }
-            set { _translationKey = value; }
-        }
-
-        [DefaultValue("")]
-        public string translationNameSpace
-        {
-            get { return _translationNameSpace; }
-            set
-            {
-                _translationNameSpace = value ?? string.Empty;
-                translate();
-            }
-        }
-
-        #endregion
-
-        #region Designer
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && components != null)
-                components.Dispose();
-            base.Dispose(disposing);
-        }
-
-        private void InitializeComponent()
-        {
-            components = new Container();
-            _listView = new ListView();
-            _buttonAdd = new ButtonCALDARIX(components);
-            SuspendLayout();
-            // 
-            // _listView
-            // 
-            _listView.Columns.Add(new ColumnHeader { Name = "addiction", Text = "addiction", Width = 130 });
-            _listView.Columns.Add(new ColumnHeader { Name = "age", Text = "age", Width = 70 });
-            _listView.Columns.Add(new ColumnHeader { Name = "amount", Text = "amount", Width = 80 });
-            _listView.Columns.Add(new ColumnHeader { Name = "rate", Text = "rate", Width = 90 });
-            _listView.Columns.Add(new ColumnHeader { Name = "abstinence_symptoms", Text = "abstinence_symptoms", Width = 60 });
-            _listView.Columns.Add(new ColumnHeader { Name = "reduce_control", Text = "reduce_control", Width = 60 });
-            _listView.Dock = DockStyle.Fill;
-            _listView.FullRowSelect = true;
-            _listView.HeaderStyle = ColumnHeaderStyle.Nonclickable;
-            _listView.HideSelection = false;
-            _listView.MultiSelect = false;
-            _listView.Name = "_listView";
-            _listView.ShowItemToolTips = true;
-            _listView.TabIndex = 0;
-            _listView.View = View.Details;
-            _listView.DoubleClick += EventHandler_listView_DoubleClick;
-            _listView.KeyDown += EventHandler_listView_KeyDown;
-            // 
-            // _buttonAdd
-            // 
-            _buttonAdd.Dock = DockStyle.Bottom;
-            _buttonAdd.Name = "_buttonAdd";
-            _buttonAdd.Size = new System.Drawing.Size(150, 23);
-            _buttonAdd.TabIndex = 1;
-            _buttonAdd.Text = "newbehavior";
-            _buttonAdd.translationKey = "newbehavior";
-            _buttonAdd.Click += EventHandler_buttonAdd_Click;
-            // 
-            // SM_ControlConsumerBehaviorHistory
-            // 
-            Controls.Add(_listView);
-            Controls.Add(_buttonAdd);
-            Name = "SM_ControlConsumerBehaviorHistory";
-            Size = new System.Drawing.Size(503, 169);
-            ResumeLayout(false);
         }
 
         #endregion
