@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Specialized;
 using CALDARIX.Helpers;
-using CALDARIX.Helpers.Drafts;
-using SocialMap.Connector.Core.Functions;
 
 namespace SocialMap.Connector.MsSql.Controller
 {

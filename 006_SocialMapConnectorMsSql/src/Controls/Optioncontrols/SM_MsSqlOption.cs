@@ -1,11 +1,8 @@
 using System;
-using System.ComponentModel;
 using System.Windows.Forms;
 using SocialMap.Connector.MsSql.Functions;
 using SocialMap.Core.Controls.Dialogs;
 using CALDARIX.Controls.Forms;
-using CALDARIX.Properties;
-using SocialMap.Core.Attributes;
 
 namespace SocialMap.Connector.MsSql.Controls.Optioncontrols
 {
@@ -84,7 +81,7 @@ namespace SocialMap.Connector.MsSql.Controls.Optioncontrols
             this._fileSelectBoxCALDARIX.Location = new System.Drawing.Point(6, 19);
             this._fileSelectBoxCALDARIX.Name = "_fileSelectBoxCALDARIX1";
             this._fileSelectBoxCALDARIX.Size = new System.Drawing.Size(386, 33);
-            this._fileSelectBoxCALDARIX.fileSelectType = CALDARIX.Controls.Forms.FileSelectType.Folder;
+            this._fileSelectBoxCALDARIX.fileSelectType = CALDARIX.Controls.Forms.FileSelectType.SelectFolder;
             this._fileSelectBoxCALDARIX.TabIndex = 1;
             this._fileSelectBoxCALDARIX.fileLocationChanged += new System.EventHandler(this.EventHandler_fileSelectBoxCALDARIX_fileLocationChanged);
             // 

@@ -1,17 +1,12 @@
 using System;
 using CALDARIX.Helpers;
-using SocialMap.Connector.Core.Interfaces;
-using SocialMap.Connector.MsSql.Functions;
 using SocialMap.Core.Controls.Dialogs;
 using SocialMap.Core.Controls.Window;
 using SocialMap.Core.Data;
 using System.Windows.Forms;
-using SocialMap.Core.Attributes;
 using CALDARIX.Controls.Forms;
 using SocialMap.Core.Interfaces;
-using SocialMap.Core.Drafts;
 using CALDARIX.Interfaces;
-using CALDARIX.Helpers.Attributes;
 
 namespace SocialMap.Connector.MsSql.Controls.Optioncontrols
 {
