@@ -136,7 +136,7 @@ namespace DevComponents.DotNetBar
         {
             if (host == ItemHost.MenuBar || host == ItemHost.DropDown)
             {
-                return new MenuItemView();
+                return new MenuItemView { Item = this };
             }
             if (SubItems.Count > 0)
             {
@@ -213,12 +213,16 @@ namespace DevComponents.DotNetBar
     }
 
     /// <summary>
-    /// The menu item that shows a ButtonItem. Its shortcut runs the item, except that keys that a
-    /// DotNetBarManager dispatches go to a focused text editor first.
+    /// The menu item that shows a ButtonItem. Its shortcut runs the item (its menu's PopupOpen
+    /// raised first), except that keys that a DotNetBarManager dispatches go to a focused text
+    /// editor first.
     /// </summary>
     internal class MenuItemView : ToolStripMenuItem
     {
         private Keys _shortcut;
+
+        /// <summary>The item this view shows.</summary>
+        internal BaseItem Item;
 
         internal void SetShortcut(Keys keys)
         {
@@ -243,6 +247,11 @@ namespace DevComponents.DotNetBar
             if (DotNetBarManager.IsDispatchedToEditor(keyData))
             {
                 return false;
+            }
+            if (keyData == _shortcut && Item != null && Item.Parent != null)
+            {
+                // the menu's PopupOpen handlers set what is enabled, as when it is opened
+                Item.Parent.OnPopupOpening();
             }
             return base.ProcessCmdKey(ref m, keyData);
         }

@@ -314,7 +314,7 @@ namespace SocialMap.Tests.Perspective.Jobs.WorkArea
         }
 
         [Fact]
-        public void SelectAllAndDeleteRemoveThePersonsFromTheWorkArea()
+        public void SelectAllAndTheDeleteKeyRemoveThePersonsFromTheWorkArea()
         {
             using (PerspectiveSession session = PerspectiveSession.Start())
             {
@@ -323,7 +323,7 @@ namespace SocialMap.Tests.Perspective.Jobs.WorkArea
                 Edit(session, "SelectAll");
                 Assert.Equal(2, session.sm_workArea.sm_currentActivatedElements.Count);
                 Yes(session);
-                Edit(session, "Delete");
+                session.Press(Keys.Delete);
                 Assert.All(paar, o => Assert.False(o.sm_visible && o.Parent != null));
                 Assert.Empty(session.sm_unexpectedDialogs);
             }
