@@ -306,9 +306,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             if (this.sm_perspectiveData.sm_propertyData.sm_objektCareGiver != null)
             {
                 this._ToolStripMenuItem_IsCareGiver.Enabled = this.sm_perspectiveData.sm_propertyData.sm_objektCareGiver.sm_isDrawable;
-                // without drawing data (no fk_objects in its row) the item shows no image
-                if (this.sm_perspectiveData.sm_propertyData.sm_objektCareGiver.sm_objektDrawingData != null)
-                    this._ToolStripMenuItem_IsCareGiver.Image = this.sm_perspectiveData.sm_propertyData.sm_objektCareGiver.sm_objektDrawingData.sm_image;
+                this._ToolStripMenuItem_IsCareGiver.Image = this.sm_perspectiveData.sm_propertyData.sm_objektCareGiver.sm_objektDrawingData.sm_image;
                 this._ToolStripMenuItem_IsCareGiver.Checked = this.sm_iconData.sm_contains(sm_perspectiveData.sm_propertyData.sm_objektCareGiver);
             }
             else
