@@ -47,6 +47,15 @@ namespace SocialMap.Connector.MsSql.Properties {
             }
         }
 
+        /// <summary>
+        ///   The tables of the SocialMap database (Resources\CreateDatabase.sql).
+        /// </summary>
+        internal static string CreateDatabase {
+            get {
+                return ResourceManager.GetString("CreateDatabase", resourceCulture);
+            }
+        }
+
         internal static string Update20304020 {
             get {
                 return ResourceManager.GetString("Update20304020", resourceCulture);

@@ -71,7 +71,7 @@ namespace SocialMap.Connector.MsSql.Data.Load
          if (needup&&!isAdmin)
          {
             DebugLogbook.write(new NotImplementedException("programm is newer than the database, database need an update, please start as socialmap-administrator"));
-            MessageBoxFunctions.showMessageBox("connector.mssqlconnector.message.databasecouldntupdate", MessageBoxenTypes.warning_YesNo, SM_Application.Name);
+            MessageBoxFunctions.showMessageBox("connector.mssqlconnector.message.databasecouldntupdate", MessageBoxenTypes.WarningYesNo, SM_Application.Name);
             return;
          }
 
@@ -100,7 +100,7 @@ namespace SocialMap.Connector.MsSql.Data.Load
       }
       public bool sm_isSocialMapAdministrator()
       {
-         var isAdmin = sm_connector.sm_readValue(SM_ReadValueCommands.userGroup_GetGroupCount_Administrator, sm_userGuid);
+         var isAdmin = sm_connector.sm_readValue(SM_ReadValueCommands.IsUserAdmin, sm_userGuid);
          // Only a boxed int above zero counts as administrator. Null, DBNull or any other type
          // means not an administrator.
          return isAdmin != null && isAdmin != DBNull.Value && isAdmin is int && (int)isAdmin > 0;
