@@ -213,9 +213,9 @@ namespace DevComponents.DotNetBar
     }
 
     /// <summary>
-    /// The menu item that shows a ButtonItem. Its shortcut runs the item (its menu's PopupOpen
-    /// raised first), except that keys that a DotNetBarManager dispatches go to a focused text
-    /// editor first.
+    /// The menu item that shows a ButtonItem. Its shortcut runs the item (the PopupOpen of its
+    /// menus raised first, from the outermost), except that keys that a DotNetBarManager
+    /// dispatches go to a focused text editor first.
     /// </summary>
     internal class MenuItemView : ToolStripMenuItem
     {
@@ -248,12 +248,33 @@ namespace DevComponents.DotNetBar
             {
                 return false;
             }
-            if (keyData == _shortcut && Item != null && Item.Parent != null)
+            if (keyData == _shortcut && Item != null && IsOnWindowOf(m))
             {
-                // the menu's PopupOpen handlers set what is enabled, as when it is opened
-                Item.Parent.OnPopupOpening();
+                // the menus' PopupOpen handlers set what is enabled, as when they are opened
+                OpenMenus(Item.Parent);
             }
             return base.ProcessCmdKey(ref m, keyData);
+        }
+
+        /// <summary>Whether this menu item is on the window that got the key.</summary>
+        private bool IsOnWindowOf(Message m)
+        {
+            ToolStripItem top = this;
+            while (top.OwnerItem != null)
+            {
+                top = top.OwnerItem;
+            }
+            Control source = Control.FromHandle(m.HWnd);
+            return source != null && top.Owner != null && top.Owner.TopLevelControl == source.TopLevelControl;
+        }
+
+        private static void OpenMenus(BaseItem menu)
+        {
+            if (menu != null)
+            {
+                OpenMenus(menu.Parent);
+                menu.OnPopupOpening();
+            }
         }
     }
 

@@ -46,14 +46,15 @@ namespace SocialMap.Tests.Perspective.Jobs.Cases
         }
 
         [Fact]
-        public void SaveLocalWritesTheCaseToTheChosenFile()
+        public void CtrlSSavesTheNewCaseToTheChosenFile()
         {
             using (PerspectiveSession session = PerspectiveSession.Start())
             {
+                // the case menu was opened for New, before the case existed
                 session.NewCase("Familie Muster", "A-1");
                 session.AnswerFile(_file);
                 AnswerSave(session, "erstes Gespräch");
-                session.Click("_ToolStripMenuItem_Case_Save_Local");
+                session.Press(Keys.Control | Keys.S);
                 session.AssertNoUnexpectedDialogs();
                 Assert.Equal(0, session.sm_pendingAnswers);
                 Assert.True(File.Exists(_file));
