@@ -40,6 +40,8 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         private readonly ImageList _imageList = new ImageList();
         private readonly List<TreeNode> _markedNodes = new List<TreeNode>();
         private bool _sm_waitOnLayout;
+        private TreeNode _dragNode;
+        private Rectangle _dragBox;
 
         #endregion
 
@@ -544,14 +546,42 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
         #region Maus
 
+        /// <summary>
+        /// Gezogen wird der Knoten der Zeile, in der die Maus gedrückt wurde, auch wenn der Zug
+        /// auf seinem Bild beginnt und die Maus beim Start schon über dem Nachbarn steht.
+        /// </summary>
         protected override void OnItemDrag(ItemDragEventArgs e)
         {
             base.OnItemDrag(e);
-            TreeNode node = e.Item as TreeNode;
+            TreeNode node = this._dragNode ?? e.Item as TreeNode;
+            this._dragNode = null;
             if (this.sm_doDragDrop && node != null && node.Tag != null && e.Button == MouseButtons.Left)
             {
                 this.DoDragDrop(node, DragDropEffects.Copy);
             }
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            this._dragNode = e.Button == MouseButtons.Left ? this.GetNodeAt(e.Location) : null;
+            this._dragBox = new Rectangle(e.Location - new Size(SystemInformation.DragSize.Width / 2, SystemInformation.DragSize.Height / 2), SystemInformation.DragSize);
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            // Beginnt der Zug neben dem Text des Knotens, meldet der Baum keinen ItemDrag.
+            if (this._dragNode != null && e.Button == MouseButtons.Left && !this._dragBox.Contains(e.Location))
+            {
+                this.OnItemDrag(new ItemDragEventArgs(MouseButtons.Left, this._dragNode));
+            }
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            this._dragNode = null;
         }
 
         protected override void OnBeforeExpand(TreeViewCancelEventArgs e)
