@@ -267,6 +267,19 @@ namespace DevComponents.DotNetBar.Controls
             }
         }
 
+        /// <summary>
+        /// An entry picked in the list shows its text, also the selected entry whose text the
+        /// caller emptied (Mono leaves the text as it is when the pick does not change the index).
+        /// </summary>
+        protected override void OnSelectionChangeCommitted(EventArgs e)
+        {
+            if (DropDownStyle != ComboBoxStyle.DropDownList && SelectedIndex >= 0)
+            {
+                Text = GetItemText(SelectedItem);
+            }
+            base.OnSelectionChangeCommitted(e);
+        }
+
         protected override void OnDrawItem(DrawItemEventArgs e)
         {
             e.DrawBackground();
