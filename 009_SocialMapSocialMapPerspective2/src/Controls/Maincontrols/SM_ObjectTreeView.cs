@@ -558,6 +558,8 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             if (this.sm_doDragDrop && node != null && node.Tag != null && e.Button == MouseButtons.Left)
             {
                 this.DoDragDrop(node, DragDropEffects.Copy);
+                // Die Maus hat den Baum beim Ziehen verlassen; sein Tooltip schließt.
+                this.OnMouseLeave(EventArgs.Empty);
             }
         }
 
@@ -570,12 +572,13 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
-            base.OnMouseMove(e);
-            // Beginnt der Zug neben dem Text des Knotens, meldet der Baum keinen ItemDrag.
+            // Der Zug beginnt hier, auch neben dem Text des Knotens, wo der Baum keinen ItemDrag meldet.
             if (this._dragNode != null && e.Button == MouseButtons.Left && !this._dragBox.Contains(e.Location))
             {
                 this.OnItemDrag(new ItemDragEventArgs(MouseButtons.Left, this._dragNode));
+                return;
             }
+            base.OnMouseMove(e);
         }
 
         protected override void OnMouseUp(MouseEventArgs e)
