@@ -543,8 +543,10 @@ namespace SocialMap.SocialMapPerspective2
 
             if (_activationCounter == 1)
             {
-                // Opening a case from the start arguments happens on the first activation only.
-                this._mainControl.sm_openCaseFromStartArguments();
+                // Opening a case from the start arguments happens on the first activation only. As
+                // the start perspective it is activated in the window's Load, before the window is
+                // shown (and before its licence check), so the case opens once the window is shown.
+                this.sm_window.Shown += (sender, e) => this._mainControl.sm_openCaseFromStartArguments();
             }
         }
 

@@ -26,6 +26,7 @@ namespace SocialMap.Tests.Perspective.Jobs.Files
             using (PerspectiveSession session = PerspectiveSession.Start())
             {
                 caseGuid = session.NewCase("Familie Muster", "A-1").sm_guid;
+                session.DropObject(new System.Drawing.Point(120, 90));
                 session.AnswerFile(_file);
                 session.Answer<SM_DialogCaseSave>(dialog =>
                 {
@@ -45,6 +46,7 @@ namespace SocialMap.Tests.Perspective.Jobs.Files
                 Assert.True(session.sm_mainPanel.sm_isCaseOpen);
                 Assert.Equal(caseGuid, session.sm_mainPanel.sm_caseModel.sm_guid);
                 Assert.Equal("Familie Muster", session.sm_mainPanel.sm_caseModel.sm_name);
+                Assert.Single(session.sm_perspectiveData.sm_objektsData.sm_objekts);
             }
         }
     }
