@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using SocialMap.Core.Controls.Window;
+using SocialMap.Core.Functions;
 
 namespace SocialMap
 {
@@ -18,6 +19,9 @@ namespace SocialMap
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // Fehler des UI-Threads, die nichts abfängt, zeigt das Fehlerfenster des Programms, aus
+            // dem der Benutzer den Bericht senden kann.
+            Application.ThreadException += (sender, e) => SM_MessageBoxFunctions.showMessageBox(e.Exception);
             Application.Run(new SM_Window());
         }
     }
