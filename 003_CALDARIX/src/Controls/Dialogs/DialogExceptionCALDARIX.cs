@@ -103,6 +103,8 @@ namespace CALDARIX.Controls.Dialogs
             }
             set
             {
+                // the placeholder that Enter clears, Leave puts back and the report leaves out
+                _defaultTextForUserDescription = value;
                 _textBoxUserErrorDescription.Text = value;
             }
         }

@@ -265,6 +265,35 @@ namespace SocialMap.Core.Controls.Dialogs
             this.sm_sendMail(true);
         }
 
+        /// <summary>
+        /// Scaling for the font (AutoScaleMode.Font) enlarges the controls under Mono (those of the
+        /// base dialog twice) while the window keeps the size of its view, so the text box covers
+        /// the buttons; the layout that follows places the row of buttons again at the bottom right
+        /// and ends the text boxes above it, inside the window. Called by the base dialog's
+        /// InitializeComponent before this dialog's controls exist.
+        /// </summary>
+        protected override void OnLayout(LayoutEventArgs levent)
+        {
+            base.OnLayout(levent);
+            if (this._progressBar == null)
+            {
+                return;
+            }
+            int moveX = this.ClientSize.Width - 7 - this.button1.Right;
+            foreach (Control button in new Control[] { this.button1, this._ButtonSendMail, this._ButtonSendMailAnonymn, this._progressBar })
+            {
+                button.Location = new Point(button.Left + moveX, this.ClientSize.Height - 1 - this.button1.Height);
+            }
+            // the text box ends above the description (full view) and the description above the buttons
+            int bottom = this.button1.Top - 6;
+            if (this.Controls.Contains(this._textBoxUserErrorDescription))
+            {
+                this._textBoxUserErrorDescription.Size = new Size(this.ClientSize.Width - 7 - this._textBoxUserErrorDescription.Left, bottom - this._textBoxUserErrorDescription.Top);
+                bottom = this._textBoxUserErrorDescription.Top - 6;
+            }
+            this._richTextBoxException.Size = new Size(this.ClientSize.Width - 7 - this._richTextBoxException.Left, bottom - this._richTextBoxException.Top);
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)
