@@ -5,8 +5,8 @@
 //
 //   mono SocialMap.Stubs.WebServices.exe [--updates <folder>] [--reports <folder>]
 //
-// --updates: folder of update descriptions (*.xml, see UpdateServer.cs); default "updates" beside
-//            the program.
+// --updates: folder of update descriptions (*.xml, see UpdateServer.cs) and of the files they name,
+//            which a GET of their url downloads; default "updates" beside the program.
 // --reports: folder in which each exception report is stored; default "reports" beside the program.
 using System;
 using System.IO;
@@ -79,6 +79,23 @@ namespace SocialMap.Stubs.WebServices
         {
             string answer;
             int status = 200;
+            if (context.Request.HttpMethod == "GET")
+            {
+                // the download of an update: the file a description names
+                string file = update.file(context.Request.Url.AbsolutePath);
+                context.Response.StatusCode = file != null && File.Exists(file) ? 200 : 404;
+                if (context.Response.StatusCode == 200)
+                {
+                    context.Response.ContentType = "application/octet-stream";
+                    context.Response.ContentLength64 = new FileInfo(file).Length;
+                    using (FileStream stream = File.OpenRead(file))
+                    {
+                        stream.CopyTo(context.Response.OutputStream);
+                    }
+                }
+                context.Response.Close();
+                return;
+            }
             try
             {
                 SoapRequest request = SoapRequest.read(context.Request.InputStream);

@@ -3,7 +3,8 @@
 // elements such as
 //   <update application="SocialMap" version="2.1.0.0" url="http://.../socialmal_update.exe" release="Release" />
 // (release is optional). getUpdateFor answers with the highest version among the descriptions of
-// the application (and release), or with none.
+// the application (and release), or with none. The file a description's url names (its last path
+// segment) lies beside the description in the folder; a GET of that url is answered with it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -34,6 +35,30 @@ namespace SocialMap.Stubs.WebServices
                 default:
                     throw new InvalidOperationException("unknown operation " + request.operation);
             }
+        }
+
+        /// <summary>
+        /// The file beside the description whose url has this path, null if no description names it.
+        /// </summary>
+        public string file(string path)
+        {
+            if (Directory.Exists(_folder))
+            {
+                foreach (string description in Directory.GetFiles(_folder, "*.xml"))
+                {
+                    XmlDocument doc = new XmlDocument();
+                    doc.Load(description);
+                    foreach (XmlElement update in doc.SelectNodes("//update"))
+                    {
+                        Uri url;
+                        if (Uri.TryCreate(update.GetAttribute("url"), UriKind.Absolute, out url) && url.AbsolutePath == path)
+                        {
+                            return Path.Combine(Path.GetDirectoryName(description), Path.GetFileName(url.LocalPath));
+                        }
+                    }
+                }
+            }
+            return null;
         }
 
         /// <summary>

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Runtime.Serialization;
+using System.Windows.Forms;
+using SocialMap.Core.Controls.Dialogs;
 using SocialMap.Core.Controls.Window;
 using SocialMap.Core.Functions;
 using SocialMap.Core.Helpers;
@@ -20,7 +22,7 @@ namespace SocialMap.Tests.Licence
         }
 
         [Fact]
-        public void UpdateCheckFindsTheNewerVersionOnlyWhenOffered()
+        public void UpdateCheckFindsTheNewerVersionOnlyWhenOfferedAndItsFileDownloads()
         {
             Version current = SM_Application.version;
             Version newer = new Version(current.Major + 1, 0, 0, 0);
@@ -42,6 +44,20 @@ namespace SocialMap.Tests.Licence
             offer(newer);
             Assert.Equal(SM_UpdateStates.NewVersionAvailable, manager.sm_check());
             Assert.Equal(newer, new Version(manager.sm_updateOnlineData.version));
+
+            // Yes to the offer: the download dialog fetches the file beside the description
+            byte[] installer = new byte[200000];
+            new Random(4711).NextBytes(installer);
+            File.WriteAllBytes(Path.Combine(_standIn.updates, "socialmal_update.exe"), installer);
+            string target = Path.Combine(_standIn.updates, "downloaded.exe");
+            using (SM_DialogUpdateLoader loader = new SM_DialogUpdateLoader())
+            {
+                loader.sm_updateData = manager.sm_updateOnlineData;
+                loader.sm_downloadLocalFile = target;
+                Assert.Equal(DialogResult.OK, loader.ShowDialog());
+                Assert.Equal(installer.Length, loader.sm_downloadSize);
+            }
+            Assert.Equal(installer, File.ReadAllBytes(target));
         }
 
         private void offer(Version version)
