@@ -441,10 +441,12 @@ namespace DevComponents.DotNetBar
             _buttonNext.Enabled = page != null && State(page.NextButtonEnabled, index < last);
             _buttonFinish.Enabled = page != null && State(page.FinishButtonEnabled, index == last);
             _buttonCancel.Enabled = true;
-            if (_formAcceptButton == eWizardFormAcceptButton.NextOrFinish)
+            Form form = FindForm();
+            if (form != null)
             {
-                Form form = FindForm();
-                if (form != null)
+                // Escape presses the wizard's Cancel
+                form.CancelButton = _buttonCancel;
+                if (_formAcceptButton == eWizardFormAcceptButton.NextOrFinish)
                 {
                     form.AcceptButton = _buttonNext.Visible && _buttonNext.Enabled ? _buttonNext : _buttonFinish;
                 }

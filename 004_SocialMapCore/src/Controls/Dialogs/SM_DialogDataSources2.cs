@@ -125,6 +125,9 @@ namespace SocialMap.Core.Controls.Dialogs
             // Registered before the controls that carry translation keys are created.
             sm_addLanguageFile("SocialMap.Core.Controls.Dialogs.SM_DialogDataSources2.lang.xml");
             this.InitializeComponent();
+            // The wizard's Cancel stands for the dialog's own, which is hidden: it closes the
+            // dialog without saving.
+            this.CancelButtonClick += this.EventHandler_ButtonCancel_Click;
         }
 
         /// <summary>
