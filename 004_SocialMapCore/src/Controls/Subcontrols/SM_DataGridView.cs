@@ -243,6 +243,10 @@ namespace SocialMap.Core.Controls.Subcontrols
             {
                 sm_setSchema(null, null);
             }
+            // das Grid lässt die Tabelle los, solange sie gefüllt wird: an eine leere Tabelle gebunden
+            // hält Monos Grid die erste gelesene Zeile für seine neue Zeile und zeigt sie nicht
+            object source = DataSource;
+            DataSource = null;
             _sm_loadingData = true;
             try
             {
@@ -258,6 +262,7 @@ namespace SocialMap.Core.Controls.Subcontrols
             }
             finally
             {
+                DataSource = source;
                 _sm_loadingData = false;
             }
         }

@@ -125,6 +125,12 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             {
                 return;
             }
+            // ein anderes Element bekommt neue Einträge: Einträge, denen kein Wert gegeben wird
+            // (keiner gespeichert, anonymisiert), behalten sonst den des vorigen Elementes
+            if (element != this.sm_clickedElement)
+            {
+                this.sm_clearData();
+            }
             this.sm_clickedElement = element;
             this.sm_elementType = element.sm_elementType;
             this.sm_viewStyle = element.sm_viewStyle;

@@ -566,6 +566,12 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         sm_setAnonymView();
         _ToolStripButton_View_Anonym.Enabled = false;
       }
+      // the shown element gets new entries, which read its values and its text in the new view
+      if (sm_propertyWindow.sm_clickedElement != null)
+      {
+        sm_propertyWindow.sm_clearControls();
+        sm_propertyWindow.sm_setControls(sm_propertyWindow.sm_clickedElement);
+      }
     }
 
     internal void sm_setPublicView()
