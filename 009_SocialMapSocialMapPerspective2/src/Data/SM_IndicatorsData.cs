@@ -70,6 +70,11 @@ namespace SocialMap.SocialMapPerspective2.Data
                 SM_IndicatorResultModel result = new SM_IndicatorResultModel(definition);
                 result.sm_guid = row["guid"].ToString();
                 result.sm_element = element;
+                // der Schieberegler des Indikators ist der Wert des Elementes zu seiner Trackbar
+                if (definition.sm_trackDataDefinition != null)
+                {
+                    result.sm_trackDataResult = element.sm_trackDataResults.Find(match => match.sm_trackDataDefinition != null && match.sm_trackDataDefinition.sm_guid == definition.sm_trackDataDefinition.sm_guid);
+                }
                 results.Add(result);
             }
             return results;
