@@ -32,6 +32,13 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
         /// <param name="disposing">True, wenn verwaltete Ressourcen gelöscht werden sollen; andernfalls False.</param>
         protected override void Dispose(bool disposing)
         {
+            // die Listen lassen die Tabelle der Krankheiten los, die das Programm weiter ändert
+            // (z.B. beim Öffnen eines Falles), sonst erreichen deren Änderungen den geschlossenen Dialog
+            if (disposing)
+            {
+                _comboBoxSelectDiseaseName.DataSource = null;
+                _comboBoxSelectIDC.DataSource = null;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
