@@ -48,6 +48,12 @@ namespace SocialMap.Tests.AddictionAnamnesis
             return PerspectiveSession.Field<ListView>(PerspectiveSession.Field<Control>(entry, box), "_listView");
         }
 
+        /// <summary>the age field of the first consumption that the property window shows</summary>
+        static SM_AgeTextBox FirstConsumption(PerspectiveSession session)
+        {
+            return PerspectiveSession.Field<SM_AgeTextBox>(PropertyWindowSteps.Entry<SM_PropertyWindowAgeTextBox>(session, FIRSTCONSUMPTION), "_ageTextBox");
+        }
+
         /// <summary>the person shown again: the property window reads its values anew</summary>
         static void ShowAgain(PerspectiveSession session, SM_Objekte person)
         {
@@ -66,7 +72,7 @@ namespace SocialMap.Tests.AddictionAnamnesis
             SM_Objekte person;
             using (PerspectiveSession session = StartWithPerson(out person))
             {
-                SM_AgeTextBox age = PerspectiveSession.Field<SM_AgeTextBox>(PropertyWindowSteps.Entry<SM_PropertyWindowAgeTextBox>(session, FIRSTCONSUMPTION), "_ageTextBox");
+                SM_AgeTextBox age = FirstConsumption(session);
                 age.sm_age = 14;
                 age.sm_text = "Bier";
                 SM_CheckedAgeBox abstinent = PerspectiveSession.Field<SM_CheckedAgeBox>(PropertyWindowSteps.Entry<SM_PropertyWindowCheckedAgeBox>(session, ABSTINENT), "_checkAgeBox");
@@ -79,9 +85,26 @@ namespace SocialMap.Tests.AddictionAnamnesis
                 Assert.Equal("<value checked=\"True\">30</value>", PropertyWindowSteps.Value(session, person, ABSTINENT));
 
                 ShowAgain(session, person);
-                Assert.Equal(14, PerspectiveSession.Field<SM_AgeTextBox>(PropertyWindowSteps.Entry<SM_PropertyWindowAgeTextBox>(session, FIRSTCONSUMPTION), "_ageTextBox").sm_age);
+                Assert.Equal(14, FirstConsumption(session).sm_age);
                 Assert.True(PerspectiveSession.Field<SM_CheckedAgeBox>(PropertyWindowSteps.Entry<SM_PropertyWindowCheckedAgeBox>(session, ABSTINENT), "_checkAgeBox").sm_checked);
                 session.AssertNoUnexpectedDialogs();
+            }
+        }
+
+        [Fact]
+        public void EachPersonShowsItsOwnAddictionValues()
+        {
+            SM_Objekte person;
+            using (PerspectiveSession session = StartWithPerson(out person))
+            {
+                SM_AgeTextBox age = FirstConsumption(session);
+                age.sm_age = 14;
+                age.sm_text = "Bier";
+
+                PropertyWindowSteps.Drop(session, new Point(420, 90));
+                Assert.Equal(string.Empty, FirstConsumption(session).sm_text);
+                ShowAgain(session, person);
+                Assert.Equal("Bier", FirstConsumption(session).sm_text);
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.IO;
@@ -12,6 +13,7 @@ using SocialMap.SocialMapPerspective2.Controls.Dialogs;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols;
 using SocialMap.SocialMapPerspective2.Controls.Popups;
 using SocialMap.SocialMapPerspective2.Controls.Propertywindow;
+using SocialMap.SocialMapPerspective2.Maincontrols;
 using SocialMap.SocialMapPerspective2.Models;
 using Xunit;
 
@@ -47,6 +49,46 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
         static void Undo(PerspectiveSession session)
         {
             PerspectiveSession.Invoke(session.sm_mainPanel, "EventHandler_ToolStripMenuItem_Edit_Undo_Click", null, EventArgs.Empty);
+        }
+
+        /// <summary>the case saved to the file, closed and opened again from it; its one person</summary>
+        SM_Objekte Reopen(PerspectiveSession session)
+        {
+            PropertyWindowSteps.Reopen(session, _file);
+            // the reopened history's rows have guids of their own
+            return Assert.Single(session.sm_perspectiveData.sm_objektsData.sm_objekts);
+        }
+
+        /// <summary>
+        /// The disease search of the shown person's diseases, from the button of the grid's new row:
+        /// key and name typed as the catalogue of the case shows them; the dialog's name list.
+        /// </summary>
+        static ComboBox SearchDisease(PerspectiveSession session)
+        {
+            SM_PropertyWindowDataGridView diseases = PropertyWindowSteps.Entry<SM_PropertyWindowDataGridView>(session, DISEASES);
+            DataGridView grid = PerspectiveSession.Field<DataGridView>(diseases, "_dataGridView");
+            Assert.IsAssignableFrom<DataGridViewButtonColumn>(grid.Columns["search"]);
+            ComboBox names = null;
+            session.Answer<SM_DialogDiseaseSearch>(dialog =>
+            {
+                names = PerspectiveSession.Field<ComboBox>(dialog, "_comboBoxSelectDiseaseName");
+                Assert.True(names.FindStringExact("Depressive Episode") >= 0);
+                PerspectiveSession.Field<ComboBox>(dialog, "_comboBoxSelectIDC").Text = "F32";
+                names.Text = "Depressive Episode";
+                PerspectiveSession.Ok(dialog);
+                return DialogResult.None;
+            });
+            grid.CurrentCell = grid.Rows[0].Cells["search"];
+            PerspectiveSession.Invoke(diseases, "EventHandler_DataGridView_CellContentClick", grid, new DataGridViewCellEventArgs(grid.Columns["search"].Index, 0));
+            session.AssertNoUnexpectedDialogs();
+            return names;
+        }
+
+        /// <summary>the diseases that the grid of the shown person lists</summary>
+        static string[] Diseases(PerspectiveSession session)
+        {
+            DataGridView grid = PerspectiveSession.Field<DataGridView>(PropertyWindowSteps.Entry<SM_PropertyWindowDataGridView>(session, DISEASES), "_dataGridView");
+            return grid.Rows.Cast<DataGridViewRow>().Where(row => !row.IsNewRow).Select(row => row.Cells["name"].Value.ToString()).ToArray();
         }
 
         [Fact]
@@ -88,22 +130,7 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
                 Assert.Equal(string.Empty, Text(session, FIRSTNAME).Text);
                 Text(session, FIRSTNAME).Text = "Berta";
 
-                session.AnswerFile(_file);
-                session.Answer<SM_DialogCaseSave>(dialog =>
-                {
-                    PerspectiveSession.Field<Control>(dialog, "_TextBoxHistoryInformation").Text = "Hausbesuch";
-                    PerspectiveSession.Ok(dialog);
-                    return DialogResult.None;
-                });
-                session.Click("_ToolStripMenuItem_Case_Save_Local");
-                session.Click("_ToolStripMenuItem_Project_Close");
-                session.AnswerFile(_file);
-                session.Click("_ToolStripMenuItem_Case_Open_Local");
-                session.AssertNoUnexpectedDialogs();
-
-                // the reopened history's rows have guids of their own
-                SM_Objekte opened = Assert.Single(session.sm_perspectiveData.sm_objektsData.sm_objekts);
-                Assert.Equal("Berta", PropertyWindowSteps.Value(session, opened, FIRSTNAME));
+                Assert.Equal("Berta", PropertyWindowSteps.Value(session, Reopen(session), FIRSTNAME));
             }
         }
 
@@ -173,6 +200,31 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
         }
 
         [Fact]
+        public void AnIndicatorsSliderComesBackWithItsValueWhenTheCaseIsReopened()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                PropertyWindowSteps.Drop(session, new Point(120, 90));
+                session.Answer<SM_DialogIndicators>(dialog =>
+                {
+                    // the indicator "Nähe", marked and checked, its slider in the preview set
+                    TreeView tree = PerspectiveSession.Field<TreeView>(dialog, "_TreeView");
+                    tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                    tree.SelectedNode.Checked = true;
+                    PerspectiveSession.Field<SM_Trackbar>(dialog, "_trackBar").sm_value = 70;
+                    PerspectiveSession.Ok(dialog);
+                    return DialogResult.None;
+                });
+                PerspectiveSession.Invoke(PropertyWindowSteps.Entry<SM_PropertyWindowIndicatorBox>(session), "sm_onButtonClick");
+
+                session.sm_mainPanel.sm_propertyWindow.sm_setControls(Reopen(session));
+                SM_Trackbar slider = Assert.Single(PerspectiveSession.Field<List<SM_Trackbar>>(PropertyWindowSteps.Entry<SM_PropertyWindowIndicatorBox>(session), "_propertyWindowTrackbars"));
+                Assert.Equal(70, slider.sm_value);
+            }
+        }
+
+        [Fact]
         public void TrackbarLeftOutInTheDialogLeavesTheLine()
         {
             using (PerspectiveSession session = PerspectiveSession.Start())
@@ -202,27 +254,46 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
             {
                 session.NewCase("Familie Muster", "A-1");
                 SM_Objekte person = PropertyWindowSteps.Drop(session, new Point(120, 90));
-                SM_PropertyWindowDataGridView diseases = PropertyWindowSteps.Entry<SM_PropertyWindowDataGridView>(session, DISEASES);
-                DataGridView grid = PerspectiveSession.Field<DataGridView>(diseases, "_dataGridView");
-                Assert.IsAssignableFrom<DataGridViewButtonColumn>(grid.Columns["search"]);
-                session.Answer<SM_DialogDiseaseSearch>(dialog =>
-                {
-                    // the catalogue of the case offers the disease; key and name typed as shown there
-                    ComboBox names = PerspectiveSession.Field<ComboBox>(dialog, "_comboBoxSelectDiseaseName");
-                    Assert.True(names.FindStringExact("Depressive Episode") >= 0);
-                    PerspectiveSession.Field<ComboBox>(dialog, "_comboBoxSelectIDC").Text = "F32";
-                    names.Text = "Depressive Episode";
-                    PerspectiveSession.Ok(dialog);
-                    return DialogResult.None;
-                });
-                // the button of the grid's new row, clicked
-                grid.CurrentCell = grid.Rows[0].Cells["search"];
-                PerspectiveSession.Invoke(diseases, "EventHandler_DataGridView_CellContentClick", grid, new DataGridViewCellEventArgs(grid.Columns["search"].Index, 0));
-                session.AssertNoUnexpectedDialogs();
+                SearchDisease(session);
 
                 string value = PropertyWindowSteps.Value(session, person, DISEASES);
                 Assert.Contains("<name>Depressive Episode</name>", value);
                 Assert.Contains("<icd10>F32</icd10>", value);
+            }
+        }
+
+        [Fact]
+        public void EachPersonShowsItsOwnDiseasesAndNoneWhileAnonymised()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                SM_Objekte person = PropertyWindowSteps.Drop(session, new Point(120, 90));
+                SearchDisease(session);
+                PropertyWindowSteps.Drop(session, new Point(420, 90));
+                Assert.Empty(Diseases(session));
+
+                session.sm_mainPanel.sm_propertyWindow.sm_setControls(person);
+                Assert.Equal(new[] { "Depressive Episode" }, Diseases(session));
+                session.Click("_ToolStripButton_View_Anonym");
+                Assert.Empty(Diseases(session));
+            }
+        }
+
+        [Fact]
+        public void ADiseaseFoundInTheSearchIsShownAgainWhenTheCaseIsReopened()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                PropertyWindowSteps.Drop(session, new Point(120, 90));
+                // the closed search is no longer reached by the case's data, which the open replaces
+                int reached = 0;
+                SearchDisease(session).SelectedIndexChanged += delegate { reached++; };
+
+                session.sm_mainPanel.sm_propertyWindow.sm_setControls(Reopen(session));
+                Assert.Equal(0, reached);
+                Assert.Equal(new[] { "Depressive Episode" }, Diseases(session));
             }
         }
 

@@ -69,18 +69,7 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
             {
                 session.NewCase("Familie Muster", "A-1");
                 Attach(DocumentView(session), _document);
-                session.AnswerFile(_file);
-                session.Answer<SocialMap.SocialMapPerspective2.Controls.Dialogs.SM_DialogCaseSave>(dialog =>
-                {
-                    PerspectiveSession.Field<Control>(dialog, "_TextBoxHistoryInformation").Text = "Hausbesuch";
-                    PerspectiveSession.Ok(dialog);
-                    return DialogResult.None;
-                });
-                session.Click("_ToolStripMenuItem_Case_Save_Local");
-                session.Click("_ToolStripMenuItem_Project_Close");
-                session.AnswerFile(_file);
-                session.Click("_ToolStripMenuItem_Case_Open_Local");
-                session.AssertNoUnexpectedDialogs();
+                PropertyWindowSteps.Reopen(session, _file);
 
                 DataRow[] documents = session.sm_perspectiveData.sm_elementData.Tables[SM_DataTables.documents.ToString()].Select();
                 Assert.Single(documents);

@@ -62,6 +62,23 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
             return command.sm_resultRelation;
         }
 
+        /// <summary>the case saved to the file through Case → Save, closed and opened again from it</summary>
+        public static void Reopen(PerspectiveSession session, string file)
+        {
+            session.AnswerFile(file);
+            session.Answer<SocialMap.SocialMapPerspective2.Controls.Dialogs.SM_DialogCaseSave>(dialog =>
+            {
+                PerspectiveSession.Field<Control>(dialog, "_TextBoxHistoryInformation").Text = "Hausbesuch";
+                PerspectiveSession.Ok(dialog);
+                return DialogResult.None;
+            });
+            session.Click("_ToolStripMenuItem_Case_Save_Local");
+            session.Click("_ToolStripMenuItem_Project_Close");
+            session.AnswerFile(file);
+            session.Click("_ToolStripMenuItem_Case_Open_Local");
+            session.AssertNoUnexpectedDialogs();
+        }
+
         /// <summary>the value of the object's property in the case data</summary>
         public static string Value(PerspectiveSession session, SM_Objekte objekt, string property)
         {
