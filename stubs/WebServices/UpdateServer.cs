@@ -42,23 +42,35 @@ namespace SocialMap.Stubs.WebServices
         /// </summary>
         public string file(string path)
         {
-            if (Directory.Exists(_folder))
+            foreach (KeyValuePair<string, XmlElement> update in updates())
             {
-                foreach (string description in Directory.GetFiles(_folder, "*.xml"))
+                Uri url;
+                if (Uri.TryCreate(update.Value.GetAttribute("url"), UriKind.Absolute, out url) && url.AbsolutePath == path)
                 {
-                    XmlDocument doc = new XmlDocument();
-                    doc.Load(description);
-                    foreach (XmlElement update in doc.SelectNodes("//update"))
-                    {
-                        Uri url;
-                        if (Uri.TryCreate(update.GetAttribute("url"), UriKind.Absolute, out url) && url.AbsolutePath == path)
-                        {
-                            return Path.Combine(Path.GetDirectoryName(description), Path.GetFileName(url.LocalPath));
-                        }
-                    }
+                    return Path.Combine(Path.GetDirectoryName(update.Key), Path.GetFileName(url.LocalPath));
                 }
             }
             return null;
+        }
+
+        /// <summary>
+        /// Each update element of the descriptions in the folder, with the description's file.
+        /// </summary>
+        private IEnumerable<KeyValuePair<string, XmlElement>> updates()
+        {
+            if (!Directory.Exists(_folder))
+            {
+                yield break;
+            }
+            foreach (string file in Directory.GetFiles(_folder, "*.xml"))
+            {
+                XmlDocument doc = new XmlDocument();
+                doc.Load(file);
+                foreach (XmlElement update in doc.SelectNodes("//update"))
+                {
+                    yield return new KeyValuePair<string, XmlElement>(file, update);
+                }
+            }
         }
 
         /// <summary>
@@ -68,29 +80,22 @@ namespace SocialMap.Stubs.WebServices
         {
             Version newest = null;
             string url = null;
-            if (Directory.Exists(_folder))
+            foreach (KeyValuePair<string, XmlElement> entry in updates())
             {
-                foreach (string file in Directory.GetFiles(_folder, "*.xml"))
+                XmlElement update = entry.Value;
+                if (!string.Equals(update.GetAttribute("application"), application, StringComparison.OrdinalIgnoreCase))
                 {
-                    XmlDocument doc = new XmlDocument();
-                    doc.Load(file);
-                    foreach (XmlElement update in doc.SelectNodes("//update"))
-                    {
-                        if (!string.Equals(update.GetAttribute("application"), application, StringComparison.OrdinalIgnoreCase))
-                        {
-                            continue;
-                        }
-                        if (update.HasAttribute("release") && !string.Equals(update.GetAttribute("release"), releaseName, StringComparison.OrdinalIgnoreCase))
-                        {
-                            continue;
-                        }
-                        Version version = new Version(update.GetAttribute("version"));
-                        if (newest == null || version > newest)
-                        {
-                            newest = version;
-                            url = update.GetAttribute("url");
-                        }
-                    }
+                    continue;
+                }
+                if (update.HasAttribute("release") && !string.Equals(update.GetAttribute("release"), releaseName, StringComparison.OrdinalIgnoreCase))
+                {
+                    continue;
+                }
+                Version version = new Version(update.GetAttribute("version"));
+                if (newest == null || version > newest)
+                {
+                    newest = version;
+                    url = update.GetAttribute("url");
                 }
             }
             if (newest == null)
