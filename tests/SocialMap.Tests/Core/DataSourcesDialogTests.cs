@@ -15,7 +15,7 @@ namespace SocialMap.Tests.Core
         {
             // the texts in the program's folder (bin/, beside bin/tests)
             SM_Enviroment.setFolderLanguage(System.IO.Path.GetFullPath(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Language")));
-            Language.Instance(SM_Enviroment.getFolderLanguage(), SM_Enviroment.getLanguageString(), false);
+            Language.Instance(SM_Enviroment.getFolderLanguage(), SM_Enviroment.getLanguageString(), true);
             using (SM_DialogDataSources2 dialog = new SM_DialogDataSources2())
             using (Timer timer = new Timer())
             {

@@ -11,9 +11,15 @@ using Xunit;
 namespace SocialMap.Tests.Licence
 {
     [Collection("Licence")]
-    public class LicenceTests
+    public class LicenceTests : IDisposable
     {
         private const BindingFlags PRIVATE = BindingFlags.Instance | BindingFlags.NonPublic;
+
+        /// <summary>the next start (another test's session) begins a fresh trial</summary>
+        public void Dispose()
+        {
+            WebServicesStandIn.removeTrial();
+        }
 
         [Fact]
         public void UnlicensedStartRunsAsTrialWhoseStartsGoDown()
