@@ -91,7 +91,8 @@ namespace SocialMap.Core.Controls.Subcontrols
         }
 
         /// <summary>
-        /// Spalten mit einer Auswahl aus dem Schema (ExtendedProperty "select", z.B. die Krankheitssuche) werden Schaltflächen.
+        /// Spalten mit einer Auswahl aus dem Schema (ExtendedProperty "select", z.B. die Krankheitssuche) werden Schaltflächen,
+        /// Textspalten übersetzbare Spalten; die Köpfe werden unter dem Namespace des Grids übersetzt.
         /// </summary>
         protected override void OnDataBindingComplete(DataGridViewBindingCompleteEventArgs e)
         {
@@ -108,7 +109,14 @@ namespace SocialMap.Core.Controls.Subcontrols
                     Columns.RemoveAt(index);
                     Columns.Insert(index, new SM_DataGridViewButtonColumn { Name = column.ColumnName, DataPropertyName = column.ColumnName, translationKey = column.ColumnName, Text = "...", UseColumnTextForButtonValue = true });
                 }
+                else if (Columns.Contains(column.ColumnName) && Columns[column.ColumnName].GetType() == typeof(DataGridViewTextBoxColumn))
+                {
+                    int index = Columns[column.ColumnName].Index;
+                    Columns.RemoveAt(index);
+                    Columns.Insert(index, new SM_DataGridViewTextBoxColumn { Name = column.ColumnName, DataPropertyName = column.ColumnName, translationKey = column.ColumnName });
+                }
             }
+            translate();
         }
 
         #endregion

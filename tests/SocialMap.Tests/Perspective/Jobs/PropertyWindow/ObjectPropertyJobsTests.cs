@@ -275,6 +275,8 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
 
                 session.sm_mainPanel.sm_propertyWindow.sm_setControls(person);
                 Assert.Equal(new[] { "Depressive Episode" }, Diseases(session));
+                DataGridView grid = PerspectiveSession.Field<DataGridView>(PropertyWindowSteps.Entry<SM_PropertyWindowDataGridView>(session, DISEASES), "_dataGridView");
+                Assert.Equal(new[] { "Suchen", "Krankheit", "ICD-10" }, grid.Columns.Cast<DataGridViewColumn>().OrderBy(column => column.DisplayIndex).Select(column => column.HeaderText).ToArray());
                 session.Click("_ToolStripButton_View_Anonym");
                 Assert.Empty(Diseases(session));
             }
