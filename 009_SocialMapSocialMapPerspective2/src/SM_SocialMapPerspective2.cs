@@ -109,7 +109,7 @@ namespace SocialMap.SocialMapPerspective2
         {
             if (_mainControl != null)
             {
-                _mainControl.sm_close();
+                return _mainControl.sm_close();
             }
             return true;
         }

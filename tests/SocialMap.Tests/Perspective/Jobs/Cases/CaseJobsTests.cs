@@ -186,6 +186,25 @@ namespace SocialMap.Tests.Perspective.Jobs.Cases
         }
 
         [Fact]
+        public void CancelOnExitWithAChangedCaseKeepsTheProgramAndTheCase()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                session.sm_workArea.sm_isChangedContent = true;
+
+                session.AnswerMessage(DialogResult.Cancel);
+                session.Click("_ToolStripMenuItem_Project_ApplicationExit");
+                session.AssertNoUnexpectedDialogs();
+                Assert.Equal(0, session.sm_pendingAnswers);
+                Assert.True(session.sm_window.Visible);
+                Assert.True(session.sm_data.sm_userData.SM_UserAngemeldet());
+                Assert.True(session.sm_mainPanel.sm_isCaseOpen);
+                Assert.True(session.sm_workArea.sm_isChangedContent);
+            }
+        }
+
+        [Fact]
         public void SaveUnderAnotherNameMovesTheCaseToTheNewFileAndSavesThereLater()
         {
             string other = Path.Combine(Path.GetTempPath(), "socialmap-case-" + Guid.NewGuid() + ".socialmap");
