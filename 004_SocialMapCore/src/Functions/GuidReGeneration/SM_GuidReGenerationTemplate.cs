@@ -163,7 +163,8 @@ namespace SocialMap.Core.Functions.GuidReGeneration
                             new SM_TableColumn(SM_DataTables.symptoms, "fk_symptom_objectscase"),
                             new SM_TableColumn(SM_DataTables.trackbars_objectscase,"fk_objectscase"), 
                             new SM_TableColumn(SM_DataTables.documents, "fk_objectscase"),
-                            new SM_TableColumn(SM_DataTables.indicator_case,"fk_objectscase")                
+                            new SM_TableColumn(SM_DataTables.indicator_case,"fk_objectscase"),
+                            new SM_TableColumn(SM_DataTables.objectscase_objectsgroupscase_mapping,"fk_objectscase")
                         });
                 }
                 return this._sm_matrixObjectsCaseGuid;
@@ -228,7 +229,7 @@ namespace SocialMap.Core.Functions.GuidReGeneration
             }
         }
         /// <summary>
-        /// Only objects_case.fk_objectsgroupscase points to group rows.
+        /// Only objectscase_objectsgroupscase_mapping.fk_objectsgroupscase points to group rows.
         /// </summary>
         public SM_GuidReGenerationMatrix sm_matrixObjectsGroupsCaseGuid
         {
@@ -239,7 +240,7 @@ namespace SocialMap.Core.Functions.GuidReGeneration
                     this._sm_matrixObjectsGroupsCaseGuid = new SM_GuidReGenerationMatrix(
                         new SM_TableColumn(SM_DataTables.objectsgroups_case, "guid"),
                         new SM_TableColumn[] {
-                            new SM_TableColumn(SM_DataTables.objects_case,"fk_objectsgroupscase")
+                            new SM_TableColumn(SM_DataTables.objectscase_objectsgroupscase_mapping,"fk_objectsgroupscase")
                         });
                 }
                 return this._sm_matrixObjectsGroupsCaseGuid;

@@ -199,9 +199,11 @@ namespace SocialMap.Tests.Perspective.Jobs.WorkArea
         }
 
         [Fact]
-        public void GroupFromATemplateHoldsTheSelectedPersonsAndTakesOneMore()
+        public void GroupFromATemplateHoldsTheSelectedPersonsAndTakesOneMoreAlsoAfterReopening()
         {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "socialmap-group-" + Guid.NewGuid() + ".socialmap");
             using (PerspectiveSession session = PerspectiveSession.Start())
+            try
             {
                 SM_Objekte[] paar = Couple(session);
                 var groups = session.sm_perspectiveData.sm_objectsGroupsData;
@@ -216,6 +218,14 @@ namespace SocialMap.Tests.Perspective.Jobs.WorkArea
                 PerspectiveSession.Invoke(paar[1], "EventHandler_ToolStripMenuItem_AddToGroup_DropDownItemClicked", null, new ToolStripItemClickedEventArgs(new ToolStripMenuItem(group.sm_description) { Tag = group }));
                 Assert.Equal(2, group.sm_objekte.Count);
                 Assert.Contains(paar[1], group.sm_objekte);
+
+                // the save gives the case data new guids, the members keep their group
+                PropertyWindow.PropertyWindowSteps.Reopen(session, file);
+                Assert.Equal(2, groups.sm_objekteGroupResults.Single().sm_objekte.Count);
+            }
+            finally
+            {
+                System.IO.File.Delete(file);
             }
         }
 
