@@ -554,7 +554,8 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 		}
 
 	    /// <summary>
-	    /// A cached bitmap whose PixelFormat reads as 0 is treated as unusable and rebuilt from
+	    /// A cached bitmap that a caller disposed (its PixelFormat reads as 0 on .NET Framework and
+	    /// throws ArgumentException under Mono) is treated as unusable and rebuilt from
 	    /// sm_imageRaw at 32 pixels.
 	    /// </summary>
 	    public override Bitmap sm_iconSmall
@@ -563,9 +564,15 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 			{
 				if ((_sm_iconSmall != null))
 				{
-					if ((int) _sm_iconSmall.PixelFormat != 0)
+					try
 					{
-						return _sm_iconSmall;
+						if ((int) _sm_iconSmall.PixelFormat != 0)
+						{
+							return _sm_iconSmall;
+						}
+					}
+					catch (ArgumentException)
+					{
 					}
 				}
 

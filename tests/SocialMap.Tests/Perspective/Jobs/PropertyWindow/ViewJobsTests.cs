@@ -94,5 +94,43 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
                 Assert.Equal("Vater trinkt", shown.Trim());
             }
         }
+
+        [Fact]
+        public void DataCollectorShowsTheRelationsAndThenThePersonsWithTheirIcons()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                SocialMap.SocialMapPerspective2.Controls.Maincontrols.SM_Objekte mutter = PropertyWindowSteps.Drop(session, new System.Drawing.Point(150, 150));
+                PropertyWindowSteps.Couple(session, mutter, PropertyWindowSteps.Drop(session, new System.Drawing.Point(450, 150)));
+                int relations = 0, persons = 0;
+                session.Answer<SM_DialogDataCollector>(dialog =>
+                {
+                    relations = Show(session, dialog, "_superTabItemRelationData", "_dataGridViewRelationData");
+                    persons = Show(session, dialog, "_superTabItemPersons", "_dataGridViewPersonData");
+                    return DialogResult.Cancel;
+                });
+                session.Click("_ToolStripMenuItem_View_CollectorWindow");
+                session.AssertNoUnexpectedDialogs();
+                Assert.Equal(1, relations);
+                Assert.Equal(2, persons);
+                // the person's icon, which the relation's row drew, is drawn again on the work area
+                Assert.Equal(32, mutter.sm_iconSmall.Width);
+            }
+        }
+
+        /// <summary>selects the collector's tab and waits for its grid to be filled; its rows</summary>
+        static int Show(PerspectiveSession session, SM_DialogDataCollector dialog, string tab, string grid)
+        {
+            PerspectiveSession.Field<DevComponents.DotNetBar.SuperTabControl>(dialog, "_tabControl").SelectedTab =
+                PerspectiveSession.Field<DevComponents.DotNetBar.SuperTabItem>(dialog, tab);
+            DataGridView view = PerspectiveSession.Field<DataGridView>(dialog, grid);
+            for (int wait = 0; wait < 200 && !view.Visible; wait++)
+            {
+                System.Threading.Thread.Sleep(50);
+                session.DoEvents();
+            }
+            return view.Rows.Count;
+        }
     }
 }
