@@ -81,6 +81,18 @@ namespace SocialMap.Core.Controls.Subcontrols
         protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
         {
             base.OnCellValueChanged(e);
+            // ein Wert in der Zeile, die das Grid als neue Zeile begonnen hat (AddNew), bringt sie in
+            // die Tabelle. Monos Grid hängt sie dann ein zweites Mal an und beginnt keine neue Zeile
+            // mehr: seine Zeilen werden neu aufgebaut und eine neue Zeile begonnen, die wieder die
+            // leere letzte Zeile ist
+            DataRowView row = e.RowIndex >= 0 ? Rows[e.RowIndex].DataBoundItem as DataRowView : null;
+            if (row != null && row.IsNew)
+            {
+                row.EndEdit();
+                CurrencyManager rows = (CurrencyManager)BindingContext[DataSource, DataMember];
+                rows.Refresh();
+                rows.AddNew();
+            }
             sm_onDataChanged();
         }
 
