@@ -25,7 +25,9 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
                 _comboBoxSelectDiseaseName.DisplayMember = "name";
                 _comboBoxSelectDiseaseName.ValueMember = "icd10";
 
-                _comboBoxSelectDiseaseName.Text = string.Empty;
+                // No entry is selected. An empty Text alone would leave the first entry selected, so
+                // picking it would change nothing and both boxes would stay empty.
+                _comboBoxSelectDiseaseName.SelectedIndex = -1;
 
                 // The code list binds to the same table object, so both combo boxes share one
                 // currency manager and move together. Its members are swapped: it shows "icd10"
@@ -34,7 +36,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
                 _comboBoxSelectIDC.DisplayMember = _comboBoxSelectDiseaseName.ValueMember;
                 _comboBoxSelectIDC.ValueMember = _comboBoxSelectDiseaseName.DisplayMember;
 
-                _comboBoxSelectIDC.Text = string.Empty;
+                _comboBoxSelectIDC.SelectedIndex = -1;
 
                 // A handler is removed twice and then added once, so repeated calls leave exactly
                 // one subscription. Removing a handler that is not attached does nothing.
@@ -175,7 +177,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
                             this._comboBoxSelectDiseaseName.ValueMember = "valuemember";
                             this._comboBoxSelectDiseaseName.DataSource = SM_ArchivDataSet.Tables[0];
                             sm_performStep();
-                            this._comboBoxSelectDiseaseName.Text = string.Empty;
+                            this._comboBoxSelectDiseaseName.SelectedIndex = -1;
                             this._comboBoxSelectDiseaseName.PerformLayout();
                             this._comboBoxSelectDiseaseName.ResumeLayout(false);
                             sm_performStep();
@@ -185,7 +187,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
                             this._comboBoxSelectIDC.ValueMember = "valuemember";
                             this._comboBoxSelectIDC.DataSource = SM_ArchivDataSet.Tables[0];
                             sm_performStep();
-                            this._comboBoxSelectIDC.Text = string.Empty;
+                            this._comboBoxSelectIDC.SelectedIndex = -1;
                             this._comboBoxSelectIDC.PerformLayout();
                             this._comboBoxSelectIDC.ResumeLayout(false);
                             sm_performStep();
