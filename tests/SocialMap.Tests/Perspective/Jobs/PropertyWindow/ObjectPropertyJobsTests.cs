@@ -60,10 +60,10 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
         }
 
         /// <summary>
-        /// The disease search of the shown person's diseases, from the button of the grid's new row:
+        /// The disease search of the shown person's diseases, from the button of the grid's empty row:
         /// key and name typed as the catalogue of the case shows them; the dialog's name list.
         /// </summary>
-        static ComboBox SearchDisease(PerspectiveSession session)
+        static ComboBox SearchDisease(PerspectiveSession session, string icd10 = "F32", string name = "Depressive Episode")
         {
             SM_PropertyWindowDataGridView diseases = PropertyWindowSteps.Entry<SM_PropertyWindowDataGridView>(session, DISEASES);
             DataGridView grid = PerspectiveSession.Field<DataGridView>(diseases, "_dataGridView");
@@ -72,16 +72,28 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
             session.Answer<SM_DialogDiseaseSearch>(dialog =>
             {
                 names = PerspectiveSession.Field<ComboBox>(dialog, "_comboBoxSelectDiseaseName");
-                Assert.True(names.FindStringExact("Depressive Episode") >= 0);
-                PerspectiveSession.Field<ComboBox>(dialog, "_comboBoxSelectIDC").Text = "F32";
-                names.Text = "Depressive Episode";
+                Assert.True(names.FindStringExact(name) >= 0);
+                PerspectiveSession.Field<ComboBox>(dialog, "_comboBoxSelectIDC").Text = icd10;
+                names.Text = name;
                 PerspectiveSession.Ok(dialog);
                 return DialogResult.None;
             });
-            grid.CurrentCell = grid.Rows[0].Cells["search"];
-            PerspectiveSession.Invoke(diseases, "EventHandler_DataGridView_CellContentClick", grid, new DataGridViewCellEventArgs(grid.Columns["search"].Index, 0));
-            session.AssertNoUnexpectedDialogs();
+            ClickEmptyDiseaseRow(session);
             return names;
+        }
+
+        /// <summary>the search button of the shown person's disease grid, in its empty row, clicked with the mouse</summary>
+        static void ClickEmptyDiseaseRow(PerspectiveSession session)
+        {
+            DataGridView grid = PerspectiveSession.Field<DataGridView>(PropertyWindowSteps.Entry<SM_PropertyWindowDataGridView>(session, DISEASES), "_dataGridView");
+            int row = grid.Rows.Cast<DataGridViewRow>().First(each => string.IsNullOrEmpty(Convert.ToString(each.Cells["name"].Value))).Index;
+            Rectangle cell = grid.GetCellDisplayRectangle(grid.Columns["search"].Index, row, false);
+            MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+            PerspectiveSession.Invoke(grid, "OnMouseDown", click);
+            PerspectiveSession.Invoke(grid, "OnMouseUp", click);
+            PerspectiveSession.Invoke(grid, "OnMouseClick", click);
+            session.DoEvents();
+            session.AssertNoUnexpectedDialogs();
         }
 
         /// <summary>the diseases that the grid of the shown person lists</summary>
@@ -259,6 +271,49 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
                 string value = PropertyWindowSteps.Value(session, person, DISEASES);
                 Assert.Contains("<name>Depressive Episode</name>", value);
                 Assert.Contains("<icd10>F32</icd10>", value);
+            }
+        }
+
+        [Fact]
+        public void EachDiseaseFromTheGridsEmptyRowIsKeptBesideTheOthers()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                SM_Objekte person = PropertyWindowSteps.Drop(session, new Point(120, 90));
+                SearchDisease(session);
+                SearchDisease(session, "E10", "Diabetes mellitus, Typ 1");
+                SearchDisease(session, "F10", "Psychische und Verhaltensstörungen durch Alkohol");
+
+                // the person shown again after another one: its entries are read from the case
+                PropertyWindowSteps.Drop(session, new Point(420, 90));
+                session.sm_mainPanel.sm_propertyWindow.sm_setControls(person);
+                Assert.Equal(new[] { "Depressive Episode", "Diabetes mellitus, Typ 1", "Psychische und Verhaltensstörungen durch Alkohol" }, Diseases(session));
+                Assert.Equal(0, session.sm_pendingAnswers);
+            }
+        }
+
+        [Fact]
+        public void TheSearchListsFirstDiseasePickedFillsNameAndKey()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                PropertyWindowSteps.Drop(session, new Point(120, 90));
+                string name = null, key = null;
+                session.Answer<SM_DialogDiseaseSearch>(dialog =>
+                {
+                    ComboBox names = PerspectiveSession.Field<ComboBox>(dialog, "_comboBoxSelectDiseaseName");
+                    Assert.Equal(string.Empty, names.Text);
+                    // the name list's first entry picked
+                    names.SelectedIndex = 0;
+                    name = names.Text;
+                    key = PerspectiveSession.Field<ComboBox>(dialog, "_comboBoxSelectIDC").Text;
+                    return DialogResult.Cancel;
+                });
+                ClickEmptyDiseaseRow(session);
+                Assert.Equal("Depressive Episode", name);
+                Assert.Equal("F32", key);
             }
         }
 
