@@ -130,6 +130,20 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
         }
 
         [Fact]
+        public void APersonShowsEachFieldOnce()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                PropertyWindowSteps.Drop(session, new Point(120, 90));
+
+                string[] captions = session.sm_mainPanel.sm_propertyWindow.sm_controls.Select(entry => entry.sm_text).Where(text => !string.IsNullOrEmpty(text)).ToArray();
+                Assert.Equal(captions.Distinct().ToArray(), captions);
+                Assert.DoesNotContain("Tierart", captions);
+            }
+        }
+
+        [Fact]
         public void AValueEnteredIsUndoneAndSurvivesSavingAndReopeningTheCase()
         {
             using (PerspectiveSession session = PerspectiveSession.Start())
