@@ -264,7 +264,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         {
             try
             {
-                ToolStripItem tsi = sender as ToolStripItem;
+                DevComponents.DotNetBar.BaseItem tsi = sender as DevComponents.DotNetBar.BaseItem;
                 // The menu item's Tag must hold an SM_WorkStates value. Items without a Tag are
                 // ignored, and a Tag of another type makes the cast throw, which the catch
                 // reports.
