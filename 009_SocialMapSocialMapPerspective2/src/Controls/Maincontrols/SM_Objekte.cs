@@ -41,6 +41,12 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             // This runs before creation because the drawing data and the dimension points depend
             // on the view style (genogram pages get no dimension points).
             _sm_viewStyle = ParentContainer.sm_viewStyle;
+            // Layout is released before the control is added to the container, so the first layout
+            // on the page is not held back. It goes onto the page before sm_create(), whose first
+            // paint draws the page's back colour behind it (under Mono, hiding a symptom's still
+            // empty label paints at once).
+            base.sm_waitOnLayout = false;
+            ParentContainer.Controls.Add(this);
             if (_sm_created == false)
             {
                 sm_create();
@@ -55,11 +61,6 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             {
                 sm_setLocation(PositionInst);
             }
-            // Layout is released before the control is added to the container, so the first layout
-            // on the page is not held back.
-            base.sm_waitOnLayout = false;
-         
-            ParentContainer.Controls.Add(this);
             // The parent is recorded in the data model only after the control is really in the
             // container.
             sm_perspectiveData.sm_objektsData.sm_setParent(this, ParentContainer);
