@@ -1070,9 +1070,9 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 		{
 			get
 			{
-				// Only an empty-type element can be expecting, and the data layer is not queried
-				// when no perspective data is attached.
-				return sm_elementType == SM_ElementTypes.empty &&
+				// Only a person can be expecting, and the data layer is not queried when no
+				// perspective data is attached.
+				return sm_elementType == SM_ElementTypes.objekt &&
 					this.sm_perspectiveData != null &&
 					sm_perspectiveData.sm_objektsData.
 						sm_isExpecting(this.sm_guid);
