@@ -80,6 +80,8 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
             this._objectTreeView.sm_dataSource = SocialMap.SocialMapPerspective2.Controls.Maincontrols.SM_ObjectTreeViewDataSource.Empty;
             this._objectTreeView.sm_markCopyOriginalOnClick = false;
             this._objectTreeView.sm_markRelationPartnerOnClick = false;
+            this._objectTreeView.sm_showInvisibles = true;
+            this._objectTreeView.sm_showRelations = true;
             this._objectTreeView.TabIndex = 10;
             // 
             // sM_InformationPanel1

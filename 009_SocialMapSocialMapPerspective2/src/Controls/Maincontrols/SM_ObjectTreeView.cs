@@ -377,6 +377,10 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                         {
                             TreeNode lineNode = this.sm_createNode(line.sm_guid, line.Text, line.sm_iconSmall);
                             lineNode.Tag = line;
+                            if (!line.sm_visible)
+                            {
+                                lineNode.ForeColor = SystemColors.GrayText;
+                            }
                             node.Nodes.Add(lineNode);
                         }
                     }
@@ -448,7 +452,9 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             {
                 this._imageList.Images.RemoveByKey(key);
             }
-            this._imageList.Images.Add(key, image);
+            // Die Liste bekommt eine eigene Kopie: Mono liest das Bild erst später, und das Symbol
+            // einer Person wird verworfen, wenn eine Linie ihr Symbol daraus zeichnet.
+            this._imageList.Images.Add(key, new Bitmap(image));
             node.ImageKey = key;
             node.SelectedImageKey = key;
         }
