@@ -11,8 +11,11 @@ using SocialMap.Core.Data;
 using SocialMap.Core.Models;
 using SocialMap.SocialMapPerspective2.Controls.Dialogs;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols;
+using SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts;
 using SocialMap.SocialMapPerspective2.Controls.Popups;
 using SocialMap.SocialMapPerspective2.Controls.Propertywindow;
+using SocialMap.SocialMapPerspective2.Controls.Propertywindow.Drafts;
+using SocialMap.SocialMapPerspective2.Data;
 using SocialMap.SocialMapPerspective2.Maincontrols;
 using SocialMap.SocialMapPerspective2.Models;
 using Xunit;
@@ -21,8 +24,9 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
 {
     /// <summary>
     /// The property window of persons and relation lines: each control type of the default data,
-    /// the popups for roles and relation types, indicators, trackbars, the disease search, and the
-    /// View menu's anonymised view and case objects as they show these values.
+    /// the popups for roles and relation types, indicators and their markers, trackbars, the disease
+    /// search, pregnancy and stillbirth, and the View menu's anonymised view and case objects as they
+    /// show these values.
     /// </summary>
     public class ObjectPropertyJobsTests : IDisposable
     {
@@ -33,6 +37,7 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
         const string BIRTHDATE = "96c51e36-a5ff-421e-b774-ce115b84d585";
         const string NOTES = "edfa053c-4c7e-434f-bd7d-91d350fda4a7";
         const string DISEASES = "843c77a9-0ce1-4b8f-8f40-6fc164e6b365";
+        const string ABORTION = "6f0217df-0940-471b-86e5-2dc1026ffa92";
 
         readonly string _file = Path.Combine(Path.GetTempPath(), "socialmap-case-" + Guid.NewGuid() + ".socialmap");
 
@@ -94,6 +99,21 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
             PerspectiveSession.Invoke(grid, "OnMouseClick", click);
             session.DoEvents();
             session.AssertNoUnexpectedDialogs();
+        }
+
+        /// <summary>the shown woman's "Schwanger" box</summary>
+        static DevComponents.DotNetBar.Controls.CheckBoxX Expecting(PerspectiveSession session)
+        {
+            return PerspectiveSession.Field<DevComponents.DotNetBar.Controls.CheckBoxX>(PropertyWindowSteps.Entry<SM_PropertyWindowCheckBox>(session, EXPECTING), "_checkBox");
+        }
+
+        /// <summary>the element's page in the property window holds rows of its element type's groups only</summary>
+        static void AssertOwnRows(PerspectiveSession session, SM_Objekte element)
+        {
+            session.sm_mainPanel.sm_propertyWindow.sm_setControls(element);
+            SM_PropertyWindowControlDraftb[] rows = session.sm_mainPanel.sm_propertyWindow.sm_controls.Where(row => row.sm_propertyWindowData != null).ToArray();
+            Assert.NotEmpty(rows);
+            Assert.All(rows, row => Assert.Equal(element.sm_elementType, row.sm_propertyWindowData.sm_parentGroup.sm_elementType));
         }
 
         /// <summary>the diseases that the grid of the shown person lists</summary>
@@ -247,6 +267,84 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
                 session.sm_mainPanel.sm_propertyWindow.sm_setControls(Reopen(session));
                 SM_Trackbar slider = Assert.Single(PerspectiveSession.Field<List<SM_Trackbar>>(PropertyWindowSteps.Entry<SM_PropertyWindowIndicatorBox>(session), "_propertyWindowTrackbars"));
                 Assert.Equal(70, slider.sm_value);
+            }
+        }
+
+        [Fact]
+        public void AnIndicatorShownOnTheMapStandsBesideThePersonAsAMarkerWithItsTextOnTheRight()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                SM_Objekte person = PropertyWindowSteps.Drop(session, new Point(120, 90));
+                session.Answer<SM_DialogIndicators>(dialog =>
+                {
+                    TreeView tree = PerspectiveSession.Field<TreeView>(dialog, "_TreeView");
+                    tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                    tree.SelectedNode.Checked = true;
+                    PerspectiveSession.Ok(dialog);
+                    return DialogResult.None;
+                });
+                PerspectiveSession.Invoke(PropertyWindowSteps.Entry<SM_PropertyWindowIndicatorBox>(session), "sm_onButtonClick");
+                SM_Trackbar slider = Assert.Single(PerspectiveSession.Field<List<SM_Trackbar>>(PropertyWindowSteps.Entry<SM_PropertyWindowIndicatorBox>(session), "_propertyWindowTrackbars"));
+                slider.sm_description = "wenig Kontakt";
+                slider.sm_showValueChange = true;
+
+                SM_Objekte marker = Assert.Single(person.sm_attachedObjekts);
+                Assert.True(marker.Visible && marker.Parent == person.Parent);
+                Label text = PerspectiveSession.Field<Label>(marker, "_LabelText");
+                Assert.Equal("wenig Kontakt", text.Text);
+                // beside the shape (right of its middle), not below it
+                RectangleF shape = marker.sm_imagePathBounds;
+                Assert.True(text.Visible && text.Left > shape.X + shape.Width / 2 && text.Top < shape.Bottom);
+                session.AssertNoUnexpectedDialogs();
+            }
+        }
+
+        [Fact]
+        public void TickingExpectingPutsThePregnancyWithItsOwnRowsBesideHerAndUntickingRemovesIt()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                SM_Objekte frau = WorkArea.WorkAreaJobsTests.Drop(session, WorkArea.WorkAreaJobsTests.FRAU, new Point(120, 90));
+                Expecting(session).Checked = true;
+                SM_Objekte pregnancy = Assert.Single(frau.sm_attachedObjekts);
+                Assert.Equal(SM_ElementTypes.schwangerschaft, pregnancy.sm_elementType);
+                Assert.True(pregnancy.Visible && pregnancy.Parent == frau.Parent && pregnancy.Top == frau.Top && pregnancy.Left > frau.Left);
+                AssertOwnRows(session, pregnancy);
+
+                session.sm_mainPanel.sm_propertyWindow.sm_setControls(frau);
+                session.AnswerMessage(DialogResult.Yes);
+                Expecting(session).Checked = false;
+                Assert.Empty(frau.sm_attachedObjekts);
+                Assert.DoesNotContain(pregnancy, session.sm_perspectiveData.sm_objektsData.sm_objekts);
+                session.AssertNoUnexpectedDialogs();
+            }
+        }
+
+        [Fact]
+        public void AMiscarriageShowsItsOwnRowsIsAttachedToAWomanThroughItsMenuAndStaysWithHerPregnancyOnReopening()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                WorkArea.WorkAreaJobsTests.Drop(session, WorkArea.WorkAreaJobsTests.MANN, new Point(120, 90));
+                SM_Objekte frau = WorkArea.WorkAreaJobsTests.Drop(session, WorkArea.WorkAreaJobsTests.FRAU, new Point(420, 90));
+                Expecting(session).Checked = true;
+                SM_Objekte miscarriage = WorkArea.WorkAreaJobsTests.Drop(session, ABORTION, new Point(300, 300));
+                ToolStripMenuItem attachTo = miscarriage.sm_contextMenuItems.OfType<ToolStripMenuItem>().Single(item => item.Name == "_ToolStripMenuItem_AttachTo");
+                ToolStripItem woman = Assert.Single(attachTo.DropDownItems.Cast<ToolStripItem>());
+                Assert.Same(frau, woman.Tag);
+                woman.PerformClick();
+                Assert.Same(frau, miscarriage.sm_attachedParent);
+                AssertOwnRows(session, miscarriage);
+
+                PropertyWindowSteps.Reopen(session, _file);
+                SM_Objekte reopened = session.sm_perspectiveData.sm_objektsData.sm_objekts.Single(o => o.sm_gender == "w" && o.sm_elementType == SM_ElementTypes.objekt);
+                Assert.Equal(new[] { "Fehlgeburt", "Schwangerschaft" }, reopened.sm_attachedObjekts.Select(o => o.sm_objectDrawingData.sm_text).OrderBy(text => text).ToArray());
+                Assert.Same(reopened, reopened.sm_expectingObjekt.sm_attachedParent);
+                Assert.All(reopened.sm_attachedObjekts, o => Assert.True(o.Visible && o.Parent == reopened.Parent));
             }
         }
 
@@ -412,6 +510,56 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
                 session.Click("_ToolStripMenuItem_View_ShowCaseObjekts");
                 session.AssertNoUnexpectedDialogs();
                 Assert.Equal("Anna", shown);
+            }
+        }
+
+        [Fact]
+        public void CaseObjectsListAHiddenPersonAndLineGreyedAndShowThemAgainAlsoAfterReopening()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                SM_Objekte[] paar = WorkArea.WorkAreaJobsTests.Couple(session);
+                WorkArea.WorkAreaJobsTests.DropOnto(paar[1], paar[0]);
+                SM_RelationLine line = session.sm_perspectiveData.sm_relationLineData.sm_relationLines.Single();
+                session.Answer<Form>(form => DialogResult.Yes);
+                PerspectiveSession.Invoke(line, "EventHandler_ToolStripMenuItem_Hide_Click", null, EventArgs.Empty);
+                paar[0].sm_raiseMouseDown();
+                session.Answer<Form>(form => DialogResult.Yes);
+                PerspectiveSession.Invoke(paar[0], "EventHandler_ToolStripMenuItem_Invisible_Click", null, EventArgs.Empty);
+                Assert.False(paar[0].sm_visible || line.sm_visible);
+                session.Answer<SM_DialogCaseObjekts>(dialog =>
+                {
+                    TreeView tree = PerspectiveSession.Field<TreeView>(dialog, "_objectTreeView");
+                    foreach (SM_SocialMapElementDraft hidden in new SM_SocialMapElementDraft[] { paar[0], line })
+                    {
+                        TreeNode node = Nodes(tree.Nodes).First(n => n.Tag == hidden);
+                        Assert.Equal(SystemColors.GrayText, node.ForeColor);
+                        PerspectiveSession.Invoke(dialog, "EventHandler_objectTreeView_NodeMouseClick", tree, new TreeNodeMouseClickEventArgs(node, MouseButtons.Right, 1, 0, 0));
+                        ToolStripMenuItem item = (ToolStripMenuItem)node.ContextMenuStrip.Items["hide&show"];
+                        Assert.True(item.Checked);
+                        session.AnswerMessage(DialogResult.Yes);
+                        item.PerformClick();
+                    }
+                    return DialogResult.Cancel;
+                });
+                session.Click("_ToolStripMenuItem_View_ShowCaseObjekts");
+                Assert.True(paar[0].Visible && line.Visible);
+
+                PropertyWindowSteps.Reopen(session, _file);
+                Assert.All(session.sm_perspectiveData.sm_objektsData.sm_objekts, o => Assert.True(o.sm_visible && o.Visible));
+                Assert.True(session.sm_perspectiveData.sm_relationLineData.sm_relationLines.Single().Visible);
+            }
+        }
+
+        static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                yield return node;
+                foreach (TreeNode child in Nodes(node.Nodes))
+                {
+                    yield return child;
+                }
             }
         }
     }

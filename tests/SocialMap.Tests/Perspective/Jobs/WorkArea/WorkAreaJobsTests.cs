@@ -8,6 +8,7 @@ using SocialMap.Core.Interfaces;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols;
 using SocialMap.SocialMapPerspective2.Controls.Popups;
 using SocialMap.SocialMapPerspective2.Controls.Propertywindow;
+using SocialMap.SocialMapPerspective2.Data;
 using SocialMap.SocialMapPerspective2.Models;
 using Xunit;
 
@@ -17,13 +18,14 @@ namespace SocialMap.Tests.Perspective.Jobs.WorkArea
     /// The work area and the Edit menu as the user runs them: persons and containers dragged from
     /// the object explorer, moved, coupled, lines hidden and removed, groups, dimension points,
     /// the genogram view with the automatic genogram, undo/redo, cut, copy, paste, delete and
-    /// select all.
+    /// select all, symptoms, and the Aktion menu's work states.
     /// </summary>
     public class WorkAreaJobsTests
     {
         public const string MANN = "6c98d3e3-5716-4aa0-b51a-e76b941a2ab8";
         public const string FRAU = "f3765330-6354-4cc2-824a-76c108dee7f8";
         public const string FAMILIE = "9fb2a1b7-5ba5-4851-98fb-dc2e52ba698b";
+        public const string SYMPTOM = "536f65e6-ff1c-4959-9496-aa09da010159";
 
         #region helpers
 
@@ -120,6 +122,53 @@ namespace SocialMap.Tests.Perspective.Jobs.WorkArea
                 Assert.Equal("Mann", mann.sm_objectDrawingData.sm_text);
                 Assert.Equal(new Point(200, 150), mann.sm_getLocation(true));
                 Assert.Empty(session.sm_unexpectedDialogs);
+            }
+        }
+
+        [Fact]
+        public void SymptomDroppedOnTheWorkAreaIsDrawnMovedKeptOnReopeningAndRemovedThroughItsMenu()
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "socialmap-symptom-" + Guid.NewGuid() + ".socialmap");
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            try
+            {
+                session.NewCase("Familie Muster", "A-1");
+                SM_Objekte symptom = Drop(session, SYMPTOM, new Point(300, 150));
+                Assert.Same(session.sm_workArea.sm_workAreaTabPage, symptom.Parent);
+                Assert.True(symptom.Visible);
+                Assert.Equal(new Point(300, 150), symptom.sm_getLocation(true));
+                Assert.Equal(new[] { symptom }, session.sm_workArea.sm_currentActivatedElements);
+                session.sm_workArea.sm_moveSelectedObjekts(40, 10);
+                session.AssertNoUnexpectedDialogs();
+
+                PropertyWindow.PropertyWindowSteps.Reopen(session, file);
+                SM_Objekte reopened = session.sm_perspectiveData.sm_objektsData.sm_objekts.Single();
+                Assert.Equal(SM_ElementTypes.symptom, reopened.sm_elementType);
+                Assert.True(reopened.Visible && reopened.Parent == session.sm_workArea.sm_workAreaTabPage);
+                Assert.Equal(new Point(340, 160), reopened.sm_getLocation(true));
+                reopened.sm_raiseMouseDown();
+                Yes(session);
+                reopened.sm_contextMenuItems.First(item => item.Name == "_ToolStripMenuItem_Objekte_Remove").PerformClick();
+                Assert.False(reopened.sm_visible && reopened.Parent != null);
+                session.AssertNoUnexpectedDialogs();
+            }
+            finally
+            {
+                System.IO.File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void ActionMenuAndToolBarItemsSwitchTheWorkStateOfTheirTag()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                Couple(session);
+                foreach (string item in new[] { "_ToolStripMenuItem_Action_Couple", "_ToolStripMenuItem_Action_Move", "_ToolStripButton_Action_Couple", "_ToolStripButton_Action_Move" })
+                {
+                    session.Click(item);
+                    Assert.Equal(PerspectiveSession.Field<DevComponents.DotNetBar.BaseItem>(session.sm_mainPanel, item).Tag, session.sm_workArea.sm_workState);
+                }
             }
         }
 
