@@ -101,6 +101,30 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
             session.AssertNoUnexpectedDialogs();
         }
 
+        /// <summary>
+        /// The indicator "Nähe" marked and checked in the shown person's indicator dialog, its
+        /// slider in the preview set to the value.
+        /// </summary>
+        static void ChooseNearness(PerspectiveSession session, int value)
+        {
+            session.Answer<SM_DialogIndicators>(dialog =>
+            {
+                TreeView tree = PerspectiveSession.Field<TreeView>(dialog, "_TreeView");
+                tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                tree.SelectedNode.Checked = true;
+                PerspectiveSession.Field<SM_Trackbar>(dialog, "_trackBar").sm_value = value;
+                PerspectiveSession.Ok(dialog);
+                return DialogResult.None;
+            });
+            PerspectiveSession.Invoke(PropertyWindowSteps.Entry<SM_PropertyWindowIndicatorBox>(session), "sm_onButtonClick");
+        }
+
+        /// <summary>the slider of the indicator that the shown person's indicator box holds</summary>
+        static SM_Trackbar NearnessSlider(PerspectiveSession session)
+        {
+            return Assert.Single(PerspectiveSession.Field<List<SM_Trackbar>>(PropertyWindowSteps.Entry<SM_PropertyWindowIndicatorBox>(session), "_propertyWindowTrackbars"));
+        }
+
         /// <summary>the shown woman's "Schwanger" box</summary>
         static DevComponents.DotNetBar.Controls.CheckBoxX Expecting(PerspectiveSession session)
         {
@@ -252,21 +276,10 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
             {
                 session.NewCase("Familie Muster", "A-1");
                 PropertyWindowSteps.Drop(session, new Point(120, 90));
-                session.Answer<SM_DialogIndicators>(dialog =>
-                {
-                    // the indicator "Nähe", marked and checked, its slider in the preview set
-                    TreeView tree = PerspectiveSession.Field<TreeView>(dialog, "_TreeView");
-                    tree.SelectedNode = tree.Nodes[0].Nodes[0];
-                    tree.SelectedNode.Checked = true;
-                    PerspectiveSession.Field<SM_Trackbar>(dialog, "_trackBar").sm_value = 70;
-                    PerspectiveSession.Ok(dialog);
-                    return DialogResult.None;
-                });
-                PerspectiveSession.Invoke(PropertyWindowSteps.Entry<SM_PropertyWindowIndicatorBox>(session), "sm_onButtonClick");
+                ChooseNearness(session, 70);
 
                 session.sm_mainPanel.sm_propertyWindow.sm_setControls(Reopen(session));
-                SM_Trackbar slider = Assert.Single(PerspectiveSession.Field<List<SM_Trackbar>>(PropertyWindowSteps.Entry<SM_PropertyWindowIndicatorBox>(session), "_propertyWindowTrackbars"));
-                Assert.Equal(70, slider.sm_value);
+                Assert.Equal(70, NearnessSlider(session).sm_value);
             }
         }
 
@@ -277,16 +290,8 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
             {
                 session.NewCase("Familie Muster", "A-1");
                 SM_Objekte person = PropertyWindowSteps.Drop(session, new Point(120, 90));
-                session.Answer<SM_DialogIndicators>(dialog =>
-                {
-                    TreeView tree = PerspectiveSession.Field<TreeView>(dialog, "_TreeView");
-                    tree.SelectedNode = tree.Nodes[0].Nodes[0];
-                    tree.SelectedNode.Checked = true;
-                    PerspectiveSession.Ok(dialog);
-                    return DialogResult.None;
-                });
-                PerspectiveSession.Invoke(PropertyWindowSteps.Entry<SM_PropertyWindowIndicatorBox>(session), "sm_onButtonClick");
-                SM_Trackbar slider = Assert.Single(PerspectiveSession.Field<List<SM_Trackbar>>(PropertyWindowSteps.Entry<SM_PropertyWindowIndicatorBox>(session), "_propertyWindowTrackbars"));
+                ChooseNearness(session, 50);
+                SM_Trackbar slider = NearnessSlider(session);
                 slider.sm_description = "wenig Kontakt";
                 slider.sm_showValueChange = true;
 
