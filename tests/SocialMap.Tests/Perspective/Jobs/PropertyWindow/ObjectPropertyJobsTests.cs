@@ -158,7 +158,7 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
 
                 Text(session, FIRSTNAME).Text = "Anna";
                 PerspectiveSession.Field<ComboBox>(PropertyWindowSteps.Entry<SM_PropertyWindowSexComboBox>(session, GENDER), "_comboBox").SelectedValue = "w";
-                PerspectiveSession.Field<DevComponents.DotNetBar.Controls.CheckBoxX>(PropertyWindowSteps.Entry<SM_PropertyWindowCheckBox>(session, EXPECTING), "_checkBox").Checked = true;
+                Expecting(session).Checked = true;
                 PerspectiveSession.Field<CheckBox>(PropertyWindowSteps.Entry<SM_PropertyWindowIndexCheckBox>(session, INDEX), "_checkBox").Checked = true;
                 DatePickerCALDARIX birthdate = PerspectiveSession.Field<DatePickerCALDARIX>(PropertyWindowSteps.Entry<SM_PropertyWindowDateTimePicker>(session, BIRTHDATE), "_dateTimePicker");
                 PerspectiveSession.Field<IntegerInputCALDARIX>(birthdate, "_comboBoxYear").Value = 1980;
@@ -537,7 +537,7 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
                     TreeView tree = PerspectiveSession.Field<TreeView>(dialog, "_objectTreeView");
                     foreach (SM_SocialMapElementDraft hidden in new SM_SocialMapElementDraft[] { paar[0], line })
                     {
-                        TreeNode node = Nodes(tree.Nodes).First(n => n.Tag == hidden);
+                        TreeNode node = WorkArea.WorkAreaJobsTests.Nodes(tree.Nodes).First(n => n.Tag == hidden);
                         Assert.Equal(SystemColors.GrayText, node.ForeColor);
                         PerspectiveSession.Invoke(dialog, "EventHandler_objectTreeView_NodeMouseClick", tree, new TreeNodeMouseClickEventArgs(node, MouseButtons.Right, 1, 0, 0));
                         ToolStripMenuItem item = (ToolStripMenuItem)node.ContextMenuStrip.Items["hide&show"];
@@ -553,18 +553,6 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
                 PropertyWindowSteps.Reopen(session, _file);
                 Assert.All(session.sm_perspectiveData.sm_objektsData.sm_objekts, o => Assert.True(o.sm_visible && o.Visible));
                 Assert.True(session.sm_perspectiveData.sm_relationLineData.sm_relationLines.Single().Visible);
-            }
-        }
-
-        static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
-        {
-            foreach (TreeNode node in nodes)
-            {
-                yield return node;
-                foreach (TreeNode child in Nodes(node.Nodes))
-                {
-                    yield return child;
-                }
             }
         }
     }

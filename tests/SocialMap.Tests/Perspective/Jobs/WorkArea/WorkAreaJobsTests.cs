@@ -44,7 +44,8 @@ namespace SocialMap.Tests.Perspective.Jobs.WorkArea
             return session.sm_workArea.sm_latestCreatedElement;
         }
 
-        static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+        /// <summary>the nodes of the tree, each followed by its children</summary>
+        public static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
         {
             foreach (TreeNode node in nodes)
             {
