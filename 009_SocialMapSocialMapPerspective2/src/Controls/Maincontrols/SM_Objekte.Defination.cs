@@ -802,8 +802,11 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             if (_sm_created)
             { return; }
             // The control, and with it its handle, is created before it is registered in the
-            // objects data.
+            // objects data. CreateControl skips a hidden control, so an element opened hidden gets
+            // its handle here too: the first paint sets the drawing's offset that sm_setLocation
+            // subtracts.
             if (!Created) CreateControl();
+            if (!IsHandleCreated) CreateHandle();
             sm_perspectiveData.sm_objektsData.sm_create(this, sm_original, String.Empty);
             sm_addCoreEvents();
             // Marked as created before painting and before the add event, so handlers reacting to

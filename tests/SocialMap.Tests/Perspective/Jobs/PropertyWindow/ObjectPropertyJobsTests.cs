@@ -33,6 +33,7 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
         const string FIRSTNAME = "1f57cd62-630e-4748-8664-85503f18807b";
         const string GENDER = "7cbeaedf-33d9-45b2-b558-bcd272f06bd1";
         const string EXPECTING = "adf15a08-9b22-49e4-9c67-fe50c9989939";
+        const string EXPECTINGNAME = "236d9884-62f5-40a5-a854-e58042b14d0e";
         const string INDEX = "1daf98bd-f2a8-4616-9e7d-4501a9689576";
         const string BIRTHDATE = "96c51e36-a5ff-421e-b774-ce115b84d585";
         const string NOTES = "edfa053c-4c7e-434f-bd7d-91d350fda4a7";
@@ -125,10 +126,10 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
             return Assert.Single(PerspectiveSession.Field<List<SM_Trackbar>>(PropertyWindowSteps.Entry<SM_PropertyWindowIndicatorBox>(session), "_propertyWindowTrackbars"));
         }
 
-        /// <summary>the shown woman's "Schwanger" box</summary>
+        /// <summary>the shown person's "schwanger" box in the Geschlecht row</summary>
         static DevComponents.DotNetBar.Controls.CheckBoxX Expecting(PerspectiveSession session)
         {
-            return PerspectiveSession.Field<DevComponents.DotNetBar.Controls.CheckBoxX>(PropertyWindowSteps.Entry<SM_PropertyWindowCheckBox>(session, EXPECTING), "_checkBox");
+            return PerspectiveSession.Field<DevComponents.DotNetBar.Controls.CheckBoxX>(PropertyWindowSteps.Entry<SM_PropertyWindowSexComboBox>(session, GENDER), "_checkBox");
         }
 
         /// <summary>the element's page in the property window holds rows of its element type's groups only</summary>
@@ -307,19 +308,30 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
         }
 
         [Fact]
-        public void TickingExpectingPutsThePregnancyWithItsOwnRowsBesideHerAndUntickingRemovesIt()
+        public void TickingExpectingOnAWomanOnlyPutsThePregnancyBesideHerNamedOnItsOwnPageAndUntickingRemovesIt()
         {
             using (PerspectiveSession session = PerspectiveSession.Start())
             {
                 session.NewCase("Familie Muster", "A-1");
+                WorkArea.WorkAreaJobsTests.Drop(session, WorkArea.WorkAreaJobsTests.MANN, new Point(420, 90));
+                Assert.False(Expecting(session).Enabled);
                 SM_Objekte frau = WorkArea.WorkAreaJobsTests.Drop(session, WorkArea.WorkAreaJobsTests.FRAU, new Point(120, 90));
+                // the Geschlecht row is the person page's only "Schwanger"
+                Assert.DoesNotContain(session.sm_mainPanel.sm_propertyWindow.sm_controls, row => row.Name == EXPECTING || row.Name == EXPECTINGNAME);
                 Expecting(session).Checked = true;
                 SM_Objekte pregnancy = Assert.Single(frau.sm_attachedObjekts);
                 Assert.Equal(SM_ElementTypes.schwangerschaft, pregnancy.sm_elementType);
                 Assert.True(pregnancy.Visible && pregnancy.Parent == frau.Parent && pregnancy.Top == frau.Top && pregnancy.Left > frau.Left);
                 AssertOwnRows(session, pregnancy);
+                Text(session, EXPECTINGNAME).Text = "Lena";
+                Assert.StartsWith("Lena -> ", pregnancy.Text);
 
+                PropertyWindowSteps.Reopen(session, _file);
+                frau = session.sm_perspectiveData.sm_objektsData.sm_objekts.Single(o => o.sm_gender == "w" && o.sm_elementType == SM_ElementTypes.objekt);
+                pregnancy = frau.sm_expectingObjekt;
+                Assert.StartsWith("Lena -> ", pregnancy.Text);
                 session.sm_mainPanel.sm_propertyWindow.sm_setControls(frau);
+                Assert.True(Expecting(session).Checked);
                 session.AnswerMessage(DialogResult.Yes);
                 Expecting(session).Checked = false;
                 Assert.Empty(frau.sm_attachedObjekts);
@@ -519,7 +531,7 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
         }
 
         [Fact]
-        public void CaseObjectsListAHiddenPersonAndLineGreyedAndShowThemAgainAlsoAfterReopening()
+        public void CaseObjectsListAPersonAndLineOpenedHiddenGreyedAndShowThemAgainInTheirPlaceAlsoAfterReopening()
         {
             using (PerspectiveSession session = PerspectiveSession.Start())
             {
@@ -532,10 +544,17 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
                 session.Answer<Form>(form => DialogResult.Yes);
                 PerspectiveSession.Invoke(paar[0], "EventHandler_ToolStripMenuItem_Invisible_Click", null, EventArgs.Empty);
                 Assert.False(paar[0].sm_visible || line.sm_visible);
+                Point hiddenAt = paar[0].Location;
+
+                // shown again after the case was opened with them hidden: in the place where it was hidden
+                PropertyWindowSteps.Reopen(session, _file);
+                SM_Objekte person = session.sm_perspectiveData.sm_objektsData.sm_objekts.Single(o => !o.sm_visible);
+                line = session.sm_perspectiveData.sm_relationLineData.sm_relationLines.Single();
+                Assert.False(person.Visible || line.Visible);
                 session.Answer<SM_DialogCaseObjekts>(dialog =>
                 {
                     TreeView tree = PerspectiveSession.Field<TreeView>(dialog, "_objectTreeView");
-                    foreach (SM_SocialMapElementDraft hidden in new SM_SocialMapElementDraft[] { paar[0], line })
+                    foreach (SM_SocialMapElementDraft hidden in new SM_SocialMapElementDraft[] { person, line })
                     {
                         TreeNode node = WorkArea.WorkAreaJobsTests.Nodes(tree.Nodes).First(n => n.Tag == hidden);
                         Assert.Equal(SystemColors.GrayText, node.ForeColor);
@@ -548,7 +567,8 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
                     return DialogResult.Cancel;
                 });
                 session.Click("_ToolStripMenuItem_View_ShowCaseObjekts");
-                Assert.True(paar[0].Visible && line.Visible);
+                Assert.True(person.Visible && line.Visible);
+                Assert.Equal(hiddenAt, person.Location);
 
                 PropertyWindowSteps.Reopen(session, _file);
                 Assert.All(session.sm_perspectiveData.sm_objektsData.sm_objekts, o => Assert.True(o.sm_visible && o.Visible));
