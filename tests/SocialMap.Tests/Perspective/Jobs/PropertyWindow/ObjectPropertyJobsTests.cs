@@ -65,6 +65,13 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
             return Assert.Single(session.sm_perspectiveData.sm_objektsData.sm_objekts);
         }
 
+        /// <summary>the case saved to the file, closed and opened again from it; its woman</summary>
+        SM_Objekte ReopenWoman(PerspectiveSession session)
+        {
+            PropertyWindowSteps.Reopen(session, _file);
+            return session.sm_perspectiveData.sm_objektsData.sm_objekts.Single(o => o.sm_gender == "w" && o.sm_elementType == SM_ElementTypes.objekt);
+        }
+
         /// <summary>
         /// The disease search of the shown person's diseases, from the button of the grid's empty row:
         /// key and name typed as the catalogue of the case shows them; the dialog's name list.
@@ -326,8 +333,7 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
                 Text(session, EXPECTINGNAME).Text = "Lena";
                 Assert.StartsWith("Lena -> ", pregnancy.Text);
 
-                PropertyWindowSteps.Reopen(session, _file);
-                frau = session.sm_perspectiveData.sm_objektsData.sm_objekts.Single(o => o.sm_gender == "w" && o.sm_elementType == SM_ElementTypes.objekt);
+                frau = ReopenWoman(session);
                 pregnancy = frau.sm_expectingObjekt;
                 Assert.StartsWith("Lena -> ", pregnancy.Text);
                 session.sm_mainPanel.sm_propertyWindow.sm_setControls(frau);
@@ -357,8 +363,7 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
                 Assert.Same(frau, miscarriage.sm_attachedParent);
                 AssertOwnRows(session, miscarriage);
 
-                PropertyWindowSteps.Reopen(session, _file);
-                SM_Objekte reopened = session.sm_perspectiveData.sm_objektsData.sm_objekts.Single(o => o.sm_gender == "w" && o.sm_elementType == SM_ElementTypes.objekt);
+                SM_Objekte reopened = ReopenWoman(session);
                 Assert.Equal(new[] { "Fehlgeburt", "Schwangerschaft" }, reopened.sm_attachedObjekts.Select(o => o.sm_objectDrawingData.sm_text).OrderBy(text => text).ToArray());
                 Assert.Same(reopened, reopened.sm_expectingObjekt.sm_attachedParent);
                 Assert.All(reopened.sm_attachedObjekts, o => Assert.True(o.Visible && o.Parent == reopened.Parent));
