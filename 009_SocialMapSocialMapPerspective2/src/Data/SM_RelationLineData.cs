@@ -620,7 +620,8 @@ namespace SocialMap.SocialMapPerspective2.Data
             info.sm_relationDuplicates = this.sm_getRelationsLines(parent).FindAll(line => line.sm_endObjekt == end);
             info.sm_relationLineForActivation = info.sm_relationDuplicates.Find(line => !line.sm_visible);
             info.sm_activedHiddenRelationLine = info.sm_relationLineForActivation != null;
-            info.sm_drawable = parent != null && end != null && parent.sm_viewStyle == SM_ViewStyles.Genogram &&
+            // a child docks on the bracket that a genogram-type couple line draws
+            info.sm_drawable = parent != null && end != null && parent.sm_viewStyle == SM_ViewStyles.Genogram && parent.sm_lineType == SM_LineTypes.Genogram &&
                 parent.sm_startObjekt != end && parent.sm_endObjekt != end && info.sm_relationDuplicates.Count == 0;
             return info;
         }
@@ -995,7 +996,8 @@ namespace SocialMap.SocialMapPerspective2.Data
         }
 
         /// <summary>
-        /// the standard relation type of the view style of a line (not yet stored)
+        /// the standard relation type of the view style of a line (not yet stored); a child line
+        /// has none, it carries only the child types chosen for it
         /// </summary>
         public SM_RelationTypeResult sm_setStandardRelationType(SM_RelationLine line)
         {
@@ -1006,7 +1008,7 @@ namespace SocialMap.SocialMapPerspective2.Data
             }
             else if (line.sm_viewStyle == SM_ViewStyles.GenogramChild)
             {
-                definition = this.sm_relationTypeDefinitions.Find(def => def.sm_isChildRelationType);
+                definition = null;
             }
             else
             {

@@ -61,6 +61,12 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             {
                 sm_setLocation(PositionInst);
             }
+            // On the genogram page the element was docked onto its generation line when it was
+            // added; the location keeps its x, the element stands on that line again.
+            if (sm_generationLine != null)
+            {
+                sm_moveMe(sm_generationLine, Left);
+            }
             // The parent is recorded in the data model only after the control is really in the
             // container.
             sm_perspectiveData.sm_objektsData.sm_setParent(this, ParentContainer);

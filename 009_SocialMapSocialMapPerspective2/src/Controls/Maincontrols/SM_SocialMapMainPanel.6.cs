@@ -208,7 +208,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             {
               foreach (var x in familyTree.sm_persons)
               {
-                foreach (var relation in x.sm_genogramRelations)
+                foreach (var relation in x.sm_parentRelations)
                 {
                   if (relation.sm_start != null && relation.sm_end != null)
                   {

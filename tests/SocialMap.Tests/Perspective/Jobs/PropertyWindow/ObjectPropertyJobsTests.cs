@@ -240,13 +240,7 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
             {
                 session.NewCase("Familie Muster", "A-1");
                 SM_RelationLine line = PropertyWindowSteps.Couple(session, PropertyWindowSteps.Drop(session, new Point(120, 90)), PropertyWindowSteps.Drop(session, new Point(420, 90)));
-                SM_PropertyWindowRelationTypes types = PropertyWindowSteps.Entry<SM_PropertyWindowRelationTypes>(session);
-                PerspectiveSession.Invoke(types, "EventHandler_ButtonAdd_Click", null, EventArgs.Empty);
-                SM_PropertyWindowRelationTypesPopUp popup = PerspectiveSession.Field<SM_PropertyWindowRelationTypesPopUp>(types, "_RelationAddPopUp");
-                ComboBox combo = PerspectiveSession.Field<ComboBox>(popup, "_comboBoxRelationtypes");
-                combo.SelectedItem = combo.Items.Cast<ComboBoxItemCALDARIX>().First(item => ((SM_RelationTypeDefinition)item.Source).sm_name == "verwandtschaft");
-
-                PerspectiveSession.Ok(popup);
+                PropertyWindowSteps.AddRelationType(session, line, "verwandtschaft");
                 DataRow[] mapping = session.sm_perspectiveData.sm_elementData.Tables[SM_DataTables.linescase_realationtypes_mapping.ToString()].Select("fk_linescase = '" + line.sm_guid + "'");
                 Assert.Contains(mapping, row => row["fk_relationstypes"].ToString() == "aecda393-4a06-4d5a-9726-ea60304a33a8");
             }

@@ -1,9 +1,13 @@
+using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using CALDARIX.Controls.DotNetBar;
 using SocialMap.Core.Interfaces;
 using SocialMap.SocialMapPerspective2.Controls.Commands;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols;
+using SocialMap.SocialMapPerspective2.Controls.Popups;
+using SocialMap.SocialMapPerspective2.Controls.Propertywindow;
 using SocialMap.SocialMapPerspective2.Controls.Propertywindow.Drafts;
 using SocialMap.SocialMapPerspective2.Data;
 using SocialMap.SocialMapPerspective2.Models;
@@ -60,6 +64,21 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
             session.sm_mainPanel.sm_propertyWindow.sm_setControls(command.sm_resultRelation);
             session.DoEvents();
             return command.sm_resultRelation;
+        }
+
+        /// <summary>
+        /// The relation type of this name added to the line on its page, through the "+" button of
+        /// its Beziehungsart field and the popup's list
+        /// </summary>
+        public static void AddRelationType(PerspectiveSession session, SM_RelationLine line, string name)
+        {
+            session.sm_mainPanel.sm_propertyWindow.sm_setControls(line);
+            SM_PropertyWindowRelationTypes types = Entry<SM_PropertyWindowRelationTypes>(session);
+            PerspectiveSession.Invoke(types, "EventHandler_ButtonAdd_Click", null, EventArgs.Empty);
+            SM_PropertyWindowRelationTypesPopUp popup = PerspectiveSession.Field<SM_PropertyWindowRelationTypesPopUp>(types, "_RelationAddPopUp");
+            ComboBox combo = PerspectiveSession.Field<ComboBox>(popup, "_comboBoxRelationtypes");
+            combo.SelectedItem = combo.Items.Cast<ComboBoxItemCALDARIX>().First(item => ((SM_RelationTypeDefinition)item.Source).sm_name == name);
+            PerspectiveSession.Ok(popup);
         }
 
         /// <summary>the case saved to the file through Case → Save, closed and opened again from it</summary>

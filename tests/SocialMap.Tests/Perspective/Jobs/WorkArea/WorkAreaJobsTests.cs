@@ -26,6 +26,11 @@ namespace SocialMap.Tests.Perspective.Jobs.WorkArea
         public const string FRAU = "f3765330-6354-4cc2-824a-76c108dee7f8";
         public const string FAMILIE = "9fb2a1b7-5ba5-4851-98fb-dc2e52ba698b";
         public const string SYMPTOM = "536f65e6-ff1c-4959-9496-aa09da010159";
+        public const string VATER = "1650e302-173f-4e7a-8810-7000d09b2980";
+        public const string MUTTER = "deda166b-9e38-437b-8850-80dbe13c703f";
+        public const string SOHN = "9003fd9c-94ed-469a-85db-edae29769ff5";
+        public const string TOCHTER = "7dd4754c-855e-4c50-8c95-b454bc0c4063";
+        public const string KIND = "7d938e65-0910-4949-a5e3-0cc3c6466692";
 
         #region helpers
 
@@ -69,6 +74,37 @@ namespace SocialMap.Tests.Perspective.Jobs.WorkArea
         {
             target.sm_onOverlayEnter(dragged);
             target.sm_onMouseUp();
+        }
+
+        /// <summary>drops the object onto the line (overlay, then mouse up), as a drag does</summary>
+        public static void DropOnto(SM_Objekte dragged, SM_RelationLine target)
+        {
+            target.sm_onOverlayEnter(dragged);
+            target.sm_onMouseUp();
+        }
+
+        /// <summary>
+        /// a case with Vater and Mutter at (200, 150) and (500, 150), Sohn and Tochter at (200, 450)
+        /// and (500, 450), the parents' line "verheiratet", the Sohn's lines "leiblich" and the
+        /// Tochter's "adoptiv", each type added on its line's page
+        /// </summary>
+        public static SM_Objekte[] Family(PerspectiveSession session)
+        {
+            session.NewCase("Familie Muster", "A-1");
+            SM_Objekte[] family = { Drop(session, VATER, new Point(200, 150)), Drop(session, MUTTER, new Point(500, 150)), Drop(session, SOHN, new Point(200, 450)), Drop(session, TOCHTER, new Point(500, 450)) };
+            PropertyWindow.PropertyWindowSteps.AddRelationType(session, PropertyWindow.PropertyWindowSteps.Couple(session, family[0], family[1]), "verheiratet");
+            foreach (SM_Objekte parent in new[] { family[0], family[1] })
+            {
+                PropertyWindow.PropertyWindowSteps.AddRelationType(session, PropertyWindow.PropertyWindowSteps.Couple(session, parent, family[2]), "leiblich");
+                PropertyWindow.PropertyWindowSteps.AddRelationType(session, PropertyWindow.PropertyWindowSteps.Couple(session, parent, family[3]), "adoptiv");
+            }
+            return family;
+        }
+
+        /// <summary>the names of the relation types that the line carries</summary>
+        public static string[] TypeNames(SM_RelationLine line)
+        {
+            return line.sm_relationtypes.Select(type => type.sm_realtionTypeDef.sm_name).ToArray();
         }
 
         static void Select(PerspectiveSession session, params SM_Objekte[] objekts)
@@ -331,6 +367,60 @@ namespace SocialMap.Tests.Perspective.Jobs.WorkArea
                 Control.ControlCollection controls = session.sm_workArea.sm_genoGramTabPage.Controls;
                 Assert.True(controls.GetChildIndex(coupleLine) < controls.GetChildIndex(genogram[0].sm_generationLine));
                 Assert.Empty(session.sm_unexpectedDialogs);
+            }
+        }
+
+        [Fact]
+        public void AutomaticGenogramJoinsTheParentsByABracketWithASolidLineToTheSonAndADottedOneToTheAdoptedDaughterAlsoAfterReopening()
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "socialmap-genogram-" + Guid.NewGuid() + ".socialmap");
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            try
+            {
+                Family(session);
+                session.Click("_ToolStripButton_View_Genogram");
+                session.Click("_ToolStripButton_View_GenogramAutomatic");
+                session.AssertNoUnexpectedDialogs();
+                AssertFamilyGenogram(session);
+                PropertyWindow.PropertyWindowSteps.Reopen(session, file);
+                AssertFamilyGenogram(session);
+            }
+            finally
+            {
+                System.IO.File.Delete(file);
+            }
+        }
+
+        static void AssertFamilyGenogram(PerspectiveSession session)
+        {
+            List<SM_RelationLine> lines = session.sm_perspectiveData.sm_relationLineData.sm_relationLines;
+            SM_RelationLine couple = lines.Single(l => l.sm_viewStyle == SM_ViewStyles.Genogram);
+            Assert.Equal(SM_LineTypes.Genogram, couple.sm_lineType);
+            Dictionary<string, SM_RelationLine> children = lines.Where(l => l.sm_viewStyle == SM_ViewStyles.GenogramChild).ToDictionary(l => l.sm_endObjekt.sm_objectDrawingData.sm_text);
+            Assert.Equal(new[] { "Sohn", "Tochter" }, children.Keys.OrderBy(name => name).ToArray());
+            Assert.All(children.Values, l => Assert.Same(couple, l.sm_parentRelationLine));
+            Assert.Equal(new[] { "leiblich" }, TypeNames(children["Sohn"]));
+            Assert.Equal(System.Drawing.Drawing2D.DashStyle.Solid, children["Sohn"].sm_lineStyle);
+            Assert.Equal(new[] { "adoptiv" }, TypeNames(children["Tochter"]));
+            Assert.Equal(System.Drawing.Drawing2D.DashStyle.Dot, children["Tochter"].sm_lineStyle);
+        }
+
+        [Fact]
+        public void PersonsSentToTheGenogramStandOnTheGenerationLinesOfTheirType()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                SM_Objekte[] persons = { Drop(session, MANN, new Point(200, 150)), Drop(session, FRAU, new Point(500, 150)), Drop(session, KIND, new Point(350, 300)) };
+                foreach (SM_Objekte person in persons)
+                {
+                    person.sm_contextMenuItems.First(item => item.Name == "_ToolStripMenuItem_Objekte_AddToGenogram").PerformClick();
+                }
+                Assert.Equal(new[] { "parents", "parents", "children" }, persons.Select(p => p.sm_genogramCopy.sm_generationLine.sm_generationResult.sm_generationData.sm_name).ToArray());
+                // the shape's bottom on the generation line, as sm_moveMe puts it
+                Assert.All(persons.Select(p => p.sm_genogramCopy), copy =>
+                    Assert.Equal(copy.sm_generationLine.Top + copy.sm_generationLine.sm_middleY + 3, copy.Top + (int)copy.sm_imagePathBounds.Bottom));
+                session.AssertNoUnexpectedDialogs();
             }
         }
 

@@ -4,20 +4,43 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using CALDARIX.Controls.DotNetBar;
 using SocialMap.Core.Interfaces;
 using SocialMap.SocialMapPerspective2.Controls.Maincontrols;
+using SocialMap.SocialMapPerspective2.Controls.Popups;
+using SocialMap.SocialMapPerspective2.Controls.Propertywindow;
 using SocialMap.SocialMapPerspective2.Data;
 using SocialMap.SocialMapPerspective2.Models;
+using SocialMap.Tests.Perspective.Jobs.PropertyWindow;
 using Xunit;
 
 namespace SocialMap.Tests.Perspective.Jobs.WorkArea
 {
     /// <summary>
     /// The rules the work area jobs rest on: which pairs may be coupled and in which view, the
-    /// generations of the genogram, undo of a move, the paste of a cut object, a group's members.
+    /// generations of the genogram, its relation types, couple lines and child lines, undo of a
+    /// move, the paste of a cut object, a group's members.
     /// </summary>
     public class WorkAreaRulesTests
     {
+        /// <summary>
+        /// a case with Vater, Mutter and Sohn, a line between the parents with these types beside
+        /// Kernfamilie, and the automatic genogram
+        /// </summary>
+        static SM_Objekte[] ParentsAndSonInTheGenogram(PerspectiveSession session, params string[] coupleTypes)
+        {
+            session.NewCase("Familie Muster", "A-1");
+            SM_Objekte[] family = { WorkAreaJobsTests.Drop(session, WorkAreaJobsTests.VATER, new Point(200, 150)), WorkAreaJobsTests.Drop(session, WorkAreaJobsTests.MUTTER, new Point(500, 150)), WorkAreaJobsTests.Drop(session, WorkAreaJobsTests.SOHN, new Point(300, 450)) };
+            SM_RelationLine line = PropertyWindowSteps.Couple(session, family[0], family[1]);
+            foreach (string type in coupleTypes)
+            {
+                PropertyWindowSteps.AddRelationType(session, line, type);
+            }
+            session.Click("_ToolStripButton_View_Genogram");
+            session.Click("_ToolStripButton_View_GenogramAutomatic");
+            return family;
+        }
+
         [Fact]
         public void PairsMayBeCoupledOnceAndAHiddenLineIsShownAgainInsteadOfASecond()
         {
@@ -66,6 +89,73 @@ namespace SocialMap.Tests.Perspective.Jobs.WorkArea
                 Assert.True(byGeneration["grandparents"].sm_generationLine.Top < byGeneration["parents"].sm_generationLine.Top);
                 Assert.True(byGeneration["parents"].sm_generationLine.Top < byGeneration["children"].sm_generationLine.Top);
                 Assert.Empty(session.sm_unexpectedDialogs);
+            }
+        }
+
+        [Fact]
+        public void LeiblichIsAChildTypeThatTheLinePageShowsAndKernfamilieTheOneGenogramDefault()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                SM_Objekte[] paar = WorkAreaJobsTests.Couple(session);
+                SM_RelationLine line = PropertyWindowSteps.Couple(session, paar[0], paar[1]);
+                PropertyWindowSteps.AddRelationType(session, line, "leiblich");
+                session.sm_mainPanel.sm_propertyWindow.sm_setControls(line);
+                ComboBox used = PerspectiveSession.Field<ComboBox>(PropertyWindowSteps.Entry<SM_PropertyWindowRelationTypes>(session), "_ComboBoxRelationTypesUsed");
+                Assert.Equal(new[] { "leiblich" }, used.Items.Cast<ComboBoxItemCALDARIX>().Select(item => ((SM_RelationTypeResult)item.Source).sm_realtionTypeDef.sm_name).ToArray());
+
+                List<SM_RelationTypeDefinition> types = session.sm_perspectiveData.sm_relationLineData.sm_relationTypeDefinitions;
+                Assert.Equal("kernfamilie", types.Single(type => type.sm_defaultGenogramType).sm_name);
+                // a child type belongs to child lines, not to the partner line's menu
+                Assert.Equal(SM_ViewStyles.GenogramChild, types.Single(type => type.sm_name == "leiblich").sm_viewStyle);
+            }
+        }
+
+        [Fact]
+        public void AutomaticGenogramJoinsAChildlessMarriedCoupleOnceAndAChildDroppedOntoTheirBracketGetsALineOfNoType()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                SM_Objekte[] family = ParentsAndSonInTheGenogram(session, "verheiratet");
+                SM_Objekte vater = family[0], mutter = family[1], sohn = family[2];
+
+                List<SM_RelationLine> lines = session.sm_perspectiveData.sm_relationLineData.sm_relationLines;
+                SM_RelationLine couple = lines.Single(l => l.sm_viewStyle == SM_ViewStyles.Genogram);
+                Assert.Equal(new[] { vater.sm_genogramCopy, mutter.sm_genogramCopy }, new[] { couple.sm_startObjekt, couple.sm_endObjekt });
+                Assert.Same(vater.sm_genogramCopy.sm_generationLine, mutter.sm_genogramCopy.sm_generationLine);
+                Assert.Equal(SM_LineTypes.Genogram, couple.sm_lineType);
+
+                WorkAreaJobsTests.DropOnto(sohn.sm_genogramCopy, couple);
+                SM_RelationLine child = lines.Single(l => l.sm_viewStyle == SM_ViewStyles.GenogramChild);
+                Assert.Same(couple, child.sm_parentRelationLine);
+                Assert.Same(sohn.sm_genogramCopy, child.sm_endObjekt);
+                Assert.Empty(child.sm_relationtypes);
+                session.AssertNoUnexpectedDialogs();
+            }
+        }
+
+        [Fact]
+        public void ChildDroppedOntoAGenogramCoupleLineThatIsNoBracketGetsNoLine()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                SM_Objekte[] family = ParentsAndSonInTheGenogram(session);
+                SM_Objekte vater = family[0], mutter = family[1], sohn = family[2];
+                // the couple's genogram line by hand: it carries only Kernfamilie
+                session.Answer<SM_PopupRelationType>(popup =>
+                {
+                    PerspectiveSession.Field<CheckBox>(popup, "_CheckBoxGenogram").Checked = true;
+                    PerspectiveSession.Ok(popup);
+                    return DialogResult.None;
+                });
+                WorkAreaJobsTests.DropOnto(mutter.sm_genogramCopy, vater.sm_genogramCopy);
+                List<SM_RelationLine> lines = session.sm_perspectiveData.sm_relationLineData.sm_relationLines;
+                SM_RelationLine couple = lines.Single(l => l.sm_viewStyle == SM_ViewStyles.Genogram);
+                Assert.Equal(SM_LineTypes.Normal, couple.sm_lineType);
+
+                WorkAreaJobsTests.DropOnto(sohn.sm_genogramCopy, couple);
+                Assert.DoesNotContain(lines, l => l.sm_viewStyle == SM_ViewStyles.GenogramChild);
+                session.AssertNoUnexpectedDialogs();
             }
         }
 
