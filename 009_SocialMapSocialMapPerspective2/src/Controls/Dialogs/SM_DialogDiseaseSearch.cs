@@ -81,9 +81,9 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
             // The code list's ValueMember is "name", so setting its SelectedValue to the shown
             // name selects the matching row.
             this._comboBoxSelectIDC.SelectedValue = this._comboBoxSelectDiseaseName.Text;
-            if (string.IsNullOrEmpty(this._comboBoxSelectIDC.SelectedText))
+            if (string.IsNullOrEmpty(this._comboBoxSelectIDC.Text))
                 if (_comboBoxSelectDiseaseName.SelectedValue != null)
-                    this._comboBoxSelectIDC.SelectedText = _comboBoxSelectDiseaseName.SelectedValue.ToString();
+                    this._comboBoxSelectIDC.Text = _comboBoxSelectDiseaseName.SelectedValue.ToString();
             _selectedIndexChanged = false;
 
             this.sm_useWaitCursor = false;

@@ -527,7 +527,8 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 			//
 			// _LabelText
 			// 
-			_LabelText.Anchor = System.Windows.Forms.AnchorStyles.None;
+			// The labels keep the top left anchor: SM_Information places them itself on every paint.
+			_LabelText.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
 			this._LabelText.AutoSize = true;
 			this._LabelText.BackColor = System.Drawing.Color.Transparent;
 			this._LabelText.Location = new System.Drawing.Point(139, 229);
@@ -541,7 +542,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 			// 
 			// _LabelBirthDate
 			// 
-			this._labelBirthDate.Anchor = System.Windows.Forms.AnchorStyles.None;
+			this._labelBirthDate.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
 			this._labelBirthDate.AutoEllipsis = true;
 			this._labelBirthDate.AutoSize = true;
 			this._labelBirthDate.BackColor = System.Drawing.Color.Transparent;
@@ -560,7 +561,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 			// 
 			// _LabelDeathDate
 			// 
-			this._labelDeathDate.Anchor = System.Windows.Forms.AnchorStyles.None;
+			this._labelDeathDate.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
 			this._labelDeathDate.AutoEllipsis = true;
 			this._labelDeathDate.AutoSize = true;
 			this._labelDeathDate.BackColor = System.Drawing.Color.Transparent;
@@ -580,7 +581,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 			// 
 			// _LabelAlter
 			// 
-			this._labelAlter.Anchor = System.Windows.Forms.AnchorStyles.None;
+			this._labelAlter.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left;
 			this._labelAlter.AutoSize = true;
 			this._labelAlter.BackColor = System.Drawing.Color.Transparent;
 			this._labelAlter.Enabled = false;

@@ -446,6 +446,45 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
         }
 
         [Fact]
+        public void TheSearchShowsTheNamesKeyOnceWhicheverBoxIsPickedFirstOrAgainAndOffersTheCatalogueOnly()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                SM_Objekte person = PropertyWindowSteps.Drop(session, new Point(120, 90));
+                List<string> picked = new List<string>();
+                session.Answer<SM_DialogDiseaseSearch>(dialog =>
+                {
+                    ComboBox names = PerspectiveSession.Field<ComboBox>(dialog, "_comboBoxSelectDiseaseName");
+                    ComboBox icd = PerspectiveSession.Field<ComboBox>(dialog, "_comboBoxSelectIDC");
+                    icd.SelectedIndex = icd.FindStringExact("F32");
+                    picked.Add(names.Text + " " + icd.Text);
+                    // the name box cleared and its name picked again, the caret behind the key
+                    names.SelectedIndex = -1;
+                    icd.Select(icd.Text.Length, 0);
+                    names.SelectedIndex = names.FindStringExact("Depressive Episode");
+                    picked.Add(names.Text + " " + icd.Text);
+                    PerspectiveSession.Ok(dialog);
+                    return DialogResult.None;
+                });
+                ClickEmptyDiseaseRow(session);
+                Assert.Equal(new[] { "Depressive Episode F32", "Depressive Episode F32" }, picked);
+                Assert.Contains("<icd10>F32</icd10>", PropertyWindowSteps.Value(session, person, DISEASES));
+
+                // the search again offers the catalogue's pair once
+                int offered = 0;
+                session.Answer<SM_DialogDiseaseSearch>(dialog =>
+                {
+                    ComboBox names = PerspectiveSession.Field<ComboBox>(dialog, "_comboBoxSelectDiseaseName");
+                    offered = names.Items.Cast<object>().Count(item => names.GetItemText(item) == "Depressive Episode");
+                    return DialogResult.Cancel;
+                });
+                ClickEmptyDiseaseRow(session);
+                Assert.Equal(1, offered);
+            }
+        }
+
+        [Fact]
         public void EachPersonShowsItsOwnDiseasesAndNoneWhileAnonymised()
         {
             using (PerspectiveSession session = PerspectiveSession.Start())

@@ -163,6 +163,23 @@ namespace SocialMap.Tests.Perspective.Jobs.WorkArea
         }
 
         [Fact]
+        public void PersonKeepsItsSizeAndItsLabelBelowItsShapeWhenPaintedAgainAfterAnotherIsDropped()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                SM_Objekte mann = Drop(session, MANN, new Point(200, 150));
+                Size size = mann.Size;
+                Drop(session, FRAU, new Point(500, 150));
+                mann.Refresh();
+                session.DoEvents();
+                Assert.Equal(size, mann.Size);
+                Label label = PerspectiveSession.Field<Label>(mann, "_LabelText");
+                Assert.True(label.Top >= mann.sm_imagePathBounds.Bottom, label.Bounds + " overlaps the shape " + mann.sm_imagePathBounds);
+            }
+        }
+
+        [Fact]
         public void SymptomDroppedOnTheWorkAreaIsDrawnMovedKeptOnReopeningAndRemovedThroughItsMenu()
         {
             string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "socialmap-symptom-" + Guid.NewGuid() + ".socialmap");
