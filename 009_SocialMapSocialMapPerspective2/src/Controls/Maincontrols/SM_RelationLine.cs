@@ -1459,7 +1459,12 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 }
                 dimensionPoint = null;
 
+                // As in the added handler: the path in the line's new form before the refresh.
+                if (this.sm_created)
+                    this.sm_draw(null);
                 this.Refresh();
+                this.sm_calculateDockingLocations();
+                this.sm_refreshDockedChildRelationLines();
 
             }
             catch (Exception en)
@@ -1656,8 +1661,13 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
                 if (base.Created && this.sm_created)
                 {
+                    // A type may change the line type: the path is drawn in the new form before the
+                    // refresh, since a selected line takes its highlight and region from it first.
+                    this.sm_draw(null);
                     this.Refresh();
                     this.sm_moveDimensionPoints();
+                    this.sm_calculateDockingLocations();
+                    this.sm_refreshDockedChildRelationLines();
                 }
             }
             catch (Exception en)
@@ -3829,12 +3839,17 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             if (this.Parent != this.sm_endObjekt.Parent)
             {
                 // The line always sits in the end element's parent, so dragging the start element
-                // does not leave artefacts; both elements are brought in front of the line.
+                // does not leave artefacts; both elements are brought in front of the line, and
+                // sm_moveAttached raises what hangs on them in front of them again.
                 this.Parent = this.sm_endObjekt.Parent;
                 this.sm_endObjekt.BringToFront();
+                this.sm_endObjekt.sm_moveAttached();
 
                 if (this.sm_startObjekt != null)
+                {
                     this._sm_startElement.BringToFront();
+                    this.sm_startObjekt.sm_moveAttached();
+                }
             }
 
         }

@@ -341,6 +341,24 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
         }
 
         [Fact]
+        public void ThePregnancyOfACoupledWomanStandsInFrontOfHerAfterReopening()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                SM_Objekte mann = WorkArea.WorkAreaJobsTests.Drop(session, WorkArea.WorkAreaJobsTests.MANN, new Point(420, 90));
+                SM_Objekte frau = WorkArea.WorkAreaJobsTests.Drop(session, WorkArea.WorkAreaJobsTests.FRAU, new Point(120, 90));
+                PropertyWindowSteps.Couple(session, mann, frau);
+                session.sm_mainPanel.sm_propertyWindow.sm_setControls(frau);
+                Expecting(session).Checked = true;
+
+                frau = ReopenWoman(session);
+                Control.ControlCollection controls = frau.Parent.Controls;
+                Assert.True(controls.GetChildIndex(frau.sm_expectingObjekt) < controls.GetChildIndex(frau));
+            }
+        }
+
+        [Fact]
         public void AMiscarriageShowsItsOwnRowsIsAttachedToAWomanThroughItsMenuAndStaysWithHerPregnancyOnReopening()
         {
             using (PerspectiveSession session = PerspectiveSession.Start())

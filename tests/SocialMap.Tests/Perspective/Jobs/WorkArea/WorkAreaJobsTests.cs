@@ -442,6 +442,52 @@ namespace SocialMap.Tests.Perspective.Jobs.WorkArea
         }
 
         [Fact]
+        public void SelectedCoupleLineDrawnOnTheGenogramBecomesABracketWhenTypedVerheiratetAndStraightAgainWithoutIt()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                SM_Objekte[] paar = { Drop(session, MANN, new Point(200, 150)), Drop(session, FRAU, new Point(500, 150)) };
+                foreach (SM_Objekte person in paar)
+                {
+                    person.sm_contextMenuItems.First(item => item.Name == "_ToolStripMenuItem_Objekte_AddToGenogram").PerformClick();
+                }
+                session.Click("_ToolStripButton_View_Genogram");
+                session.Answer<SM_PopupRelationType>(popup =>
+                {
+                    Set(PerspectiveSession.Field<object>(popup, "_CheckBoxGenogram"), "Checked", true);
+                    PerspectiveSession.Ok(popup);
+                    return DialogResult.None;
+                });
+                DropOnto(paar[0].sm_genogramCopy, paar[1].sm_genogramCopy);
+                session.DoEvents();
+                SM_RelationLine line = session.sm_perspectiveData.sm_relationLineData.sm_relationLines.Single(l => l.sm_viewStyle == SM_ViewStyles.Genogram);
+                // selected as its right click does, then Beziehungsarten > verheiratet
+                session.sm_workArea.sm_addActivatedElement(line, false);
+                ToolStripMenuItem types = line.sm_contextMenuItems.OfType<ToolStripMenuItem>().Single(item => item.Name == "_ToolStripMenuItemRelationTypes");
+                ToolStripItem verheiratet = types.DropDownItems.Cast<ToolStripItem>().Single(item => item.Text == "verheiratet");
+                PerspectiveSession.Invoke(line, "EventHandler_ToolStripMenuItemRelationTypes_DropDownItemClicked", types, new ToolStripItemClickedEventArgs(verheiratet));
+                Assert.Equal(SM_LineTypes.Genogram, line.sm_lineType);
+                // the bar below the couple lies within the control and its region
+                RectangleF path = line.SM_GraphicsPath.GetBounds();
+                AssertShown(line, new Point((int)(path.X + path.Width / 2), (int)path.Bottom - 2));
+
+                session.AnswerMessage(DialogResult.Yes);
+                session.sm_perspectiveData.sm_relationLineData.sm_removeRelationType(line, line.sm_relationtypes.Single(type => type.sm_realtionTypeDef.sm_name == "verheiratet"), true);
+                Assert.Equal(SM_LineTypes.Normal, line.sm_lineType);
+                path = line.SM_GraphicsPath.GetBounds();
+                AssertShown(line, new Point((int)(path.X + path.Width / 2), (int)(path.Y + path.Height / 2)));
+                Assert.True(line.Height < 30);
+                session.AssertNoUnexpectedDialogs();
+            }
+        }
+
+        static void AssertShown(SM_RelationLine line, Point point)
+        {
+            Assert.True(line.SM_GraphicsPath.IsVisible(point) && line.ClientRectangle.Contains(point) && line.Region.IsVisible(point), point + " of the line is not shown");
+        }
+
+        [Fact]
         public void CutPersonIsPastedOnTheContainerPage()
         {
             using (PerspectiveSession session = PerspectiveSession.Start())
