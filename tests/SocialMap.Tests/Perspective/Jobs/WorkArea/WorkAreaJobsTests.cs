@@ -146,6 +146,12 @@ namespace SocialMap.Tests.Perspective.Jobs.WorkArea
             owner.GetType().GetProperty(property, BindingFlags.Instance | BindingFlags.Public).SetValue(owner, value, null);
         }
 
+        /// <summary>the point lies on the line's path, within its control and its region</summary>
+        static void AssertShown(SM_RelationLine line, Point point)
+        {
+            Assert.True(line.SM_GraphicsPath.IsVisible(point) && line.ClientRectangle.Contains(point) && line.Region.IsVisible(point), point + " of the line is not shown");
+        }
+
         #endregion
 
         [Fact]
@@ -480,11 +486,6 @@ namespace SocialMap.Tests.Perspective.Jobs.WorkArea
                 Assert.True(line.Height < 30);
                 session.AssertNoUnexpectedDialogs();
             }
-        }
-
-        static void AssertShown(SM_RelationLine line, Point point)
-        {
-            Assert.True(line.SM_GraphicsPath.IsVisible(point) && line.ClientRectangle.Contains(point) && line.Region.IsVisible(point), point + " of the line is not shown");
         }
 
         [Fact]
