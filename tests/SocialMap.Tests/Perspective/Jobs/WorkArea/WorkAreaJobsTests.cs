@@ -466,9 +466,9 @@ namespace SocialMap.Tests.Perspective.Jobs.WorkArea
                     return DialogResult.None;
                 });
                 DropOnto(paar[0].sm_genogramCopy, paar[1].sm_genogramCopy);
-                session.DoEvents();
                 SM_RelationLine line = session.sm_perspectiveData.sm_relationLineData.sm_relationLines.Single(l => l.sm_viewStyle == SM_ViewStyles.Genogram);
-                // selected as its right click does, then Beziehungsarten > verheiratet
+                // painted, then selected as its right click does, then Beziehungsarten > verheiratet
+                line.Refresh();
                 session.sm_workArea.sm_addActivatedElement(line, false);
                 ToolStripMenuItem types = line.sm_contextMenuItems.OfType<ToolStripMenuItem>().Single(item => item.Name == "_ToolStripMenuItemRelationTypes");
                 ToolStripItem verheiratet = types.DropDownItems.Cast<ToolStripItem>().Single(item => item.Text == "verheiratet");
