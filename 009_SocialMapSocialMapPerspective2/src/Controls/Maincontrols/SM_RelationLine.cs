@@ -1459,8 +1459,8 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 }
                 dimensionPoint = null;
 
-                // As in the added handler: the path in the line's new form before the refresh.
-                if (this.sm_created)
+                // As in the added handler: a drawn path in the line's new form before the refresh.
+                if (this.SM_GraphicsPath != null)
                     this.sm_draw(null);
                 this.Refresh();
                 this.sm_calculateDockingLocations();
@@ -1661,9 +1661,10 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
                 if (base.Created && this.sm_created)
                 {
-                    // A type may change the line type: the path is drawn in the new form before the
-                    // refresh, since a selected line takes its highlight and region from it first.
-                    this.sm_draw(null);
+                    // A type may change the line type: a drawn path is drawn in the new form before
+                    // the refresh, since a selected line takes its highlight and region from it first.
+                    if (this.SM_GraphicsPath != null)
+                        this.sm_draw(null);
                     this.Refresh();
                     this.sm_moveDimensionPoints();
                     this.sm_calculateDockingLocations();
