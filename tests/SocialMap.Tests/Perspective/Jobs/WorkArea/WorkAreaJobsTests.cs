@@ -146,6 +146,29 @@ namespace SocialMap.Tests.Perspective.Jobs.WorkArea
             owner.GetType().GetProperty(property, BindingFlags.Instance | BindingFlags.Public).SetValue(owner, value, null);
         }
 
+        /// <summary>
+        /// a case with Mann and Frau sent to the genogram and joined on the Genogramm tab by dropping
+        /// the Mann onto the Frau with "Im Genogramm" ticked
+        /// </summary>
+        static SM_Objekte[] CoupleOnTheGenogram(PerspectiveSession session)
+        {
+            session.NewCase("Familie Muster", "A-1");
+            SM_Objekte[] paar = { Drop(session, MANN, new Point(200, 150)), Drop(session, FRAU, new Point(500, 150)) };
+            foreach (SM_Objekte person in paar)
+            {
+                person.sm_contextMenuItems.First(item => item.Name == "_ToolStripMenuItem_Objekte_AddToGenogram").PerformClick();
+            }
+            session.Click("_ToolStripButton_View_Genogram");
+            session.Answer<SM_PopupRelationType>(popup =>
+            {
+                Set(PerspectiveSession.Field<object>(popup, "_CheckBoxGenogram"), "Checked", true);
+                PerspectiveSession.Ok(popup);
+                return DialogResult.None;
+            });
+            DropOnto(paar[0].sm_genogramCopy, paar[1].sm_genogramCopy);
+            return paar;
+        }
+
         /// <summary>the point lies on the line's path, within its control and its region</summary>
         static void AssertShown(SM_RelationLine line, Point point)
         {
@@ -169,17 +192,19 @@ namespace SocialMap.Tests.Perspective.Jobs.WorkArea
         }
 
         [Fact]
-        public void PersonKeepsItsSizeAndItsLabelBelowItsShapeWhenPaintedAgainAfterAnotherIsDropped()
+        public void PersonKeepsItsHeightAndItsLabelBelowItsShapeWhenPaintedAgainAfterAnotherIsDropped()
         {
             using (PerspectiveSession session = PerspectiveSession.Start())
             {
                 session.NewCase("Familie Muster", "A-1");
                 SM_Objekte mann = Drop(session, MANN, new Point(200, 150));
-                Size size = mann.Size;
+                int height = mann.Height;
                 Drop(session, FRAU, new Point(500, 150));
                 mann.Refresh();
                 session.DoEvents();
-                Assert.Equal(size, mann.Size);
+                // the width follows the focus outline that the label starts from, if it is still
+                // there when painted; the height does not
+                Assert.Equal(height, mann.Height);
                 Label label = PerspectiveSession.Field<Label>(mann, "_LabelText");
                 Assert.True(label.Top >= mann.sm_imagePathBounds.Bottom, label.Bounds + " overlaps the shape " + mann.sm_imagePathBounds);
             }
@@ -452,20 +477,7 @@ namespace SocialMap.Tests.Perspective.Jobs.WorkArea
         {
             using (PerspectiveSession session = PerspectiveSession.Start())
             {
-                session.NewCase("Familie Muster", "A-1");
-                SM_Objekte[] paar = { Drop(session, MANN, new Point(200, 150)), Drop(session, FRAU, new Point(500, 150)) };
-                foreach (SM_Objekte person in paar)
-                {
-                    person.sm_contextMenuItems.First(item => item.Name == "_ToolStripMenuItem_Objekte_AddToGenogram").PerformClick();
-                }
-                session.Click("_ToolStripButton_View_Genogram");
-                session.Answer<SM_PopupRelationType>(popup =>
-                {
-                    Set(PerspectiveSession.Field<object>(popup, "_CheckBoxGenogram"), "Checked", true);
-                    PerspectiveSession.Ok(popup);
-                    return DialogResult.None;
-                });
-                DropOnto(paar[0].sm_genogramCopy, paar[1].sm_genogramCopy);
+                SM_Objekte[] paar = CoupleOnTheGenogram(session);
                 SM_RelationLine line = session.sm_perspectiveData.sm_relationLineData.sm_relationLines.Single(l => l.sm_viewStyle == SM_ViewStyles.Genogram);
                 // painted, then selected as its right click does, then Beziehungsarten > verheiratet
                 line.Refresh();
@@ -484,6 +496,24 @@ namespace SocialMap.Tests.Perspective.Jobs.WorkArea
                 path = line.SM_GraphicsPath.GetBounds();
                 AssertShown(line, new Point((int)(path.X + path.Width / 2), (int)(path.Y + path.Height / 2)));
                 Assert.True(line.Height < 30);
+                session.AssertNoUnexpectedDialogs();
+            }
+        }
+
+        [Fact]
+        public void CoupleJoinedOnTheGenogramIsJoinedOnTheWorkAreaByDroppingOneOntoTheOther()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                SM_Objekte[] paar = CoupleOnTheGenogram(session);
+                session.Click("_ToolStripButton_View_Genogram");
+                DropOnto(paar[0], paar[1]);
+                session.DoEvents();
+                // the hidden line between the two, made with the genogram line, is shown on the work area
+                SM_RelationLine line = session.sm_perspectiveData.sm_relationLineData.sm_relationLines.Single(l => l.sm_startObjekt == paar[0] && l.sm_endObjekt == paar[1]);
+                Assert.True(line.sm_visible && line.Visible);
+                Assert.Same(session.sm_workArea.sm_workAreaTabPage, line.Parent);
+                Assert.Contains("kernfamilie", TypeNames(line));
                 session.AssertNoUnexpectedDialogs();
             }
         }
