@@ -301,7 +301,10 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 			}
 			
 			Rectangle bounds = _LabelText.Bounds;
-			e.Graphics.DrawRectangle(Pens.Gray, bounds.X, bounds.Y, bounds.Width - 1, bounds.Height - 1);
+			// Only a shown label is framed; a hidden one, as an attached element's, lies outside
+			// the region (which Mono's rectangular window does not clip to).
+			if (_LabelText.Enabled)
+				e.Graphics.DrawRectangle(Pens.Gray, bounds.X, bounds.Y, bounds.Width - 1, bounds.Height - 1);
 			
 			//Damit die Region nicht überlappt 
 			if (this.BackColor != Color.Transparent)

@@ -359,6 +359,34 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
         }
 
         [Fact]
+        public void ANamedPregnancyHangingOnItsWomanHidesItsLabelWithoutAnEmptyFrame()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                SM_Objekte frau = WorkArea.WorkAreaJobsTests.Drop(session, WorkArea.WorkAreaJobsTests.FRAU, new Point(120, 90));
+                Expecting(session).Checked = true;
+                SM_Objekte pregnancy = Assert.Single(frau.sm_attachedObjekts);
+                session.sm_mainPanel.sm_propertyWindow.sm_setControls(pregnancy);
+                Text(session, EXPECTINGNAME).Text = "Lea";
+                pregnancy.Refresh();
+                session.DoEvents();
+                // an attached pregnancy shows no label (sm_attachObjekt), so no frame is drawn where it was
+                Label label = PerspectiveSession.Field<Label>(pregnancy, "_LabelText");
+                Assert.False(label.Visible);
+                using (Bitmap image = new Bitmap(pregnancy.Width, pregnancy.Height))
+                {
+                    pregnancy.DrawToBitmap(image, new Rectangle(Point.Empty, pregnancy.Size));
+                    for (int x = Math.Max(label.Left, 0); x < Math.Min(label.Right, image.Width); x++)
+                    {
+                        Assert.NotEqual(Color.Gray.ToArgb(), image.GetPixel(x, label.Top).ToArgb());
+                    }
+                }
+                session.AssertNoUnexpectedDialogs();
+            }
+        }
+
+        [Fact]
         public void AMiscarriageShowsItsOwnRowsIsAttachedToAWomanThroughItsMenuAndStaysWithHerPregnancyOnReopening()
         {
             using (PerspectiveSession session = PerspectiveSession.Start())
