@@ -1766,7 +1766,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                     {
                         // A line hidden since it was made, such as the original of a line between
                         // copies, is put on its page now.
-                        if (this.Parent == null && this.sm_parentTabpage != null)
+                        if (this.Parent == null)
                             this.sm_parentTabpage.Controls.Add(this);
                         this.sm_raisePaint();
 
