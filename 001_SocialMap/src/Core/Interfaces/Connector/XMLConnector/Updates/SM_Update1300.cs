@@ -237,11 +237,11 @@ namespace SocialMap.Core.Interfaces.Connector.XMLConnector.Updates
                 EveryDayFunctions.ColumnDuplicate(ref table, "t_lastchange", typeof(DateTime));
             }
 
-            //Umbenennung von „ts_savedb“ in „ts_linesanamnesis“ 
-            if (table.Columns.Contains("ts_savedb") && !table.Columns.Contains("ts_linesanamnesis"))
+            //Umbenennung von „ts_savedb“ in „ts_objectsanamnesis“ 
+            if (table.Columns.Contains("ts_savedb") && !table.Columns.Contains("ts_objectsanamnesis"))
             {
-                table.Columns["ts_savedb"].ColumnName = "ts_linesanamnesis";
-                EveryDayFunctions.ColumnDuplicate(ref table, "ts_linesanamnesis", typeof(DateTime));
+                table.Columns["ts_savedb"].ColumnName = "ts_objectsanamnesis";
+                EveryDayFunctions.ColumnDuplicate(ref table, "ts_objectsanamnesis", typeof(DateTime));
             }
 
             // Added without values; existing rows keep DBNull here.
