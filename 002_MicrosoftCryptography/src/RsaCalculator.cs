@@ -134,6 +134,18 @@ namespace Microsoft.Cryptography
             _bytesOutput = finalBigInt.GetBytes();
             _bytesOutput = SlideForwardFromZeroByte(_bytesOutput);
 
+            // remove padding block (02, random bytes, 00 separator) added at encryption
+            if (dir == RsaDir.Decrypt && _bytesOutput.Length > 0 && _bytesOutput[0] == 2)
+            {
+                int sep = Array.IndexOf(_bytesOutput, (byte)0);
+                if (sep > 0)
+                {
+                    byte[] msgBytes = new byte[_bytesOutput.Length - sep - 1];
+                    Array.Copy(_bytesOutput, sep + 1, msgBytes, 0, msgBytes.Length);
+                    _bytesOutput = msgBytes;
+                }
+            }
+
             string msgOut;
             if (dir == RsaDir.Encrypt)
             {
@@ -169,7 +181,7 @@ namespace Microsoft.Cryptography
             }
 
             // pad the modulous
-            if (_bytesInput.Length < 128)
+            if (dir == RsaDir.Encrypt && _bytesInput.Length < 128)
             {
                 _bytesInput = RSApadding(128, _bytesInput);
             }
