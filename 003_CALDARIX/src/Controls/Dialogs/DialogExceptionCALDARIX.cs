@@ -32,6 +32,7 @@ namespace CALDARIX.Controls.Dialogs
         protected TextBox _textBoxUserErrorDescription;
         protected RoundButtonCALDARIX _ButtonToggleView;
         protected string _defaultTextForUserDescription = string.Empty;
+        private bool _sm_writingOwnError;
        
         public DialogExceptionCALDARIX()
         {
@@ -265,8 +266,19 @@ namespace CALDARIX.Controls.Dialogs
                 {
 
                     // Shows the dialog's own failure in place of the original exception.
-                    baseInfoDescription = "Error in Exceptionwindow";
-                    sm_exception = ex;
+                    if (!_sm_writingOwnError)
+                    {
+                        _sm_writingOwnError = true;
+                        try
+                        {
+                            baseInfoDescription = "Error in Exceptionwindow";
+                            sm_exception = ex;
+                        }
+                        finally
+                        {
+                            _sm_writingOwnError = false;
+                        }
+                    }
                 }
             }
         }
