@@ -233,7 +233,7 @@ namespace CALDARIX.Controls.DotNetBar
                 Text = string.Empty;
                 OnSelectedIndexChanged(EventArgs.Empty);
             }
-            else
+            else if (SelectedIndex < 0)
             {
                 // After the loop i always equals Items.Count, so i - 1 selects the last remaining
                 // entry; with two entries left, SelectedIndex becomes 1.
