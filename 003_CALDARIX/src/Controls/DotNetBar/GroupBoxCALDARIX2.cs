@@ -21,6 +21,7 @@ namespace CALDARIX.Controls.DotNetBar
         private bool _isTranlated;
         private string _translationNameSpace;
         private bool _useTranslation = true;
+        private bool _isCheckable;
 
         public GroupBoxCALDARIX2(System.ComponentModel.IContainer container)
         {
@@ -112,12 +113,13 @@ namespace CALDARIX.Controls.DotNetBar
         {
             get
             {
-                // Checkability is read back from the checkbox's Enabled flag, so the two always
-                // agree.
-                return _enableBox.Enabled;
+                // Checkability is kept in its own field, so it does not depend on whether a
+                // parent container is enabled.
+                return _isCheckable;
             }
             set
             {
+                _isCheckable = value;
                 _enableBox.Enabled = value;
                 _enableBox.Visible = value;
                 // Changing Enabled or Visible does not raise CheckedChanged. The handler is called

@@ -18,6 +18,7 @@ namespace CALDARIX.Controls.Forms {
     private bool _isTranlated;
     private string _translationNameSpace;
     private bool _useTranslation = true;
+    private bool _isCheckable;
 
     public GroupBoxCALDARIX(System.ComponentModel.IContainer container) {
       if (container != null)
@@ -79,10 +80,11 @@ namespace CALDARIX.Controls.Forms {
     [DefaultValue(false)]
     [Category("Appearance")]
     public bool isCheckable {
-      // Checkable state is stored in the checkbox's Enabled flag, so the getter and the setter
-      // both read from it.
-      get { return _enableBox.Enabled; }
+      // Checkable state is kept in its own field, so it does not depend on whether a parent
+      // container is enabled.
+      get { return _isCheckable; }
       set {
+        _isCheckable = value;
         _enableBox.Enabled = value;
         _enableBox.Visible = value;
         _enableBox_CheckedChanged(_enableBox, EventArgs.Empty);
