@@ -185,7 +185,7 @@ namespace CALDARIX.Controls.DotNetBar
             }
             set
             {
-
+                _Style = value;
                 if (value == eDotNetBarStyle.StyleManagerControlled)
                 {
 
@@ -195,11 +195,12 @@ namespace CALDARIX.Controls.DotNetBar
                     this._currentColorTable =  DotNetBarFunctions.getColorTable(StyleManager.Style);
                     base.TabStripColor = this._currentColorTable.SuperTab;
 
-                    foreach (SuperTabItem item in base.Tabs)
+                    foreach (BaseItem baseItem in base.Tabs)
                     {
+                        SuperTabItem item = baseItem as SuperTabItem;
                         if (item == null)
                         {
-                            return;
+                            continue;
                         }
                         this.addStyle(item);
                         if (item.AttachedControl != null && item.AttachedControl  is SuperTabControlPanel)
@@ -215,7 +216,6 @@ namespace CALDARIX.Controls.DotNetBar
                     StyleManager.Unregister(this);
                     this._currentColorTable = null;
                 }
-                _Style = value;
             }
         }
     }
