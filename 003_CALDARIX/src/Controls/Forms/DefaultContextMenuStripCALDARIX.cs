@@ -97,7 +97,7 @@ namespace CALDARIX.Controls.Forms {
         /// </summary>
         [DefaultValue(true)]
         public bool showRedo {
-            get { return _ToolStripMenuItem_Redo.Visible; }
+            get { return _ToolStripMenuItem_Redo.Available; }
             // Setting the flag also sets Enabled, so hiding Redo disables its Ctrl+Y shortcut too,
             // and showing it enables the item again until OnOpening recomputes it.
             set { _ToolStripMenuItem_Redo.Visible = _ToolStripMenuItem_Redo.Enabled = value; }
@@ -107,7 +107,7 @@ namespace CALDARIX.Controls.Forms {
         /// </summary>
         [DefaultValue(true)]
         public bool showUndo {
-            get { return _ToolStripMenuItem_Undo.Visible; }
+            get { return _ToolStripMenuItem_Undo.Available; }
             // Visible and Enabled move together, so hiding Undo also turns off its Ctrl+Z
             // shortcut.
             set { _ToolStripMenuItem_Undo.Visible = _ToolStripMenuItem_Undo.Enabled = value; }
