@@ -107,17 +107,18 @@ public class DownloadBox : DevComponents.DotNetBar.Controls.ProgressBarX {
       // transfer keeps running in the background.
       using(_webClient = new WebClient()) {
 
+        _webClient.UseDefaultCredentials = UseDefaultCredentials;
         if(Credentials != null) {
           _webClient.Credentials = Credentials;
 
         }
-        _webClient.UseDefaultCredentials = UseDefaultCredentials;
 
         _webClient.DownloadProgressChanged += EventHandller_WebClient_DownloadProgressChanged;
         _webClient.DownloadFileCompleted += EventHandller_WebClient_DownloadFileCompleted;
         // Resets the bar from any earlier Error color and value before starting.
         ColorTable = DevComponents.DotNetBar.eProgressBarItemColor.Normal;
         Value = 0;
+        _downloadStart = DateTime.MinValue;
         _webClient.DownloadFileAsync(File, Target);
 
       }
@@ -182,6 +183,7 @@ public class DownloadBox : DevComponents.DotNetBar.Controls.ProgressBarX {
   /// </summary>
   private void EventHandller_WebClient_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e) {
     execute(() => { Value = 100; Update(); });
+    if(e.Error != null) onError(e.Error);
     if(downloadComplete != null) downloadComplete.Invoke(this, EventArgs.Empty);
 
   }
