@@ -160,6 +160,7 @@ namespace CALDARIX.Controls.Forms
             this.Style = eDotNetBarStyle.Office2010;
             this.ImageFixedSize = new Size(16, 16); 
             this.Size = new Size(21, 21);
+            InitializeComponent();
         }
 
         [Obsolete("please use instead image")]
@@ -184,8 +185,10 @@ namespace CALDARIX.Controls.Forms
             set
             {
                 if (_image != value)
-                    this.Update();
-                _image = value;
+                {
+                    _image = value;
+                    this.Invalidate();
+                }
             }
         }
 
