@@ -154,9 +154,8 @@ namespace CALDARIX.Functions {
     }
 
     public static Image convertByteArrayToImage(Byte[] byteArrayIn) {
-      using (var ms = new MemoryStream(byteArrayIn)) {
-        return (Image.FromStream(ms));
-      }
+      var ms = new MemoryStream(byteArrayIn);
+      return (Image.FromStream(ms));
     }
 
     /// <summary>
@@ -424,9 +423,8 @@ namespace CALDARIX.Functions {
 
       // Input that decodes to zero bytes returns null instead of an image.
       if (Bytes.Length > 0) {
-        using (MemoryStream ms = new MemoryStream(Bytes)) {
-          return Image.FromStream(ms);
-        }
+        MemoryStream ms = new MemoryStream(Bytes);
+        return Image.FromStream(ms);
       }
       return null;
     }
@@ -623,7 +621,7 @@ namespace CALDARIX.Functions {
             new float[] {0, 1, 0, 0, 0},
             new float[] {0, 0, 1, 0, 0},
             new float[] {0, 0, 0, 1, 0},
-            new float[] {cVal, cVal, cVal, 1, 1}};
+            new float[] {cVal, cVal, cVal, 0, 1}};
 
 
       // The result is a new bitmap, so the caller's bitmap is not changed.
@@ -672,7 +670,7 @@ namespace CALDARIX.Functions {
     }
 
     public static Metafile CreateMetaFile(Control BaseControl, out Graphics grafik, RectangleF frame = default(RectangleF)) {
-      using (Stream stream = new MemoryStream()) {
+      Stream stream = new MemoryStream();
         grafik = BaseControl.CreateGraphics();
         IntPtr ipGrafik = grafik.GetHdc();
 
@@ -688,7 +686,6 @@ namespace CALDARIX.Functions {
         // owns it and must dispose it.
         grafik = Graphics.FromImage(metafile);
         return metafile;
-      }
     }
 
     public static Color intToColor(object InZahl) {
