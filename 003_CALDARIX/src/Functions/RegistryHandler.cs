@@ -30,7 +30,7 @@ namespace CALDARIX.Functions {
 
 			// A null value removes the entry instead of writing it.
 			if (value == null) {
-				rk.DeleteValue(key);
+				rk.DeleteValue(key, false);
 			} else {
 				rk.SetValue(key, value);
 			}
