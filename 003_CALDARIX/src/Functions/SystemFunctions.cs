@@ -98,9 +98,10 @@ namespace CALDARIX.Functions
 			RegistryKey rk;
 
 			rk = Registry.LocalMachine;
-			// Unlike existsAssembliesInGAC, a missing key is not checked for null, so the loop
-			// below throws.
+			// As in existsAssembliesInGAC, a missing key yields an empty list.
 			rk = rk.OpenSubKey(@"SOFTWARE\Microsoft\Fusion\GACChangeNotification\Default");
+			if (rk == null)
+				return assemblyList;
 
 			foreach (string fileEntry in rk.GetValueNames())
 			{
@@ -119,9 +120,8 @@ namespace CALDARIX.Functions
 						if (!String.IsNullOrEmpty(fileEntryParts[2]))
 							assemblyName.CultureInfo = new CultureInfo(fileEntryParts[2]);
 
-						// The fourth registry field is passed to StrongNameKeyPair as a key
-						// container name.
-						assemblyName.KeyPair = new StrongNameKeyPair(fileEntryParts[3]);
+						// The fourth registry field holds the public key token as hex digits.
+						assemblyName.SetPublicKeyToken(hexToBytes(fileEntryParts[3]));
 
 						// Architektur steht nicht bei .Net 2.0 SP1
 						if (fileEntryParts.Length > 4)
@@ -162,6 +162,14 @@ namespace CALDARIX.Functions
 			return assemblyList;
 		}
 
+		private static byte[] hexToBytes(string hex)
+		{
+			byte[] bytes = new byte[hex.Length / 2];
+			for (int i = 0; i < bytes.Length; i++)
+				bytes[i] = Convert.ToByte(hex.Substring(i * 2, 2), 16);
+			return bytes;
+		}
+
 		public static Process startProcess(string ExecutablePathAndName, string Username, string Password, string StartArguments)
 		{
 			ProcessStartInfo startInfo;
@@ -197,10 +205,17 @@ namespace CALDARIX.Functions
 		public static void startProcessAsync(string filename)
 		{
 			// Runs on the thread pool so the caller does not block. An exception from
-			// Process.Start is not observed here.
+			// Process.Start is logged here.
 			ThreadPool.QueueUserWorkItem(delegate
 			{
-				Process.Start(filename);
+				try
+				{
+					Process.Start(filename);
+				}
+				catch (Exception ex)
+				{
+					CALDARIX.Helpers.DebugLogbook.write(ex);
+				}
 			});
 		}
 
