@@ -32,8 +32,18 @@ namespace CALDARIX.Functions
                     errored = e.Severity == XmlSeverityType.Error;
                 };
 
-            while (reader.Read()) ;
-            reader.Close();
+            try
+            {
+                while (reader.Read()) ;
+            }
+            catch (XmlException)
+            {
+                errored = true;
+            }
+            finally
+            {
+                reader.Close();
+            }
             reader = null;
             return !errored;
         }
