@@ -463,8 +463,8 @@ namespace CALDARIX.Helpers.Interop {
 								string tmpPath = Path.GetTempFileName() + ".png";
 								(values[i] as Image).Save(tmpPath, System.Drawing.Imaging.ImageFormat.Png);
 
-								object LinkToFile = true;
-								object SaveWithDocument = false;
+								object LinkToFile = false;
+								object SaveWithDocument = true;
 
 								object inlineShapes = cellRange.GetType().InvokeMember("InlineShapes", BindingFlags.GetProperty, null, cellRange, null);
 								inlineShapes.GetType().InvokeMember("AddPicture", BindingFlags.InvokeMethod, null, inlineShapes, new object[] {tmpPath, LinkToFile, SaveWithDocument, missing });
@@ -542,7 +542,7 @@ namespace CALDARIX.Helpers.Interop {
 		public bool saveDocument(string filename) {
 			object missing = System.Reflection.Missing.Value;
 			object fileName = filename;
-			__wordDoc.GetType().InvokeMember("Save", BindingFlags.InvokeMethod, null, __wordDoc, new object[] { fileName, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing });
+			__wordDoc.GetType().InvokeMember("SaveAs", BindingFlags.InvokeMethod, null, __wordDoc, new object[] { fileName, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing });
 
 			// The saved flag is read back from Word rather than assumed after the call.
 			return this.__isSaved = System.Convert.ToBoolean(__wordDoc.GetType().InvokeMember("Saved", BindingFlags.GetProperty, null, __wordDoc, null));
