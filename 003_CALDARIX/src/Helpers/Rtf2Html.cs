@@ -194,6 +194,7 @@ namespace CALDARIX.Helpers
                 // character's formatting.
                 this._rtfSource.Select(i, 1);
 
+                bool reopen = false;
                 // Color
                 if (UseRtfForeColors)
                 {
@@ -204,6 +205,13 @@ namespace CALDARIX.Helpers
                     }
                     else if (_rtfSource.SelectionColor != cur_clr)
                     {
+                        if (UseRtfTextFormats)
+                            str_conv += "</span>" + System.Environment.NewLine;
+                        if (UseRtfFonts)
+                            str_conv += "</div>" + System.Environment.NewLine;
+                        if (UseRtfBackColors)
+                            str_conv += "</span>" + System.Environment.NewLine;
+                        reopen = true;
                         str_conv += "</div>" + System.Environment.NewLine + System.Environment.NewLine;
                         str_conv += "<div style=\"color:" + toHtmlColor(_rtfSource.SelectionColor) + "\">" + System.Environment.NewLine;
                         cur_clr = _rtfSource.SelectionColor;
@@ -212,7 +220,7 @@ namespace CALDARIX.Helpers
                 // Back Color
                 if (UseRtfBackColors)
                 {
-                    if (i == 0)
+                    if (i == 0 || reopen)
                     {
                         str_conv += "<span style=\"background-color:" + toHtmlColor(this._rtfSource.SelectionBackColor) + "\">" + System.Environment.NewLine;
                         cur_bg_color = this._rtfSource.SelectionBackColor;
@@ -227,7 +235,7 @@ namespace CALDARIX.Helpers
                 // Font
                 if (UseRtfFonts)
                 {
-                    if (i == 0)
+                    if (i == 0 || reopen)
                     {
                         str_conv += "<div style=\"" + toHtmlFontStyle(this._rtfSource.SelectionFont) + "\">" + System.Environment.NewLine;
                         cur_font = this._rtfSource.SelectionFont;
@@ -242,7 +250,7 @@ namespace CALDARIX.Helpers
                 // Alignment Formatting
                 if (UseRtfTextFormats)
                 {
-                    if (i == 0)
+                    if (i == 0 || reopen)
                     {
                         // The enum name ("Left", "Right", "Center") is written as the CSS value.
                         str_conv += "<span style=\"text-align:" + this._rtfSource.SelectionAlignment.ToString() + "\">" + System.Environment.NewLine;
@@ -259,7 +267,7 @@ namespace CALDARIX.Helpers
 
                 // Each character is added after any tags it needs, so a change of formatting takes
                 // effect from that character on.
-                str_conv += sm_nl2br(this._rtfSource.Text.Substring(i, 1));
+                str_conv += sm_nl2br(this._rtfSource.Text.Substring(i, 1).Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;"));
             }
             // The closing order matches the order in which the elements were opened, not nesting
             // order.
