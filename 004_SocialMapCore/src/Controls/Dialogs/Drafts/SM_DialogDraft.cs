@@ -389,12 +389,17 @@ namespace SocialMap.Core.Controls.Dialogs.Drafts
 			base.OnLoad(e);
 		}
 
-		/// <summary>
-		/// The hide animation runs only if no Closing handler cancelled.
-		/// </summary>
 		protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
 		{
 			base.OnClosing(e);
+		}
+
+		/// <summary>
+		/// The hide animation runs only if no Closing or FormClosing handler cancelled.
+		/// </summary>
+		protected override void OnFormClosing(FormClosingEventArgs e)
+		{
+			base.OnFormClosing(e);
 			if (!e.Cancel)
 			{
 				if (this.sm_animateOnHide)
