@@ -134,25 +134,29 @@ namespace SocialMap.Core.Controls.Dialogs
 		private void EventHandler_TextBoxStart_Leave(object sender, System.EventArgs e)
 		{
 			DateTime tryDateTime;
-			if (DateTime.TryParse(this.SM_TextBoxStart.Text, out tryDateTime))
+			if (DateTime.TryParse(this.SM_TextBoxStart.Text, out tryDateTime) && tryDateTime >= this.SM_MonthCalendarStart.MinDate && tryDateTime <= this.SM_MonthCalendarStart.MaxDate)
 			{
 				this.SM_MonthCalendarStart.SelectionStart = tryDateTime;
 				this.SM_MonthCalendarStart.ForeColor = this.ForeColor;
+				this.SM_OkButtonEnabled();
 				return;
 			}
 			this.SM_MonthCalendarStart.ForeColor = System.Drawing.Color.Red;
+			this.SM_OkButtonEnabled();
 		}
 
 		private void EventHandler_TextBoxEnde_Leave(object sender, System.EventArgs e)
 		{
 			DateTime tryDateTime;
-			if (DateTime.TryParse(this.SM_TextBoxEnde.Text, out tryDateTime))
+			if (DateTime.TryParse(this.SM_TextBoxEnde.Text, out tryDateTime) && tryDateTime >= this.SM_MonthCalendarEnde.MinDate && tryDateTime <= this.SM_MonthCalendarEnde.MaxDate)
 			{
 				this.SM_MonthCalendarEnde.SelectionStart = tryDateTime;
 				this.SM_MonthCalendarEnde.ForeColor = this.ForeColor;
+				this.SM_OkButtonEnabled();
 				return;
 			}
 			this.SM_MonthCalendarEnde.ForeColor = System.Drawing.Color.Red;
+			this.SM_OkButtonEnabled();
 		}
 
 		private void EventHandler_DialogDatum2Datum_Load(object sender, System.EventArgs e)
