@@ -88,7 +88,7 @@ namespace SocialMap.Core.Controls.Dialogs
             {
                 // This can run from the pool thread after the window is closing, so a disposed
                 // form is left untouched.
-                if (this.Disposing && this.IsDisposed) { return; }
+                if (this.Disposing || this.IsDisposed) { return; }
                 _textBoxUserName.Enabled = _labelUserName.Enabled = controls;
                 _textBoxPassword.Enabled = _labelUserPassword.Enabled = controls;
                 _comboBoxAspects.Enabled = _labelAspects.Enabled = controls;
