@@ -1024,6 +1024,7 @@ namespace SocialMap.Core.Controls.Dialogs {
                 // the form in every case.
                 CALDARIX.Helpers.DebugLogbook.write(ex);
                 SocialMap.Core.Functions.SM_MessageBoxFunctions.showMessageBox(ex);
+                return false;
             }finally 
             {
                 Enabled = true;
@@ -1045,18 +1046,18 @@ namespace SocialMap.Core.Controls.Dialogs {
         /// </summary>
         /// <param name="MitFehlerMeldungen">bei fehler fehlermeldungen anzeigen</param>
         private Boolean sm_checkPassword(Boolean MitFehlerMeldungen) {
-            _textBoxPassword1.Text = _textBoxPassword1.Text.Trim();
-            _textBoxPassword2.Text = _textBoxPassword2.Text.Trim();
+            String password1 = _textBoxPassword1.Text.Trim();
+            String password2 = _textBoxPassword2.Text.Trim();
             //-------------------------------------------------
-            if ((_textBoxPassword1.Text.Length == 0) && (_textBoxPassword2.Text.Length == 0)) {
+            if ((password1.Length == 0) && (password2.Length == 0)) {
                 sm_showDefaultMessage();
                 _passwordSecurityBox.Visible = false;
                 return false;
             }
             //-------------------------------------------------
-            if (_textBoxPassword1.Text.Length > 0) {
+            if (password1.Length > 0) {
                 _passwordSecurityBox.Visible = true;
-                if (!_passwordSecurityBox.checkPassword(_textBoxPassword1.Text.Trim())) {
+                if (!_passwordSecurityBox.checkPassword(password1)) {
                     sm_showMessage("passtosimple", MitFehlerMeldungen);                                  
                     return false;
                 }
@@ -1064,25 +1065,25 @@ namespace SocialMap.Core.Controls.Dialogs {
                 _passwordSecurityBox.Visible = false;
             }
             //-------------------------------------------------
-            if (((_textBoxPassword1.Text.Length <= 1) ||
+            if (((password1.Length <= 1) ||
             (_textBoxUsername.Text.Length <= 1) ||
-            (_textBoxPassword2.Text.Length <= 1))) {
+            (password2.Length <= 1))) {
                 sm_showMessage("usernamepasstoshort", MitFehlerMeldungen);
                 return false;
             }
             //-------------------------------------------------
-            if (_textBoxPassword1.Text == _textBoxUsername.Text) {
+            if (password1 == _textBoxUsername.Text) {
                 sm_showMessage("usernamepassdifferent", MitFehlerMeldungen);
                 return false;
             }
             //-------------------------------------------------
-            if (_textBoxPassword1.Text != _textBoxPassword2.Text) {
+            if (password1 != password2) {
                 sm_showMessage("unevennewpassword", MitFehlerMeldungen);
                 return false;
             }
             //-------------------------------------------------
-            String encryptedNewPass1 = CryptFunctions.getMd5Hash(_textBoxPassword1.Text);
-            String encryptedNewPass2 = CryptFunctions.getMd5Hash(_textBoxPassword2.Text);
+            String encryptedNewPass1 = CryptFunctions.getMd5Hash(password1);
+            String encryptedNewPass2 = CryptFunctions.getMd5Hash(password2);
             if (encryptedNewPass1 != encryptedNewPass2) {
                 sm_showMessage("unevennewpassword", MitFehlerMeldungen);
                 return false;
@@ -1365,6 +1366,15 @@ namespace SocialMap.Core.Controls.Dialogs {
             if (_currentUser.sm_isNew && sm_data.sm_userData.sm_getUser(userFull.sm_guid) == null) {
                 _users.Remove(userFull);
                 _changedUsers.Remove(userFull);
+                foreach (Object item in _comboBoxUser.Items) {
+                    if (item is ComboBoxItemCALDARIX && (item as ComboBoxItemCALDARIX).Source == userFull) {
+                        _comboBoxUser.Items.Remove(item);
+                        break;
+                    }
+                }
+                if (_comboBoxUser.Items.Count > 0) {
+                    _comboBoxUser.SelectedIndex = 0;
+                }
                 return true;
             }
             //-------------------------------------------------------
@@ -1446,7 +1456,7 @@ namespace SocialMap.Core.Controls.Dialogs {
                 _currentUser.sm_loginName = username;
                 sm_setUserChanged();
             } else {
-                sm_enableOk(false);
+                _buttonOk.Enabled = false;
                 sm_showMessage("uniqueusername", true);
             }
         }
@@ -1503,7 +1513,7 @@ namespace SocialMap.Core.Controls.Dialogs {
                     sm_setUserChanged();
                 } else {
                     _currentUser.LoginPassUncrypt = String.Empty;
-                    sm_enableOk(false);
+                    _buttonOk.Enabled = false;
                 }
             } else {
                 sm_checkPassword();
@@ -1522,7 +1532,7 @@ namespace SocialMap.Core.Controls.Dialogs {
                     sm_setUserChanged();
                 } else {
                     _currentUser.LoginPassUncrypt = String.Empty;
-                    sm_enableOk(false);
+                    _buttonOk.Enabled = false;
                 }
             }
         }
