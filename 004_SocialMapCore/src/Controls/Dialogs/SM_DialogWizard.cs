@@ -64,6 +64,7 @@ namespace SocialMap.Core.Controls.Dialogs {
         return;
       }
       page.sm_window = sm_window;
+      page.Name = _WizardPages.Count.ToString();
       _WizardPages.Add(page);
       if (_WizardPages.Count == 1) {
         ObjControlArr.Add(page);
