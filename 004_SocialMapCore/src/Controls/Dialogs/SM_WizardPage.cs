@@ -95,11 +95,14 @@ namespace SocialMap.Core.Controls.Dialogs
 				for (int i = 0; i < this.listeners.Count; i++)
 				{
 					// The && short-circuits, so once a listener returns false, later listeners are
-					// no longer asked to finish. Each listener that implements IDisposable is
-					// still disposed below.
+					// no longer asked to finish. Listeners that implement IDisposable are
+					// disposed below only when every listener finished.
 					result = result && this.listeners[i].sm_finishWizard();
-					// Each disposable listener is disposed right after its own turn, whether or
-					// not it was asked to finish.
+				}
+				// Disposable listeners are disposed only after all of them finished successfully,
+				// so they remain usable when finishing is attempted again.
+				for (int i = 0; result && i < this.listeners.Count; i++)
+				{
 					if (this.listeners[i] is IDisposable)
 					{
 						(this.listeners[i] as IDisposable).Dispose();
