@@ -277,9 +277,9 @@ namespace SocialMap.Core.Controls.Drawing
 			// edges, filling the height minus both margins.
 			grafik.FillRectangle(new SolidBrush(Farbe), new RectangleF(SM_Draw.ZeichnenAbstand4ControlButton, SM_Draw.ZeichnenAbstand4ControlButton, Dicke * 2, Groesse.Height - (SM_Draw.ZeichnenAbstand4ControlButton * 2)));
 			grafik.FillRectangle(new SolidBrush(Farbe), new RectangleF(Groesse.Width - SM_Draw.ZeichnenAbstand4ControlButton - Dicke * 2, SM_Draw.ZeichnenAbstand4ControlButton, Dicke * 2, Groesse.Height - (SM_Draw.ZeichnenAbstand4ControlButton * 2)));
-			// The graphics object passed in is disposed here, so callers must not draw on it after
-			// this call.
-			grafik.Dispose();
+			// The graphics object passed in stays owned by the caller, so callers may keep drawing
+			// on it after this call.
+			grafik.Flush();
 		}
 
 		/// <summary>
