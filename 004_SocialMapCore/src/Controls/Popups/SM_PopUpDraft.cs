@@ -13,6 +13,7 @@ namespace SocialMap.Core.Controls.Popups
         public SM_PopUpDraft()
         {
             InitializeComponent();
+            this.Disposed += new EventHandler(EventHandler_Disposed);
         }
 
         [Browsable(true), Category("SocialMap")]
@@ -249,6 +250,15 @@ namespace SocialMap.Core.Controls.Popups
         private void EventHandler_windowControls_sm_closed(object sender, EventArgs e)
         {
             this.EventHandler_ButtonCancel_Click(sender, e);
+        }
+
+        private void EventHandler_Disposed(object sender, EventArgs e)
+        {
+            if (_sm_parentControl != null)
+            {
+                _sm_parentControl.SizeChanged -= new EventHandler(EventHandler_parentControl_SizeChanged);
+                _sm_parentControl.LocationChanged -= new EventHandler(EventHandler_parentControl_LocationChanged);
+            }
         }
     }
 }
