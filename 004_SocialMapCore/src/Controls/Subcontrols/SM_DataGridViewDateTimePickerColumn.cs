@@ -50,7 +50,7 @@ namespace SocialMap.Core.Controls.Subcontrols
             SM_DataGridViewDateTimePickerEditingControl ctl =
                 DataGridView.EditingControl as SM_DataGridViewDateTimePickerEditingControl;
 
-            ctl.Value = (DateTime)Value;
+            ctl.Value = Value is DateTime ? (DateTime)Value : (DateTime)DefaultNewRowValue;
         }
 
         public override Type EditType
