@@ -55,8 +55,8 @@ namespace SocialMap.Core.Functions
                         try
                         {
                             DirectoryInfo directoryInfo = new DirectoryInfo(_FOLDER_UPDATES);
-                            directoryInfo.Attributes = FileAttributes.Hidden;
                             directoryInfo.Create();
+                            directoryInfo.Attributes = FileAttributes.Hidden;
                         }
                         catch (Exception ex)
                         {
@@ -279,7 +279,7 @@ namespace SocialMap.Core.Functions
             {
                 if (SM_Enviroment.getInstalledUserMode() == SM_UserInstallMode.Portable)
                 {
-                    _MYDOCUMENTS = Path.Combine(_MYDOCUMENTS, SM_Application.UserFolderName);
+                    _MYDOCUMENTS = Path.Combine(getPortableDirectory(), SM_Application.UserFolderName);
                 }
                 else
                 {
