@@ -466,7 +466,7 @@ namespace SocialMap.Core.Functions
                     HistoryKnoten = SM_CreateKnoten(_TreeViewNodesText + " " +
                                         SM_DateTimeToString(obj_daten[i]["ts_history"].ToString(), true),
 
-                                        obj_daten[i]["historyguid"].ToString(), obj_daten[i]["visiblecase"].ToString(), obj_daten[i]["ts_history"].ToString(), obj_daten[i]["imported"].ToString(), obj_daten[i]["t_orginal"].ToString(), obj_daten[i]["fk_historyphases"].ToString());
+                                        obj_daten[i]["historyguid"].ToString(), obj_daten[i]["visiblehistory"].ToString(), obj_daten[i]["ts_history"].ToString(), obj_daten[i]["imported"].ToString(), obj_daten[i]["t_orginal"].ToString(), obj_daten[i]["fk_historyphases"].ToString());
 
 
                     FallKnoten.Nodes.Add(HistoryKnoten);
@@ -476,7 +476,7 @@ namespace SocialMap.Core.Functions
                     HistoryKnoten = SM_CreateKnoten(_TreeViewNodesText + " " + 
                                         SM_DateTimeToString(obj_daten[i]["ts_history"].ToString(), true),
 
-                                        obj_daten[i]["historyguid"].ToString(), obj_daten[i]["visiblecase"].ToString(), obj_daten[i]["ts_history"].ToString(), obj_daten[i]["imported"].ToString(), obj_daten[i]["t_orginal"].ToString(), obj_daten[i]["fk_historyphases"].ToString());
+                                        obj_daten[i]["historyguid"].ToString(), obj_daten[i]["visiblehistory"].ToString(), obj_daten[i]["ts_history"].ToString(), obj_daten[i]["imported"].ToString(), obj_daten[i]["t_orginal"].ToString(), obj_daten[i]["fk_historyphases"].ToString());
 
                     FallKnoten.Nodes.Add(HistoryKnoten);
                 }
