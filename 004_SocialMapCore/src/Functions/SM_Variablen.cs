@@ -215,7 +215,7 @@ namespace SocialMap.Core.Functions
         /// <summary>
         /// In .NET format strings "mm" means minutes, not month.
         /// </summary>
-        public const String DEFAULT_DATEFORMAT = "yyyy-mm";
+        public const String DEFAULT_DATEFORMAT = "yyyy-MM";
         public const Boolean DEFAULT_OBJEKTS_SHOW_AGE = true;                                             //Standardmäßig Alter anzeigen
         public const Boolean DEFAULT_OBJEKTS_SHOW_BIRTHDATE = true;                                             //Standardmäßig Geburtsdatum anzeigen
         public const Boolean DEFAULT_OBJEKTS_SHOW_DEATHDATE = true;                                             //Standardmäßig Todesdatum anzeigen
