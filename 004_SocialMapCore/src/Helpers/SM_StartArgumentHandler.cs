@@ -337,14 +337,20 @@ namespace SocialMap.Core.Helpers
 
                 // Example: "Warning,Info" adds Warning|Info|Configuration. Empty pieces such as in
                 // "Warning,,Info" are skipped. A name in the list that is not in LogbookStates
-                // makes Enum.Parse throw.
+                // is skipped as well.
                 if (value.Contains(","))
                 {
                     string [] values = value.Split(new char[] { Char.Parse(",") }, StringSplitOptions.RemoveEmptyEntries);
 
                     foreach (string v in values)
                     {
-                        DebugLogbook.LOGSTATES |= (LogbookStates)Enum.Parse(typeof(LogbookStates), v, true);
+                        try
+                        {
+                            DebugLogbook.LOGSTATES |= (LogbookStates)Enum.Parse(typeof(LogbookStates), v, true);
+                        }
+                        catch (ArgumentException)
+                        {
+                        }
                     }
                     DebugLogbook.LOGSTATES |= LogbookStates.Configuration;
                 }
