@@ -586,6 +586,10 @@ namespace SocialMap.AddictionAnamnesis.Controls.Dialogs
           MessageBoxFunctions.showMessageBox(translationNameSpace + ".messages.allreadyexists", MessageBoxenTypes.WarningOk, (this._comboBoxAddiction.SelectedItem as SM_AddictionModel).sm_addictionType.sm_text, (this._comboBoxAddiction.SelectedItem as SM_AddictionModel).sm_text);
           sm_enableControls(!this._allreadyExists, true);
         }
+        else
+        {
+          this._buttonOk.Enabled = true;
+        }
       }
     }
 
