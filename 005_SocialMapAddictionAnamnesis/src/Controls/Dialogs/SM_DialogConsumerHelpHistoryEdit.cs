@@ -197,8 +197,8 @@ namespace SocialMap.AddictionAnamnesis.Controls.Dialogs {
                     // shown and the input keeps its earlier value.
                     if (_consumerHelpHistory.sm_year > _integerInputYear.MinValue && _consumerHelpHistory.sm_year < _integerInputYear.MaxValue) {
                         _integerInputYear.Value = _consumerHelpHistory.sm_year;
-                        // After a year has been loaded, the year cannot be edited in this dialog.
-                        _integerInputYear.Enabled = false;
+                        // After a year has been loaded, the year stays editable in this dialog.
+                        _integerInputYear.Enabled = true;
                     }
                     _textBoxLocation.Text = _consumerHelpHistory.sm_location;
                     _textBoxDescription.Text = _consumerHelpHistory.sm_description;
