@@ -54,11 +54,15 @@ namespace SocialMap.AddictionAnamnesis.Data
         public SM_AddictionRateController sm_getAddictionRate(string guid)
         {
             // This returns null when no rate matches, or when the rate list is still empty.
+            if (this.sm_controllerAddictionRates == null)
+                return null;
             return this.sm_controllerAddictionRates.Find(match => match.sm_guid.isEqual(guid));
         }
 
         public SM_AddictionModel sm_getAddiction(string guid)
         {
+            if (this.sm_controllerAddictions == null)
+                return null;
             return this.sm_controllerAddictions.Find(match => match.sm_guid.isEqual(guid));
         }
 
@@ -503,6 +507,8 @@ namespace SocialMap.AddictionAnamnesis.Data
         {
             // Replacing the list means that entries added before sm_init are not kept.
             this._sm_controllerConsumerBehaviors = new List<SM_ConsumerBehaviorModel>();
+            if (this._addictionDataSet == null)
+                return;
 
             if (this._addictionDataSet.Tables[SM_Tables.addiction_level.ToString()].Rows.Count > 0)
             {
@@ -545,6 +551,8 @@ namespace SocialMap.AddictionAnamnesis.Data
         private void sm_loadConsumerBehaviorHistory()
         {
             this._sm_controllerConsumerBehaviorHistories = new List<SM_ControllerConsumerBehaviorHistory>();
+            if (this._addictionDataSet == null)
+                return;
 
             if (this._addictionDataSet.Tables[SM_Tables.addiction_history.ToString()].Rows.Count > 0)
             {
