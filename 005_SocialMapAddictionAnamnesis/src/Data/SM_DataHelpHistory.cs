@@ -177,6 +177,10 @@ namespace SocialMap.AddictionAnamnesis.Data
           // through sm_getHelp.
           if(x.sm_addictionHelp == y.sm_addictionHelp)
             return x.sm_year.CompareTo(y.sm_year);
+          if(x.sm_addictionHelp == null)
+            return -1;
+          if(y.sm_addictionHelp == null)
+            return 1;
           return x.sm_addictionHelp.sm_text.CompareTo(y.sm_addictionHelp.sm_text);
         }
       );
@@ -291,6 +295,11 @@ namespace SocialMap.AddictionAnamnesis.Data
     /// </summary>
     private void sm_loadConsumerHelpHistories()
     {
+      if (this._addictionDataSet == null)
+      {
+        return;
+      }
+
       foreach (DataRow dataRow in _addictionDataSet.Tables[SM_Tables.addiction_help_history.ToString()].Rows)
       {
         // A null foreign key turns into an empty string and finds no help. Rows whose help is not
