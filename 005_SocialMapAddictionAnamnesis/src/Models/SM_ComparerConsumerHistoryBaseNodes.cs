@@ -14,15 +14,14 @@ namespace SocialMap.AddictionAnamnesis.Models
         {
             var node1 = x as Node;
             var node2 = y as Node;
-            if (node1 != null && node1 != node2)
+            if (node1 != null && node2 != null && node1 != node2)
             {
                 var addictionType1 = node1.Tag as SM_ControllerAddictionType;
-                // node2 is dereferenced without a null check, so comparing a node with null
-                // throws.
+                // Both nodes are non-null here.
                 var addictionType2 = node2.Tag as SM_ControllerAddictionType;
-                // When both tags refer to the same instance, or the first tag is not an addiction
+                // When both tags refer to the same instance, or either tag is not an addiction
                 // type, the result is 0.
-                if (addictionType1 != null && addictionType1 != addictionType2)
+                if (addictionType1 != null && addictionType2 != null && addictionType1 != addictionType2)
                 {
                     return addictionType1.sm_order.CompareTo(addictionType2.sm_order);
                 }

@@ -17,9 +17,8 @@ namespace SocialMap.AddictionAnamnesis.Models
             DevComponents.AdvTree.Node nodeX = x as DevComponents.AdvTree.Node;
             DevComponents.AdvTree.Node nodeY = y as DevComponents.AdvTree.Node;
 
-            // Equal or non-node references compare as 0; a null or non-node y with a valid x
-            // throws.
-            if (nodeX != null && nodeX != nodeY)
+            // Equal, null or non-node references compare as 0.
+            if (nodeX != null && nodeY != null && nodeX != nodeY)
             {
 
                 // Node names must hold integers, otherwise int.Parse throws.
