@@ -11,12 +11,11 @@ namespace SocialMap.AddictionAnamnesis.Models {
             Node xNode = x as Node;
             Node yNode = y as Node;
 
-            // If x is null the result is 0. A null y combined with a non-null x would throw when
-            // Tag is read.
-            if (xNode != null && xNode != yNode) {
+            // If x is null the result is 0. A null y also gives 0.
+            if (xNode != null && yNode != null && xNode != yNode) {
                 SM_ConsumerHelpHistoryModel thisSm_consumerHelpHistory = xNode.Tag as SM_ConsumerHelpHistoryModel;
                 SM_ConsumerHelpHistoryModel otherSm_consumerHelpHistory = yNode.Tag as SM_ConsumerHelpHistoryModel;
-                if (thisSm_consumerHelpHistory != null && thisSm_consumerHelpHistory != otherSm_consumerHelpHistory) {
+                if (thisSm_consumerHelpHistory != null && otherSm_consumerHelpHistory != null && thisSm_consumerHelpHistory != otherSm_consumerHelpHistory) {
                     // Nodes are ordered by the sm_order of their help kind; nodes without a
                     // history model in Tag compare as equal.
                     return thisSm_consumerHelpHistory.sm_addictionHelp.sm_order.CompareTo(otherSm_consumerHelpHistory.sm_addictionHelp.sm_order);
