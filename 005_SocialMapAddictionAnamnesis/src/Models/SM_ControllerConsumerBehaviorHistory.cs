@@ -189,10 +189,10 @@ namespace SocialMap.AddictionAnamnesis.Models {
         /// <param name="birthday"></param>
         /// <returns></returns>
         public int sm_ComputeYear(DateCALDARIX birthday) {
-            // Gives the year the use began by subtracting the age from the birth year, e.g. 1980 -
-            // 16 = 1964; returns 0 when there is no birthday or the age is 0 or below.
+            // Gives the year the use began by adding the age to the birth year, e.g. 1980 +
+            // 16 = 1996; returns 0 when there is no birthday or the age is 0 or below.
             if ((birthday != null) && (sm_age > 0)) {
-                return (birthday.year - sm_age);
+                return (birthday.year + sm_age);
             }
             return 0;
         }
