@@ -43,14 +43,16 @@ namespace SocialMap.Connector.MsSql.Controls.Maincontrols
                     _sm_connectionArgument = new SM_MsSQLConnectionFileArgument(value);
                     if (_sm_connectionArgument != null)
                     {
+                        var password = _sm_connectionArgument.password;
+                        var userId = _sm_connectionArgument.userId;
                         _checkBoxSSL.Checked = _sm_connectionArgument.useEncrypted;
                         _comboBoxServer.Text = _sm_connectionArgument.serverAddress;
                         _checkBoxWindowsAuth.Checked = _sm_connectionArgument.useWindowsAuthentification;
                         _textBoxDataBase.Text = _sm_connectionArgument.dataBaseName;
                         if (!_checkBoxWindowsAuth.Checked)
                         {
-                            _textBoxPassword.Text = _sm_connectionArgument.password;
-                            _textBoxUserName.Text = _sm_connectionArgument.userId;
+                            _textBoxPassword.Text = password;
+                            _textBoxUserName.Text = userId;
                         }
                         else
                         {
