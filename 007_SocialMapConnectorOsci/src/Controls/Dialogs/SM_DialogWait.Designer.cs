@@ -11,15 +11,23 @@ namespace SocialMap.Connector.Osci.Controls.Dialogs
         {
             if (disposing && (components != null))
             {
-                execute(delegate
+                disposeOnUiThread(delegate
                 {
                     components.Dispose();
                 });
             }
-            execute(delegate
+            disposeOnUiThread(delegate
             {
                 base.Dispose(disposing);
             });
+        }
+
+        private void disposeOnUiThread(System.Windows.Forms.MethodInvoker action)
+        {
+            if (this.InvokeRequired)
+                this.Invoke(action);
+            else
+                action();
         }
 
         private void InitializeComponent()
