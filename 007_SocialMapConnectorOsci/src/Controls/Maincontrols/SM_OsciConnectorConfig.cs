@@ -191,7 +191,7 @@ namespace SocialMap.Connector.Osci.Controls.Maincontrols
                     {
                         this._sm_initialDirectory = this._fileSelectBoxRecipientSignatureFile.initialDirectory = this._fileSelectBoxRecipientCypherFile.initialDirectory =
                         this._fileSelectBoxIntermediaryCypherFile.initialDirectory = this._fileSelectBoxSenderPrivateCypherFile.initialDirectory = this._fileSelectBoxSenderPublicCypherFile.initialDirectory =
-                        this._fileSelectBoxSenderPrivateSignatureFile.initialDirectory = this._fileSelectBoxSenderPublicSignatureFile.initialDirectory = this._sm_initialDirectory;
+                        this._fileSelectBoxSenderPrivateSignatureFile.initialDirectory = this._fileSelectBoxSenderPublicSignatureFile.initialDirectory = value;
                     }
                 }
             }
