@@ -214,6 +214,8 @@ namespace SocialMap.Sensor8aPerspective
             StringDictionary dictParms = new StringDictionary();
 			// iterate over all persons of the file
 			int childCount = 0;
+			bool indexChildSet = false;
+			bool parentSet = false;
 			foreach (Prosoz.SocialMap.Fall.SocialMapPerson person in _prosozFileModel.FallDaten.Personen)
 			{
 				// deceased ? just skip !
@@ -223,12 +225,11 @@ namespace SocialMap.Sensor8aPerspective
 				// serve person by person :)
 				if (person.Rolleninformation.Beteiligtentyp == Prosoz.SocialMap.Fall.SocialMapBeteiligtentyp.child)
 				{
-					// Only the first index child in file order is used. Once its first name is
-					// present, later children of that role are skipped. A first child with no
-					// first name leaves the slot open, and a later child's add of an existing key
-					// would throw.
-					if (!dictParms.ContainsKey("indexChild.first_name"))
+					// Only the first index child in file order is used. Once that slot is
+					// taken, later children of that role are skipped.
+					if (!indexChildSet)
 					{
+						indexChildSet = true;
 						// add person mnemonics
 						if (!String.IsNullOrEmpty(person.Vorname))
 						{
@@ -281,8 +282,9 @@ namespace SocialMap.Sensor8aPerspective
 				{
 					// Mother and father share one "parent" slot, so whichever comes first in the
 					// file wins and the other is ignored.
-					if (!dictParms.ContainsKey("parent.first_name"))
+					if (!parentSet)
 					{
+						parentSet = true;
 						// add person mnemonics
 						if (!String.IsNullOrEmpty(person.Vorname))
 						{
