@@ -26,6 +26,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Commands
             public SM_ObjektsLocationStruct(SM_Objekte objekt)
             {
                 _sm_objekt = objekt;
+                _sm_oldLocation = objekt.Location;
             }
 
             public SM_Objekte sm_objekt
