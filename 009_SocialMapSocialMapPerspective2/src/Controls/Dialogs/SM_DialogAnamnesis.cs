@@ -278,7 +278,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
 
         private void sm_checkContentAvailableAsync()
         {
-            ThreadPool.QueueUserWorkItem(sm_checkContentAvailable);
+            _tabControl.BeginInvoke(new WaitCallback(sm_checkContentAvailable), (object)null);
         }
 
         private void sm_checkContentAvailable(object stateInfo)
@@ -337,10 +337,9 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
 								}
                             		
 
-                            // This method runs on a thread-pool thread, so tab color and image
-                            // must be set on the UI thread through Invoke; the delegate reads the
-                            // shared tab and newbitmap variables, which is why Invoke waits before
-                            // the loop moves on.
+                            // This method is posted to the UI thread, so tab color and image are
+                            // set there; the delegate reads the shared tab and newbitmap
+                            // variables, so it completes before the loop moves on.
                             if (_tabControl.InvokeRequired)
                             {
                                 _tabControl.Invoke(methodInvokerDelegate);
@@ -502,8 +501,8 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
             // Update paints the dialog before the first panel is built, which can take a while.
             Update();
 			// The event does not fire for the tab selected when the dialog opens, so the handler
-			// is called directly to build that first panel, before content marking starts in the
-			// background.
+			// is called directly to build that first panel, before content marking is queued on
+			// the UI thread.
 			EventHandler_tabControl_SelectedIndexChanged(_tabControl, new SuperTabStripSelectedTabChangedEventArgs(null,null,eEventSource.Code));
             sm_checkContentAvailableAsync();
         }
