@@ -74,6 +74,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
         {
             if (disposing)
             {
+                sm_threadAbort();
                 sm_datagridViewClear(_dataGridView_ResultatsObjekts);
                 sm_datagridViewClear(_dataGridView_DataObjekts);
                 sm_datagridViewClear(_dataGridView_EventsObjekts);
@@ -606,6 +607,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
                 // sm_createPropertyWindowsForRelations iterates _relations.
                 sm_progressBar.start(5, "datacollectorinit");
                 sm_getRelations();
+                sm_createPropertyWindowsForObjekts();
 
                 sm_progressBar.step("datacollectorinit");
                 sm_formatDatagridView(_dataGridViewRelationData);
@@ -691,16 +693,16 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
                 return;
             }
 
-            // Only a thread in exactly the Running state is aborted. A thread that is blocked or
-            // waiting, for example inside Invoke, has a different state and is left alone.
-            if (_thread.ThreadState == System.Threading.ThreadState.Running)
+            // Every thread that is still alive is aborted, including one that is blocked or
+            // waiting, for example inside Invoke.
+            if (_thread.IsAlive)
             {
                 try
                 {
+                    // No Join: the aborted thread's finally ends the progress bar through Invoke
+                    // on this UI thread, so joining here would wait forever. After the abort it
+                    // only runs its catch and finally, which touch no grid or property window.
                     _thread.Abort("UserCancel");
-                    // Join waits until the abort has unwound the thread, so the caller can start a
-                    // new thread or dispose controls afterwards.
-                    _thread.Join();
                 }
                 catch (System.Threading.ThreadAbortException ex)
                 {
