@@ -184,7 +184,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
 
                             this._comboBoxSelectIDC.SuspendLayout();
                             this._comboBoxSelectIDC.DisplayMember = "valuemember";
-                            this._comboBoxSelectIDC.ValueMember = "valuemember";
+                            this._comboBoxSelectIDC.ValueMember = "displaymember";
                             this._comboBoxSelectIDC.DataSource = SM_ArchivDataSet.Tables[0];
                             sm_performStep();
                             this._comboBoxSelectIDC.SelectedIndex = -1;
