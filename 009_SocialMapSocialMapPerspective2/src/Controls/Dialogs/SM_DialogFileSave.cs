@@ -76,8 +76,8 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
 
         private void EventHandler_textBox_TextChanged(object sender, EventArgs e)
         {   
-            // Confirm needs a non-empty name and no existing file at the combined path.
-            this._buttonOk.Enabled = !String.IsNullOrEmpty(this.textBox1.Text) && !this.sm_checkFile();
+            // Confirm needs a non-empty name without invalid path characters and no existing file at the combined path.
+            this._buttonOk.Enabled = !String.IsNullOrEmpty(this.textBox1.Text) && this.textBox1.Text.IndexOfAny(Path.GetInvalidPathChars()) < 0 && !this.sm_checkFile();
         }
 
         private void EventHandler_TextBox_KeyDown(object sender, KeyEventArgs e)
