@@ -323,9 +323,8 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
 				if (_LastSelectedNode == null || _LastSelectedNode != e.Node)
 				{
 					_LastSelectedNode = e.Node;
-					// && binds tighter than ||, so keyboard selection toggles the check regardless
-					// of the other conditions.
-					if (!e.Node.Checked && sm_isCheckable() && e.Action == TreeViewAction.ByMouse || e.Action == TreeViewAction.ByKeyboard)
+					// Mouse or keyboard selection checks an unchecked node only while it is checkable.
+					if (!e.Node.Checked && sm_isCheckable() && (e.Action == TreeViewAction.ByMouse || e.Action == TreeViewAction.ByKeyboard))
 						e.Node.Checked = !e.Node.Checked;
 					sm_onAfterSelectTreeNode(e);
 				}
