@@ -104,7 +104,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 			if (sm_imageShow)
 			{
 				Rectangle canvas = sm_imageBounds;
-				grafik.FillEllipse(new SolidBrush(Color.White), canvas);
+				grafik.FillEllipse(Brushes.White, canvas);
 				grafik.DrawEllipse(SM_Variablen.DEFAULT_DIMENSION_POINT_PEN, canvas);
 				canvas.Inflate(1, 1);
 				_GraphicsPath.AddEllipse(canvas);
@@ -122,20 +122,20 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 				{
 					targetWidth = canvas.Width;
 					// Aspect-fit of the image into the canvas: the larger side of the image is
-					// mapped to the canvas side. min/max gives the scale factor whether the image
+					// mapped to the canvas side. The canvas/image ratio gives the scale factor whether the image
 					// is smaller or larger than the canvas. Example: canvas width 20 and an image
 					// of 40x30 gives 20/40*30 = 15 for the height, centred with (20-15)/2 = 2.5
 					// added to the top.
-					targetHeight = Math.Min(targetWidth, sm_relationTypeResult.sm_realtionTypeDef.sm_objectDrawingData.sm_image.Width) /
-					               Math.Max(targetWidth, sm_relationTypeResult.sm_realtionTypeDef.sm_objectDrawingData.sm_image.Width) * sm_relationTypeResult.sm_realtionTypeDef.sm_objectDrawingData.sm_image.Height;
+					targetHeight = targetWidth / sm_relationTypeResult.sm_realtionTypeDef.sm_objectDrawingData.sm_image.Width *
+					               sm_relationTypeResult.sm_realtionTypeDef.sm_objectDrawingData.sm_image.Height;
 					targetLeft = canvas.X;
 					targetTop = (canvas.Height - targetHeight)/2 + canvas.Y;
 				}
 				else
 				{
 					targetHeight = canvas.Height;
-					targetWidth = Math.Min(targetHeight, sm_relationTypeResult.sm_realtionTypeDef.sm_objectDrawingData.sm_image.Height) /
-					              Math.Max(targetHeight, sm_relationTypeResult.sm_realtionTypeDef.sm_objectDrawingData.sm_image.Height) * sm_relationTypeResult.sm_realtionTypeDef.sm_objectDrawingData.sm_image.Width;
+					targetWidth = targetHeight / sm_relationTypeResult.sm_realtionTypeDef.sm_objectDrawingData.sm_image.Height *
+					              sm_relationTypeResult.sm_realtionTypeDef.sm_objectDrawingData.sm_image.Width;
 					targetTop = canvas.Y;
 					targetLeft = (canvas.Width - targetWidth) / 2 + canvas.X;
 				}
@@ -144,7 +144,8 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 				// zero target, so nothing is drawn.
 				if (targetWidth > 0f && targetHeight > 0f)
 				{
-					grafik.DrawImage(new Bitmap(sm_relationTypeResult.sm_realtionTypeDef.sm_objectDrawingData.sm_image),
+					using (var bmp = new Bitmap(sm_relationTypeResult.sm_realtionTypeDef.sm_objectDrawingData.sm_image))
+						grafik.DrawImage(bmp,
 									 new RectangleF(targetLeft, targetTop, targetWidth, targetHeight));
 				}
 			}
@@ -427,7 +428,8 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 				base.Refresh();
 
 			if (force || !_isRepaint)
-				OnPaint(new PaintEventArgs(CreateGraphics(), Bounds));
+				using (var paintGraphics = CreateGraphics())
+					OnPaint(new PaintEventArgs(paintGraphics, Bounds));
 
 			_isRepaint = false;
 		}
@@ -1429,7 +1431,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
 		public void sm_directDraw(Graphics g)
 		{
-			// The caller's transform is kept and this point's Location is appended, so drawing
+			// The caller's transform is kept and this point's Location is applied before it, so drawing
 			// happens in the caller's coordinates at the control's position. It is restored
 			// afterwards.
 			var saveMatrix = g.Transform.Clone();
@@ -1441,7 +1443,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 				g.ResetTransform();
 
 				targetMatrix.Multiply(saveMatrix);
-				targetMatrix.Translate(x, y, MatrixOrder.Append);
+				targetMatrix.Translate(x, y, MatrixOrder.Prepend);
 
 				g.Transform = targetMatrix;
 

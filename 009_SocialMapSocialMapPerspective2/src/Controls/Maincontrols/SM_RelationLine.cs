@@ -2494,7 +2494,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 g.ResetTransform();
 
                 moveMatrix.Multiply(defaultMatrix);
-                moveMatrix.Translate(x, y, MatrixOrder.Append);
+                moveMatrix.Translate(x, y, MatrixOrder.Prepend);
 
 
                 g.Transform = moveMatrix;
@@ -3135,7 +3135,8 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
                 sm_createDoubleBuffer();
 
-                using (PaintEventArgs args = new PaintEventArgs(this.CreateGraphics(), new Rectangle(0, 0, base.Width, base.Height)))
+                using (Graphics paintGraphics = this.CreateGraphics())
+                using (PaintEventArgs args = new PaintEventArgs(paintGraphics, new Rectangle(0, 0, base.Width, base.Height)))
                 {
                     OnPaint(args);
                 }
