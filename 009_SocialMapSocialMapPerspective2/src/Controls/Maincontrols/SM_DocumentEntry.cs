@@ -304,6 +304,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                         // Exited is raised only with EnableRaisingEvents set; without it the edits
                         // would never be saved back.
                         _Process.EnableRaisingEvents = true;
+                        _Process.SynchronizingObject = this;
                         _Process.StartInfo.UseShellExecute = true;
                         _Process.Exited += new EventHandler(EventHandler_Process_Exited);
                         _Process.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
@@ -346,7 +347,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
             // Either a newer write time or a different length counts as an edit, e.g. a save that
             // keeps the same size still counts by time.
-            if (fIn.LastWriteTime > _CurrentFileCreationTime || fIn.Length != SM_FileSize)
+            if (!fIn.Exists || fIn.LastWriteTime > _CurrentFileCreationTime || fIn.Length != SM_FileSize)
             {
                 if (MessageBox.Show(this.SM_DocumentView.sm_language.SM_GetText("Message44"),
                    this.SM_DocumentView.sm_language.SM_GetToolTipText("Message44"), MessageBoxButtons.YesNo, MessageBoxIcon.Question,
@@ -434,8 +435,10 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 {
                     try
                     {
+                        _Process.Exited -= new EventHandler(EventHandler_Process_Exited);
                         if (!_Process.HasExited) _Process.Kill();
                         if (_Process != null) _Process.Dispose();
+                        _Process = null;
                     }
                     catch (Exception ex)
                     {
