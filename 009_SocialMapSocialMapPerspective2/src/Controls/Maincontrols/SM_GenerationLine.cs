@@ -540,11 +540,11 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
             if (this.sm_orientation == Orientation.Horizontal)
             {
-                this._currentLocation = this.Location.Y;
+                this._currentLocation = e.Y;
             }
             else
             {
-                this._currentLocation = this.Location.X;
+                this._currentLocation = e.X;
             }
         }
 
