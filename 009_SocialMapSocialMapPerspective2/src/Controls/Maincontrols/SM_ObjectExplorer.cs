@@ -179,7 +179,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             {
                 if (_sm_genoGramView != value)
                 {
-                    if (!sm_isDesigneMode)
+                    if (!sm_isDesigneMode && value)
                     {
                         _TreeView.sm_addNewTreeNode = false;
                         _TreeView.sm_dataSource = SM_ObjectTreeViewDataSource.ObjectsCaseForGenogramm;
@@ -410,6 +410,8 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                     this.sm_pictureSize = 50;
                 }
 			}
+			if (sm_perspectiveData == null)
+			{ return; }
 			// All collections are assigned before sm_createNodes, so the nodes are built once from
 			// complete data.
 			_TreeView.sm_objekts = sm_perspectiveData.sm_objektsData.sm_objekts;
