@@ -1056,7 +1056,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 			get
 			{
 				// The birth date is loaded lazily from the perspective data and cached; the setter
-				// writes through without updating the cache.
+				// writes through and clears the cache, so the next read takes the stored value.
 				if (_sm_birthdate == null && sm_perspectiveData != null)
 				{
 					_sm_birthdate = sm_perspectiveData.sm_objektsData.sm_getBirthdate(this);
@@ -1069,6 +1069,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 				if (sm_perspectiveData != null)
 				{
 					sm_perspectiveData.sm_objektsData.sm_setBirthdate(this, value);
+					_sm_birthdate = null;
 				}
 			}
 		}
@@ -1091,10 +1092,9 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                     }
                     else
                     {
-                        // The whole difference is halved here, not only the label width, so
-                        // non-pregnancy labels land left of centre. Example: middle 100, width 60
-                        // gives (100 - 60) / 2 = 20, whereas the pregnancy branch gives 100 - 30 =
-                        // 70.
+                        // The birth date is centred in the left half; sm_labelDeathDateCheck puts
+                        // the death date on the same line, centred in the right half. Example:
+                        // middle 100, width 60 gives (100 - 60) / 2 = 20.
                         _labelBirthDate.Location = new Point((int)((middlePoint - _labelBirthDate.Width) / 2f), y);
                     }
 					// Keeps the label from being pushed further left than one pixel outside the
