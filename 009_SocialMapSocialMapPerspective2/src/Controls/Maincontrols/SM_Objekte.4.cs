@@ -123,7 +123,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 			if(e.sm_contentIdentifier == SM_ContentIdentifierForGUIChanges.Expecting &&  sm_isExpecting)
 			{
 				if(e.sm_newValue != null && e.sm_newValue.ToString().ToLower() == "true") e.sm_cancel = true;
-					e.sm_cancel = !sm_removeExpecting();
+				else e.sm_cancel = !sm_removeExpecting();
 			}
 		}
 		#endregion
@@ -520,8 +520,8 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 			//verhindert das doppelte Anhängen
 			if(this.sm_attachedObjekts.Contains(attachingObjekt)) return;
 			
-			// Symptoms show their sub-text and are never moved along with the parent, while every
-			// other attachment hides its sub-text.
+			// Symptoms show their sub-text and cannot be moved on their own (sm_moveAttached still
+			// places them beside the parent), while every other attachment hides its sub-text.
 			if(attachingObjekt.sm_elementType == SM_ElementTypes.symptom)
 			{
 				attachingObjekt.sm_showSubText = true;
