@@ -934,10 +934,10 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 					{
 						largest_width = rectBottomLabel.Width;
 					}
-					// The height becomes the bottom label's X plus its height, replacing whatever
+					// The height becomes the bottom label's Y plus its height, replacing whatever
 					// the image and top labels added before; the offset X and Y, in contrast, are
 					// taken from the top labels when they exist.
-					BoundsHeight = rectBottomLabel.X + rectBottomLabel.Height;
+					BoundsHeight = rectBottomLabel.Y + rectBottomLabel.Height;
 				}
 				return new Rectangle(
 					BoundsOffsetX, BoundsOffsetY,
