@@ -201,10 +201,9 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             _sm_imageRawWithoutText = null;
 
             // On a genogram, the element is put back on its generation line, because the new
-            // drawing can have a different height. x = -1 is clamped to the minimum that sm_moveMe
-            // allows.
+            // drawing can have a different height. The horizontal position is kept.
             if (!(sm_generationLine is null))
-            { sm_moveMe(sm_generationLine, -1); }
+            { sm_moveMe(sm_generationLine, this.Left); }
         } // sm_changeObjectsDrawingData
 
         private void sm_loadObjectsData(string objects_guid)
