@@ -22,19 +22,19 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             // If both axes are locked, nothing is clamped, checked or recorded.
             if (!sm_horizontalMove && !sm_verticalmove)
                 return;
+            // The locked axes are clamped before the distance check, so that check sees the
+            // target the object will really reach. If vertical movement is off, a target of
+            // (120, 80) on an object at (100, 50) becomes (120, 50).
+            if (!sm_verticalmove)
+                CheckableTargetLocation.Y = Location.Y;
+            if (!sm_horizontalMove)
+                CheckableTargetLocation.X = Location.X;
+
             // When LINE_DISTANCE_CHECK is set, a target that fails the relation distance check
             // cancels the whole move. The object does not move part of the way.
             if (SM_Variablen.LINE_DISTANCE_CHECK)
                 if (!sm_checkRelationsDistance(CheckableTargetLocation))
                     return;
-
-            // The locked axes are clamped only after the distance check has passed, so that check
-            // sees the unclamped target. If vertical movement is off, a target of (120, 80) on an
-            // object at (100, 50) becomes (120, 50).
-            if (!sm_verticalmove)
-                CheckableTargetLocation.Y = Location.Y;
-            if (!sm_horizontalMove)
-                CheckableTargetLocation.X = Location.X;
 
             try
             {
