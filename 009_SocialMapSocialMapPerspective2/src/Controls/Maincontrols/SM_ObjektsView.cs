@@ -209,7 +209,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
         private void EventHandler_FlowLayoutPanel_ControlAdded(object sender, ControlEventArgs e)
         {
-            if (e.Control == null || e.Control.GetType() == typeof(SM_ObjektsEntry))
+            if (e.Control != null && e.Control.GetType() != typeof(SM_ObjektsEntry))
             {
                 e.Control.Parent = null;
             }
