@@ -355,6 +355,9 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
         private SM_Action sm_setAction(List<SM_PropertyWindowGroupData> propertywindowgrouplist)
         {
+            if (propertywindowgrouplist == null)
+                return SM_Action.Clear;
+
             if (_LayoutPanel.Controls.Count == 0)
                 return SM_Action.New;
 
@@ -423,7 +426,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 {
                     if (sm_allowThreading)
                     {
-                        if (_Thread != null && _Thread.ThreadState == ThreadState.Running)
+                        if (_Thread != null && _Thread.IsAlive)
                         {
                             _Thread.Abort();
                             while (_Thread.IsAlive) { }
