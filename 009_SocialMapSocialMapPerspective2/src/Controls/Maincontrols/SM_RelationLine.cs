@@ -672,9 +672,12 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
                 return;
 
             // Docking needs the bar height from the genogram points, so without them
-            // sm_moveDimensionPoints is called first.
+            // the draw locations are calculated and the line is laid out first.
             if (_genogramPoints == null)
-                this.sm_moveDimensionPoints();
+            {
+                _nextLocation = this.sm_calculateLoactions();
+                this.sm_drawLine(null, null);
+            }
 
             List<SM_RelationLine> dockedLines = this.sm_dockedRelationLines;
             List<SM_RelationLine> handledLines = new List<SM_RelationLine>();
@@ -3578,8 +3581,9 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             // twice the offset to keep hover highlighting around both strokes.
             this.sm_drawOutlineThickness = (float)c * 2;
             // Only the centre line goes into the path; the widening in sm_draw uses the enlarged
-            // outline thickness to cover both parallel strokes. This needs a non-null path.
-            path.AddLine(startpoint, endpoint);
+            // outline thickness to cover both parallel strokes. Without a path nothing is added.
+            if (path != null)
+                path.AddLine(startpoint, endpoint);
         }
 
         private void sm_drawParallelLines(Graphics grafik, Pen Stift, ref Point startpoint, ref Point endpoint, GraphicsPath path, double diff)
@@ -3610,7 +3614,8 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             this.sm_drawParallelLines(grafik, Stift, ref startpoint, ref endpoint, path, c);
 
             this.sm_drawOutlineThickness = (float)c * 2;
-            path.AddLine(startpoint, endpoint);
+            if (path != null)
+                path.AddLine(startpoint, endpoint);
         }
 
         private void sm_drawReDirectingLine(Graphics grafik, Pen Stift, Point startpoint, Point endpoint, GraphicsPath path)
@@ -3631,7 +3636,8 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             float y = Math.Min(startpoint.Y, endpoint.Y);
             float width = Math.Max(startpoint.X, endpoint.X) - Math.Min(startpoint.X, endpoint.X);
             float height = Math.Max(startpoint.Y, endpoint.Y) - Math.Min(startpoint.Y, endpoint.Y);
-            path.AddEllipse(x, y, width, height);
+            if (path != null)
+                path.AddEllipse(x, y, width, height);
             if (grafik != null)
             {
                 grafik.DrawEllipse(Stift, x, y, width, height);
@@ -3648,8 +3654,11 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         /// <param name="path"></param>
         private void sm_drawCornerLine(Graphics grafik, Pen Stift, Point startpoint, Point endpoint, GraphicsPath path)
         {
-            path.AddLine(startpoint, new Point(endpoint.X, startpoint.Y));
-            path.AddLine(new Point(endpoint.X, startpoint.Y), endpoint);
+            if (path != null)
+            {
+                path.AddLine(startpoint, new Point(endpoint.X, startpoint.Y));
+                path.AddLine(new Point(endpoint.X, startpoint.Y), endpoint);
+            }
             if (grafik != null)
             {
                 grafik.DrawLine(Stift, startpoint, new Point(endpoint.X, startpoint.Y));
