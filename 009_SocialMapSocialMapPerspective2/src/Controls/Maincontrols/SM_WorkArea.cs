@@ -1502,12 +1502,12 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
                     //bei showInVisibleTabPags sollen auch die 
                     //unsichtbaren tabpages angezeigt werden
-                    || !data.sm_showInVisibleTabPages
+                    || data.sm_showInVisibleTabPages
                     || this.sm_perspectiveData.sm_objektsData.sm_getVisiblity(tabpages[i].sm_guid)))
                 {
                     // A page is kept if it is the genogram or main page, if
-                    // sm_showInVisibleTabPages is false, or if its stored visibility is true. So
-                    // with sm_showInVisibleTabPages set, hidden container pages are left out.
+                    // sm_showInVisibleTabPages is true, or if its stored visibility is true. So
+                    // without sm_showInVisibleTabPages, hidden container pages are left out.
                     continue;
                 }
 
