@@ -268,7 +268,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
                 if (selectAd == "disease")
                 {
                     // A disease lookup needs at least one target column; when only one is named,
-                    // the other empty name is still used as a cell name below.
+                    // only that cell is filled below.
                     if (zielValueSpalte != string.Empty || zielDisplaySpalte != string.Empty)
                     {
                         using (SM_DialogDiseaseSearch sm_DiseaseSearch = new SM_DialogDiseaseSearch())
@@ -284,8 +284,10 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
                                 // Ausfüllen der jeweiligen Zellen mit den entsprechenden Werten
                                 if (_dataGridView.Rows.Count >= e.RowIndex && _dataGridView.Rows[e.RowIndex] != null)
                                 {
-                                    _dataGridView.Rows[e.RowIndex].Cells[zielDisplaySpalte].Value = sm_DiseaseSearch.SM_Display;
-                                    _dataGridView.Rows[e.RowIndex].Cells[zielValueSpalte].Value = sm_DiseaseSearch.SM_Value;
+                                    if (zielDisplaySpalte != string.Empty)
+                                        _dataGridView.Rows[e.RowIndex].Cells[zielDisplaySpalte].Value = sm_DiseaseSearch.SM_Display;
+                                    if (zielValueSpalte != string.Empty)
+                                        _dataGridView.Rows[e.RowIndex].Cells[zielValueSpalte].Value = sm_DiseaseSearch.SM_Value;
                                 }
                                 _dataGridView.ResumeLayout();
                             }
