@@ -284,6 +284,10 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow {
 				                                        // otherwise as years since death.
 				                                        if (sm_isDeathDate) {
 					                                        if (_objekt != null && _objekt.sm_birthdate.year > 1900) {
+						                                        if (_dateTimePicker.date.year > 1900) {
+							                                        _textboxItemAge.Text = (_dateTimePicker.date.year -
+								                                        _objekt.sm_birthdate.year).ToString();
+						                                        }
 						                                        _textboxItemAge.translationKey = SM_LabelDescription.
 							                                        translationKey + ".defineoverage";
 					                                        }
@@ -321,7 +325,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow {
 					if (!sm_isDeathDate || _objekt == null || _objekt.sm_birthdate.year <= 1900) {
 						int year = DateTime.Now.AddYears(age * -1).Year;
 
-						if (_dateTimePicker.date.year != year) {
+						if (_dateTimePicker.date.year != year && d.computeDifferenceInYearsFromNow() != age) {
 							d.year = year;
 							_dateTimePicker.date = d;
 						}
@@ -367,7 +371,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow {
 		}
 
 		~SM_PropertyWindowDateTimePicker() {
-			Dispose(true);
+			Dispose(false);
 		}
 		#endregion
 
