@@ -480,9 +480,9 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
         /// </summary>
         ~SM_PropertyWindowIndexCheckBox()
         {
-            // The finalizer calls Dispose(true), so the managed cleanup above also runs during
+            // The finalizer calls Dispose(false), so the managed cleanup above does not run during
             // finalization.
-            Dispose(true);
+            Dispose(false);
         }
     }
 }
