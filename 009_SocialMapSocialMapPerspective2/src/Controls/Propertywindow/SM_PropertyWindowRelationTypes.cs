@@ -406,7 +406,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
 						sb.Append(ret.Count + 1);
 						sb.Append(".) ");
 						sb.Append("{0}");
-						sb.Append(_sm_relationTypeResults[i].sm_realtionTypeDef.sm_text);
+						sb.Append(_sm_relationTypeResults[i].sm_realtionTypeDef.sm_text.Replace("{", "{{").Replace("}", "}}"));
 						sb.Append("{1}");
 						if (_sm_relationTypeResults[i].sm_startDate.showable || _sm_relationTypeResults[i].sm_endDate.showable)
 						{
@@ -456,7 +456,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
 						if (!String.IsNullOrEmpty(_sm_relationTypeResults[i].sm_description))
 						{
 							sb.Append("{3}");
-							sb.Append(_sm_relationTypeResults[i].sm_description);
+							sb.Append(_sm_relationTypeResults[i].sm_description.Replace("{", "{{").Replace("}", "}}"));
 						}
 						ret.Add(sb.ToString());
 					}
@@ -1009,14 +1009,18 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
 				return;
 			}
 			SM_RelationTypeResult res = new SM_RelationTypeResult(_RelationAddPopUp.sm_selectedRelationTypeDefinition);
-			// The result is added to the local list and the combo even when the data layer refuses
-			// it, after the message has been shown.
+			// The result is added to the local list and the combo only when the data layer accepts
+			// it and the added event has not already done so.
 			if (sm_perspectiveData.sm_relationLineData.sm_addRelationType(_sm_relationLine, res) == false)
 			{
 				SM_MessageBoxFunctions.showMessageBox(new OperationCanceledException("can't add relationtype to relation"));
+				return;
 			}
-			_sm_relationTypeResults.Add(res);
-			sm_addComboBoxEntry(res);
+			if (_sm_relationTypeResults.Contains(res) == false)
+			{
+				_sm_relationTypeResults.Add(res);
+				sm_addComboBoxEntry(res);
+			}
 		}
 
 		private void EventHandler_RoundButtonDel_Click(object sender, EventArgs e)
