@@ -177,12 +177,11 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
             Console.WriteLine("sm_fillRoleComboBox");
             // Items are only rebuilt for a popup that is on screen. A hidden or missing popup is
             // left as it is.
-            if (_RolesPopUp == null || _RolesPopUp.Visible == false)
+            if (_RolesPopUp == null || _RolesPopUp.Visible == false || _objekt == null)
             {
                 return;
             }
-            // _objekt must not be null here. The button is hidden when no object was found, so
-            // this path needs that guard to hold.
+            // Without an object there is no current role, so the list is left as it is.
             _RolesPopUp.sm_currentRoleText = _objekt.sm_objectDrawingData.sm_text;
             _RolesPopUp.sm_comboBoxRoles.Items.Clear();
             _RolesPopUp.sm_comboBoxRoles.Text = String.Empty;
