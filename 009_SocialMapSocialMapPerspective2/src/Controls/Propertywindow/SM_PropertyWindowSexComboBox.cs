@@ -478,7 +478,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
                 return;
             }
 
-            if ((sender as SM_DataGridView).Rows.Count <= e.RowIndex && e.RowIndex > -1)
+            if (e.RowIndex < 0 || (sender as SM_DataGridView).Rows.Count <= e.RowIndex)
             {
                 return;
             }
