@@ -64,6 +64,11 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
 				// handler added in sm_init.
 				_textBox.LostFocus -= new EventHandler(EventHandler_textBox_LostFocus);
 
+				if (sm_perspectiveData != null)
+				{
+					sm_perspectiveData.sm_objektsData.sm_objektContentChanged -= new SM_ObjektContentChanged(EventHandler_SM_Data_objektContentChanged);
+				}
+
 				if (sm_window != null)
 				{
 					sm_window.sm_removeStringCollectionFromTextBox(_textBox);
@@ -253,6 +258,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
 			if (sm_baseData != null
 				&& !string.IsNullOrEmpty(sm_baseData.ToString()))
 			{
+				sm_perspectiveData.sm_objektsData.sm_objektContentChanged -= new SM_ObjektContentChanged(EventHandler_SM_Data_objektContentChanged);
 				sm_perspectiveData.sm_objektsData.sm_objektContentChanged += new SM_ObjektContentChanged(EventHandler_SM_Data_objektContentChanged);
 			}
 
