@@ -284,7 +284,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
             double value = this._textBoxTotal.Value;
             float gesamtmenge = ((float)this._textBoxTotal.Value);
 
-            if (SM_LastTextBox.Count == lasttextbox)
+            if (SM_LastTextBox.Count == lasttextbox && gesamtmenge != 0f)
             {
                 double r = this._textBoxRateCount.Value;
 
@@ -347,14 +347,14 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
                 builder.Append(this.SM_LabelDescription.Text);
                 builder.Append(" = ");
                 if (!string.IsNullOrEmpty(this._textBoxTotal.Text))
-                    builder.Append(this._textBoxTotal.Text.TrimEnd(char.Parse("0"), char.Parse(","), char.Parse(".")));
+                    builder.Append(this._textBoxTotal.Value.ToString());
                 else 
                     builder.Append("?");
                 builder.Append(Environment.NewLine);
                 builder.Append(this.sM_Label2.Text);
                 builder.Append(" = ");
                 if (!string.IsNullOrEmpty(this._textBoxRateCount.Text))
-                    builder.Append(this._textBoxRateCount.Text.TrimEnd(char.Parse("0"), char.Parse(","), char.Parse(".")));
+                    builder.Append(this._textBoxRateCount.Value.ToString());
                 if (!string.IsNullOrEmpty(this._textBoxRatePercent.Text))
                 {
                     builder.Append(" (");
