@@ -249,6 +249,9 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
 					return;
 				}
 				
+				if (sm_trackbarManagement != null) {
+					sm_trackbarManagement.sm_trackDataShowItChanged -= new SM_TrackDataShowItChanged(EventHandler_SM_Data_trackDataShowItChanged);
+				}
 				sm_trackbarManagement = _element.sm_trackbarManagement;
 			}
 			
@@ -379,10 +382,12 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
 		}
 
 
+		private bool _sm_showButtonValue = true;
+
 		public bool sm_showButton
 		{
-			get{ return _buttonShowWindow.Enabled; }
-			set{ _buttonShowWindow.Visible = _buttonShowWindow.Enabled = value; }
+			get{ return _sm_showButtonValue; }
+			set{ _sm_showButtonValue = _buttonShowWindow.Visible = _buttonShowWindow.Enabled = value; }
 		}
 		
 		public bool sm_descriptionEditable{ get; set; }
@@ -577,7 +582,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Propertywindow
 
 		~SM_PropertyWindowTrackbarBox()
 		{
-			Dispose(true);
+			Dispose(false);
 		}
 		#endregion
 
