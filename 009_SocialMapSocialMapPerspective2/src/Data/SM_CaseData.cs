@@ -553,6 +553,7 @@ namespace SocialMap.SocialMapPerspective2.Data {
                 // repeats across two cases would keep the entry of the earlier case.
                 if (currentAccessControl == null || currentAccessControl.sm_guid != row[accessGuidColumn].ToString()) {
                     currentAccessControl = currentCase.sm_getAccessControlForUser(row[accessUserColumn].ToString());
+                    currentCaseRole = null;
                     if (currentAccessControl == null) {
                         currentAccessControl = new SM_CaseUserRolesModel(this.sm_perspectiveData.sm_userData.sm_getControllerUser(
                             row[accessUserColumn].ToString()), currentCase);
