@@ -96,6 +96,8 @@ namespace SocialMap.SocialMapPerspective2.Data
         public bool sm_exec(SM_DataConnectorType Target)
         {
             this.sm_onDataSaving();
+            string previousHistoryParent = _lastHistoryParent;
+            string previousSavedCaseGuid = _lastSavedCaseGuid;
             
             try
             {
@@ -191,6 +193,8 @@ namespace SocialMap.SocialMapPerspective2.Data
             }
             catch (Exception ex)
             {
+                _lastHistoryParent = previousHistoryParent;
+                _lastSavedCaseGuid = previousSavedCaseGuid;
                 this.sm_onDataSavingError(ex);
             }
             // Reached only after an error has been reported; callers of sm_exec get false and
