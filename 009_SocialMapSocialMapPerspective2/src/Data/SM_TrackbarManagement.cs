@@ -404,7 +404,7 @@ namespace SocialMap.SocialMapPerspective2.Data
         public string sm_getDescription(SM_TrackDataResultModel trackdata)
         {
             var row = sm_tableTrackbarsCase.Rows.Find(trackdata.sm_guid);
-            if (row != null)
+            if (row != null && row["description"] != DBNull.Value)
                 return (string)row["description"];
             else
                 return string.Empty;
