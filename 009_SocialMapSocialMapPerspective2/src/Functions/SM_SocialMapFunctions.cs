@@ -336,8 +336,8 @@ namespace SocialMap.SocialMapPerspective2.Functions
                     }
                 } //if
 
-                // This reads sm_titleFont with no null check, even when no title was drawn.
-                using (Font drawFont = new Font(info.sm_titleFont.FontFamily, 10))
+                // The footer uses the title font family, or a generic sans-serif family if no title font is set.
+                using (Font drawFont = new Font(info.sm_titleFont != null ? info.sm_titleFont.FontFamily : FontFamily.GenericSansSerif, 10))
                 {
                     //Fußzeile zeichnen.
                     SizeF groesse = Size.Empty;
