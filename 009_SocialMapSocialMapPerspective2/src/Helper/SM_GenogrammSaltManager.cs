@@ -107,7 +107,7 @@ namespace SocialMap.SocialMapPerspective2.Helper
                                 }
                                 maxcount = System.Math.Max(maxcount, saltobj.Value);
                             }
-                            else if ((start > startobj && start < endobj) || (ende > startobj && ende < endobj))
+                            else if ((start > startobj && start < endobj) || (ende > startobj && ende < endobj) || (startobj > start && endobj < ende))
                             {
                                 equalscout++;
                                 maxcount = System.Math.Max(maxcount, saltobj.Value);
