@@ -86,6 +86,8 @@ namespace SocialMap.SocialMapPerspective2.Helper
                 // other name, null or empty, returns false without touching the disk.
                 if (!String.IsNullOrEmpty(sm_file) && sm_file.EndsWith(sm_extensions[0]))
                 {
+                    try
+                    {
                     FileInfo fInfo = new FileInfo(sm_file);
                     using (System.Xml.XmlTextReader xRead =  new XmlTextReader(fInfo.OpenRead()))
                     {
@@ -114,6 +116,19 @@ namespace SocialMap.SocialMapPerspective2.Helper
                                 return true;
                             }
                         }
+                    }
+                    }
+                    catch (XmlException)
+                    {
+                        return false;
+                    }
+                    catch (IOException)
+                    {
+                        return false;
+                    }
+                    catch (UnauthorizedAccessException)
+                    {
+                        return false;
                     }
                 }
                 return false;
