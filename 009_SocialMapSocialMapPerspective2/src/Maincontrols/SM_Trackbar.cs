@@ -254,6 +254,7 @@ namespace SocialMap.SocialMapPerspective2.Maincontrols {
             this._TextBoxDescription.Location = new System.Drawing.Point(0, 3);
             this._TextBoxDescription.Margin = new System.Windows.Forms.Padding(0);
             this._TextBoxDescription.MaxLength = 299;
+            this._TextBoxDescription.ReadOnly = true;
             this._TextBoxDescription.Name = "_TextBoxDescription";
             this._TextBoxDescription.Size = new System.Drawing.Size(355, 13);
             this._TextBoxDescription.TabIndex = 7;
