@@ -46,10 +46,9 @@ namespace SocialMap.SocialMapPerspective2.Models.FamilyTree
             {
                 string parent1 = (this.sm_parent1 != null && this.sm_parent1.sm_person != null) ? this.sm_parent1.sm_person.sm_guid : "0";
                 string parent2 = (this.sm_parent2 != null && this.sm_parent2.sm_person != null) ? this.sm_parent2.sm_person.sm_guid : "0";
-                // Only the first characters are compared; with equal first characters the order
-                // depends on which parent is in slot 1, so two siblings with swapped parent slots
-                // can get different hashes.
-                if (String.Compare(parent1[0].ToString(), parent2[0].ToString()) == 1)
+                // The full ids are compared, so the order does not depend on which parent is in
+                // slot 1 and siblings with swapped parent slots get the same hash.
+                if (String.CompareOrdinal(parent1, parent2) > 0)
                     return String.Format("{0}{1}", parent1, parent2);
                 else
                     return String.Format("{0}{1}", parent2, parent1);
@@ -182,6 +181,8 @@ namespace SocialMap.SocialMapPerspective2.Models.FamilyTree
             int Compare;
             if (CompareBase(y, out Compare))
             {
+                if (Compare != 0)
+                    return Compare;
                
                 /* es sind verheiratet */
                 if (FirstPerson != null)
