@@ -159,7 +159,7 @@ namespace SocialMap.SocialMapPerspective2.Models
 		{
 			get
 			{
-				if (sm_tabPageIcon == null) return false;
+				if (_sm_tabpage == null || sm_tabPageIcon == null) return false;
 				if (!sm_drawTitle) return false;
 				return _sm_drawTabPageIcon;
 			}
