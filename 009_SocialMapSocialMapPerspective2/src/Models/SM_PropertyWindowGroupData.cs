@@ -108,7 +108,7 @@ namespace SocialMap.SocialMapPerspective2.Models
 
         /// <summary>
         /// Once the header is requested as visible, the getter shows it only if at least one
-        /// control has a created sm_control, and stores that result.
+        /// control has a created sm_control.
         /// </summary>
         public bool sm_headerVisible
         {
@@ -118,23 +118,23 @@ namespace SocialMap.SocialMapPerspective2.Models
                 {
                     if(this.sm_controlslist == null)
                     {
-                       this._sm_headerVisible = false;
+                       return false;
                     }
 
                     if (this.sm_controlslist.Count == 0)
                     {
-                        this._sm_headerVisible = false;
+                        return false;
                     }
-
-                    _sm_headerVisible = false;
 
                     for (int i = 0; i < this.sm_controlslist.Count; i++)
                     {
                         if(this.sm_controlslist[i].sm_control != null)
                         {
-                            this._sm_headerVisible = true;
+                            return true;
                         }
                     }
+
+                    return false;
                 }
 
                 return _sm_headerVisible;
