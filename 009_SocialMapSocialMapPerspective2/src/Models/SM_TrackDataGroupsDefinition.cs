@@ -316,8 +316,8 @@ namespace SocialMap.SocialMapPerspective2.Models
 
         /// <summary>
         /// This is a shallow copy. The definition list, the cached default list and the perspective
-        /// data are shared with the original. _defaults is not copied, so sm_isDefault on the copy
-        /// is false for every guid. sm_defaultTrackDataDefinitions on the copy returns the
+        /// data are shared with the original. _defaults is shared as well, so sm_isDefault on the copy
+        /// matches the original. sm_defaultTrackDataDefinitions on the copy returns the
         /// original's cached list if that list was already built.
         /// </summary>
         public SM_TrackDataGroupsDefinition sm_clone()
@@ -335,6 +335,7 @@ namespace SocialMap.SocialMapPerspective2.Models
 
             def.sm_trackDataDefinitions = sm_trackDataDefinitions;
             def.sm_perspectiveData = sm_perspectiveData;
+            def._defaults = _defaults;
 
             def._sm_trackDataStandardDefinitions = _sm_trackDataStandardDefinitions;
             def._sm_isTranslated = this.isTranslated;
