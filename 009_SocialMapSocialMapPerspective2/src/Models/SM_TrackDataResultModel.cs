@@ -357,7 +357,7 @@ namespace SocialMap.SocialMapPerspective2.Models
                         currentStartValue = this.sm_trackDataDefinition.sm_trackbarColorData[i].sm_startValue;
                         currentEndValue = this.sm_trackDataDefinition.sm_trackbarColorData[i].sm_endValue;
                         linearGradientBrush = new LinearGradientBrush(new PointF(currentStartValue, 1), new PointF(currentEndValue, 1), this.sm_trackDataDefinition.sm_trackbarColorData[i].sm_color, this.sm_trackDataDefinition.sm_trackbarColorData[i].sm_color);
-                        gc.FillRectangle(linearGradientBrush, currentStartValue, 0, currentEndValue, 2);
+                        gc.FillRectangle(linearGradientBrush, currentStartValue, 0, currentEndValue - currentStartValue + 1, 2);
                         gc.Flush();
                         if (i - 1 >= 0)
                         {
@@ -366,7 +366,7 @@ namespace SocialMap.SocialMapPerspective2.Models
                             // range i-1 at that range's start point.
                             linearGradientBrush = new LinearGradientBrush(new PointF(currentEndValue, 1), new PointF(currentStartValue, 1), this.sm_trackDataDefinition.sm_trackbarColorData[i].sm_color, this.sm_trackDataDefinition.sm_trackbarColorData[i - 1].sm_color);
                             //vom vorherigen endset zum folgenden startset
-                            gc.FillRectangle(linearGradientBrush, currentEndValue, 0, currentStartValue, 2);
+                            gc.FillRectangle(linearGradientBrush, currentEndValue, 0, currentStartValue - currentEndValue, 2);
                             gc.Flush();
                         }
                     }
