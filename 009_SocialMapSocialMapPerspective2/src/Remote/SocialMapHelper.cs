@@ -231,10 +231,10 @@ namespace SocialMap.SocialMapPerspective2.Remote
         /// </summary>
         public override void Dispose()
         {
-            // The helper is taken off the parent's list first, then its object is removed from the
-            // perspective data. The false flag is passed on to sm_remove.
-            Parent.Helper.Remove(this);
-            Parent.sm_perspectiveData.sm_objektsData.sm_remove(SM_Object, false);
+            // Taking the helper off the parent's list removes its object from the perspective
+            // data (SocialMapHelperCollection.OnRemove), so Dispose and Remove end in one removal.
+            if (Parent.Helper.Contains(this))
+                Parent.Helper.Remove(this);
         } //Dispose
 
         #endregion

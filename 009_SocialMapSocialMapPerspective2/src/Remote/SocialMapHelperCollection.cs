@@ -191,7 +191,9 @@ namespace SocialMap.SocialMapPerspective2.Remote
 
         protected override void OnRemove( int index, object value )
         {
-            ( (SocialMapHelper)value ).Dispose();
+            // Only the object leaves the perspective data here; the list removes the helper itself.
+            // Calling Dispose here would call Remove again while this Remove runs.
+            ( (SocialMapHelper)value ).Parent.sm_perspectiveData.sm_objektsData.sm_remove( ( (SocialMapHelper)value ).SM_Object, false );
         }
 
         protected override void OnValidate( object value )

@@ -150,7 +150,7 @@ namespace SocialMap.SocialMapPerspective2.Remote
         /// </summary>
         protected override void OnRemove(int index, Object value)
         {
-            (value as SocialMapPersonObject).Dispose();
+            (value as SocialMapPersonObject).Parent.sm_perspectiveData.sm_objektsData.sm_remove((value as SocialMapPersonObject).SM_Object, false);
         }
 
         /// <summary>

@@ -331,8 +331,9 @@ namespace SocialMap.SocialMapPerspective2.Remote
         /// </summary>
         public override void Dispose()
         {
-            _Parent.PersonObjects.Remove(this);
-            _Parent.sm_perspectiveData.sm_objektsData.sm_remove(SM_Object, false);
+            // Taking the person off the list removes its object (SocialMapObjectCollection.OnRemove).
+            if (_Parent.PersonObjects.Contains(this))
+                _Parent.PersonObjects.Remove(this);
         }
     }
 }
