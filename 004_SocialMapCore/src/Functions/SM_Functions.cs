@@ -503,7 +503,7 @@ namespace SocialMap.Core.Functions
             // A value that does not parse never counts as new.
             if (DateTime.TryParse(time.ToString(), out tempDateTime))
             {
-                TimeSpan timeDeclare = new TimeSpan(48, 0, 0);
+                TimeSpan timeDeclare = new TimeSpan(SM_Variablen.DEFAULT_MARK_LAST_CASES_IN_OPEN_WINDOW_TIMESPAN, 0, 0);
                 DateTime timeAgo = DateTime.Now.Subtract(timeDeclare);
                 if (tempDateTime > timeAgo)
                     return true;

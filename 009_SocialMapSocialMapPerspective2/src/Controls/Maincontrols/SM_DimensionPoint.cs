@@ -156,7 +156,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 			// Normal points are always drawn at 14x14. The gradient end depends on the control
 			// size: filled points (with content) stretch the dark colour further, and disabled
 			// points fade to translucent.
-			_DrawSize = new Size(14, 14);
+			_DrawSize = new Size(SM_Variablen.DEFAULT_DIMESIONPOINT_SIZE, SM_Variablen.DEFAULT_DIMESIONPOINT_SIZE);
 			Point[] Points = new[]
 			                 {
 			                 	new Point(0, 0),

@@ -851,7 +851,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
 					// The index frame is 20 percent larger than the shape: an ellipse when
 					// sm_gender is "w", otherwise a rectangle.
-					CALDARIX.Functions.GraphicFunctions.resizeGraphicsPath(_sm_indexGraphicsPath, 1.2f);
+					CALDARIX.Functions.GraphicFunctions.resizeGraphicsPath(_sm_indexGraphicsPath, SM_Variablen.OBJEKTS_INDEX_SCALE_FACTOR);
 				}
 
 				if (DrawGrafics && grafik != null && _sm_indexGraphicsPath != null)

@@ -543,7 +543,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
             // Start and end points are fixed at 14x14; figure points follow the work area's
             // relation-state size setting.
             if (name == SM_ElementTypes.linien_endpunkt || name == SM_ElementTypes.linien_startpunkt)
-                dim.Size = new Size(14, 14);
+                dim.Size = new Size(SM_Variablen.DEFAULT_DIMESIONPOINT_SIZE, SM_Variablen.DEFAULT_DIMESIONPOINT_SIZE);
             else if (name == SM_ElementTypes.figures)
                 dim.Size = new Size((int)this.sm_workArea.sm_relationStateSize, (int)this.sm_workArea.sm_relationStateSize);
 
