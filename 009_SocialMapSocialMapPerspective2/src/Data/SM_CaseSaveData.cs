@@ -133,7 +133,7 @@ namespace SocialMap.SocialMapPerspective2.Data
                     }
                     // The history table is searched by primary key for the new guid; when no row
                     // matches, the parent link is skipped but the chain still moves on.
-                    DataRow historyRow = dataSet.Tables[(SM_DataTables.history).ToString()].Rows.Find((object)newHistoryGuid);
+                    DataRow historyRow = dataSet.Tables[SM_DataTables.history.ToString()].Rows.Find(newHistoryGuid);
                     if (historyRow != null)
                     {
                         historyRow["fk_history"] = _lastHistoryParent;

@@ -193,8 +193,7 @@ namespace SocialMap.Connector.Xml
         {
             DataSet schema = new DataSet();
             schema.ReadXmlSchema(new StringReader(SocialMap.Core.Properties.Resources.DatenSchemaSocialMap));
-            DataTable result = schema.Tables[table.ToString()].Clone();
-            return result;
+            return schema.Tables[table.ToString()].Clone();
         }
 
         #endregion
