@@ -3,6 +3,7 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using CALDARIX.Helpers;
 using SocialMap.Core.Controls.Drawing;
 using SocialMap.Core.Controls.Subcontrols;
 using SocialMap.Core.Data.Load;
@@ -89,6 +90,24 @@ namespace SocialMap.Tests.Core
             // a password without a user name is dropped
             Assert.False(new SM_StartArgumentHandler(new[] { "/p:geheim" }).sm_containsPassword);
             Assert.True(new SM_StartArgumentHandler(new[] { "/?" }).ShowOnlyInfo);
+        }
+
+        [Fact]
+        public void DebugStatesWithAnUnknownNameStillStartAndKeepTheKnownStates()
+        {
+            LogbookStates states = DebugLogbook.LOGSTATES;
+            try
+            {
+                DebugLogbook.LOGSTATES = LogbookStates.Error;
+                SM_StartArgumentHandler arguments = new SM_StartArgumentHandler(new[] { "/u:mmuster", "/ds:Warning,Info" });
+
+                Assert.Equal("mmuster", arguments.sm_userName);
+                Assert.Equal(LogbookStates.Error | LogbookStates.Warning | LogbookStates.Configuration, DebugLogbook.LOGSTATES);
+            }
+            finally
+            {
+                DebugLogbook.LOGSTATES = states;
+            }
         }
 
         static DataTable LoginTable(params object[][] rows)

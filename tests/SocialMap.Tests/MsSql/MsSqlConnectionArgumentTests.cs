@@ -44,5 +44,31 @@ namespace SocialMap.Tests.MsSql
             Assert.True(mssql.useWindowsAuthentification);
             Assert.True(mssql.useEncrypted);
         }
+
+        [Fact]
+        public void AStationWithSqlLoginShownAfterAStationWithWindowsLoginKeepsItsUserAndPassword()
+        {
+            ConnectionFileArgument windows = new ConnectionFileArgument();
+            windows.serverAddress = "localhost";
+            windows.dataBaseName = "socialmap";
+            new SM_MsSQLConnectionFileArgument(windows).useWindowsAuthentification = true;
+            ConnectionFileArgument station = new ConnectionFileArgument();
+            station.serverAddress = "server2";
+            station.dataBaseName = "socialmap";
+            station.userId = "sa";
+            station.password = "geheim";
+
+            // the data sources dialog gives the connector's one control each station it edits
+            using (SM_MsSqlConfig config = new SM_MsSqlConfig())
+            {
+                config.sm_connectionArgument = windows;
+                config.sm_connectionArgument = station;
+                TextBoxCALDARIX user = PerspectiveSession.Field<TextBoxCALDARIX>(config, "_textBoxUserName");
+                Assert.True(user.Enabled);
+                Assert.Equal("sa", user.Text);
+                Assert.Equal("sa", station.userId);
+                Assert.Equal("geheim", station.password);
+            }
+        }
     }
 }

@@ -197,6 +197,31 @@ namespace SocialMap.Tests.Sensor8a
         }
 
         [Fact]
+        public void AProsozStartFileWhoseFirstChildAndParentHaveNoFirstNameKeepsTheirLastNames()
+        {
+            string file = Path.Combine(_folder, "costart.xml");
+            File.WriteAllText(file,
+                "<SocialMapFallDaten><Personen>" +
+                "<SocialMapPerson><Nachname>Muster</Nachname><Rolleninformation><Beteiligtentyp>child</Beteiligtentyp></Rolleninformation></SocialMapPerson>" +
+                "<SocialMapPerson><Vorname>Lena</Vorname><Nachname>Beispiel</Nachname><Rolleninformation><Beteiligtentyp>child</Beteiligtentyp></Rolleninformation></SocialMapPerson>" +
+                "<SocialMapPerson><Nachname>Muster</Nachname><Rolleninformation><Beteiligtentyp>Mutter</Beteiligtentyp></Rolleninformation></SocialMapPerson>" +
+                "<SocialMapPerson><Vorname>Peter</Vorname><Nachname>Beispiel</Nachname><Rolleninformation><Beteiligtentyp>Vater</Beteiligtentyp></Rolleninformation></SocialMapPerson>" +
+                "</Personen></SocialMapFallDaten>");
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                Uri address = ShowSensor8a(session, "/f:" + file);
+
+                session.AssertNoUnexpectedDialogs();
+                Assert.Equal("http://localhost/sensor8a/message", address.GetLeftPart(UriPartial.Path));
+                Dictionary<string, string> actual = Query(address);
+                Assert.Equal("Muster", actual["indexchild.last_name"]);
+                Assert.Equal("Muster", actual["parent.last_name"]);
+                Assert.False(actual.ContainsKey("indexchild.first_name"));
+                Assert.False(actual.ContainsKey("parent.first_name"));
+            }
+        }
+
+        [Fact]
         public void AStartFileThatIsNoProsozFileLeavesTheLogin()
         {
             string file = Path.Combine(_folder, "other.xml");

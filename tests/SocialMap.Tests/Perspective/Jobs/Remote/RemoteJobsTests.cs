@@ -54,5 +54,39 @@ namespace SocialMap.Tests.Perspective.Jobs.Remote
                 Assert.Equal("Anna", remote.PersonObjects[0].FirstName);
             }
         }
+
+        [Fact]
+        public void HelpersAndPersonsOfARemoteCaseLeaveTheMapWhenTakenOffTheirListOrDisposed()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                NetworkConnector.LoginOn(session, _store);
+                SocialMapRemote remote = SocialMapRemote.GetInstance(session.sm_perspective);
+                Assert.True(remote.NewCase("Familie Muster", "R-2"));
+                var objekts = session.sm_perspectiveData.sm_objektsData.sm_objekts;
+
+                // one helper is taken off the list, the other one disposed
+                string aunt = remote.Helper.Add(SocialMapDefinedHelper.HelperFeMale);
+                string uncle = remote.Helper.Add(SocialMapDefinedHelper.HelperMale);
+                remote.Helper.Remove(aunt);
+                Assert.Equal(1, remote.Helper.Count);
+                Assert.NotNull(remote.Helper[uncle]);
+                Assert.Contains(objekts, objekt => objekt.sm_guid == uncle);
+                remote.Helper[uncle].Dispose();
+                Assert.Equal(0, remote.Helper.Count);
+
+                // the same for the persons
+                string mother = remote.PersonObjects.Add(SocialMapDefinedPersonObjects.Mother);
+                string father = remote.PersonObjects.Add(SocialMapDefinedPersonObjects.Father);
+                remote.PersonObjects.Remove(mother);
+                Assert.Equal(1, remote.PersonObjects.Count);
+                Assert.Contains(objekts, objekt => objekt.sm_guid == father);
+                remote.PersonObjects[father].Dispose();
+                Assert.Equal(0, remote.PersonObjects.Count);
+                Assert.DoesNotContain(objekts, objekt => objekt.sm_guid == aunt || objekt.sm_guid == uncle
+                    || objekt.sm_guid == mother || objekt.sm_guid == father);
+                session.AssertNoUnexpectedDialogs();
+            }
+        }
     }
 }
