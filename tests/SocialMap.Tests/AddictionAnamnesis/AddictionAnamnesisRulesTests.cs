@@ -42,5 +42,17 @@ namespace SocialMap.Tests.AddictionAnamnesis
             Assert.Equal(0, checkedAge.sm_age);
             Assert.Equal("<value checked=\"False\">0</value>", checkedAge.sm_getXmlText());
         }
+
+        [Fact]
+        public void ACheckedAgeValueThatIsNotWellFormedLoadsAsUncheckedWithoutAge()
+        {
+            using (SM_CheckedAgeBox checkedAge = new SM_CheckedAgeBox())
+            {
+                checkedAge.sm_value = "<value checked=\"True\">16";
+                Assert.False(checkedAge.sm_checked);
+                Assert.Equal(0, checkedAge.sm_age);
+                Assert.Equal("<value checked=\"False\">0</value>", checkedAge.sm_value);
+            }
+        }
     }
 }

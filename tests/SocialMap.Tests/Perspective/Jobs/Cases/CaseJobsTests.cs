@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using CALDARIX.Helpers;
+using SocialMap.Core.Controls.Dialogs;
 using SocialMap.SocialMapPerspective2.Controls.Dialogs;
 using SocialMap.SocialMapPerspective2.Models;
 using Xunit;
@@ -236,6 +237,31 @@ namespace SocialMap.Tests.Perspective.Jobs.Cases
             finally
             {
                 File.Delete(other);
+            }
+        }
+
+        [Fact]
+        public void ASaveAfterAFailedSaveFollowsTheLastSavedHistory()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                SavedCase(session);
+                Reopen(session, _file);
+                string saved = session.sm_workArea.sm_historyGuid;
+                // another program holds the file open: the save fails and its error is shown
+                using (File.Open(_file, FileMode.Open, FileAccess.Read, FileShare.Read))
+                {
+                    AnswerSave(session, "zweites Gespräch");
+                    session.Answer<SM_DialogException>(dialog => DialogResult.OK);
+                    session.Click("_ToolStripMenuItem_Case_Save_Local");
+                }
+                AnswerSave(session, "drittes Gespräch");
+                session.Click("_ToolStripMenuItem_Case_Save_Local");
+
+                Reopen(session, _file);
+                Assert.Equal(0, session.sm_pendingAnswers);
+                Assert.Equal("drittes Gespräch", session.sm_mainPanel.sm_historyModel.sm_saveNotice);
+                Assert.Equal(saved, session.sm_perspectiveData.sm_elementData.Tables["history"].Select("guid = '" + session.sm_workArea.sm_historyGuid + "'")[0]["fk_history"]);
             }
         }
 

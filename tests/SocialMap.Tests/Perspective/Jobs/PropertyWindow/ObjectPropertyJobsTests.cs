@@ -272,6 +272,31 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
         }
 
         [Fact]
+        public void AStoredIndicatorSelectedWithTheArrowKeysInTheDialogStaysStored()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                SM_Objekte person = PropertyWindowSteps.Drop(session, new Point(120, 90));
+                ChooseNearness(session, 50);
+                session.Answer<SM_DialogIndicators>(dialog =>
+                {
+                    TreeView tree = PerspectiveSession.Field<TreeView>(dialog, "_TreeView");
+                    Assert.True(tree.Nodes[0].Nodes[0].Checked);
+                    // the arrow keys select it (the tree reports the selection as made by keyboard)
+                    PerspectiveSession.Invoke(tree, "OnAfterSelect", new TreeViewEventArgs(tree.Nodes[0].Nodes[0], TreeViewAction.ByKeyboard));
+                    PerspectiveSession.Ok(dialog);
+                    return DialogResult.None;
+                });
+                PerspectiveSession.Invoke(PropertyWindowSteps.Entry<SM_PropertyWindowIndicatorBox>(session), "sm_onButtonClick");
+                session.AssertNoUnexpectedDialogs();
+
+                Assert.Single(person.sm_indicatorResults);
+                Assert.Single(session.sm_perspectiveData.sm_elementData.Tables[SM_DataTables.indicator_case.ToString()].Select());
+            }
+        }
+
+        [Fact]
         public void AnIndicatorsSliderComesBackWithItsValueWhenTheCaseIsReopened()
         {
             using (PerspectiveSession session = PerspectiveSession.Start())

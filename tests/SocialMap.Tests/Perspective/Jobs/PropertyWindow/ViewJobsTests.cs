@@ -119,6 +119,25 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
             }
         }
 
+        [Fact]
+        public void PropertyWindowOfADeletedPersonHiddenAndShownAgainAfterTheViewWasAnonymisedStaysEmpty()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                PropertyWindowSteps.Drop(session, new System.Drawing.Point(150, 150));
+                session.Answer<Form>(form => DialogResult.Yes);
+                session.Press(Keys.Delete);
+                // the new view empties the window of the deleted person; hiding and showing it reloads it
+                session.Click("_ToolStripButton_View_Anonym");
+                session.Click("_ToolStripMenuItem_View_PropertyWindow");
+                session.Click("_ToolStripMenuItem_View_PropertyWindow");
+                session.AssertNoUnexpectedDialogs();
+                Assert.True(session.sm_mainPanel.sm_propertyWindow.sm_visible);
+                Assert.Empty(PerspectiveSession.Field<Control>(session.sm_mainPanel.sm_propertyWindow, "_LayoutPanel").Controls);
+            }
+        }
+
         /// <summary>selects the collector's tab and waits for its grid to be filled; its rows</summary>
         static int Show(PerspectiveSession session, SM_DialogDataCollector dialog, string tab, string grid)
         {
