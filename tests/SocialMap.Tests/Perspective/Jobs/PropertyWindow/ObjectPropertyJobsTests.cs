@@ -182,6 +182,25 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
         }
 
         [Fact]
+        public void AgePopupLeftWithoutTypingKeepsTheYearOfABirthDateLaterInTheYearThanToday()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                SM_Objekte person = PropertyWindowSteps.Drop(session, new Point(120, 90));
+                SM_PropertyWindowDateTimePicker entry = PropertyWindowSteps.Entry<SM_PropertyWindowDateTimePicker>(session, BIRTHDATE);
+                int year = DateTime.Today.Year - 30;
+                PerspectiveSession.Field<DatePickerCALDARIX>(entry, "_dateTimePicker").date = new CALDARIX.Models.DateCALDARIX(31, 12, year);
+                // the button of the mouse over clicked: its popup fills in the age, and the box is left
+                PerspectiveSession.Invoke(entry, "OnMouseEnter", EventArgs.Empty);
+                PerspectiveSession.Invoke(PerspectiveSession.Field<Button>(entry, "_mouseOverButton"), "OnClick", EventArgs.Empty);
+                PerspectiveSession.Invoke(PerspectiveSession.Field<TextBoxItemCALDARIX>(entry, "_textboxItemAge").TextBox, "OnLostFocus", EventArgs.Empty);
+                Assert.Equal(year, CALDARIX.Models.DateCALDARIX.sm_parse(PropertyWindowSteps.Value(session, person, BIRTHDATE)).year);
+                session.AssertNoUnexpectedDialogs();
+            }
+        }
+
+        [Fact]
         public void APersonShowsEachFieldOnce()
         {
             using (PerspectiveSession session = PerspectiveSession.Start())
@@ -243,6 +262,24 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
                 PropertyWindowSteps.AddRelationType(session, line, "verwandtschaft");
                 DataRow[] mapping = session.sm_perspectiveData.sm_elementData.Tables[SM_DataTables.linescase_realationtypes_mapping.ToString()].Select("fk_linescase = '" + line.sm_guid + "'");
                 Assert.Contains(mapping, row => row["fk_relationstypes"].ToString() == "aecda393-4a06-4d5a-9726-ea60304a33a8");
+            }
+        }
+
+        [Fact]
+        public void RelationTypeAddedThroughThePopupIsListedOnceAndItsNoteWithBracesIsShownInTheText()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                SM_RelationLine line = PropertyWindowSteps.Couple(session, PropertyWindowSteps.Drop(session, new Point(120, 90)), PropertyWindowSteps.Drop(session, new Point(420, 90)));
+                PropertyWindowSteps.AddRelationType(session, line, "verwandtschaft");
+                SM_PropertyWindowRelationTypes types = PropertyWindowSteps.Entry<SM_PropertyWindowRelationTypes>(session);
+                Assert.Single(types.sm_relationTypeResults, type => type.sm_realtionTypeDef.sm_name == "verwandtschaft");
+                Assert.Single(PerspectiveSession.Field<ComboBox>(types, "_ComboBoxRelationTypesUsed").Items.Cast<object>());
+                // the note of the type chosen in the list
+                PerspectiveSession.Field<TextBox>(types, "_textBoxInfo").Text = "trifft sich {montags}";
+                Assert.Contains("trifft sich {montags}", types.ToString());
+                session.AssertNoUnexpectedDialogs();
             }
         }
 
@@ -329,6 +366,25 @@ namespace SocialMap.Tests.Perspective.Jobs.PropertyWindow
                 // beside the shape (right of its middle), not below it
                 RectangleF shape = marker.sm_imagePathBounds;
                 Assert.True(text.Visible && text.Left > shape.X + shape.Width / 2 && text.Top < shape.Bottom);
+                session.AssertNoUnexpectedDialogs();
+            }
+        }
+
+        [Fact]
+        public void AnIndicatorsMarkerTakesTheColourOfTheUpperRangeForAHighValueAndForTheTopValue()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                SM_Objekte person = PropertyWindowSteps.Drop(session, new Point(120, 90));
+                ChooseNearness(session, 80);
+                SM_Trackbar slider = NearnessSlider(session);
+                slider.sm_showValueChange = true;
+                SM_Objekte marker = Assert.Single(person.sm_attachedObjekts);
+                // the ranges of "Nähe" (trackbar_colors): 0-33, 34-66 and 67-100 in green
+                Assert.Equal(-12799119, marker.BackColor.ToArgb());
+                slider.sm_value = 100;
+                Assert.Equal(-12799119, marker.BackColor.ToArgb());
                 session.AssertNoUnexpectedDialogs();
             }
         }

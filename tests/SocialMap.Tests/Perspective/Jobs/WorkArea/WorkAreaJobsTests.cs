@@ -473,6 +473,30 @@ namespace SocialMap.Tests.Perspective.Jobs.WorkArea
         }
 
         [Fact]
+        public void PersonSentToTheGenogramGivenAnotherRoleKeepsItsCopysPlaceOnTheGenerationLine()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                session.NewCase("Familie Muster", "A-1");
+                SM_Objekte person = PropertyWindow.PropertyWindowSteps.Drop(session, new Point(350, 150));
+                person.sm_contextMenuItems.First(item => item.Name == "_ToolStripMenuItem_Objekte_AddToGenogram").PerformClick();
+                SM_Objekte copy = person.sm_genogramCopy;
+                int left = copy.Left;
+                SM_ObjektDrawingModel before = copy.sm_objectDrawingData;
+                // the person's role field: its popup's first role taken; the copy is drawn anew
+                session.sm_mainPanel.sm_propertyWindow.sm_setControls(person);
+                SM_PropertyWindowRoleBox roleBox = PropertyWindow.PropertyWindowSteps.Entry<SM_PropertyWindowRoleBox>(session);
+                PerspectiveSession.Invoke(roleBox, "EventHandler_RoundButtonOpen_Click", null, EventArgs.Empty);
+                SM_PropertyWindowRolesPopUp popup = PerspectiveSession.Field<SM_PropertyWindowRolesPopUp>(roleBox, "_RolesPopUp");
+                popup.sm_comboBoxRoles.SelectedIndex = 0;
+                PerspectiveSession.Ok(popup);
+                Assert.NotSame(before, copy.sm_objectDrawingData);
+                Assert.Equal(left, copy.Left);
+                session.AssertNoUnexpectedDialogs();
+            }
+        }
+
+        [Fact]
         public void SelectedCoupleLineDrawnOnTheGenogramBecomesABracketWhenTypedVerheiratetAndStraightAgainWithoutIt()
         {
             using (PerspectiveSession session = PerspectiveSession.Start())
