@@ -389,11 +389,6 @@ namespace SocialMap.Core.Controls.Dialogs.Drafts
 			base.OnLoad(e);
 		}
 
-		protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
-		{
-			base.OnClosing(e);
-		}
-
 		/// <summary>
 		/// The hide animation runs only if no Closing or FormClosing handler cancelled.
 		/// </summary>
