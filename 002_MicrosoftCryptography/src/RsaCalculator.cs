@@ -180,10 +180,10 @@ namespace Microsoft.Cryptography
                 _bytesInput = new ASCIIEncoding().GetBytes(msg);
             }
 
-            // pad the modulous
-            if (dir == RsaDir.Encrypt && _bytesInput.Length < 128)
+            // pad the modulous; a message too long for the padding is refused
+            if (dir == RsaDir.Encrypt)
             {
-                _bytesInput = RSApadding(128, _bytesInput);
+                _bytesInput = RSApadding(_rsaParams.Modulus.Length, _bytesInput);
             }
 
             // Convert to BigInt for raw EXPONENTIATION and MOD operation

@@ -160,8 +160,8 @@ namespace CALDARIX.Functions
             {
                 throw new ArgumentException("compressed is null, empty, or the length is smaller than 8, wtf should I do");
             }
-            // The input is Base64 text of BZip2 data, and the result is read back as UTF-8 in
-            // 1024-byte chunks.
+            // The input is Base64 text of BZip2 data. It is read in 1024-byte chunks and decoded
+            // as UTF-8 once at the end, so a character split between chunks stays whole.
             using (MemoryStream source = new MemoryStream(Convert.FromBase64String(compressed)))
             {
                 using (BZip2InputStream infl = new BZip2InputStream(source))
@@ -169,14 +169,14 @@ namespace CALDARIX.Functions
                     int buffSize = 1024;
                     byte[] buffer = new byte[buffSize];
                     int size = 0;
-                    StringBuilder str = new StringBuilder();
+                    MemoryStream str = new MemoryStream();
                     while ((size = infl.Read(buffer, 0, buffSize)) > 0)
                     {
-                        str.Append(Encoding.UTF8.GetString(buffer, 0, size));
+                        str.Write(buffer, 0, size);
                     }
                     infl.Close();
                     source.Close();
-                    return str.ToString();
+                    return Encoding.UTF8.GetString(str.ToArray());
                 }
             }
         }

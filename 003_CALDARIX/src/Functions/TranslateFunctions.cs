@@ -150,9 +150,9 @@ namespace CALDARIX.Functions
 			if (string.IsNullOrEmpty(CheckableString))
 				return string.Empty;
 
-			// If the separator is absent, LastIndexOf gives -1 and Substring throws.
+			// Without a separator the whole text is the namespace.
 			int ind = CheckableString.LastIndexOf(Language.nameSpaceKeySeperator);
-			return CheckableString.Substring(0, ind);
+			return ind < 0 ? CheckableString : CheckableString.Substring(0, ind);
 		}
 		/// <summary>
 		/// Gibt einen teil bzw. den ganzen key des Entire textes zurück

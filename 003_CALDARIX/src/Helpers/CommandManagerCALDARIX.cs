@@ -223,9 +223,11 @@ namespace CALDARIX.Helpers
 		}
 
     public bool redoLastCommand() {
-			// The position moves even if redo then returns false.
-			_lastdo=nextRedo;
-			if(_lastdo!=null) {
+			// The position moves even if redo then returns false, and stays when there is nothing
+			// to redo.
+			ICommand next=nextRedo;
+			if(next!=null) {
+				_lastdo=next;
 				bool ret=redo(_lastdo);
 
 				_lastManagerAction=ManagerAction.execute;
@@ -235,8 +237,9 @@ namespace CALDARIX.Helpers
 			return false;
 		}
 		public bool undoLastCommand() {
-			_lastdo=nextUndo;
-			if(_lastdo!=null) {
+			ICommand next=nextUndo;
+			if(next!=null) {
+				_lastdo=next;
 				bool ret=undo(_lastdo);
 				_lastManagerAction=ManagerAction.unExecute;
 				onManagerChanged();

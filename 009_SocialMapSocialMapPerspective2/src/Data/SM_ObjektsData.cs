@@ -2880,7 +2880,7 @@ namespace SocialMap.SocialMapPerspective2.Data
             using (DataView dv = new DataView(daten))
             {
                 dv.RowFilter = String.Format("fk_container = '{0}'", containerGuid);
-                DataTable DistinctValues = dv.ToTable(true, new string[] { "fk_container" });
+                DataTable DistinctValues = dv.ToTable(true, new string[] { "guid" });
                 try
                 {
                     if (DistinctValues.Rows.Count == 0)
@@ -2889,7 +2889,7 @@ namespace SocialMap.SocialMapPerspective2.Data
                     for (int i = 0; i < DistinctValues.Rows.Count; i++)
                     {
                         string guids = DistinctValues.Rows[i]["guid"].ToString();
-                        if (!sm_canMoveContainerTo(DistinctValues, guids))
+                        if (!sm_canMoveContainerTo(daten, guids))
                             return false;
                     }
 

@@ -70,6 +70,10 @@ namespace SocialMap.Tests.Caldarix
             Assert.True(manager.redoLastCommand());
             Assert.False(manager.redoLastCommand());
             Assert.Equal(new[] { "a", "b", "c" }, text.ToArray());
+
+            // a redo with nothing left to redo keeps the history
+            Assert.True(manager.undoLastCommand());
+            Assert.Equal(new[] { "a", "b" }, text.ToArray());
         }
 
         [Fact]
@@ -94,6 +98,11 @@ namespace SocialMap.Tests.Caldarix
             manager.undoLastCommand();
             Assert.Empty(text);
             Assert.False(manager.canUndo);
+
+            // an undo with nothing left to undo keeps the history
+            Assert.False(manager.undoLastCommand());
+            Assert.True(manager.redoLastCommand());
+            Assert.Equal(new[] { "a" }, text.ToArray());
         }
 
         [Fact]

@@ -48,6 +48,15 @@ namespace SocialMap.Tests.Caldarix
                 Assert.True(packed.Length < data.Length);
                 Assert.Equal(data, CompressFunctions.unCompress(packed).ToArray());
             }
+
+            // a character split between two 1024-byte chunks of the text form stays whole
+            string text = new string('x', 1023) + "äöü Ende";
+            using (MemoryStream packed = CompressFunctions.compress(new MemoryStream(Encoding.UTF8.GetBytes(text))))
+            {
+#pragma warning disable CS0618
+                Assert.Equal(text, CompressFunctions.unCompress(Convert.ToBase64String(packed.ToArray())));
+#pragma warning restore CS0618
+            }
         }
 
         [Fact]

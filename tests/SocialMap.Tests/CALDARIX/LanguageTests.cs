@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using CALDARIX.Functions;
 using CALDARIX.Helpers;
 using Xunit;
 
@@ -48,6 +49,8 @@ namespace SocialMap.Tests.Caldarix
             Assert.Equal("Speichern", _language.SM_GetText("save", "dialog.buttons"));
             Assert.Equal("Speichert den Fall", _language.SM_GetToolTipText("dialog.buttons.save"));
             Assert.Equal("Dateien", _language.SM_GetText(Language.combineNameSpaceAndKey("words", "files")));
+            Assert.Equal("dialog.buttons", TranslateFunctions.getLanguageNamespace("dialog.buttons.save"));
+            Assert.Equal("dialog", TranslateFunctions.getLanguageNamespace("dialog"));
             Assert.Equal("Fall 3 gelöscht", _language.sm_getText2("dialog.messages.deleted", "Fall 3"));
             Hashtable replacements = new Hashtable();
             replacements.Add("$name$", "Fall 3");

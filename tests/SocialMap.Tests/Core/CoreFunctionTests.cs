@@ -57,6 +57,21 @@ namespace SocialMap.Tests.Core
         }
 
         [Fact]
+        public void DoubleBufferReleasesItsBitmapOnResizeAndClearsToTheGivenColour()
+        {
+            using (SM_DoubleBufferdGraphics buffer = new SM_DoubleBufferdGraphics())
+            {
+                buffer.CreateDoubleBuffer(10, 10);
+                Bitmap first = buffer.GetBmp();
+                buffer.CreateDoubleBuffer(20, 10);
+                Assert.Throws<ArgumentException>(() => first.Width);
+
+                buffer.Clear(Color.Red);
+                Assert.Equal(Color.Red.ToArgb(), buffer.GetBmp().GetPixel(5, 5).ToArgb());
+            }
+        }
+
+        [Fact]
         public void ConvexHullKeepsOnlyTheCorners()
         {
             Point[] points =

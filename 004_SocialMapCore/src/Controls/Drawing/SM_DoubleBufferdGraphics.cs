@@ -80,6 +80,9 @@ namespace SocialMap.Core.Controls.Drawing
 
         private void CreateNewImage()
         {
+            // The previous buffer is released before a new one replaces it.
+            if (graphics != null) graphics.Dispose();
+            if (memoryBitmap != null) memoryBitmap.Dispose();
             memoryBitmap = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
             memoryBitmap.MakeTransparent();
             graphics = Graphics.FromImage(memoryBitmap);
@@ -88,9 +91,8 @@ namespace SocialMap.Core.Controls.Drawing
 
         public void Clear(Color clearfarbe)
         {
-            graphics.Clear(clearfarbe);
-            memoryBitmap.Dispose();
             CreateNewImage();
+            graphics.Clear(clearfarbe);
 
         }
         public void Render(Graphics g)

@@ -159,16 +159,17 @@ namespace SocialMap.Connector.Osci.Controls.Dialogs
         public override void execute(MethodInvoker action)
         {
             // Does nothing once the dialog is disposing, disposed or cancelled. Invoke is
-            // synchronous, so a worker thread waits here until the UI thread has run the action.
+            // synchronous, so a worker thread waits here until the UI thread has run the action;
+            // it holds no lock meanwhile, as the UI thread may take it in the same call.
             if (!Disposing && !IsDisposed && !sm_isAborting)
             {
-                lock (thisLock)
+                if (InvokeRequired)
                 {
-                    if (InvokeRequired)
-                    {
-                        Invoke(action);
-                    }
-                    else
+                    Invoke(action);
+                }
+                else
+                {
+                    lock (thisLock)
                     {
                         action.Invoke();
                     }

@@ -130,12 +130,13 @@ namespace SocialMap.SocialMapPerspective2.Controls.Dialogs
         #region EventHandling METHODS
         /// <summary>
         /// Writes the trimmed note and the selected phase back to the controller. If no phase is
-        /// selected, SelectedItem is null and the cast throws.
+        /// selected, the controller keeps its phase.
         /// </summary>
         protected override bool sm_onOkButtonClick()
         {
             this.sm_historyController.sm_saveNotice = this._TextBoxHistoryInformation.Text.Trim();
-            this.sm_historyController.sm_phase = (this._comboBoxHistoryPhases.SelectedItem as ComboBoxItemCALDARIX).Tag as SM_HistoryPhaseModel;            
+            if (this._comboBoxHistoryPhases.SelectedItem is ComboBoxItemCALDARIX)
+                this.sm_historyController.sm_phase = (this._comboBoxHistoryPhases.SelectedItem as ComboBoxItemCALDARIX).Tag as SM_HistoryPhaseModel;            
             return true;
         }
 

@@ -21,6 +21,10 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         /// </summary>
         public SM_ObjektsEntry(SM_ObjektsView list, SM_Objekte objekt, System.ComponentModel.IContainer container)
         {
+            // The element and tooltip setters fill the label and picture box, so those are built
+            // first.
+            InitializeComponent();
+
             this.sm_element = objekt;
 
             this.sm_objectsView = list;
@@ -33,8 +37,6 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
 
             if (container != null)
                 container.Add(this);
-
-            InitializeComponent();
 
             // Label and picture box join the components container, so disposing the entry also
             // disposes them.

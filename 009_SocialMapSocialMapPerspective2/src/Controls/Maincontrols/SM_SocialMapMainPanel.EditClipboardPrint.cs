@@ -543,10 +543,9 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols
         private bool sm_canSelectAll(out IClipboardHandler handler)
         {
             handler = sm_getCurrentControl();
-            // Select all is the only action that counts this panel as a valid target. The others
-            // return false when the handler is the panel itself, so the panel never forwards a
-            // call back to itself.
-            return handler != null ? (handler == this ? true : ((ISelectable)handler).CanSelectAll) : false;
+            // Like the other actions, it returns false when the handler is the panel itself, so
+            // the panel never forwards a call back to itself.
+            return handler != null ? (handler == this ? false : ((ISelectable)handler).CanSelectAll) : false;
         }
 
         public void SelectAll()

@@ -258,7 +258,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts
 
         /// <summary>
         /// The finalizer passes false, so child controls are left alone and only the graphics
-        /// buffer, the group results and the data-event subscriptions are released.
+        /// buffer, this page's group results and the data-event subscriptions are released.
         /// </summary>
         ~SM_SocialMapTabPageDraft()
         {
@@ -270,7 +270,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts
             // Unsubscribing first stops perspective data events from reaching a control that is
             // being torn down; the helper returns early when no perspective is set.
             sm_removeCoreEvents();
-            sm_objekteGroupResults.Clear();
+            sm_objekteGroupResults.RemoveAll(group => group.sm_parentTabpage == this);
             if (SM_Graphics != null)
                 SM_Graphics.Dispose();
             SM_Graphics = null;

@@ -53,6 +53,8 @@ namespace SocialMap.Tests.Perspective.Jobs.Cases
             {
                 // the case menu was opened for New, before the case existed
                 session.NewCase("Familie Muster", "A-1");
+                // an unset phase leaves the save dialog's phase box without a selection
+                session.sm_mainPanel.sm_historyModel.sm_phase = null;
                 session.AnswerFile(_file);
                 AnswerSave(session, "erstes Gespräch");
                 session.Press(Keys.Control | Keys.S);

@@ -208,5 +208,63 @@ namespace SocialMap.Tests.Perspective.Jobs.WorkArea
                 Assert.Equal(new[] { paar[1] }, group.sm_objekte);
             }
         }
+
+        [Fact]
+        public void AGroupOnTheWorkAreaStaysWhenAContainerIsDeletedWithItsPage()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                SM_Objekte[] paar = WorkAreaJobsTests.Couple(session);
+                SM_ObjectsGroupsData groups = session.sm_perspectiveData.sm_objectsGroupsData;
+                SM_ObjekteGroupResult group = groups.sm_createGroupResult(groups.sm_objektsGroupsDefinitions.First(d => d.sm_name == "group"), paar.Cast<SocialMap.SocialMapPerspective2.Controls.Maincontrols.Drafts.SM_SocialMapElementDraft>().ToList(), session.sm_workArea.sm_historyGuid);
+                SM_Objekte familie = WorkAreaJobsTests.Drop(session, WorkAreaJobsTests.FAMILIE, new Point(300, 400));
+                SM_ContainerTabPage page = (SM_ContainerTabPage)session.sm_workArea.sm_getTabPage(familie.sm_guid);
+
+                session.sm_perspectiveData.sm_objektsData.sm_remove(familie, false);
+                Assert.True(page.IsDisposed);
+                Assert.Same(group, groups.sm_objekteGroupResults.Single());
+            }
+        }
+
+        [Fact]
+        public void AContainerWithContentCutCanBePastedIntoAnotherContainer()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                SM_Objekte mann = WorkAreaJobsTests.Couple(session)[0];
+                // containers may be put into containers, so a container can be cut
+                session.sm_data.sm_userData.SM_Set(SocialMap.SocialMapPerspective2.Functions.SM_SocialMapSettings.UseContainerInContainer.ToString(), true, session.sm_perspective, true);
+                SM_Objekte familie = WorkAreaJobsTests.Drop(session, WorkAreaJobsTests.FAMILIE, new Point(300, 400));
+                session.sm_workArea.sm_removeActivatedElement();
+                session.sm_workArea.sm_addActivatedElement(mann, true);
+                session.Click("_ToolStripMenuItem_Edit_Cut");
+                session.sm_workArea.sm_currentTabPage = session.sm_workArea.sm_getTabPage(familie.sm_guid);
+                session.Click("_ToolStripMenuItem_Edit_Paste");
+                session.sm_workArea.sm_currentTabPage = session.sm_workArea.sm_workAreaTabPage;
+                SM_Objekte nachbarn = WorkAreaJobsTests.Drop(session, WorkAreaJobsTests.FAMILIE, new Point(600, 400));
+                session.sm_workArea.sm_removeActivatedElement();
+                session.sm_workArea.sm_addActivatedElement(familie, true);
+                session.Click("_ToolStripMenuItem_Edit_Cut");
+
+                Assert.NotEmpty(familie.sm_containerObjekts(true));
+                Assert.Same(familie, session.sm_workArea.sm_clipboardManager.sm_getObjekte().Single());
+                Assert.True(nachbarn.CanPaste);
+            }
+        }
+
+        [Fact]
+        public void ObjectsViewListsAnElementWithTheTooltipOfTheView()
+        {
+            using (PerspectiveSession session = PerspectiveSession.Start())
+            {
+                SM_Objekte mann = WorkAreaJobsTests.Couple(session)[0];
+                SM_ObjektsView view = new SM_ObjektsView();
+                view.sm_toolTip = new ToolTip();
+                List<SM_ObjektsEntry> entries = new List<SM_ObjektsEntry>();
+                view.sm_addObjekt += entry => entries.Add(entry);
+                view.sm_setObjekts(new List<SM_Objekte> { mann });
+                Assert.Same(mann, entries.Single().sm_element);
+            }
+        }
     }
 }
