@@ -17,7 +17,7 @@ namespace SocialMap.SocialMapPerspective2.Controls.Commands
     public class SM_ObjektPasteCommand : ICommand, IDisposable
     {
         /// <summary>
-        /// Chooses between moving the originals (MoveIt) and working on copies.
+        /// Chooses between moving the originals (Paste) and working on copies.
         /// </summary>
         private SM_ObjektPastCommandAction _action;
         private List<SM_Objekte> _elements;
